@@ -1,0 +1,330 @@
+using System;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.IO;
+using System.Data.SqlClient;
+using System.Text.RegularExpressions;
+using Component;
+using Utility;
+
+namespace CyleVio.LordeRex
+{
+    public partial class AddUpdCMS : System.Web.UI.Page
+    {
+        ManageException ObjEx = new ManageException();
+        CommanFunction ObjComm = new CommanFunction();
+        Component.CMSData ObjCMSData = new Component.CMSData();
+
+        SqlDataReader SqlReader;
+
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            if (Session["Admin"] == null)
+            {
+                Response.Redirect("/LordeRex/login");
+            }
+            lblMsg.Text = Convert.ToString(Session["msg"]);
+            Session["msg"] = null;
+            if (!IsPostBack)
+            {
+                if (Request.QueryString["ID"] != null)
+                {
+                    btnSave.Text = "Update";
+                    ObjCMSData.CMSID = Convert.ToInt16(Request.QueryString["ID"]);
+                    SqlReader = ObjCMSData.SelectCMSDataByCMSID();
+                    // CMS record 6 hides the banner panel, and records 6 and 9 hide the
+                    // description panel; these IDs are fixed in code.
+                    if (Convert.ToInt16(Request.QueryString["ID"]) == 6) PnlBanner.Visible = false;
+                    else PnlBanner.Visible = true;
+                    if (Convert.ToInt16(Request.QueryString["ID"]) == 6 || Convert.ToInt16(Request.QueryString["ID"]) == 9) pnlDescription.Visible = false;
+                    else pnlDescription.Visible = true;
+
+                    filldata(SqlReader);
+                    btnSave.Attributes.Add("OnClick", "return pagecheck1();");
+                }
+                else
+                {
+                    int id = ObjCMSData.SelectMaxDisplayOrder();
+                    if (id > 0) txtDisplayOrder.Text = ((id) + 1).ToString();
+                    else txtDisplayOrder.Text = "1";
+                    btnSave.Attributes.Add("OnClick", "return pagecheck();");
+                }
+            }
+            // The client-side file checks are attached on every request, including postbacks, so
+            // they keep working after a round trip.
+            ThumbImg1.Attributes.Add("onchange", "return validateFileUploadT(this);");
+            LargeImg1.Attributes.Add("onchange", "return validateFileUploadL(this);");
+
+        }
+
+        private void filldata(SqlDataReader SqlReader)
+        {
+            while (SqlReader.Read())
+            {
+                txtCMSTitle.Text = SqlReader["CMSTitle"].ToString();
+                txtTitleURL.Text = SqlReader["CMSTitleURL"].ToString();
+
+                if (SqlReader["SmallImg"].ToString() != "")
+                {
+                    Image1.ImageUrl = "../GalveNex/PageBannerImage/" + SqlReader["SmallImg"].ToString();
+                    Image1.Visible = true;
+                }
+                if (SqlReader["LargeImg"].ToString() != "")
+                {
+                    Image2.ImageUrl = "../GalveNex/PageBannerImage/" + SqlReader["LargeImg"].ToString();
+                    Image2.Visible = true;
+                }
+
+                txtCMSSmallDesc.Text = SqlReader["SmallDescription"].ToString();
+                textarea1.Value = SqlReader["Descriptions"].ToString();
+
+                txtBanner1Heading.Text = SqlReader["Banner1Heading"].ToString();
+                txtBanner1Punchline.Text = SqlReader["Banner1Punchline"].ToString();
+                txtBanner2Heading.Text = SqlReader["Banner2Heading"].ToString();
+                txtBanner2Punchline.Text = SqlReader["Banner2Punchline"].ToString();
+
+                txtMetaTitle.Text = SqlReader["MetaTitle"].ToString();
+                txtMetaKeywords.Text = SqlReader["MetaKeywords"].ToString();
+                txtMetaDescriptions.Text = SqlReader["MetaDescriptions"].ToString();
+                txtMetaSchema.Text = SqlReader["MetaSchema"].ToString();
+                if (SqlReader["ActiveStatus"].ToString() == "1") chkStatus.Checked = true;
+                else chkStatus.Checked = false;
+                // "DisplyaOnHome" is the column and property name as spelled in the data layer and
+                // the markup; it must match exactly.
+                if (SqlReader["DisplyaOnHome"].ToString() == "1") chkDisplyaOnHome.Checked = true;
+                else chkDisplyaOnHome.Checked = false;
+                txtDisplayOrder.Text = SqlReader["DisplayOrder"].ToString();
+            }
+            // The reader is closed and disposed here, so it cannot be read again after filling the
+            // form.
+            SqlReader.Close();
+            SqlReader.Dispose();
+        }
+
+        /// <summary>
+        /// The URL field is generated from the title only while adding; in update mode an existing
+        /// URL is left as typed.
+        /// </summary>
+        protected void txtTitle_TextChanged(object sender, EventArgs e)
+        {
+            if (btnSave.Text == "Save")
+            {
+                string strTitle = Regex.Replace(txtCMSTitle.Text, "[^a-zA-Z0-9_]+", " ").Trim();
+                strTitle = strTitle.ToLower();
+                strTitle = strTitle.Replace("&", "and");
+                strTitle = strTitle.Replace(" ", "-");
+                txtTitleURL.Text = strTitle;
+            }
+        }
+
+        protected void btnSave_Click(object sender, EventArgs e)
+        {
+            // These are two separate checks, not an else-if; this is harmless only because neither
+            // save path changes the caption before redirecting.
+            if (btnSave.Text == "Save") SaveCMSData();
+            if (btnSave.Text == "Update") UpdateCMSData();
+
+        }
+        private void SaveCMSData()
+        {
+            string ImageName = "";
+            string ImageName1 = "";
+            try
+            {
+                ObjCMSData.CMSTitle = txtCMSTitle.Text;
+                int ret;
+
+                // The slug computed here names the image files only; the stored URL comes from
+                // txtTitleURL, which the user may have edited.
+                string strTitle = Regex.Replace(txtCMSTitle.Text, "[^a-zA-Z0-9_]+", " ").Trim();
+                strTitle = strTitle.ToLower();
+                strTitle = strTitle.Replace("&", "and");
+                strTitle = strTitle.Replace(" ", "-");
+                ObjCMSData.CMSTitleURL = txtTitleURL.Text;
+
+                if (ThumbImg1.Value != "")
+                {
+                    // The thumbnail uses the bare slug and the large image adds "-l", so the two
+                    // never share a name within the same folder.
+                    ImageName = strTitle;
+                    ImageName += getContentType(ThumbImg1.Value);
+                    ObjCMSData.SmallImg = ImageName.ToString();
+                }
+                else ObjCMSData.SmallImg = "";
+
+                if (LargeImg1.Value != "")
+                {
+                    ImageName1 = strTitle + "-l";
+                    ImageName1 += getContentType(LargeImg1.Value);
+                    ObjCMSData.LargeImg = ImageName1.ToString();
+                }
+                else ObjCMSData.LargeImg = "";
+
+                ObjCMSData.Banner1Heading = txtBanner1Heading.Text;
+                ObjCMSData.Banner1Punchline = txtBanner1Punchline.Text;
+                ObjCMSData.Banner2Heading = txtBanner2Heading.Text;
+                ObjCMSData.Banner2Punchline = txtBanner2Punchline.Text;
+
+
+                ObjCMSData.SmallDescription = txtCMSSmallDesc.Text;
+                ObjCMSData.Descriptions = textarea1.Value;
+
+                ObjCMSData.MetaTitle = txtMetaTitle.Text;
+                ObjCMSData.MetaKeywords = txtMetaKeywords.Text;
+                ObjCMSData.MetaDescriptions = txtMetaDescriptions.Text;
+                ObjCMSData.MetaSchema = txtMetaSchema.Text;
+                if (chkStatus.Checked) ObjCMSData.ActiveStatus = 1;
+                else ObjCMSData.ActiveStatus = 0;
+                if (chkDisplyaOnHome.Checked) ObjCMSData.DisplyaOnHome = 1;
+                else ObjCMSData.DisplyaOnHome = 0;
+                ObjCMSData.DisplayOrder = Convert.ToInt32(txtDisplayOrder.Text);
+
+                ObjCMSData.UpdatedBy = Convert.ToString(Session["Admin"]);
+
+                ret = ObjCMSData.SaveNewCMSData();
+                // SaveNewCMSData signals success with a positive value, -1 for a general failure,
+                // and anything else (zero or below, but not -1) for a duplicate title.
+                if (ret > 0)
+                {
+                    if (ThumbImg1.Value != "") ObjComm.fileUpLoad(ThumbImg1, "../GalveNex/PageBannerImage", ImageName, Server);
+                    if (LargeImg1.Value != "") ObjComm.fileUpLoad(LargeImg1, "../GalveNex/PageBannerImage", ImageName1, Server);
+                    Session["msg"] = "Record Added Successfully";
+                    Response.Redirect("/LordeRex/page");
+
+                }
+                else if (ret != -1) lblError.Text = "Title Already Exists in the same Page";
+                else lblError.Text = "An error occured !! Please try after some time.";
+            }
+            catch (Exception ex)
+            {
+                ObjEx.PublishError("Error in procedure SaveCMSData()", ex);
+            }
+        }
+
+        private void UpdateCMSData()
+        {
+            int ret;
+            string ImageName = "";
+            string ImageName1 = "";
+            try
+            {
+                // The ID is parsed as Int32 here but as Int16 in Page_Load, so IDs above 32767
+                // already fail when the page loads.
+                ObjCMSData.CMSID = Convert.ToInt32(Request.QueryString["ID"].ToString());
+
+                ObjCMSData.CMSTitle = txtCMSTitle.Text;
+                string strTitle = Regex.Replace(txtCMSTitle.Text, "[^a-zA-Z0-9_]+", " ").Trim();
+                strTitle = strTitle.ToLower();
+                strTitle = strTitle.Replace("&", "and");
+                strTitle = strTitle.Replace(" ", "-");
+                ObjCMSData.CMSTitleURL = txtTitleURL.Text;
+
+                if (ThumbImg1.Value != "")
+                {
+                    ImageName = strTitle;
+                    ImageName += getContentType(ThumbImg1.Value);
+                    ObjCMSData.SmallImg = ImageName.ToString();
+                }
+                else
+                {
+                    ImageName = Path.GetFileName(Image1.ImageUrl);
+                    ObjCMSData.SmallImg = ImageName.ToString();
+                }
+
+                if (LargeImg1.Value != "")
+                {
+                    ImageName1 = strTitle + "-l";
+                    ImageName1 += getContentType(LargeImg1.Value);
+                    ObjCMSData.LargeImg = ImageName1.ToString();
+                   
+                }
+                else
+                {
+                    ImageName1 = Path.GetFileName(Image2.ImageUrl);
+                    ObjCMSData.LargeImg = ImageName1.ToString();
+                }
+
+                ObjCMSData.Banner1Heading = txtBanner1Heading.Text;
+                ObjCMSData.Banner1Punchline = txtBanner1Punchline.Text;
+                ObjCMSData.Banner2Heading = txtBanner2Heading.Text;
+                ObjCMSData.Banner2Punchline = txtBanner2Punchline.Text;
+
+                ObjCMSData.SmallDescription = txtCMSSmallDesc.Text;
+                ObjCMSData.Descriptions = textarea1.Value;
+
+                ObjCMSData.MetaTitle = txtMetaTitle.Text;
+                ObjCMSData.MetaKeywords = txtMetaKeywords.Text;
+                ObjCMSData.MetaDescriptions = txtMetaDescriptions.Text;
+                ObjCMSData.MetaSchema = txtMetaSchema.Text;
+                if (chkStatus.Checked) ObjCMSData.ActiveStatus = 1;
+                else ObjCMSData.ActiveStatus = 0;
+                if (chkDisplyaOnHome.Checked) ObjCMSData.DisplyaOnHome = 1;
+                else ObjCMSData.DisplyaOnHome = 0;
+                ObjCMSData.DisplayOrder = Convert.ToInt32(txtDisplayOrder.Text);
+
+
+                ObjCMSData.UpdatedBy = Convert.ToString(Session["Admin"]);
+
+
+                ret = ObjCMSData.UpdateCMSDataByCMSID();
+                // Only a result of exactly 1 counts as success; -1 is a general error, and any
+                // other value is reported as a duplicate title.
+                if (ret == 1)
+                {
+                    if (ThumbImg1.Value != "") 
+                    {
+                        ObjComm.fileUpLoad(ThumbImg1, "../GalveNex/PageBannerImage", ImageName, Server);
+                          // The old thumbnail is deleted after the new upload; if the regenerated
+                          // name equals the old one, the file just written is deleted.
+                          DelImg(Image1.ImageUrl);
+                    }
+                    if (LargeImg1.Value != "") 
+                    {
+                        ObjComm.fileUpLoad(LargeImg1, "../GalveNex/PageBannerImage", ImageName1, Server);
+                        DelImg(Image2.ImageUrl);
+                    }
+                    Session["msg"] = "File updated Successfully";
+                    Response.Redirect("/LordeRex/page");
+                }
+                else if (ret != -1)
+                    lblError.Text = "Page Title Already Exists in the same Page";
+                else
+                    lblError.Text = "An error occured !! Please try after some time.";
+                // Clearing the field only affects the rest of this request, because a new page
+                // instance is created for each request.
+                ObjCMSData = null;
+            }
+            catch (Exception ex)
+            {
+                ObjEx.PublishError("Error in procedure UpdateCMSData()", ex);
+            }
+        }
+        private string getContentType(string strPath)
+        {
+            string fileExt = Path.GetExtension(strPath).ToString();
+            string FileName = "";
+            if (fileExt.ToLower().Equals(".jpg")) FileName = ".jpg";
+            else if (fileExt.ToLower().Equals(".jpeg")) FileName = ".jpg";
+            else if (fileExt.ToLower().Equals(".gif")) FileName = ".gif";
+            else if (fileExt.ToLower().Equals(".png")) FileName = ".png";
+            return FileName;
+        }
+        protected void btnBack_Click(object sender, EventArgs e)
+        {
+            Response.Redirect("/LordeRex/page");
+        }
+
+        private void DelImg(string Path)
+        {
+            try
+            {
+                File.Delete(Path);
+            }
+            catch (Exception ex)
+            {
+                lblError.Text = ex.Message;
+            }
+        }
+    }
+}

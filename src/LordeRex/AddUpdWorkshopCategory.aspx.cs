@@ -1,0 +1,184 @@
+using System;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+using System.Data.SqlClient;
+using System.Text.RegularExpressions;
+using Component;
+using Utility;
+
+namespace CyleVio.LordeRex
+{
+    public partial class AddUpdWorkshopCategory : System.Web.UI.Page
+    {
+        WorkshopCategory ObjWorkshopCategory = new WorkshopCategory();
+        ManageException ObjEx = new ManageException();
+        SqlDataReader SqlReader;
+
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            if (Session["Admin"] == null)
+            {
+                Response.Redirect("/LordeRex/login");
+            }
+
+            lblMsg.Text = Convert.ToString(Session["msg"]);
+            Session["msg"] = null;
+
+            if (!IsPostBack)
+            {
+                if (Request.QueryString["ID"] != null)
+                {
+                    //Edit Data
+                    btnSave.Text = "Update";
+                    // Convert.ToInt16 throws on a non-numeric ID or one above 32767.
+                    ObjWorkshopCategory.WorkshopCategoryID = Convert.ToInt16(Request.QueryString["ID"]);
+                    SqlReader = ObjWorkshopCategory.SelectWorkshopCategoryByID();
+                    filldata(SqlReader);
+                }
+                else
+                {
+                    int intDisplayOrder = ObjWorkshopCategory.SelectMaxDisplayOrder();
+                    if (intDisplayOrder > 0)
+                        txtDisplayOrder.Text = (intDisplayOrder + 1).ToString();
+                    else
+                        txtDisplayOrder.Text = "1";
+                }
+            }
+            // The client check is added on every request, not only the first load.
+            btnSave.Attributes.Add("OnClick", "return pagecheck();");
+        }
+
+        private void filldata(SqlDataReader SqlReader)
+        {
+            while (SqlReader.Read())
+            {
+                txtWorkshopCategory.Text = SqlReader["WorkshopCategoryName"].ToString();
+
+                txtDisplayOrder.Text = SqlReader["DisplayOrder"].ToString();
+                // The meta fields are copied as plain text, with no trimming or length check here.
+                txtMetaTitle.Text = SqlReader["MetaTitle"].ToString();
+                txtMetaKeywords.Text = SqlReader["MetaKeywords"].ToString();
+                txtMetaDescriptions.Text = SqlReader["MetaDescriptions"].ToString();
+                txtMetaSchema.Text = SqlReader["MetaSchema"].ToString();
+                if (Convert.ToInt16(SqlReader["ActiveStatus"]) == 1)
+                    chkStatus.Checked = true;
+                else
+                    chkStatus.Checked = false;
+            }
+
+            SqlReader.Close();
+        }
+
+        protected void btnSave_Click(object sender, EventArgs e)
+        {
+            if (btnSave.Text == "Save")
+                SaveWorkshopCategory();
+            else if (btnSave.Text == "Update")
+                UpdateWorkshopCategory();
+        }
+
+        private void SaveWorkshopCategory()
+        {
+            try
+            {
+                ObjWorkshopCategory.WorkshopCategoryName = txtWorkshopCategory.Text;
+
+                int res;
+                // Slug: "Art & Craft Basics" becomes "art-craft-basics"; the "&" replace never
+                // matches.
+                string str = Regex.Replace(txtWorkshopCategory.Text, "[^a-zA-Z0-9_]+", " ").Trim();
+                str = str.ToLower();
+                str = str.Replace("&", "and");
+                str = str.Replace(" ", "-");
+                ObjWorkshopCategory.WorkshopCategoryNameURL = str;
+
+                // Empty or non-numeric order text throws, and the catch only logs it.
+                ObjWorkshopCategory.DisplayOrder = Convert.ToInt16(txtDisplayOrder.Text);
+                if (chkStatus.Checked)
+                    ObjWorkshopCategory.ActiveStatus = 1;
+                else
+                    ObjWorkshopCategory.ActiveStatus = 0;
+
+                ObjWorkshopCategory.MetaTitle = txtMetaTitle.Text;
+                ObjWorkshopCategory.MetaKeywords = txtMetaKeywords.Text;
+                ObjWorkshopCategory.MetaDescriptions = txtMetaDescriptions.Text;
+                ObjWorkshopCategory.MetaSchema = txtMetaSchema.Text;
+
+                ObjWorkshopCategory.UpdatedBy = Convert.ToString(Session["Admin"]);
+                // -1 means a duplicate name; any other value counts as success.
+                res = ObjWorkshopCategory.SaveNewWorkshopCategory();
+                if (res != -1)
+                {
+                    Session["msg"] = "Workshop Category Added Successfully";
+                    // The redirect's ThreadAbortException also lands in the catch below and is
+                    // logged.
+                    Response.Redirect("/LordeRex/workshop-category");
+                }
+                else
+                {
+                    lblError.Text = "Duplicate Records";
+                }
+            }
+            catch (Exception ex)
+            {
+                ObjEx.PublishError("Error in procedure SaveWorkshopCategory()", ex);
+            }
+        }
+
+        private void UpdateWorkshopCategory()
+        {
+            try
+            {
+                ObjWorkshopCategory.WorkshopCategoryID = Convert.ToInt16(Request.QueryString["ID"]);
+                ObjWorkshopCategory.WorkshopCategoryName = txtWorkshopCategory.Text;
+
+                int res;
+                string str = Regex.Replace(txtWorkshopCategory.Text, "[^a-zA-Z0-9_]+", " ").Trim();
+                str = str.ToLower();
+                str = str.Replace("&", "and");
+                str = str.Replace(" ", "-");
+                ObjWorkshopCategory.WorkshopCategoryNameURL = str;
+
+                ObjWorkshopCategory.DisplayOrder = Convert.ToInt16(txtDisplayOrder.Text);
+                if (chkStatus.Checked)
+                    ObjWorkshopCategory.ActiveStatus = 1;
+                else
+                    ObjWorkshopCategory.ActiveStatus = 0;
+
+                ObjWorkshopCategory.MetaTitle = txtMetaTitle.Text;
+                ObjWorkshopCategory.MetaKeywords = txtMetaKeywords.Text;
+                ObjWorkshopCategory.MetaDescriptions = txtMetaDescriptions.Text;
+                ObjWorkshopCategory.MetaSchema = txtMetaSchema.Text;
+
+                ObjWorkshopCategory.UpdatedBy = Convert.ToString(Session["Admin"]);
+                // Only the update stamps UpdatedOn, in UTC.
+                ObjWorkshopCategory.UpdatedOn = System.DateTime.UtcNow;
+                res = ObjWorkshopCategory.UpdateWorkshopCategoryByID();
+                if (res != -1)
+                {
+                    Session["msg"] = "Workshop Category Name Updated Successfully";
+                    Response.Redirect("/LordeRex/workshop-category");
+                }
+                else
+                {
+                    lblError.Text = "Dupicate Record";
+                }
+            }
+            catch (Exception ex)
+            {
+                ObjEx.PublishError("Error in procedure UpdateWorkshopCategory()", ex);
+            }
+        }
+
+        protected void btnBack_Click(object sender, EventArgs e)
+        {
+            Response.Redirect("/LordeRex/workshop-category");
+        }
+
+
+    }
+}

@@ -1,0 +1,7 @@
+namespace CyleVio.LordeRex
+{
+    public partial class Logout
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+    }
+}

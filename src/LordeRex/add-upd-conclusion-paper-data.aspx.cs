@@ -1,0 +1,508 @@
+using System;
+using System.Linq;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.HtmlControls;
+using System.Web.UI.WebControls;
+using System.Data;
+using Component;
+using System.Text.RegularExpressions;
+using System.IO;
+using System.Data.SqlClient;
+using Utility;
+
+namespace CyleVio.LordeRex
+{
+    /// <summary>
+    /// Back-office page that creates a conclusion paper when no ID is in the query string and edits
+    /// the paper with that ID otherwise. The button caption ("Save" or "Update") is what later
+    /// picks the branch.
+    /// </summary>
+    public class AddUpdConclusionPaperData : System.Web.UI.Page
+    {
+        protected HtmlHead Head1;
+        protected HtmlForm form1;
+        protected Header Header1;
+        protected HeaderRight HeaderRight1;
+        protected Label lblMsg;
+        protected Label lblError;
+        protected DropDownList DdConclusionPaperCategory;
+        protected TextBox txtConclusionPaperTitle;
+        protected TextBox txtTitleURL;
+        protected HtmlInputFile ThumbImg1;
+        protected System.Web.UI.WebControls.Image Image1;
+        protected HtmlInputFile LargeImg1;
+        protected System.Web.UI.WebControls.Image Image2;
+        protected TextBox txtConclusionPaperSmallDesc;
+        protected HtmlTextArea textarea1;
+        protected TextBox txtMetaTitle;
+        protected TextBox txtMetaKeywords;
+        protected TextBox txtMetaDescriptions;
+        protected TextBox txtMetaSchema;
+        protected CheckBox chkStatus;
+        protected CheckBox chkDisplayForUserOrPublic;
+        protected Repeater RptrFlightclass;
+        protected Button btnSave;
+        protected Button btnBack;
+        protected Footer Footer1;
+        protected HiddenField hdnSelectSize;
+
+        ManageException ObjEx = new ManageException();
+        CommanFunction ObjComm = new CommanFunction();
+
+        ConclusionPaperCategory ObjConclusionPaperCategory = new ConclusionPaperCategory();
+        ConclusionPaperData ObjConclusionPaperData = new ConclusionPaperData();
+        ConclusionPaperUserType ObjConclusionPaperUserType = new ConclusionPaperUserType();
+
+        SqlDataReader SqlReader = null;
+        SqlDataReader SqlReaderOccasion = null;
+
+        /// <summary>
+        /// The session check must run before anything else. Response.Redirect(string) ends the
+        /// response, so no later step runs for a visitor who is not signed in.
+        /// </summary>
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            if (Session["Admin"] == null)
+            {
+                Response.Redirect("/LordeRex/login");
+            }
+            // The message is shown once and then cleared, so a message set before a redirect
+            // appears on the next page only.
+            lblMsg.Text = Convert.ToString(Session["msg"]);
+            Session["msg"] = null;
+            if (!IsPostBack)
+            {
+                // User types must be bound before filldata runs, because filling the saved
+                // selection looks for matching repeater items that must already exist.
+                BindAllUserTypeForAdmin();
+                BindDdConclusionPaperCategory();
+
+                if (Request.QueryString["ID"] != null)
+                {
+                    btnSave.Text = "Update";
+                    // Convert.ToInt16 limits IDs to 32767, and a non-numeric ID throws here. The
+                    // reader gets at most the one row for that ID.
+                    ObjConclusionPaperData.ConclusionPaperID = Convert.ToInt16(Request.QueryString["ID"]); //ConclusionPaperID
+                    SqlReader = ObjConclusionPaperData.SelectConclusionPaperDataByConclusionPaperID();     //ConclusionPaperID
+                    filldata(SqlReader);
+                    // Edit mode uses a different client check from create mode, which lets an edit
+                    // be submitted without choosing new images.
+                    btnSave.Attributes.Add("OnClick", "return pagecheck1();");
+                }
+                else
+                {
+                    btnSave.Attributes.Add("OnClick", "return pagecheck();");
+                }
+
+            }
+            // These client handlers are added on every request, not only the first, so they stay
+            // on the file inputs after postbacks.
+            ThumbImg1.Attributes.Add("onchange", "return validateFileUploadT(this);");
+            LargeImg1.Attributes.Add("onchange", "return validateFileUploadL(this);");
+        }
+
+        private void BindDdConclusionPaperCategory()
+        {
+            ObjConclusionPaperCategory.SelectAllConclusionPaperCategoryForDD(DdConclusionPaperCategory, "ConclusionPaperCategoryName", "ConclusionPaperCategoryID");
+            // Entry "0" is the "nothing selected" choice and must stay at index 0, after the data
+            // items are bound.
+            DdConclusionPaperCategory.Items.Insert(0, new ListItem("Select Category", "0"));
+        }
+
+        /// <summary>
+        /// Copies the stored row into the form. An empty result leaves the fields blank. The reader
+        /// is always closed at the end.
+        /// </summary>
+        private void filldata(SqlDataReader SqlReader)
+        {
+            while (SqlReader.Read())
+            {
+                DdConclusionPaperCategory.SelectedValue = SqlReader["ConclusionPaperCategoryID"].ToString(); //ConclusionPaperCategoryID
+                txtConclusionPaperTitle.Text = SqlReader["ConclusionPaperTitle"].ToString();
+                txtTitleURL.Text = SqlReader["ConclusionPaperTitleURL"].ToString();
+                if (SqlReader["SmallImg"].ToString() != "")
+                {
+                    // A stored value containing "https:" is an absolute image address and is used
+                    // as is. Any other value is a file name in the site image folder.
+                    if (SqlReader["SmallImg"].ToString().Contains("https:"))
+                        Image1.ImageUrl = SqlReader["SmallImg"].ToString();
+                    else
+                        Image1.ImageUrl = "../GalveNex/ConclusionPaperImage/" + SqlReader["SmallImg"].ToString();
+                    Image1.Visible = true;
+                }
+                if (SqlReader["LargeImg"].ToString() != "")
+                {
+                    if (SqlReader["LargeImg"].ToString().Contains("https:"))
+                        Image2.ImageUrl = SqlReader["LargeImg"].ToString();
+                    else
+                        Image2.ImageUrl = "../GalveNex/ConclusionPaperImage/" + SqlReader["LargeImg"].ToString();
+                    Image2.Visible = true;
+                }
+                txtConclusionPaperSmallDesc.Text = SqlReader["SmallDescription"].ToString();
+                textarea1.Value = SqlReader["Descriptions"].ToString();
+                
+                txtMetaTitle.Text = SqlReader["MetaTitle"].ToString();
+                txtMetaKeywords.Text = SqlReader["MetaKeywords"].ToString();
+                txtMetaDescriptions.Text = SqlReader["MetaDescriptions"].ToString();
+                txtMetaDescriptions.Text = SqlReader["MetaDescriptions"].ToString();
+                txtMetaSchema.Text = SqlReader["MetaSchema"].ToString();
+
+                // Flags are stored as 1 or 0. Any value other than "1", including NULL, shows as
+                // unchecked.
+                if (SqlReader["ActiveStatus"].ToString() == "1")
+                    chkStatus.Checked = true;
+                else
+                    chkStatus.Checked = false;
+
+                if (SqlReader["DisplayForUserOrPublic"].ToString() == "1")
+                    chkDisplayForUserOrPublic.Checked = true;
+                else
+                    chkDisplayForUserOrPublic.Checked = false;
+                
+                // This runs inside the read loop, so the saved user types are ticked once for the
+                // row read.
+                FillConclusionPaperUserTypeDataByConclusionPaperID();
+            }
+            SqlReader.Close();
+            SqlReader.Dispose();
+        }
+
+        protected void txtTitle_TextChanged(object sender, EventArgs e)
+        {
+            // The web address is only generated from the title while creating. In edit mode a
+            // title change keeps the existing address.
+            if (btnSave.Text == "Save")
+            {
+                // Runs of non-alphanumeric characters become one space, and the result is then
+                // dashed. For example, "Q&A: 2020 Plan" gives "q-a-2020-plan". The "&" replace
+                // never matches here, because the regex has already removed "&".
+                string q = Regex.Replace(txtConclusionPaperTitle.Text, "[^a-zA-Z0-9_]+", " ").Trim();
+                q = q.ToLower();
+                q = q.Replace("&", "and");
+                q = q.Replace(" ", "-");
+                txtTitleURL.Text = q;
+            }
+        }
+
+        protected void btnSave_Click(object sender, EventArgs e)
+        {
+            if (btnSave.Text == "Save")
+                SaveConclusionPaperData();
+            if (btnSave.Text == "Update")
+                UpdateConclusionPaperData();
+        }
+
+        /// <summary>
+        /// Image names come from the title plus the category ID, so the same title in another
+        /// category gives different files.
+        /// </summary>
+        private void SaveConclusionPaperData()
+        {
+            string imagepath = "";
+            string imagepath2 = "";
+            try
+            {
+                ObjConclusionPaperData.ConclusionPaperCategoryID = Convert.ToInt16(DdConclusionPaperCategory.SelectedValue);
+                ObjConclusionPaperData.ConclusionPaperTitle = txtConclusionPaperTitle.Text;
+                int code;
+                // For example, title "Data Flow" in category 5 gives "data-flow5". The thumbnail
+                // is then "data-flow5.jpg" and the large image is "data-flow5-l.jpg".
+                string urlimg = Regex.Replace(txtConclusionPaperTitle.Text+ DdConclusionPaperCategory.SelectedValue, "[^a-zA-Z0-9_]+", " ").Trim();
+                urlimg = urlimg.ToLower();
+                urlimg = urlimg.Replace("&", "and");
+                urlimg = urlimg.Replace(" ", "-");
+                ObjConclusionPaperData.ConclusionPaperTitleURL = txtTitleURL.Text;
+                if (ThumbImg1.Value != "")
+                {
+                    imagepath = urlimg;
+                    // An extension outside jpg, jpeg, gif and png gives an empty suffix, so the
+                    // file would be saved with no extension.
+                    imagepath += getContentType(ThumbImg1.Value);
+                    ObjConclusionPaperData.SmallImg = imagepath.ToString();
+                }
+                else
+                    ObjConclusionPaperData.SmallImg = "";
+                if (LargeImg1.Value != "")
+                {
+                    imagepath2 = urlimg + "-l";
+                    imagepath2 += getContentType(LargeImg1.Value);
+                    ObjConclusionPaperData.LargeImg = imagepath2.ToString();
+                }
+                else
+                    ObjConclusionPaperData.LargeImg = "";
+                ObjConclusionPaperData.SmallDescription = txtConclusionPaperSmallDesc.Text;
+                ObjConclusionPaperData.Descriptions = textarea1.Value;
+                ObjConclusionPaperData.MetaTitle = txtMetaTitle.Text;
+                ObjConclusionPaperData.MetaKeywords = txtMetaKeywords.Text;
+                ObjConclusionPaperData.MetaDescriptions = txtMetaDescriptions.Text;
+                ObjConclusionPaperData.MetaSchema = txtMetaSchema.Text;
+                if (chkStatus.Checked)
+                    ObjConclusionPaperData.ActiveStatus = 1;
+                else
+                    ObjConclusionPaperData.ActiveStatus = 0;
+                if (chkDisplayForUserOrPublic.Checked)
+                    ObjConclusionPaperData.DisplayForUserOrPublic = 1;
+                else
+                    ObjConclusionPaperData.DisplayForUserOrPublic = 0;
+                ObjConclusionPaperData.UpdatedBy = Convert.ToString(Session["Admin"]);
+                code = ObjConclusionPaperData.SaveNewConclusionPaperData();
+                // Files are written only after the database insert succeeds. -1 means an error,
+                // and any other value other than 1 means a duplicate title in the category.
+                if (code == 1)
+                {
+                    if (ThumbImg1.Value != "")
+                        ObjComm.fileUpLoad(ThumbImg1, "../GalveNex/ConclusionPaperImage", imagepath, Server);
+                    if (LargeImg1.Value != "")
+                        ObjComm.fileUpLoad(LargeImg1, "../GalveNex/ConclusionPaperImage", imagepath2, Server);
+
+                    // The value passed here is the return code (1), not a new record ID, so the
+                    // user-type rows are linked to paper ID 1.
+                    SaveConclusionPaperUserType(code);
+
+                    Session["msg"] = "Record Added Successfully";
+                    // The redirect comes after the user types are saved, because Response.Redirect
+                    // ends the request.
+                    Response.Redirect("/LordeRex/conclusion-paper");
+                }
+                else if (code != -1)
+                    lblError.Text = "Title Already Exists in the same category";
+                else
+                    lblError.Text = "An error occured !! Please try after some time.";
+            }
+            catch (Exception ex)
+            {
+                ObjEx.PublishError("Error in procedure SaveConclusionPaperData()", ex);
+            }
+        }
+
+        private void UpdateConclusionPaperData()
+        {
+            int code;
+            string imagepath = "";
+            string imagepath2 = "";
+
+            try
+            {
+                // The ID comes from the query string again on postback, so the edited record is
+                // the one in the address.
+                ObjConclusionPaperData.ConclusionPaperID = Convert.ToInt16(Request.QueryString["ID"].ToString());
+                ObjConclusionPaperData.ConclusionPaperCategoryID = Convert.ToInt16(DdConclusionPaperCategory.SelectedValue);
+                ObjConclusionPaperData.ConclusionPaperTitle = txtConclusionPaperTitle.Text;
+
+                string urlimg = Regex.Replace(txtConclusionPaperTitle.Text+ DdConclusionPaperCategory.SelectedValue, "[^a-zA-Z0-9_]+", " ").Trim();
+                urlimg = urlimg.ToLower();
+                urlimg = urlimg.Replace("&", "and");
+                urlimg = urlimg.Replace(" ", "-");
+                ObjConclusionPaperData.ConclusionPaperTitleURL = txtTitleURL.Text;
+                
+                if (ThumbImg1.Value != "")
+                {
+                    imagepath = urlimg;
+                    imagepath += getContentType(ThumbImg1.Value);
+                    ObjConclusionPaperData.SmallImg = imagepath.ToString();
+                }
+                else
+                {
+                    // With no new upload, the current file name is taken from the displayed image
+                    // URL, which filldata set. A path is cut down to its file name, and an
+                    // absolute https address is kept whole.
+                    if (!Image1.ImageUrl.ToString().Contains("https:"))
+                    {
+                        imagepath = Path.GetFileName(Image1.ImageUrl);
+                        ObjConclusionPaperData.SmallImg = imagepath.ToString();
+                    }
+                    else
+                        ObjConclusionPaperData.SmallImg = Image1.ImageUrl;
+                        
+                }
+                if (LargeImg1.Value != "")
+                {
+                    imagepath2 = urlimg + "-l";
+                    imagepath2 += getContentType(LargeImg1.Value);
+                    ObjConclusionPaperData.LargeImg = imagepath2.ToString();
+                }
+                else
+                {
+                    if (!Image2.ImageUrl.ToString().Contains("https:"))
+                    {
+                        imagepath2 = Path.GetFileName(Image2.ImageUrl);
+                        ObjConclusionPaperData.LargeImg = imagepath2.ToString();
+                    }
+                    else
+                        ObjConclusionPaperData.LargeImg = Image2.ImageUrl;
+                        
+                }
+                ObjConclusionPaperData.SmallDescription = txtConclusionPaperSmallDesc.Text;
+                ObjConclusionPaperData.Descriptions = textarea1.Value;
+                ObjConclusionPaperData.MetaTitle = txtMetaTitle.Text;
+                ObjConclusionPaperData.MetaKeywords = txtMetaKeywords.Text;
+                ObjConclusionPaperData.MetaDescriptions = txtMetaDescriptions.Text;
+                ObjConclusionPaperData.MetaSchema = txtMetaSchema.Text;
+                if (chkStatus.Checked)
+                    ObjConclusionPaperData.ActiveStatus = 1;
+                else
+                    ObjConclusionPaperData.ActiveStatus = 0;
+                if (chkDisplayForUserOrPublic.Checked)
+                    ObjConclusionPaperData.DisplayForUserOrPublic = 1;
+                else
+                    ObjConclusionPaperData.DisplayForUserOrPublic = 0;
+                ObjConclusionPaperData.UpdatedBy = Convert.ToString(Session["Admin"]);
+
+                code = ObjConclusionPaperData.UpdateConclusionPaperDataByConclusionPaperID();
+                if (code == 1)
+                {
+                    if (ThumbImg1.Value != "")
+                    {
+                        // The new file is saved before the old one is deleted. If the new name
+                        // matches the old name, the delete removes the file just uploaded.
+                        ObjComm.fileUpLoad(ThumbImg1, "../GalveNex/ConclusionPaperImage", imagepath, Server);
+                        if (!Image1.ImageUrl.ToString().Contains("https:"))
+                            DelImg(Image1.ImageUrl);
+                    }
+                    if (LargeImg1.Value != "")
+                    {
+                        ObjComm.fileUpLoad(LargeImg1, "../GalveNex/ConclusionPaperImage", imagepath2, Server);
+                        if (!Image2.ImageUrl.ToString().Contains("https:"))
+                            DelImg(Image2.ImageUrl);
+                    }
+
+                    // User types are replaced wholesale: delete all, then add back the ticked
+                    // ones. Unticking everything leaves the paper with no user types.
+                    DeleteConclusionPaperUserTypeDataByConclusionPaperID();
+                    SaveConclusionPaperUserType(Convert.ToInt32( Request.QueryString["ID"]));
+
+                    Session["msg"] = "File updated Successfully";
+                    Response.Redirect("/LordeRex/conclusion-paper");
+                }
+                else if (code != -1)
+                    lblError.Text = "ConclusionPaper Title Already Exists in the same category";
+                else
+                    lblError.Text = "An error occured !! Please try after some time.";
+
+                ObjConclusionPaperData = null;
+            }
+            catch (Exception ex)
+            {
+                ObjEx.PublishError("Error in procedure UpdateConclusionPaperData()", ex);
+            }
+        }
+
+        /// <summary>
+        /// Maps an upload's file extension to the one used in the stored name. ".jpeg" is
+        /// normalised to ".jpg". Matching ignores case.
+        /// </summary>
+        private string getContentType(string strPath)
+        {
+            string extension = System.IO.Path.GetExtension(strPath).ToString();
+            string ext = "";
+            if (extension.ToLower().Equals(".jpg"))
+                ext = ".jpg";
+            else if (extension.ToLower().Equals(".jpeg"))
+                ext = ".jpg";
+            else if (extension.ToLower().Equals(".gif"))
+                ext = ".gif";
+            else if (extension.ToLower().Equals(".png"))
+                ext = ".png";
+            return ext;
+        }
+
+        protected void btnBack_Click(object sender, EventArgs e)
+        {
+            Response.Redirect("/LordeRex/conclusion-paper");
+        }
+
+        /// <summary>
+        /// Path is a site-relative image URL that is resolved to disk with MapPath. A failure is
+        /// shown on the page instead of stopping the update.
+        /// </summary>
+        private void DelImg(string Path)
+        {
+            try
+            {
+                System.IO.File.Delete(Server.MapPath(Path));
+            }
+            catch (Exception ex)
+            {
+                lblError.Text = ex.Message;
+            }
+        }
+        private void BindAllUserTypeForAdmin()
+        {
+            UserType ObjUType = new UserType();
+            DataSet ds = new DataSet();
+            ds = ObjUType.SelectAllUserTypeForAdmin();
+            if (ds.Tables[0].Rows.Count > 0)
+            {
+                RptrFlightclass.DataSource = ds.Tables[0];
+                RptrFlightclass.DataBind();
+                RptrFlightclass.Visible = true;
+            }
+        }
+        private void FillConclusionPaperUserTypeDataByConclusionPaperID()
+        {
+            try
+            {
+                // The saved user types are matched to the repeater by the hidden ID in each item.
+                ObjConclusionPaperUserType.ConclusionPaperID = Convert.ToInt32( Request.QueryString["ID"]);
+                SqlReaderOccasion = ObjConclusionPaperUserType.SelectConclusionPaperUserTypeDataByConclusionPaperID();
+                while (SqlReaderOccasion.Read())
+                {
+                    foreach (RepeaterItem rptitem in RptrFlightclass.Items)
+                    {
+                        HiddenField hdnFlightclassID = (HiddenField)rptitem.FindControl("hdnFlightclassID");
+                        CheckBox chkFlightclass = (CheckBox)rptitem.FindControl("CheckBoxFlightclass");
+
+                        if (Convert.ToInt32(hdnFlightclassID.Value) == Convert.ToInt32(SqlReaderOccasion["UserTypeID"].ToString()))
+                        {
+                            // The hidden value tells the page script that at least one user type
+                            // was saved as ticked.
+                            hdnSelectSize.Value = "1";
+                            chkFlightclass.Checked = true;
+                        }
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                ObjEx.PublishError("Error in procedure FillFlightFlightclassDataByFlightID()", ex);
+            }
+        }
+
+        private void SaveConclusionPaperUserType(int ConclusionPaperID)
+        {
+            try
+            {
+                foreach (RepeaterItem rptitem in RptrFlightclass.Items)
+                {
+                    HiddenField hdnFlightclassID = (HiddenField)rptitem.FindControl("hdnFlightclassID"); 
+                    CheckBox chkFlightclass = (CheckBox)rptitem.FindControl("CheckBoxFlightclass");
+
+                    if (chkFlightclass.Checked)
+                    {
+                        ObjConclusionPaperUserType.ConclusionPaperID =ConclusionPaperID;
+                        ObjConclusionPaperUserType.UserTypeID = Convert.ToInt32(hdnFlightclassID.Value);
+                        ObjConclusionPaperUserType.SaveConclusionPaperUserType();
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                ObjEx.PublishError("Error in procedure SaveFlightFlightclass()", ex);
+            }
+        }
+
+        private void DeleteConclusionPaperUserTypeDataByConclusionPaperID()
+        {
+            try
+            {
+                ObjConclusionPaperUserType.ConclusionPaperID = Convert.ToInt32(Request.QueryString["ID"]);
+                ObjConclusionPaperUserType.DeleteConclusionPaperUserTypeDataByConclusionPaperID();
+            }
+            catch (Exception ex)
+            {
+                ObjEx.PublishError("Error in procedure DeleteConclusionPaperUserTypeDataByConclusionPaperID()", ex);
+            }
+        }
+    }
+}

@@ -1,0 +1,159 @@
+using System;
+using System.Data;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+using Utility;
+namespace CyleVio.LordeRex
+{
+    public partial class ManageBannerIamges : System.Web.UI.Page
+    {
+        ManageException ObjEx = new ManageException();
+        Component.BannerData ObjBannerData = new Component.BannerData();
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            if (Session["Admin"] == null)
+            { Response.Redirect("/LordeRex/login"); }
+
+            lblMsg.Text = Convert.ToString(Session["msg"]);
+            Session["msg"] = null;
+            if (!IsPostBack)
+            {
+                this.ViewState["sortOrder"] = "";
+                this.ViewState["sortExp"] = "";
+                BindBlogCategoryGrid("", "");
+            }
+        }
+
+
+        protected void DdBannerType_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            BindBlogCategoryGrid("", "");
+        }
+        #region Bind Grid
+
+        private void BindBlogCategoryGrid(string sortExp, string sortDir)
+        {
+            ObjBannerData.BannerType = DdBannerType.SelectedValue ;
+            ObjBannerData.SelectAllBannerDataForAdmin(GvBlogCategory);
+            if (GvBlogCategory.Rows.Count == 0)
+            {
+                GvBlogCategory.Visible = false;
+                lblError.Text = "Record Not Found";
+            }
+            else
+            {
+                DataTable dtbl = (DataTable)GvBlogCategory.DataSource;
+                DataView DView = new DataView();
+                DView = dtbl.DefaultView;
+                if (sortExp != string.Empty)
+                {
+                    DView.Sort = string.Format("{0} {1}", sortExp, sortDir);
+                }
+                GvBlogCategory.DataSource = DView;
+                GvBlogCategory.DataBind();
+                GvBlogCategory.Visible = true;
+                lblError.Text = "";
+            }
+        }
+        #endregion        
+
+        #region Delete Record
+        private void DeleteRecord(int BannerID)
+        {
+            try
+            {
+                ObjBannerData.BannerID = BannerID;
+                int result = ObjBannerData.DeletBannerDataByBannerID();
+                if (result == 547)
+                {
+                    lblMsg.Text = "Related Record Exist";
+                }
+                else
+                {
+                    lblMsg.Text = "Record Successfully Deleted";
+                    BindBlogCategoryGrid(this.ViewState["sortExp"].ToString(), this.ViewState["sortOrder"].ToString());
+                }
+            }
+            catch (Exception ex)
+            {
+                lblError.Text = ex.Message;
+            }
+        }
+        #endregion
+
+        #region Grid events
+        protected void GvBlogCategory_PageIndexChanging(object sender, GridViewPageEventArgs e)
+        {
+            GvBlogCategory.PageIndex = e.NewPageIndex;
+            BindBlogCategoryGrid(this.ViewState["sortExp"].ToString(), this.ViewState["sortOrder"].ToString());
+        }
+        protected void GvBlogCategory_RowCommand(object sender, GridViewCommandEventArgs e)
+        {
+            if(e.CommandName == "Edit")
+            {
+                Response.Redirect("/LordeRex/addupd-banner-images?BannerID=" + e.CommandArgument);
+            }
+            else if (e.CommandName == "Delete")
+            {
+                int ID = Convert.ToInt16(e.CommandArgument);
+                DeleteRecord(ID);
+            }
+        }
+        protected void GvBlogCategory_RowDeleting(object sender, GridViewDeleteEventArgs e)
+        {
+            BindBlogCategoryGrid(this.ViewState["sortExp"].ToString(), this.ViewState["sortOrder"].ToString());
+        }
+        #endregion
+
+        protected void btnAdd_Click(object sender, EventArgs e)
+        {
+            Response.Redirect("/LordeRex/addupd-banner-images");
+        }
+
+        protected void btnUpdateOrder_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                String DO = String.Empty;
+                for (int i = 0; i < GvBlogCategory.Rows.Count; i++)
+                {
+                    HiddenField hf1 = (HiddenField)GvBlogCategory.Rows[i].Cells[2].FindControl("HiddenField1");
+                    TextBox txtDisplayOrder = (TextBox)GvBlogCategory.Rows[i].Cells[2].FindControl("txtDisplayOrder");
+                    DO = txtDisplayOrder.Text;
+                    ObjBannerData.BannerID = Convert.ToInt32(hf1.Value);
+                    ObjBannerData.DisplayOrder = Convert.ToInt32(txtDisplayOrder.Text);
+                    ObjBannerData.UpdateBannerDisplayOrder();
+                }
+                Session["msg"] = "Order Updated Successfully";
+                BindBlogCategoryGrid(this.ViewState["sortExp"].ToString(), this.ViewState["sortOrder"].ToString());
+            }
+            catch (Exception Ex)
+            {
+                ObjEx.PublishError("Error in procedure UpdateDisplayOrder()", Ex);
+            }
+        }
+        public string sortOrder
+        {
+            get
+            {
+                if (this.ViewState["sortOrder"].ToString() == "desc")
+                    this.ViewState["sortOrder"] = "asc";
+                else this.ViewState["sortOrder"] = "desc";
+                return this.ViewState["sortOrder"].ToString();
+            }
+            set
+            {
+                this.ViewState["sortOrder"] = value;
+            }
+        }
+        protected void GvBlogCategory_Sorting(object sender, GridViewSortEventArgs e)
+        {
+            BindBlogCategoryGrid(e.SortExpression, sortOrder);
+            this.ViewState["sortExp"] = e.SortExpression;
+        }
+    }
+}

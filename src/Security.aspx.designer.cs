@@ -1,0 +1,7 @@
+namespace CyleVio
+{
+    public partial class Security
+    {
+        protected RightSideBannerUserControlBottom RightBannerBottom1;
+    }
+}

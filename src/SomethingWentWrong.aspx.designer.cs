@@ -1,0 +1,7 @@
+namespace CyleVio
+{
+    public partial class SomethingWentWrong
+    {
+        protected System.Web.UI.WebControls.Literal ltrMsg;
+    }
+}

@@ -1,0 +1,7 @@
+namespace CyleVio
+{
+    public partial class TermsAndConditions
+    {
+        protected RightSideBannerUserControlBottom RightBannerBottom1;
+    }
+}

@@ -1,0 +1,143 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Data;
+using System.Linq;
+using System.Text;
+using System.Web;
+using System.Web.Script.Serialization;
+using System.Web.Script.Services;
+using System.Web.Services;
+
+
+namespace CyleVio
+{
+    [WebService(Namespace = "http://tempuri.org/")]
+    [WebServiceBinding(ConformsTo = WsiProfiles.BasicProfile1_1)]
+    [System.ComponentModel.ToolboxItem(false)]
+    [System.Web.Script.Services.ScriptService]
+    public class WebService2 : System.Web.Services.WebService
+    {
+        [WebMethod]
+        public string HelloWorld()
+        {
+            return "Hello World";
+        }
+
+        [WebMethod(EnableSession = true)]
+        public List<string> GetAutoSearchCompleteData(string SearchAutoText, string DisplayForUserOrPublic, string UserType)
+        {
+            List<string> result = new List<string>();
+            StringBuilder sb = new StringBuilder();
+            DataSet dsViewAllJOBPOSTDetails = new DataSet();
+            Component.AnalysisAndOpinionPaperData objAnaOpinionPaper = new Component.AnalysisAndOpinionPaperData();
+            if (Session != null && Session["CustomerID"] != null)
+                objAnaOpinionPaper.DisplayForUserOrPublic =Convert.ToInt16(DisplayForUserOrPublic);
+            else
+                objAnaOpinionPaper.DisplayForUserOrPublic = 1;
+            objAnaOpinionPaper.UpdatedBy = SearchAutoText;
+            objAnaOpinionPaper.AnalysisAndOpinionPaperTitle =UserType.ToString();
+            dsViewAllJOBPOSTDetails = objAnaOpinionPaper.AutoSearchTextResultForData();
+
+            if (dsViewAllJOBPOSTDetails.Tables[0].Rows.Count > 0)
+            {
+                sb.Append("<ul>");
+                for (int i = 0; i < dsViewAllJOBPOSTDetails.Tables[0].Rows.Count; i++)
+                {
+                    if (dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Type"].ToString() == "AnalysisAndOpinionPaper")
+                    {
+                        sb.Append("<li class='containerFluidNgScope'>");
+                        sb.Append("<a href='/analysis/" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["CategoryUrl"] + "/" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["TitleUrl"] + "' title='Click her to view details' target='_blank'>");
+                        sb.Append("<div class='form-inline clearfix'>");
+                        if(dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Images"].ToString().Contains("https:"))
+                            sb.Append("<div class='ProductImgl'><img src='" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Images"].ToString() + "' alt='" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["TitleUrl"].ToString() + "' title='" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Title"].ToString() + "'></div>");
+                        else
+                            sb.Append("<div class='ProductImgl'><img src='/DALTAVOImages/AnalysisAndOpinionPaperImage/" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Images"].ToString() + "' alt='" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["TitleUrl"].ToString() + "' title='" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Title"].ToString() + "'></div>");
+                        sb.Append("<div class='ProductInfo'><span>" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Title"].ToString() + "</span><span>" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Category"].ToString() + "</span><span>Analysis & Opinion Paper</span></div>");
+                        sb.Append("</div>");
+                        sb.Append("</a>");
+                        sb.Append("</li>");
+                    }
+                    else if (dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Type"].ToString() == "ConclusionPaper")
+                    {
+                        sb.Append("<li class='containerFluidNgScope'>");
+                        sb.Append("<a href='/conclusion/" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["CategoryUrl"] + "/" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["TitleUrl"] + "' title='Click her to view details' target='_blank'>");
+                        sb.Append("<div class='form-inline clearfix'>");
+                        if (dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Images"].ToString().Contains("https:"))
+                            sb.Append("<div class='ProductImgl'><img src='" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Images"].ToString() + "' alt='" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["TitleUrl"].ToString() + "' title='" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Title"].ToString() + "'></div>");
+                        else
+                            sb.Append("<div class='ProductImgl'><img src='/DALTAVOImages/ConclusionPaperImage/" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Images"].ToString() + "' alt='" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["TitleUrl"].ToString() + "' title='" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Title"].ToString() + "'></div>");
+                        sb.Append("<div class='ProductInfo'><span>" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Title"].ToString() + "</span><span>" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Category"].ToString() + "</span><span>Conclusion Paper</span></div>");
+                        sb.Append("</div>");
+                        sb.Append("</a>");
+                        sb.Append("</li>");
+                    }
+                    else if (dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Type"].ToString() == "Conference")
+                    {
+                        sb.Append("<li class='containerFluidNgScope'>");
+                        sb.Append("<a href='" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["TitleUrl"] + "' title='Click her to view details' target='_blank'>");
+                        sb.Append("<div class='form-inline clearfix'>");
+                        if (dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Images"].ToString().Contains("https:"))
+                            sb.Append("<div class='ProductImgl'><img src='" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Images"].ToString() + "' alt='" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["TitleUrl"].ToString() + "' title='" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Title"].ToString() + "'></div>");
+                        else
+                            sb.Append("<div class='ProductImgl'><img src='/DALTAVOImages/ConferenceImage/" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Images"].ToString() + "' alt='" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["TitleUrl"].ToString() + "' title='" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Title"].ToString() + "'></div>");
+                        sb.Append("<div class='ProductInfo'><span>" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Title"].ToString() + "</span><span>" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Category"].ToString() + "</span><span>Conference</span></div>");
+                        sb.Append("</div>");
+                        sb.Append("</a>");
+                        sb.Append("</li>");
+                    }
+                    else if (dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Type"].ToString() == "Workshop")
+                    {
+                        sb.Append("<li class='containerFluidNgScope'>");
+                        sb.Append("<a href='" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["TitleUrl"] + "' title='Click her to view details' target='_blank'>");
+                        sb.Append("<div class='form-inline clearfix'>");
+                        if (dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Images"].ToString().Contains("https:"))
+                            sb.Append("<div class='ProductImgl'><img src='" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Images"].ToString() + "' alt='" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["TitleUrl"].ToString() + "' title='" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Title"].ToString() + "'></div>");
+                        else
+                            sb.Append("<div class='ProductImgl'><img src='/DALTAVOImages/WorkshopImage/" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Images"].ToString() + "' alt='" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["TitleUrl"].ToString() + "' title='" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Title"].ToString() + "'></div>");
+                        sb.Append("<div class='ProductInfo'><span>" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Title"].ToString() + "</span><span>" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Category"].ToString() + "</span><span>Workshop</span></div>");
+                        sb.Append("</div>");
+                        sb.Append("</a>");
+                        sb.Append("</li>");
+                    }
+                    else if (dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Type"].ToString() == "Reports")
+                    {
+                        sb.Append("<li class='containerFluidNgScope'>");
+                        sb.Append("<a href='/best-selling-report' title='Click her to view details' target='_blank'>");
+                        sb.Append("<div class='form-inline clearfix'>");
+                        if (dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Images"].ToString().Contains("https:"))
+                            sb.Append("<div class='ProductImgl'><img src='" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Images"].ToString() + "' alt='" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["TitleUrl"].ToString() + "' title='" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Title"].ToString() + "'></div>");
+                        else
+                            sb.Append("<div class='ProductImgl'><img src='/DALTAVOImages/BestSellingReportImage/" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Images"].ToString() + "' alt='" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["TitleUrl"].ToString() + "' title='" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Title"].ToString() + "'></div>");
+                        sb.Append("<div class='ProductInfo'><span>" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Title"].ToString() + "</span><span>" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Category"].ToString() + "</span><span>Research Reports and Benchmarking</span></div>");
+                        sb.Append("</div>");
+                        sb.Append("</a>");
+                        sb.Append("</li>");
+                    }
+                    else if (dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Type"].ToString() == "ForumSessions")
+                    {
+                        sb.Append("<li class='containerFluidNgScope'>");
+                        sb.Append("<a href='/" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["TitleUrl"] + "' title='Click her to view details' target='_blank'>");
+                        sb.Append("<div class='form-inline clearfix'>");
+                        if (dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Images"].ToString().Contains("https:"))
+                            sb.Append("<div class='ProductImgl'><img src='" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Images"].ToString() + "' alt='" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["TitleUrl"].ToString() + "' title='" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Title"].ToString() + "'></div>");
+                        else
+                            sb.Append("<div class='ProductImgl'><img src='/DALTAVOImages/ForumSessionssImage/" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Images"].ToString() + "' alt='" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["TitleUrl"].ToString() + "' title='" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Title"].ToString() + "'></div>");
+                        sb.Append("<div class='ProductInfo'><span>" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Title"].ToString()+"<br/>On  "+Convert.ToDateTime(dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["CategoryUrl"]).ToString("dddd, dd MMMM yyyy") + "</span><span>Speaker By " + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Category"].ToString() + "</span><span>Forum Sessions</span></div>");
+                        sb.Append("</div>");
+                        sb.Append("</a>");
+                        sb.Append("</li>");
+                    }
+                }
+                sb.Append("</ul>");
+            }
+            else
+                sb.Append("<div class='ls-no-search-results'> <div class='content-asset'> <h3>We didn't find any matches</h3></div> </div>");
+            dsViewAllJOBPOSTDetails.Dispose();
+            dsViewAllJOBPOSTDetails.Clear();
+            result.Add(sb.ToString());
+            return result;
+        }
+
+    }
+}
