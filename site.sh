@@ -1,0 +1,77 @@
+#!/usr/bin/env bash
+# The site's start and test commands:
+#   ./site.sh start   build, start the site and print its URL (stop it with ./site.sh stop)
+#   ./site.sh test    build, start the site on a fresh database, run tests/, stop what it started
+# Settings (environment): PORT (8080), FCGI_PORT (9000). The database stand-in's port is the one in
+# src/Web.config's connection string.
+set -euo pipefail
+ROOT=$(cd "$(dirname "$0")" && pwd)
+SRC="$ROOT/src"
+RUN="$ROOT/.run"
+PORT=${PORT:-8080}
+FCGI_PORT=${FCGI_PORT:-9000}
+export MONO_IOMAP=all
+
+build() {
+    dotnet build "$SRC/CyleVio.csproj" -nologo -v q
+}
+
+wait_port() { # port, what
+    for _ in $(seq 1 120); do
+        (exec 3<>"/dev/tcp/127.0.0.1/$1") 2>/dev/null && return 0
+        sleep 0.5
+    done
+    echo "$2 did not start on port $1" >&2
+    return 1
+}
+
+stop() {
+    [ -f "$RUN/nginx.pid" ] && kill "$(cat "$RUN/nginx.pid")" 2>/dev/null || true
+    for p in "$RUN"/*.pid; do
+        [ -f "$p" ] && kill "$(cat "$p")" 2>/dev/null || true
+        rm -f "$p"
+    done
+    return 0
+}
+
+start() {
+    stop
+    mkdir -p "$RUN"
+    cd "$SRC"
+    setsid fastcgi-mono-server4 --applications=/:"$SRC" --socket=tcp:127.0.0.1:"$FCGI_PORT" \
+        >"$RUN/fastcgi.log" 2>&1 &
+    echo $! >"$RUN/fastcgi.pid"
+    cd "$ROOT"
+    sed -e "s|@RUN@|$RUN|g" -e "s|@PORT@|$PORT|g" -e "s|@FCGI_PORT@|$FCGI_PORT|g" nginx.conf >"$RUN/nginx.conf"
+    nginx -p "$RUN" -c "$RUN/nginx.conf" -e "$RUN/nginx-error.log"
+    wait_port "$FCGI_PORT" "fastcgi-mono-server4"
+    wait_port "$PORT" "nginx"
+    echo "site: http://127.0.0.1:$PORT/"
+}
+
+case "${1:-}" in
+start)
+    build
+    start
+    ;;
+stop)
+    stop
+    ;;
+test)
+    build
+    trap stop EXIT
+    start
+    set +e
+    SITE_URL="http://127.0.0.1:$PORT" dotnet test "$ROOT/tests" --logger "console;verbosity=normal" | tee "$RUN/test.log"
+    rc=${PIPESTATUS[0]}
+    set -e
+    passed=$(sed -n 's/^ *Passed: *\([0-9]*\)$/\1/p' "$RUN/test.log" | tail -1)
+    failed=$(sed -n 's/^ *Failed: *\([0-9]*\)$/\1/p' "$RUN/test.log" | tail -1)
+    echo "tests: ${passed:-0} passed, ${failed:-0} failed"
+    exit "$rc"
+    ;;
+*)
+    echo "usage: $0 start|stop|test" >&2
+    exit 2
+    ;;
+esac
