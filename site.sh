@@ -2,8 +2,8 @@
 # The site's start and test commands:
 #   ./site.sh start   build, start the site and print its URL (stop it with ./site.sh stop)
 #   ./site.sh test    build, start the site on a fresh database, run tests/, stop what it started
-# Settings (environment): PORT (8080), FCGI_PORT (9000). The database stand-in's port is the one in
-# src/Web.config's connection string.
+# Settings (environment): PORT (8080), FCGI_PORT (9000). The SQL Server stand-in (stubs/sqlserver) listens on
+# the port of src/Web.config's connection string; its database is .run/site.db, made from database/schema.sql.
 set -euo pipefail
 ROOT=$(cd "$(dirname "$0")" && pwd)
 SRC="$ROOT/src"
@@ -12,8 +12,11 @@ PORT=${PORT:-8080}
 FCGI_PORT=${FCGI_PORT:-9000}
 export MONO_IOMAP=all
 
+SQL_PORT=$(sed -n 's/.*Data Source=127\.0\.0\.1,\([0-9]*\).*/\1/p' "$SRC/Web.config")
+
 build() {
     dotnet build "$SRC/CyleVio.csproj" -nologo -v q
+    dotnet build "$ROOT/stubs/sqlserver" -c Release -nologo -v q
 }
 
 wait_port() { # port, what
@@ -28,7 +31,7 @@ wait_port() { # port, what
 stop() {
     [ -f "$RUN/nginx.pid" ] && kill "$(cat "$RUN/nginx.pid")" 2>/dev/null || true
     for p in "$RUN"/*.pid; do
-        [ -f "$p" ] && kill "$(cat "$p")" 2>/dev/null || true
+        [ -f "$p" ] && { kill -- -"$(cat "$p")" 2>/dev/null || kill "$(cat "$p")" 2>/dev/null || true; }
         rm -f "$p"
     done
     return 0
@@ -37,6 +40,10 @@ stop() {
 start() {
     stop
     mkdir -p "$RUN"
+    setsid dotnet "$ROOT/stubs/sqlserver/bin/Release/net10.0/sqlserver.dll" --port "$SQL_PORT" \
+        --db "$RUN/site.db" --schema "$ROOT/database/schema.sql" >"$RUN/sqlserver.log" 2>&1 &
+    echo $! >"$RUN/sqlserver.pid"
+    wait_port "$SQL_PORT" "the SQL Server stand-in"
     cd "$SRC"
     setsid fastcgi-mono-server4 --applications=/:"$SRC" --socket=tcp:127.0.0.1:"$FCGI_PORT" \
         >"$RUN/fastcgi.log" 2>&1 &
@@ -60,6 +67,7 @@ stop)
 test)
     build
     trap stop EXIT
+    rm -f "$RUN"/site.db*
     start
     set +e
     SITE_URL="http://127.0.0.1:$PORT" dotnet test "$ROOT/tests" --logger "console;verbosity=normal" | tee "$RUN/test.log"

@@ -4,6 +4,8 @@ using AngleSharp.Dom;
 using AngleSharp.Html.Dom;
 using AngleSharp.Html.Parser;
 
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Tests;
 
 /// <summary>
@@ -31,6 +33,14 @@ public class Browser
             Timeout = TimeSpan.FromSeconds(120),
         };
     }
+
+    /// <summary>A 1x1 PNG image for uploads.</summary>
+    public static readonly byte[] Png = Convert.FromBase64String(
+        "iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mNk+M9QDwADhgGAWjR9awAAAABJRU5ErkJggg==");
+
+    /// <summary>A browser signed in to the admin panel with the schema's account.</summary>
+    public static Browser AdminLogin() =>
+        new Browser().Get("/LordeRex/login").Click("btnLogin", new { txtUserName = "admin", txtPassword = "Admin@123" });
 
     public Browser Get(string path) => Send(new HttpRequestMessage(HttpMethod.Get, path));
 

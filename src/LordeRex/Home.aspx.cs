@@ -103,7 +103,7 @@ namespace CyleVio.LordeRex
             }
             else
             {
-                GvRecentInquiry.Visible = true;
+                GridView1.Visible = true;
                 Literal5.Text = GridView1.Rows.Count.ToString();
             }
         }

@@ -1,0 +1,17 @@
+using System.Data.SqlClient;
+using DataAccessLayer;
+
+namespace Component
+{
+    public class BannerData
+    {
+        public int BannerID { get; set; }
+
+        /// <summary>The right-hand advertisement banner with this ID, when it is active.</summary>
+        public SqlDataReader SelectRightAddsBannerActiveBannerByBannerID()
+        {
+            return SqlHelper.ExecuteReader("SELECT BannerID, BannerTitle, BannerImage, BannerLink FROM Banner WHERE BannerID = @BannerID AND ActiveStatus = 1",
+                SqlHelper.Param("@BannerID", BannerID));
+        }
+    }
+}
