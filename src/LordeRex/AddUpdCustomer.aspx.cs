@@ -90,6 +90,9 @@ namespace CyleVio.LordeRex
                 ObjCustomerData.CustomerRegisterBy = txtCustomerType.Text;
                 ObjCustomerData.CustomerName = txtFullName.Text;
                 ObjCustomerData.CustomerCompany = txtCustomerCompany.Text;
+                ObjCustomerData.CustomerCity = txtCustomerCity.Text;
+                ObjCustomerData.CustomerDesignation = txtCustomerDesignation.Text;
+                ObjCustomerData.CustomerModeOfCommunication = txtCustomerModeOfCommunication.Text;
                 ObjCustomerData.CustomerMobileNo = txtMobileNo.Text;
                 ObjCustomerData.CustomerEmailID = txtEmailID.Text;
                 ObjCustomerData.CustomerPassword = txtCustomerPassword.Text;
@@ -98,16 +101,19 @@ namespace CyleVio.LordeRex
                 else
                     ObjCustomerData.ActiveStatus = 0;
                 ObjCustomerData.UpdatedBy = Convert.ToString(Session["Admin"]);
-                int o = -1;
-                if (o == 1)
+                ObjCustomerData.RegistrationDate = DateTime.Now;
+                int o = ObjCustomerData.SaveNewUserSignupData();
+                if (o > 0)
                 {
                     Session["msg"] = "Customer Added Successfully";
                     Response.Redirect("/LordeRex/cutomer");
                 }
-                else if (o == -1)
+                else if (o == -1 || o == -3)
                 {
-                    lblError.Text = "Duplicate Records. Customer name already exists!!";
+                    lblError.Text = "Duplicate Records. Customer Email already exists!!";
                 }
+                else if (o == -2)
+                    lblError.Text = "Duplicate Records. Customer Phone Number already exists!!";
                 else
                 {
                     lblError.Text = "An error occured!! Please try after some time.";
@@ -244,7 +250,7 @@ namespace CyleVio.LordeRex
             if (chkStatus.Checked == true && hdnData.Value == "0")
                 sb.Append("<td valign='top' colspan='2' style='font: normal 16px arial; line-height: 19px; color: #51505d; text-align: left; word-wrap: nornal;'>Thank you for enrolling with the Delta Forum. Your account has been activated. Now you can login here with your registered email id is - " + HttpUtility.HtmlEncode(txtEmailID.Text.ToString()) + " and password is - " + HttpUtility.HtmlEncode(txtCustomerPassword.Text.ToString()) + ".</td>");
             else if (chkStatus.Checked == false && hdnData.Value == "1")
-                sb.Append("<td valign='top' colspan='2' style='font: normal 16px arial; line-height: 19px; color: #51505d; text-align: left; word-wrap: nornal;'>Thank you for enrolling with the Delta Forum. Your account has been activated. Now you can login here with your registered email id is - " + HttpUtility.HtmlEncode(txtEmailID.Text.ToString()) + " and password is - " + HttpUtility.HtmlEncode(txtCustomerPassword.Text.ToString()) + ".</td>");
+                sb.Append("<td valign='top' colspan='2' style='font: normal 16px arial; line-height: 19px; color: #51505d; text-align: left; word-wrap: nornal;'>Your Delta Forum account has been deactivated. You can no longer login with your registered email id - " + HttpUtility.HtmlEncode(txtEmailID.Text.ToString()) + ".</td>");
             sb.Append("</tr>");
             sb.Append("</tbody>");
             sb.Append("</table>");

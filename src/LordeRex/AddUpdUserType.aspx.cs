@@ -102,7 +102,7 @@ namespace CyleVio.LordeRex
                 res = ObjUserType.SaveNewUserType();
                 if (res != -1)
                 {
-                    Session["msg"] = "BestSellingReport Category Added Successfully";
+                    Session["msg"] = "User Type Added Successfully";
                     // The redirect's ThreadAbortException also lands in the catch below and is
                     // logged.
                     Response.Redirect("/LordeRex/user-type");
@@ -143,7 +143,7 @@ namespace CyleVio.LordeRex
                 res = ObjUserType.UpdateUserTypeByID();
                 if (res != -1)
                 {
-                    Session["msg"] = "BestSellingReport Category Name Updated Successfully";
+                    Session["msg"] = "User Type Updated Successfully";
                     Response.Redirect("/LordeRex/user-type");
                 }
                 else

@@ -173,7 +173,7 @@ namespace CyleVio.LordeRex
 
             if (Result == 1)
             {
-                return "Record Successfully Updated";
+                return "Record Successfully Deleted";
             }
             else
                 return "Related Record Exist";
