@@ -5,7 +5,6 @@ namespace CyleVio
     using Utility;
     using System.Web;
     using System.IO;
-    using Component.Extension;
     using System.Web.UI;
     using System.Net.Mail;
     using System.Text;

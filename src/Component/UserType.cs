@@ -10,5 +10,11 @@ namespace Component
         {
             return SqlHelper.ExecuteDataSet("SELECT UserTypeID, UserTypeName FROM UserType ORDER BY DisplayOrder");
         }
+
+        /// <summary>The active user types a visitor chooses from when signing up.</summary>
+        public DataSet SelectAllActiveUserTypeForAdmin()
+        {
+            return SqlHelper.ExecuteDataSet("SELECT UserTypeID, UserTypeName FROM UserType WHERE ActiveStatus = 1 ORDER BY DisplayOrder");
+        }
     }
 }
