@@ -1,6 +1,7 @@
 using System;
 using System.Configuration;
 using System.IO;
+using System.Net.Configuration;
 using System.Net.Mail;
 using System.Web.Hosting;
 
@@ -40,6 +41,13 @@ namespace Component
                 message.Body = Body;
                 message.IsBodyHtml = true;
                 if (attachmentPath != null) message.Attachments.Add(new Attachment(attachmentPath));
+                // Mono's SmtpClient does not take the delivery method from the config: set it from there.
+                SmtpSection smtp = (SmtpSection)ConfigurationManager.GetSection("system.net/mailSettings/smtp");
+                if (smtp != null && smtp.DeliveryMethod == SmtpDeliveryMethod.SpecifiedPickupDirectory)
+                {
+                    client.DeliveryMethod = smtp.DeliveryMethod;
+                    client.PickupDirectoryLocation = smtp.SpecifiedPickupDirectory.PickupDirectoryLocation;
+                }
                 if (client.DeliveryMethod == SmtpDeliveryMethod.SpecifiedPickupDirectory && !Path.IsPathRooted(client.PickupDirectoryLocation))
                     client.PickupDirectoryLocation = Path.Combine(HostingEnvironment.ApplicationPhysicalPath, client.PickupDirectoryLocation);
                 if (client.PickupDirectoryLocation != null) Directory.CreateDirectory(client.PickupDirectoryLocation);
