@@ -12,7 +12,7 @@ namespace CyleVio
 {
     public partial class UserDashboard : System.Web.UI.Page
     {
-        protected global::MidUserUserControlOfLogIn MidContent1;
+        protected global::CyleVio.MidUserUserControlOfLogIn MidContent1;
         protected global::System.Web.UI.HtmlControls.HtmlGenericControl PnlAnalysisAndOpinionPaper;
         protected global::System.Web.UI.WebControls.Repeater RptrAnalysisAndOpinionPaper;
         protected global::System.Web.UI.HtmlControls.HtmlGenericControl PnlConclusionPaper;
@@ -20,10 +20,10 @@ namespace CyleVio
         protected global::System.Web.UI.HtmlControls.HtmlGenericControl PnlBestSellingReport;
         protected global::System.Web.UI.WebControls.Repeater RptrBestSellingReportCatgeory;
         protected global::System.Web.UI.WebControls.Repeater RptrBestSellingReportCatgeory1;
-        protected global::RightSideMemberUserControl RightMember1;
-        protected global::RightSideBannerUserControlTop RightBannerTop1;
-        protected global::RightSideBannerUserControlMid RightBannerMid1;
-        protected global::RightSideBannerUserControlBottom RightBannerBottom1;
+        protected global::CyleVio.RightSideMemberUserControl RightMember1;
+        protected global::CyleVio.RightSideBannerUserControlTop RightBannerTop1;
+        protected global::CyleVio.RightSideBannerUserControlMid RightBannerMid1;
+        protected global::CyleVio.RightSideBannerUserControlBottom RightBannerBottom1;
         protected global::System.Web.UI.HtmlControls.HtmlGenericControl PnlVideos;
         protected global::System.Web.UI.WebControls.Repeater RptrVideos;
 

@@ -12,7 +12,7 @@ namespace CyleVio
 {
     public partial class UserDashboardMedia : System.Web.UI.Page
     {
-        protected global::MidUserUserControlOfLogIn MidContent1;
+        protected global::CyleVio.MidUserUserControlOfLogIn MidContent1;
         protected global::System.Web.UI.HtmlControls.HtmlGenericControl PnlVideos;
         protected global::System.Web.UI.WebControls.Repeater RptrVideos;
         protected global::System.Web.UI.HtmlControls.HtmlGenericControl PnlPodcast;
@@ -21,10 +21,10 @@ namespace CyleVio
         protected global::System.Web.UI.WebControls.Repeater RptrAnalysisAndOpinionPaper;
         protected global::System.Web.UI.HtmlControls.HtmlGenericControl PnlConclusionPaper;
         protected global::System.Web.UI.WebControls.Repeater RptrConclusionPaper;
-        protected global::RightSideMemberUserControl RightMember1;
-        protected global::RightSideBannerUserControlTop RightBannerTop1;
-        protected global::RightSideBannerUserControlMid RightBannerMid1;
-        protected global::RightSideBannerUserControlBottom RightBannerBottom1;
+        protected global::CyleVio.RightSideMemberUserControl RightMember1;
+        protected global::CyleVio.RightSideBannerUserControlTop RightBannerTop1;
+        protected global::CyleVio.RightSideBannerUserControlMid RightBannerMid1;
+        protected global::CyleVio.RightSideBannerUserControlBottom RightBannerBottom1;
 
 
 

@@ -12,17 +12,17 @@ namespace CyleVio
 {
     public partial class UserDashboardMemberEvent : System.Web.UI.Page
     {
-        protected global::MidUserUserControlOfLogIn MidContent1;
+        protected global::CyleVio.MidUserUserControlOfLogIn MidContent1;
         protected global::System.Web.UI.HtmlControls.HtmlGenericControl PnlForumSessions;
         protected global::System.Web.UI.WebControls.Repeater RptrForumSessions;
         protected global::System.Web.UI.HtmlControls.HtmlGenericControl PnlConference;
         protected global::System.Web.UI.WebControls.Repeater RptrConference;
         protected global::System.Web.UI.HtmlControls.HtmlGenericControl PnlWorkshop;
         protected global::System.Web.UI.WebControls.Repeater RptrWorkshop;
-        protected global::RightSideMemberUserControl RightMember1;
-        protected global::RightSideBannerUserControlTop RightBannerTop1;
-        protected global::RightSideBannerUserControlMid RightBannerMid1;
-        protected global::RightSideBannerUserControlBottom RightBannerBottom1;
+        protected global::CyleVio.RightSideMemberUserControl RightMember1;
+        protected global::CyleVio.RightSideBannerUserControlTop RightBannerTop1;
+        protected global::CyleVio.RightSideBannerUserControlMid RightBannerMid1;
+        protected global::CyleVio.RightSideBannerUserControlBottom RightBannerBottom1;
 
 
 

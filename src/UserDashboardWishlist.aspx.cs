@@ -12,17 +12,17 @@ namespace CyleVio
 {
     public partial class UserDashboardWishlist : System.Web.UI.Page
     {
-        protected global::MidUserUserControlOfLogIn MidContent1;
+        protected global::CyleVio.MidUserUserControlOfLogIn MidContent1;
         protected global::System.Web.UI.WebControls.Literal ltrMsg;
         protected global::System.Web.UI.HtmlControls.HtmlGenericControl PnlAnalysisAndOpinionPaper;
         protected global::System.Web.UI.WebControls.Repeater RptrAnalysisAndOpinionPaper;
         protected global::System.Web.UI.HtmlControls.HtmlGenericControl PnlConclusionPaper;
         protected global::System.Web.UI.WebControls.Repeater RptrConclusionPaper;
         protected global::System.Web.UI.WebControls.Literal ltrRecordNotFound;
-        protected global::RightSideMemberUserControl RightMember1;
-        protected global::RightSideBannerUserControlTop RightBannerTop1;
-        protected global::RightSideBannerUserControlMid RightBannerMid1;
-        protected global::RightSideBannerUserControlBottom RightBannerBottom1;
+        protected global::CyleVio.RightSideMemberUserControl RightMember1;
+        protected global::CyleVio.RightSideBannerUserControlTop RightBannerTop1;
+        protected global::CyleVio.RightSideBannerUserControlMid RightBannerMid1;
+        protected global::CyleVio.RightSideBannerUserControlBottom RightBannerBottom1;
 
         private CustomerWishlist ObjCustomerWishlist = new CustomerWishlist();
 

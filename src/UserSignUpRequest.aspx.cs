@@ -95,7 +95,7 @@ namespace CyleVio
 
                     #region Thank you page
                     //===============Thank you page
-                    Session["Frontmsg"] = "Congratulations! You have successfully registered with Meridian Forum. We will validate your details as soon as possible. Once your account is verified, we will send you a notification on your registered email, After that, you can log-in and find your best life partner.";
+                    Session["Frontmsg"] = "Congratulations! You have successfully registered with Meridian Forum. We will validate your details as soon as possible. Once your account is verified, we will send you a notification on your registered email, After that, you can sign in as a member.";
                     Response.Redirect("/thank-you", false);
                     //================End Thank you page
                     #endregion
