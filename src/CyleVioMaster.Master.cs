@@ -376,6 +376,7 @@ namespace CyleVio
                     if (ProfileUpload.FileName != "")
                     {
                         Session["CustomerDP"] = FileNameCustomerDP.ToString();
+                        Directory.CreateDirectory(Server.MapPath("~/DALTAVOImages/CustomerProfile")); // upload folders are made on demand
                         ProfileUpload.SaveAs(Server.MapPath("~/DALTAVOImages/CustomerProfile/" + Path.GetFileName(FileNameCustomerDP)));
                     }
                     Response.Redirect(Request.RawUrl);

@@ -1,4 +1,4 @@
-<%@ Page Language="C#" MasterPageFile="~/CyleVioMaster.Master" AutoEventWireup="true" CodeBehind="Networking.cs" Inherits="CyleVio.Networking" %>
+<%@ Page Title="Networking | DALTAVO India" Language="C#" MasterPageFile="~/CyleVioMaster.Master" AutoEventWireup="true" CodeBehind="Networking.cs" Inherits="CyleVio.Networking" %>
 
 <asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
     <h1>Networking</h1>

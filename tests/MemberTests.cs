@@ -1,0 +1,195 @@
+using System.Text;
+using System.Text.RegularExpressions;
+
+namespace Tests;
+
+/// <summary>Members: sign-up, sign-in, profile and password on the master page, and the plain pages on it.</summary>
+public class MemberTests
+{
+    const string NeedsAdmin = "needs the admin customer page (issue 4b)";
+
+    /// <summary>The site's mail pickup folder, src/App_Data/Mail of the checkout these tests run from.</summary>
+    static string MailDir()
+    {
+        var dir = new DirectoryInfo(AppContext.BaseDirectory);
+        while (!File.Exists(Path.Combine(dir.FullName, "src", "CyleVio.csproj"))) dir = dir.Parent;
+        return Path.Combine(dir.FullName, "src", "App_Data", "Mail");
+    }
+
+    /// <summary>The mails sent to the address so far.</summary>
+    static string[] Mails(string to) => !Directory.Exists(MailDir()) ? Array.Empty<string>()
+        : Directory.GetFiles(MailDir(), "*.eml").Select(File.ReadAllText).Where(m => m.Contains("To: " + to)).ToArray();
+
+    static (string Email, string Mobile) NewMember()
+    {
+        var id = Guid.NewGuid().ToString("N")[..10];
+        return ($"m{id}@member.test", string.Concat(id.Select(c => (char)('0' + c % 10))));
+    }
+
+    static Browser SignUp(string email, string mobile, string password = "Secret1") =>
+        new Browser().Get("/user-request").Click("btnSubmit", new
+        {
+            txtCustomerName = "Asha", txtCustomerLastName = "Rao", txtCustomerDesignation = "CFO", txtCustomerCompanyName = "Acme",
+            txtCustomerMobileNo = mobile, txtCustomerEmailID = email, txtNewCustomerPassword = password, txtCustomerPassword = password,
+            txtCustomerCity = "Pune", SignUpModeOfCommunication = "rdobtEmail",
+        });
+
+    static Browser SignIn(string email, string password) =>
+        new Browser().Get("/privacy-policy").PostEvent("ctl00$BtnlnkLoginSubmit", "", new { txtUserEmailIDForLogIN = email, txtUserPasswordForLogIN = password });
+
+    /// <summary>The administrator finds the customer by e-mail and switches it on in the customer page.</summary>
+    static void Activate(string email)
+    {
+        var admin = Browser.AdminLogin();
+        using var http = new HttpClient(new HttpClientHandler { CookieContainer = admin.Cookies }) { BaseAddress = new Uri(Browser.Site) };
+        var json = http.PostAsync("/LordeRex/ManageCutomer.aspx/GetAllDataCustomerDataByAjax", new StringContent(
+            $"{{\"SearchKeyword\":\"{email}\",\"CustomerType\":\"\",\"PageIndex\":1}}", Encoding.UTF8, "application/json")).Result.Content.ReadAsStringAsync().Result;
+        var id = Regex.Match(json, @"<CustomerID>(\d+)</CustomerID>").Groups[1].Value;
+        admin.Get("/LordeRex/addupd-customer?CustomerID=" + id).Click("btnSave", new { chkStatus = "on" });
+        Assert.EndsWith("/LordeRex/cutomer", admin.Url.AbsolutePath);
+    }
+
+    /// <summary>A new member, switched on and signed in, on a page with the profile form.</summary>
+    static Browser SignedInMember()
+    {
+        var (email, mobile) = NewMember();
+        SignUp(email, mobile);
+        Activate(email);
+        return SignIn(email, "Secret1").Get("/security");
+    }
+
+    [Fact]
+    public void AVisitorSignsUpIsThankedOnceAndTheAdminAndMemberAreMailed()
+    {
+        var (email, mobile) = NewMember();
+        var b = SignUp(email, mobile);
+        Assert.EndsWith("/thank-you", b.Url.AbsolutePath);
+        Assert.Contains("successfully registered", b.Text("ltrMsg") ?? b.Html);
+        Assert.DoesNotContain("life partner", b.Html);
+        Assert.Single(Mails(email));
+        Assert.Contains(Mails("admin@cylevio.test"), m => m.Contains("Registration Enquiry") && m.Contains(email));
+        Assert.Equal("/", b.Get("/thank-you").Url.AbsolutePath); // the message shows once
+    }
+
+    [Theory]
+    [InlineData(true, false, "Email ID already exists")]
+    [InlineData(false, true, "Mobile No. already exists")]
+    [InlineData(true, true, "Already registered with this information")]
+    public void SignUpRefusesARegisteredEmailOrMobile(bool sameEmail, bool sameMobile, string message)
+    {
+        var (email, mobile) = NewMember();
+        var (otherEmail, otherMobile) = NewMember();
+        SignUp(email, mobile);
+        var b = SignUp(sameEmail ? email : otherEmail, sameMobile ? mobile : otherMobile);
+        Assert.EndsWith("/user-request", b.Url.AbsolutePath);
+        Assert.Contains(message, b.Html);
+    }
+
+    [Fact]
+    public void SignInTellsAnEmptyFormAnUnknownEmailAndAWrongPasswordApart()
+    {
+        var (email, mobile) = NewMember();
+        SignUp(email, mobile);
+        Assert.Contains("Please fill all fieldset.", SignIn("", "").Html);
+        Assert.Contains("couldn't find a DALTAVO account", SignIn("x" + email, "Secret1").Html);
+        var b = SignIn(email, "wrong");
+        Assert.Contains("Invalid password.", b.Html);
+        Assert.Contains("Member Sign In", b.Html);
+    }
+
+    [Fact]
+    public void ForgotPasswordMailsTheStoredPassword()
+    {
+        var (email, mobile) = NewMember();
+        SignUp(email, mobile, "Kept#42");
+        var b = new Browser().Get("/privacy-policy");
+        Assert.Contains("Please fill all fieldset.", b.Click("btnForgotPassword").Html);
+        Assert.Contains("couldn't find a DALTAVO account", b.Click("btnForgotPassword", new { txtUserPasswordForForgotPassword = "x" + email }).Html);
+        b.Click("btnForgotPassword", new { txtUserPasswordForForgotPassword = email });
+        Assert.Contains("Password sent to " + email, b.Html);
+        Assert.Equal(email, b.Field("txtUserEmailIDForLogIN"));
+        Assert.Contains(Mails(email), m => m.Contains("account password") && m.Contains("Your login password is Kept#42."));
+    }
+
+    [Fact(Skip = NeedsAdmin)]
+    public void AnActivatedMemberSignsInIsKeptFromSignUpAndLogsOut()
+    {
+        var (email, mobile) = NewMember();
+        SignUp(email, mobile);
+        Activate(email);
+        Assert.Contains(Mails(email), m => m.Contains("Your account has been activated"));
+        var b = SignIn(email, "Secret1");
+        Assert.Equal("/dashboard", b.Url.AbsolutePath);
+        b.Get("/security");
+        Assert.Contains("href='/log-out'", b.Html);
+        Assert.Equal("Asha Rao", b.Field("txtUsername"));
+        Assert.Equal(email, b.Field("txtUserEmailID"));
+        Assert.Equal("/", b.Get("/user-request").Url.AbsolutePath);
+        b.Get("/log-out").Get("/security");
+        Assert.Contains("Member Sign In", b.Html);
+        Assert.Null(b.Field("txtUsername"));
+    }
+
+    [Fact(Skip = NeedsAdmin)]
+    public void AMemberUpdatesTheProfile()
+    {
+        var b = SignedInMember();
+        var (newEmail, newMobile) = NewMember();
+        b.Click("btnUserUpdateProfile", new { txtUsername = "Asha R", txtUserEmailID = newEmail, txtUserPhoneNo = newMobile, txtCustomerCity = "Goa", ModeOfCommunication = "rdobtMeeting" });
+        Assert.Equal("Asha R", b.Field("txtUsername"));
+        Assert.Equal(newEmail, b.Field("txtUserEmailID"));
+        Assert.Equal("Goa", b.Field("txtCustomerCity"));
+        Assert.NotNull(b.Doc.QuerySelector("input[value='rdobtMeeting'][checked]"));
+        Assert.Equal("/dashboard", SignIn(newEmail, "Secret1").Url.AbsolutePath);
+    }
+
+    [Theory(Skip = NeedsAdmin)]
+    [InlineData(true, "Customer email; already exists")]
+    [InlineData(false, "Customer phone already exists")]
+    public void TheProfileRefusesAnotherMembersEmailOrPhone(bool email, string message)
+    {
+        var b = SignedInMember();
+        var (otherEmail, otherMobile) = NewMember();
+        SignUp(otherEmail, otherMobile);
+        b.Click("btnUserUpdateProfile", email ? new { txtUserEmailID = otherEmail } : (object)new { txtUserPhoneNo = otherMobile });
+        Assert.Contains(message, b.Html);
+    }
+
+    [Fact(Skip = NeedsAdmin)]
+    public void AMemberUploadsAProfilePicture()
+    {
+        var b = SignedInMember();
+        b.Click("btnUploadData", null, ("ProfileUpload", "me.png", Browser.Png));
+        var src = b.Doc.QuerySelector("img.imgpreview").GetAttribute("src");
+        Assert.Matches(@"^/DALTAVOImages/CustomerProfile/\w+\.png$", src);
+        Assert.Equal(Browser.Png, new Browser().Get(src).Body);
+    }
+
+    [Theory]
+    [InlineData("/networking", "Networking | DALTAVO India")]
+    [InlineData("/peer-group-forums", "Peer Group Forums | DALTAVO India")]
+    [InlineData("/privacy-policy", "Privacy Policy | DALTAVO India")]
+    [InlineData("/proprietary-research-and-consulting", "Proprietary Research & Consulting | DALTAVO India")]
+    [InlineData("/security", "Security | DALTAVO India")]
+    [InlineData("/terms-and-conditions", "Terms & Conditions | DALTAVO India")]
+    public void APlainPageRendersInsideTheMaster(string path, string title)
+    {
+        var b = new Browser().Get(path);
+        Assert.Equal(System.Net.HttpStatusCode.OK, b.Status);
+        Assert.Equal(title, b.Doc.Title.Trim());
+        if (path != "/networking") Assert.Equal(title, b.Doc.QuerySelector("meta[property='og:title']").GetAttribute("content")); // its code sets no tags
+        Assert.Contains("href='/user-request'", b.Html);
+        Assert.NotNull(b.Doc.QuerySelector("[name='ctl00$txtUserEmailIDForLogIN']"));
+        Assert.Equal(200, (int)new Browser().Get("/node_modules/jquery/dist/jquery.min.js").Status);
+    }
+
+    [Fact]
+    public void TheMessagePagesShowTheirMessageAndTheMailPageSendsItsMail()
+    {
+        Assert.Contains("Oops Sorry! Something Went Wrong , the disk is full", new Browser().Get("/something-went-wrong?MSG=disk is full").Html);
+        Assert.Equal("/", new Browser().Get("/thank-you").Url.AbsolutePath);
+        var before = Mails("jane.doe@mail.example").Length;
+        new Browser().Get("/MailFormate.aspx");
+        Assert.Equal(before + 1, Mails("jane.doe@mail.example").Length);
+    }
+}
