@@ -5,7 +5,6 @@ namespace CyleVio
     using Utility;
     using System.Web;
     using System.IO;
-    using Component.Extension;
     using System.Web.UI;
     using System.Net.Mail;
     using System.Text;
@@ -377,6 +376,7 @@ namespace CyleVio
                     if (ProfileUpload.FileName != "")
                     {
                         Session["CustomerDP"] = FileNameCustomerDP.ToString();
+                        Directory.CreateDirectory(Server.MapPath("~/DALTAVOImages/CustomerProfile")); // upload folders are made on demand
                         ProfileUpload.SaveAs(Server.MapPath("~/DALTAVOImages/CustomerProfile/" + Path.GetFileName(FileNameCustomerDP)));
                     }
                     Response.Redirect(Request.RawUrl);

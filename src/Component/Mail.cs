@@ -41,9 +41,9 @@ namespace Component
                 message.Body = Body;
                 message.IsBodyHtml = true;
                 if (attachmentPath != null) message.Attachments.Add(new Attachment(attachmentPath));
-                // Mono's SmtpClient reads the host from web.config but not the delivery method: apply it here.
-                SmtpSection smtp = ConfigurationManager.GetSection("system.net/mailSettings/smtp") as SmtpSection;
-                if (smtp != null && smtp.DeliveryMethod == SmtpDeliveryMethod.SpecifiedPickupDirectory && client.DeliveryMethod == SmtpDeliveryMethod.Network)
+                // Mono's SmtpClient does not take the delivery method from the config: set it from there.
+                SmtpSection smtp = (SmtpSection)ConfigurationManager.GetSection("system.net/mailSettings/smtp");
+                if (smtp != null && smtp.DeliveryMethod == SmtpDeliveryMethod.SpecifiedPickupDirectory)
                 {
                     client.DeliveryMethod = smtp.DeliveryMethod;
                     client.PickupDirectoryLocation = smtp.SpecifiedPickupDirectory.PickupDirectoryLocation;

@@ -101,7 +101,6 @@ namespace CyleVio.LordeRex
                 else
                     ObjCustomerData.ActiveStatus = 0;
                 ObjCustomerData.UpdatedBy = Convert.ToString(Session["Admin"]);
-                ObjCustomerData.RegistrationDate = DateTime.Now;
                 int o = ObjCustomerData.SaveNewUserSignupData();
                 if (o > 0)
                 {
