@@ -58,8 +58,7 @@ namespace CyleVio.LordeRex
         }
 
         /// <summary>
-        /// Copies the job fields into the form; the number of openings is not loaded here, so that
-        /// box starts empty when editing.
+        /// Copies the job fields into the form, the number of openings included.
         /// </summary>
         private void filldata(SqlDataReader SqlReader)
         {
@@ -68,6 +67,7 @@ namespace CyleVio.LordeRex
                 txtJobPositions.Text = SqlReader["JobCategoryName"].ToString();
                 txtJObLocation.Text = SqlReader["JobLocation"].ToString();
                 txtExperience.Text = SqlReader["JobExperience"].ToString();
+                txtJobNoOfOpening.Text = SqlReader["JobNoOfOpening"].ToString();
                 textarea1.Value = SqlReader["JobCategoryDescription"].ToString();
                 txtDisplayOrder.Text = SqlReader["DisplayOrder"].ToString();
 

@@ -15,7 +15,7 @@ namespace CyleVio.LordeRex
         ManageException ObjEx = new ManageException();
         StateData ObjStateData = new StateData();
         SqlDataReader SqlReader;
-        CyleVio.Component.Country ObjCountry = new CyleVio.Component.Country();
+        Component.Country ObjCountry = new Component.Country();
         #endregion
 
         #region Page Load

@@ -15,7 +15,7 @@ namespace CyleVio.LordeRex
         ManageException ObjEx = new ManageException();
         StoreLocatorData objStoreLocatorData = new StoreLocatorData();
         SqlDataReader SqlReader;
-        CyleVio.Component.Location ObjLocationData = new CyleVio.Component.Location();
+        Component.Location ObjLocationData = new Component.Location();
         #endregion
 
         #region Page Load

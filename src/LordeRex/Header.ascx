@@ -2,5 +2,11 @@
 <asp:Literal ID="ltrHeaderMenu" runat="server" />
 <ul id="adminMenu">
     <li><a href="/LordeRex/home">Dashboard</a></li>
+    <li><a href="/LordeRex/country">Countries</a></li>
+    <li><a href="/LordeRex/state">States</a></li>
+    <li><a href="/LordeRex/city">Cities</a></li>
+    <li><a href="/LordeRex/location">Locations</a></li>
+    <li><a href="/LordeRex/store-locator">Store Locators</a></li>
+    <li><a href="/LordeRex/job-category">Job Categories</a></li>
     <li><a href="/LordeRex/logout">Logout</a></li>
 </ul>

@@ -75,8 +75,8 @@ namespace CyleVio.LordeRex
                 GvJobCategory.Visible = false;
                 lblError.Text = "Record Not Found";
                 lblTotalNoOFOrder.Text = "";
-                PnlTotalData.Visible = true;
-                PnlAction.Visible = true;
+                PnlTotalData.Visible = false;
+                PnlAction.Visible = false;
             }
             else
             {

@@ -54,9 +54,10 @@ namespace CyleVio.LordeRex
         }
         protected void DdCountry_SelectedIndexChanged(object sender, EventArgs e)
         {
-            // When the country changes, the states are rebound and reset to "Select State". The
-            // city list is left as it was.
+            // When the country changes, the states are rebound and reset to "Select State", and
+            // the cities with them.
             BindDdState();
+            BindDdCity();
             BindLocationGrid("", "");
         }
         #endregion
@@ -93,9 +94,7 @@ namespace CyleVio.LordeRex
         }
         protected void DdCity_SelectedIndexChanged(object sender, EventArgs e)
         {
-            // The city filter is set only in this handler. Because the component object is created
-            // again on each request, later postbacks send CityID as its default value unless this
-            // event fires.
+            // BindLocationGrid reads the three filters again from the dropdowns.
             ObjLocationData.CountryID = Convert.ToInt16(DdCountry.SelectedValue);
             ObjLocationData.StateID = Convert.ToInt16(DdState.SelectedValue);
             ObjLocationData.CityID = Convert.ToInt16(DdCity.SelectedValue);
@@ -131,6 +130,7 @@ namespace CyleVio.LordeRex
                 ObjLocationData.StateID = 0;
             else
                 ObjLocationData.StateID = Convert.ToInt16(DdState.SelectedValue);
+            ObjLocationData.CityID = Convert.ToInt32(DdCity.SelectedValue);
             // SelectAllLocation sets GvLocation.DataSource. The empty branch below does not hide
             // btnAdd.
             ObjLocationData.SelectAllLocation(GvLocation);

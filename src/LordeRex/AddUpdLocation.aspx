@@ -1,0 +1,36 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="AddUpdLocation.aspx.cs" Inherits="CyleVio.LordeRex.AddUpdLocation" %>
+<%@ Register Src="~/LordeRex/Header.ascx" TagPrefix="uc" TagName="Header" %>
+<%@ Register Src="~/LordeRex/HeaderRight.ascx" TagPrefix="uc" TagName="HeaderRight" %>
+<%@ Register Src="~/LordeRex/Footer.ascx" TagPrefix="uc" TagName="Footer" %>
+<!DOCTYPE html>
+<html>
+<head id="Head1" runat="server">
+    <title>Location</title>
+    <script type="text/javascript">
+        function pagecheck() {
+            if (document.getElementById('DdCountry').value == '0') { alert('Please select the country'); return false; }
+            if (document.getElementById('DdState').value == '0') { alert('Please select the state'); return false; }
+            if (document.getElementById('DdCity').value == '0') { alert('Please select the city'); return false; }
+            if (document.getElementById('txtLocation').value.trim() == '') { alert('Please enter the location name'); return false; }
+            return true;
+        }
+    </script>
+</head>
+<body>
+    <form id="form1" runat="server">
+        <uc:Header ID="Header1" runat="server" />
+        <uc:HeaderRight ID="HeaderRight1" runat="server" />
+        <h1><asp:Label ID="lblHeader" runat="server" Text="Add Location" /></h1>
+        <p><asp:Label ID="lblMsg" runat="server" /> <asp:Label ID="lblError" runat="server" /></p>
+        <p>Country <asp:DropDownList ID="DdCountry" runat="server" AutoPostBack="true" OnSelectedIndexChanged="DdCountry_SelectedIndexChanged" /></p>
+        <p>State <asp:DropDownList ID="DdState" runat="server" AutoPostBack="true" OnSelectedIndexChanged="DdState_SelectedIndexChanged" /></p>
+        <p>City <asp:DropDownList ID="DdCity" runat="server" /></p>
+        <p>Location name <asp:TextBox ID="txtLocation" runat="server" /></p>
+        <p>Pincode <asp:TextBox ID="txtPinCode" runat="server" /></p>
+        <p><asp:CheckBox ID="chkStatus" runat="server" Text="Active" /></p>
+        <asp:Button ID="btnSave" runat="server" Text="Save" OnClick="btnSave_Click" />
+        <asp:Button ID="btnBack" runat="server" Text="Back" OnClick="btnBack_Click" />
+        <uc:Footer ID="Footer1" runat="server" />
+    </form>
+</body>
+</html>

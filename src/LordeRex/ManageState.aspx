@@ -1,0 +1,45 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="ManageState.aspx.cs" Inherits="CyleVio.LordeRex.ManageState" %>
+<%@ Register Src="~/LordeRex/Header.ascx" TagPrefix="uc" TagName="Header" %>
+<%@ Register Src="~/LordeRex/HeaderRight.ascx" TagPrefix="uc" TagName="HeaderRight" %>
+<%@ Register Src="~/LordeRex/Footer.ascx" TagPrefix="uc" TagName="Footer" %>
+<%@ Register TagPrefix="cv" Namespace="Utility" Assembly="CyleVio" %>
+<!DOCTYPE html>
+<html>
+<head id="Head1" runat="server">
+    <title>States</title>
+</head>
+<body>
+    <form id="form1" runat="server">
+        <uc:Header ID="Header1" runat="server" />
+        <uc:HeaderRight ID="HeaderRight1" runat="server" />
+        <h1>States</h1>
+        <p><asp:Label ID="lblMsg" runat="server" /> <asp:Label ID="lblError" runat="server" /></p>
+        <p>
+            Country <asp:DropDownList ID="DdCountry" runat="server" AutoPostBack="true" OnSelectedIndexChanged="DdCountry_SelectedIndexChanged" />
+            <asp:TextBox ID="txtSerachData" runat="server" />
+            <asp:Button ID="btnSearch" runat="server" Text="Search" OnClick="btnSearch_Click" />
+            <asp:Button ID="btnAdd" runat="server" Text="Add State" OnClick="btnAdd_Click" />
+            <asp:Button ID="btnBinData" runat="server" Text="Bin" OnClick="btnBinData_Click" />
+        </p>
+        <cv:RecordGridView ID="GvState" runat="server" AutoGenerateColumns="false" AllowPaging="true" AllowSorting="true"
+            OnPageIndexChanging="GvState_PageIndexChanging" OnRowCommand="GvState_RowCommand"
+            OnRowDeleting="GvState_RowDeleting" OnSorting="GvState_Sorting">
+            <Columns>
+                <asp:BoundField DataField="StateName" HeaderText="State" SortExpression="StateName" />
+                <asp:BoundField DataField="CountryName" HeaderText="Country" SortExpression="CountryName" />
+                <asp:TemplateField HeaderText="Status" SortExpression="ActiveStatus">
+                    <ItemTemplate><%# Eval("ActiveStatus").ToString() == "1" ? "Active" : "InActive" %></ItemTemplate>
+                </asp:TemplateField>
+                <asp:TemplateField>
+                    <ItemTemplate>
+                        <asp:Button ID="btnGvEdit" runat="server" Text="Edit" CommandName="Edit" CommandArgument='<%# Eval("StateID") %>' />
+                        <asp:Button ID="btnGvDelete" runat="server" Text="Delete" CommandName="Delete" CommandArgument='<%# Eval("StateID") %>' />
+                    </ItemTemplate>
+                </asp:TemplateField>
+            </Columns>
+        </cv:RecordGridView>
+        <p><asp:Label ID="lblTotalNoOFOrder" runat="server" /></p>
+        <uc:Footer ID="Footer1" runat="server" />
+    </form>
+</body>
+</html>
