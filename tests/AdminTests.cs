@@ -8,7 +8,7 @@ public class AdminTests
         var b = Browser.AdminLogin();
         Assert.EndsWith("/LordeRex/home", b.Url.AbsolutePath);
         Assert.Contains("You are logged in as Administrator", b.Html);
-        Assert.Contains("Countries: 1</li>", b.Html); // the schema's one country
+        Assert.Matches(@"Countries: [1-9][0-9]*</li>", b.Html); // the schema's country, and any other tests added
 
         b.Get("/LordeRex/logout");
         Assert.Contains("document.location.href='/LordeRex/login'", b.Html);
