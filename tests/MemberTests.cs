@@ -26,12 +26,12 @@ public class MemberTests
         return ($"m{id}@member.test", string.Concat(id.Select(c => (char)('0' + c % 10))));
     }
 
-    static Browser SignUp(string email, string mobile, string password = "Secret1") =>
-        new Browser().Get("/user-request").Click("btnSubmit", new
+    static Browser SignUp(string email, string mobile, string password = "Secret1", string type = "") =>
+        new Browser().Get("/user-request").Click("btnSubmit", new Dictionary<string, string>
         {
-            txtCustomerName = "Asha", txtCustomerLastName = "Rao", txtCustomerDesignation = "CFO", txtCustomerCompanyName = "Acme",
-            txtCustomerMobileNo = mobile, txtCustomerEmailID = email, txtNewCustomerPassword = password, txtCustomerPassword = password,
-            txtCustomerCity = "Pune", SignUpModeOfCommunication = "rdobtEmail",
+            ["txtCustomerName"] = "Asha", ["txtCustomerLastName"] = "Rao", ["txtCustomerDesignation"] = "CFO", ["txtCustomerCompanyName"] = "Acme",
+            ["txtCustomerMobileNo"] = mobile, ["txtCustomerEmailID"] = email, ["txtNewCustomerPassword"] = password, ["txtCustomerPassword"] = password,
+            ["txtCustomerCity"] = "Pune", ["SignUpModeOfCommunication"] = "rdobtEmail", ["ContentPlaceHolder1$hdnUserType"] = type, // the master has one too
         });
 
     static Browser SignIn(string email, string password) =>
@@ -128,6 +128,18 @@ public class MemberTests
         b.Get("/log-out").Get("/security");
         Assert.Contains("Member Sign In", b.Html);
         Assert.Null(b.Field("txtUsername"));
+    }
+
+    [Fact(Skip = "needs the admin user type page (issue 4b)")]
+    public void SignUpOffersTheActiveUserTypesAndTheMemberGetsTheChosenOne()
+    {
+        var type = "Type" + Guid.NewGuid().ToString("N")[..8];
+        Browser.AdminLogin().Get("/LordeRex/addupd-user-type").Click("btnSave", new { txtUserType = type, txtDisplayOrder = "1", chkStatus = "on" });
+        Assert.NotNull(new Browser().Get("/user-request").Doc.QuerySelector($"input[name='UserTypeChoice'][value='{type}']"));
+        var (email, mobile) = NewMember();
+        SignUp(email, mobile, type: type);
+        Activate(email);
+        Assert.Equal(type + " Forum", SignIn(email, "Secret1").Get("/security").Field("txtUserType"));
     }
 
     [Fact(Skip = NeedsAdmin)]
