@@ -83,7 +83,7 @@ public class Browser
                     var type = (i.Type ?? "text").ToLowerInvariant();
                     if (type is "submit" or "button" or "image" or "file" or "reset") continue;
                     if ((type is "checkbox" or "radio") && !i.IsChecked) continue;
-                    values.Add(new(name, i.Value ?? (type is "checkbox" or "radio" ? "on" : "")));
+                    values.Add(new(name, (type is "checkbox" or "radio") && !i.HasAttribute("value") ? "on" : i.Value ?? ""));
                     break;
                 case IHtmlSelectElement s:
                     var chosen = s.SelectedOptions.FirstOrDefault() ?? s.Options.FirstOrDefault();

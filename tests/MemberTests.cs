@@ -6,8 +6,6 @@ namespace Tests;
 /// <summary>Members: sign-up, sign-in, profile and password on the master page, and the plain pages on it.</summary>
 public class MemberTests
 {
-    const string NeedsAdmin = "needs the admin customer page (issue 4b)";
-
     /// <summary>The site's mail pickup folder, src/App_Data/Mail of the checkout these tests run from.</summary>
     static string MailDir()
     {
@@ -44,6 +42,7 @@ public class MemberTests
         using var http = new HttpClient(new HttpClientHandler { CookieContainer = admin.Cookies }) { BaseAddress = new Uri(Browser.Site) };
         var json = http.PostAsync("/LordeRex/ManageCutomer.aspx/GetAllDataCustomerDataByAjax", new StringContent(
             $"{{\"SearchKeyword\":\"{email}\",\"CustomerType\":\"\",\"PageIndex\":1}}", Encoding.UTF8, "application/json")).Result.Content.ReadAsStringAsync().Result;
+        json = System.Text.Json.JsonDocument.Parse(json).RootElement.GetProperty("d").GetString();
         var id = Regex.Match(json, @"<CustomerID>(\d+)</CustomerID>").Groups[1].Value;
         admin.Get("/LordeRex/addupd-customer?CustomerID=" + id).Click("btnSave", new { chkStatus = "on" });
         Assert.EndsWith("/LordeRex/cutomer", admin.Url.AbsolutePath);
@@ -111,7 +110,7 @@ public class MemberTests
         Assert.Contains(Mails(email), m => m.Contains("account password") && m.Contains("Your login password is Kept#42."));
     }
 
-    [Fact(Skip = NeedsAdmin)]
+    [Fact]
     public void AnActivatedMemberSignsInIsKeptFromSignUpAndLogsOut()
     {
         var (email, mobile) = NewMember();
@@ -130,7 +129,7 @@ public class MemberTests
         Assert.Null(b.Field("txtUsername"));
     }
 
-    [Fact(Skip = "needs the admin user type page (issue 4b)")]
+    [Fact]
     public void SignUpOffersTheActiveUserTypesAndTheMemberGetsTheChosenOne()
     {
         var type = "Type" + Guid.NewGuid().ToString("N")[..8];
@@ -142,7 +141,7 @@ public class MemberTests
         Assert.Equal(type + " Forum", SignIn(email, "Secret1").Get("/security").Field("txtUserType"));
     }
 
-    [Fact(Skip = NeedsAdmin)]
+    [Fact]
     public void AMemberUpdatesTheProfile()
     {
         var b = SignedInMember();
@@ -155,7 +154,7 @@ public class MemberTests
         Assert.Equal("/dashboard", SignIn(newEmail, "Secret1").Url.AbsolutePath);
     }
 
-    [Theory(Skip = NeedsAdmin)]
+    [Theory]
     [InlineData(true, "Customer email; already exists")]
     [InlineData(false, "Customer phone already exists")]
     public void TheProfileRefusesAnotherMembersEmailOrPhone(bool email, string message)
@@ -167,7 +166,7 @@ public class MemberTests
         Assert.Contains(message, b.Html);
     }
 
-    [Fact(Skip = NeedsAdmin)]
+    [Fact]
     public void AMemberUploadsAProfilePicture()
     {
         var b = SignedInMember();

@@ -58,7 +58,7 @@
                 <asp:TemplateField>
                     <ItemTemplate>
                         <asp:LinkButton ID="lnkEdit" runat="server" CommandName="Edit" CommandArgument='<%# Eval("UserTypeID") %>' Text="Edit" />
-                        <asp:LinkButton ID="lnkDelete" runat="server" CommandName="DeleteRecord" CommandArgument='<%# Eval("UserTypeID") %>' Text="Delete"
+                        <asp:LinkButton ID="lnkDelete" runat="server" CommandName="Delete" CommandArgument='<%# Eval("UserTypeID") %>' Text="Delete"
                             OnClientClick="return confirm('Delete this user type?');" />
                     </ItemTemplate>
                 </asp:TemplateField>

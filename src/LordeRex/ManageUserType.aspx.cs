@@ -180,8 +180,7 @@ public partial class ManageUserType : System.Web.UI.Page
         {
             Response.Redirect("/LordeRex/addupd-user-type?ID=" + Convert.ToString(e.CommandArgument));
         }
-        // Not "Delete": Mono's GridView reads a Delete command's argument as a row index and fails on an ID.
-        else if (e.CommandName == "DeleteRecord")
+        else if (e.CommandName == "Delete")
         {
             // Convert.ToInt16 throws for IDs above 32767, so deleting rows with larger IDs fails
             // here before DeleteRecord runs.
