@@ -56,6 +56,7 @@ namespace CyleVio
             {
                 BindAllActiveBannerForFrontEnd();
                 BindTop5ActiveTestimonialByDisplayOnHome();
+                BindTop25ActiveClientLogoByDisplayOnHome();
                 BindTop3ActiveUpcomingForumSessionsByDisplayOnHome();
             }
             // This is set on every request, postbacks included, so the client-side

@@ -1,3 +1,4 @@
+using System.Data;
 using System.Data.SqlClient;
 using DataAccessLayer;
 
@@ -12,6 +13,12 @@ namespace Component
         {
             return SqlHelper.ExecuteReader("SELECT BannerID, BannerTitle, BannerImage, BannerLink FROM Banner WHERE BannerID = @BannerID AND ActiveStatus = 1",
                 SqlHelper.Param("@BannerID", BannerID));
+        }
+
+        /// <summary>The home page's carousel: the active main banners in display order.</summary>
+        public DataSet SelectAllActiveBannerForFrontEnd()
+        {
+            return SqlHelper.ExecuteDataSet("SELECT BannerID, BannerTitle, BannerImage, BannerImage1, BannerSmallDecription, BannerLink FROM Banner WHERE BannerType = 'Main Banner For Home' AND ActiveStatus = 1 ORDER BY DisplayOrder, BannerID");
         }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Data;
 using DataAccessLayer;
 
 namespace Component
@@ -8,6 +9,7 @@ namespace Component
         public int CustomerID { get; set; }
         public int WishListID { get; set; }
         public string WishListType { get; set; }
+        public int CustomerWishListID { get; set; }
 
         /// <summary>Adds the paper to the member's wishlist: 1 added, -1 already there.</summary>
         public int SaveNewProductOfWishlistCustomerIDWise()
@@ -18,6 +20,26 @@ namespace Component
             return SqlHelper.ExecuteNonQuery("INSERT INTO CustomerWishlist (CustomerID, WishListID, WishListType, PostedDate) VALUES (@CustomerID, @WishListID, @WishListType, @PostedDate)",
                 SqlHelper.Param("@CustomerID", CustomerID), SqlHelper.Param("@WishListID", WishListID),
                 SqlHelper.Param("@WishListType", WishListType), SqlHelper.Param("@PostedDate", DateTime.Now));
+        }
+    
+        /// <summary>The member's wishlist: Tables[0] analysis papers, Tables[1] conclusion papers, newest first.</summary>
+        public DataSet SelectAllWishlistDataByCustomerID()
+        {
+            return SqlHelper.ExecuteDataSet(
+                "SELECT w.CustomerWishListID, p.AnalysisAndOpinionPaperID, p.AnalysisAndOpinionPaperTitle, p.AnalysisAndOpinionPaperTitleURL, p.SmallImg, p.SmallDescription, c.AnalysisAndOpinionPaperCategoryName, c.AnalysisAndOpinionPaperCategoryNameURL " +
+                "FROM CustomerWishlist w JOIN AnalysisAndOpinionPaper p ON p.AnalysisAndOpinionPaperID = w.WishListID JOIN AnalysisAndOpinionPaperCategory c ON c.AnalysisAndOpinionPaperCategoryID = p.AnalysisAndOpinionPaperCategoryID " +
+                "WHERE w.CustomerID = @CustomerID AND w.WishListType = 'Analysis Paper' ORDER BY w.CustomerWishListID DESC; " +
+                "SELECT w.CustomerWishListID, p.ConclusionPaperID, p.ConclusionPaperTitle, p.ConclusionPaperTitleURL, p.SmallImg, p.SmallDescription, c.ConclusionPaperCategoryName, c.ConclusionPaperCategoryNameURL " +
+                "FROM CustomerWishlist w JOIN ConclusionPaper p ON p.ConclusionPaperID = w.WishListID JOIN ConclusionPaperCategory c ON c.ConclusionPaperCategoryID = p.ConclusionPaperCategoryID " +
+                "WHERE w.CustomerID = @CustomerID AND w.WishListType = 'Conclusion Paper' ORDER BY w.CustomerWishListID DESC",
+                SqlHelper.Param("@CustomerID", CustomerID));
+        }
+
+        /// <summary>1 when the wishlist row was removed.</summary>
+        public int DeleteCustomerWishlistByCustomerWishListIDForFrontEnd()
+        {
+            return SqlHelper.ExecuteNonQuery("DELETE FROM CustomerWishlist WHERE CustomerWishListID = @CustomerWishListID",
+                SqlHelper.Param("@CustomerWishListID", CustomerWishListID));
         }
     }
 }
