@@ -65,7 +65,7 @@ namespace CyleVio
                     if (SqlReader["LargeImg"].ToString().Contains("https:"))
                         ltrImage.Text = "<img src='" + SqlReader["LargeImg"].ToString() + "' alt='" + SqlReader["AnalysisAndOpinionPaperTitleURL"].ToString() + "' title='" + SqlReader["AnalysisAndOpinionPaperTitle"].ToString() + "' />";
                     else
-                        ltrImage.Text = "<img src='/ContosoImages/AnalysisAndOpinionPaperImage/" + SqlReader["LargeImg"].ToString() + "' alt='" + SqlReader["AnalysisAndOpinionPaperTitleURL"].ToString() + "' title='" + SqlReader["AnalysisAndOpinionPaperTitle"].ToString() + "' />";
+                        ltrImage.Text = "<img src='/GalveNex/AnalysisAndOpinionPaperImage/" + SqlReader["LargeImg"].ToString() + "' alt='" + SqlReader["AnalysisAndOpinionPaperTitleURL"].ToString() + "' title='" + SqlReader["AnalysisAndOpinionPaperTitle"].ToString() + "' />";
                 }
                 ltrData.Text = SqlReader["Descriptions"].ToString();
                 /***********META DATA*******************/

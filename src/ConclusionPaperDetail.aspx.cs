@@ -74,12 +74,12 @@ namespace CyleVio
                     {
                         // Response.Redirect ends the response here, so nothing else renders for a
                         // missing paper.
-                        Response.Redirect("/Something-went-wrong?MSG=Analysis And Opinion Paper Page Not Found");
+                        Response.Redirect("/Something-went-wrong?MSG=Conclusion Paper Page Not Found");
                     }
                 }
                 else
                 {
-                    Response.Redirect("/Something-went-wrong?MSG=Analysis And Opinion Paper Page Not Found");
+                    Response.Redirect("/Something-went-wrong?MSG=Conclusion Paper Page Not Found");
                 }
             }
         }

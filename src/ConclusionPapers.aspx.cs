@@ -115,6 +115,8 @@ namespace CyleVio
 
         protected void DDConclusionPaperCategory_SelectedIndexChanged(object sender, EventArgs e)
         {
+            // A new category can have fewer pages, so the listing restarts at the first page.
+            CurrentPage = 0;
             BindAllActiveConclusionPaperDataForFrontEndListing();
         }
 
@@ -146,8 +148,6 @@ namespace CyleVio
                 _PagedDataSource.DataSource = dt.DefaultView;
                 _PagedDataSource.AllowPaging = true;
                 _PagedDataSource.PageSize = _pageSize;
-                // CurrentPage is not reset when the category changes. If the new result has fewer
-                // pages, PagedDataSource ends up pointing past its last page.
                 _PagedDataSource.CurrentPageIndex = CurrentPage;
                 // TotalPages is stored so that doPaging can clamp the pager window.
                 ViewState["TotalPages"] = _PagedDataSource.PageCount;

@@ -91,8 +91,8 @@ namespace CyleVio
                         ObjCustomerWishlist.WishListID = WistListId;
                         rowInserted = ObjCustomerWishlist.SaveNewProductOfWishlistCustomerIDWise();
                         if (rowInserted == 1)
-                            Session["FrontMsgForWishList"] = "<p class='scsfll add_wishlist'>Item successfully added in wishlist.</p>";
-                        Session["WishlistProductID"] = null;
+                            Session[Session["WishListType"].ToString() == "Conclusion Paper" ? "FrontMsgForConclusionPaperWishList" : "FrontMsgForAnalysisPaperWishList"] = "<p class='scsfll add_wishlist'>Item successfully added in wishlist.</p>";
+                        Session["WishListID"] = null;
                         Session["WishListType"] = null;
                         Response.Redirect(Session["WishlistSection"].ToString());
                     }

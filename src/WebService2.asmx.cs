@@ -52,7 +52,7 @@ namespace CyleVio
                         if(dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Images"].ToString().Contains("https:"))
                             sb.Append("<div class='ProductImgl'><img src='" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Images"].ToString() + "' alt='" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["TitleUrl"].ToString() + "' title='" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Title"].ToString() + "'></div>");
                         else
-                            sb.Append("<div class='ProductImgl'><img src='/DALTAVOImages/AnalysisAndOpinionPaperImage/" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Images"].ToString() + "' alt='" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["TitleUrl"].ToString() + "' title='" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Title"].ToString() + "'></div>");
+                            sb.Append("<div class='ProductImgl'><img src='/GalveNex/AnalysisAndOpinionPaperImage/" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Images"].ToString() + "' alt='" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["TitleUrl"].ToString() + "' title='" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Title"].ToString() + "'></div>");
                         sb.Append("<div class='ProductInfo'><span>" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Title"].ToString() + "</span><span>" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Category"].ToString() + "</span><span>Analysis & Opinion Paper</span></div>");
                         sb.Append("</div>");
                         sb.Append("</a>");
@@ -66,7 +66,7 @@ namespace CyleVio
                         if (dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Images"].ToString().Contains("https:"))
                             sb.Append("<div class='ProductImgl'><img src='" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Images"].ToString() + "' alt='" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["TitleUrl"].ToString() + "' title='" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Title"].ToString() + "'></div>");
                         else
-                            sb.Append("<div class='ProductImgl'><img src='/DALTAVOImages/ConclusionPaperImage/" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Images"].ToString() + "' alt='" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["TitleUrl"].ToString() + "' title='" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Title"].ToString() + "'></div>");
+                            sb.Append("<div class='ProductImgl'><img src='/GalveNex/ConclusionPaperImage/" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Images"].ToString() + "' alt='" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["TitleUrl"].ToString() + "' title='" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Title"].ToString() + "'></div>");
                         sb.Append("<div class='ProductInfo'><span>" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Title"].ToString() + "</span><span>" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Category"].ToString() + "</span><span>Conclusion Paper</span></div>");
                         sb.Append("</div>");
                         sb.Append("</a>");
@@ -94,7 +94,7 @@ namespace CyleVio
                         if (dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Images"].ToString().Contains("https:"))
                             sb.Append("<div class='ProductImgl'><img src='" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Images"].ToString() + "' alt='" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["TitleUrl"].ToString() + "' title='" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Title"].ToString() + "'></div>");
                         else
-                            sb.Append("<div class='ProductImgl'><img src='/DALTAVOImages/WorkshopImage/" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Images"].ToString() + "' alt='" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["TitleUrl"].ToString() + "' title='" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Title"].ToString() + "'></div>");
+                            sb.Append("<div class='ProductImgl'><img src='/GalveNex/WorkshopImage/" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Images"].ToString() + "' alt='" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["TitleUrl"].ToString() + "' title='" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Title"].ToString() + "'></div>");
                         sb.Append("<div class='ProductInfo'><span>" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Title"].ToString() + "</span><span>" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Category"].ToString() + "</span><span>Workshop</span></div>");
                         sb.Append("</div>");
                         sb.Append("</a>");
@@ -108,7 +108,7 @@ namespace CyleVio
                         if (dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Images"].ToString().Contains("https:"))
                             sb.Append("<div class='ProductImgl'><img src='" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Images"].ToString() + "' alt='" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["TitleUrl"].ToString() + "' title='" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Title"].ToString() + "'></div>");
                         else
-                            sb.Append("<div class='ProductImgl'><img src='/DALTAVOImages/BestSellingReportImage/" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Images"].ToString() + "' alt='" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["TitleUrl"].ToString() + "' title='" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Title"].ToString() + "'></div>");
+                            sb.Append("<div class='ProductImgl'><img src='/GalveNex/BestSellingReportImage/" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Images"].ToString() + "' alt='" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["TitleUrl"].ToString() + "' title='" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Title"].ToString() + "'></div>");
                         sb.Append("<div class='ProductInfo'><span>" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Title"].ToString() + "</span><span>" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Category"].ToString() + "</span><span>Research Reports and Benchmarking</span></div>");
                         sb.Append("</div>");
                         sb.Append("</a>");
@@ -122,7 +122,7 @@ namespace CyleVio
                         if (dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Images"].ToString().Contains("https:"))
                             sb.Append("<div class='ProductImgl'><img src='" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Images"].ToString() + "' alt='" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["TitleUrl"].ToString() + "' title='" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Title"].ToString() + "'></div>");
                         else
-                            sb.Append("<div class='ProductImgl'><img src='/DALTAVOImages/ForumSessionssImage/" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Images"].ToString() + "' alt='" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["TitleUrl"].ToString() + "' title='" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Title"].ToString() + "'></div>");
+                            sb.Append("<div class='ProductImgl'><img src='/GalveNex/ForumSessionssImage/" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Images"].ToString() + "' alt='" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["TitleUrl"].ToString() + "' title='" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Title"].ToString() + "'></div>");
                         sb.Append("<div class='ProductInfo'><span>" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Title"].ToString()+"<br/>On  "+Convert.ToDateTime(dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["CategoryUrl"]).ToString("dddd, dd MMMM yyyy") + "</span><span>Speaker By " + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Category"].ToString() + "</span><span>Forum Sessions</span></div>");
                         sb.Append("</div>");
                         sb.Append("</a>");

@@ -1,4 +1,5 @@
 using System;
+using System.Data;
 using DataAccessLayer;
 
 namespace Component
@@ -18,6 +19,20 @@ namespace Component
             return SqlHelper.ExecuteNonQuery("INSERT INTO CustomerWishlist (CustomerID, WishListID, WishListType, PostedDate) VALUES (@CustomerID, @WishListID, @WishListType, @PostedDate)",
                 SqlHelper.Param("@CustomerID", CustomerID), SqlHelper.Param("@WishListID", WishListID),
                 SqlHelper.Param("@WishListType", WishListType), SqlHelper.Param("@PostedDate", DateTime.Now));
+        }
+
+        /// <summary>Removes the paper from the member's wishlist: 1 removed, 0 it was not there.</summary>
+        public int DeleteCustomerWishlistByWishListIDAndCustomerID()
+        {
+            return SqlHelper.ExecuteNonQuery("DELETE FROM CustomerWishlist WHERE CustomerID = @CustomerID AND WishListID = @WishListID AND WishListType = @WishListType",
+                SqlHelper.Param("@CustomerID", CustomerID), SqlHelper.Param("@WishListID", WishListID), SqlHelper.Param("@WishListType", WishListType)) > 0 ? 1 : 0;
+        }
+
+        /// <summary>The member's wishlist row for the paper, if it is there.</summary>
+        public DataSet SelectCustomerWishlistByCustomerIDAndWishListID()
+        {
+            return SqlHelper.ExecuteDataSet("SELECT CustomerWishListID, WishListID, WishListType FROM CustomerWishlist WHERE CustomerID = @CustomerID AND WishListID = @WishListID AND WishListType = @WishListType",
+                SqlHelper.Param("@CustomerID", CustomerID), SqlHelper.Param("@WishListID", WishListID), SqlHelper.Param("@WishListType", WishListType));
         }
     }
 }

@@ -286,9 +286,8 @@ namespace CyleVio.LordeRex
                     if (LargeImg1.Value != "")
                         ObjComm.fileUpLoad(LargeImg1, "../GalveNex/AnalysisAndOpinionPaperImage", LargeImgName, Server);
                    
-                    // The user types are linked using ReturnVal, which is always 1 at this point,
-                    // not an ID read back from the insert.
-                    SaveAnalysisAndOpinionPaperUserType(ReturnVal);
+                    // The user types are linked to the new paper's ID, which the insert sets.
+                    SaveAnalysisAndOpinionPaperUserType(ObjAnalysisAndOpinionPaperData.AnalysisAndOpinionPaperID);
                   
                     Session["msg"] = "Record Added Successfully";
                     // The message is kept in session because the redirect would otherwise lose it.

@@ -256,9 +256,8 @@ namespace CyleVio.LordeRex
                     if (LargeImg1.Value != "")
                         ObjComm.fileUpLoad(LargeImg1, "../GalveNex/ConclusionPaperImage", imagepath2, Server);
 
-                    // The value passed here is the return code (1), not a new record ID, so the
-                    // user-type rows are linked to paper ID 1.
-                    SaveConclusionPaperUserType(code);
+                    // The user types are linked to the new paper's ID, which the insert sets.
+                    SaveConclusionPaperUserType(ObjConclusionPaperData.ConclusionPaperID);
 
                     Session["msg"] = "Record Added Successfully";
                     // The redirect comes after the user types are saved, because Response.Redirect
@@ -354,17 +353,17 @@ namespace CyleVio.LordeRex
                 {
                     if (ThumbImg1.Value != "")
                     {
-                        // The new file is saved before the old one is deleted. If the new name
-                        // matches the old name, the delete removes the file just uploaded.
-                        ObjComm.fileUpLoad(ThumbImg1, "../GalveNex/ConclusionPaperImage", imagepath, Server);
+                        // The old file is deleted before the new one is saved, so a new file of
+                        // the same name is kept.
                         if (!Image1.ImageUrl.ToString().Contains("https:"))
                             DelImg(Image1.ImageUrl);
+                        ObjComm.fileUpLoad(ThumbImg1, "../GalveNex/ConclusionPaperImage", imagepath, Server);
                     }
                     if (LargeImg1.Value != "")
                     {
-                        ObjComm.fileUpLoad(LargeImg1, "../GalveNex/ConclusionPaperImage", imagepath2, Server);
                         if (!Image2.ImageUrl.ToString().Contains("https:"))
                             DelImg(Image2.ImageUrl);
+                        ObjComm.fileUpLoad(LargeImg1, "../GalveNex/ConclusionPaperImage", imagepath2, Server);
                     }
 
                     // User types are replaced wholesale: delete all, then add back the ticked

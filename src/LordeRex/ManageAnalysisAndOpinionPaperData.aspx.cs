@@ -62,9 +62,9 @@ namespace CyleVio.LordeRex
             if (DdAnalysisAndOpinionPaperCategory.SelectedValue != "0")
             {
                 if (TT != "")
-                    TT = TT + " and AnalysisAndOpinionPaperCategoryID INn (" + Convert.ToInt32(DdAnalysisAndOpinionPaperCategory.SelectedValue).ToString() + ")";
+                    TT = TT + " and AnalysisAndOpinionPaperCategoryID IN (" + Convert.ToInt32(DdAnalysisAndOpinionPaperCategory.SelectedValue).ToString() + ")";
                 else
-                    TT = "AnalysisAndOpinionPaperCategoryID INn (" + Convert.ToInt32(DdAnalysisAndOpinionPaperCategory.SelectedValue).ToString() + ")";
+                    TT = "AnalysisAndOpinionPaperCategoryID IN (" + Convert.ToInt32(DdAnalysisAndOpinionPaperCategory.SelectedValue).ToString() + ")";
             }
             ObjAnalysisAndOpinionPaperData.AnalysisAndOpinionPaperTitle = TT;
             ObjAnalysisAndOpinionPaperData.UpdatedBy = txtSerachData.Text;

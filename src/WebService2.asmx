@@ -1,0 +1,1 @@
+<%@ WebService Language="C#" CodeBehind="WebService2.asmx.cs" Class="CyleVio.WebService2" %>
