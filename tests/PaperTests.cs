@@ -97,8 +97,9 @@ public class PaperTests
 
         b.Get($"/LordeRex/{k.Route}-category").Click("btnSearch", new { txtSerachData = tag });
         Assert.Equal(total, b.Text("lblTotalNoOFStore"));
+        b.Click("btnUpdateOrder", new Dictionary<string, string> { [b.Doc.QuerySelector("input[name$=txtDisplayOrder]").GetAttribute("name")] = "999" });
         Follow(b, b.Doc.QuerySelector("a[id$=lnkEdit]"));
-        Assert.Equal("Energy " + tag, b.Field($"txt{k.K}Category"));
+        Assert.Equal(("Energy " + tag, "999"), (b.Field($"txt{k.K}Category"), b.Field("txtDisplayOrder")));
         b.Click("btnSave", new Dictionary<string, string> { [$"txt{k.K}Category"] = "Power " + tag });
         Assert.Equal(msg + " Name Updated Successfully", b.Text("lblMsg"));
         AddCategory(b, k, "Energy " + tag);
@@ -129,6 +130,8 @@ public class PaperTests
         var gold = AddUserType("Gold " + tag);
         var b = AddCategory(Browser.AdminLogin(), k, "Cat " + tag);
         var cat = CategoryId(b, k, "Cat " + tag);
+        b.PostEvent($"txt{k.K}Title", "", new Dictionary<string, string> { [$"txt{k.K}Title"] = "Oil & Gas 2024!" });
+        Assert.Equal("oil-gas-2024", b.Field("txtTitleURL"));
         AddPaper(b, k, cat, "Solar " + tag, userType: gold, image: true);
         Assert.EndsWith($"/LordeRex/{k.Route}", b.Url.AbsolutePath);
         Assert.Equal("Record Added Successfully", b.Text("lblMsg"));
