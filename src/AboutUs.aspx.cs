@@ -15,6 +15,8 @@ namespace CyleVio
             {
               // Meta tags are written only on the first request, not on postbacks.
               AddMetaTags();
+              BindTop5ActiveTestimonialByDisplayOnHome();
+              BindTop25ActiveClientLogoByDisplayOnHome();
             }
         }
         /// <summary>

@@ -95,9 +95,9 @@ namespace CyleVio
                 // The small image goes into the first banner and the large image into the second.
                 // Each banner is built only when its image column is non-empty, and its heading
                 // and punchline come from the matching Banner1 or Banner2 columns.
-                if (SqlReader["SmallImg"].ToString() != "") ltrBanner1.Text = "<div class='BnrAbtMvrAbtMbr'> <div class='BnrAbtmnvrSwnAtrrMvr'><img src='/DALTAVOImages/PageBannerImage/" + SqlReader["SmallImg"].ToString() + "' title='" + SqlReader["CMSTitle"].ToString() + "' alt='" + SqlReader["CMSTitleURL"].ToString() + "'/></div> <div class='SwnAbtMnrPsbam'> <h2>" + SqlReader["Banner1Heading"].ToString() + "</h2><p>" + SqlReader["Banner1Punchline"].ToString() + "</p></div> </div>";
+                if (SqlReader["SmallImg"].ToString() != "") ltrBanner1.Text = "<div class='BnrAbtMvrAbtMbr'> <div class='BnrAbtmnvrSwnAtrrMvr'><img src='/GalveNex/PageBannerImage/" + SqlReader["SmallImg"].ToString() + "' title='" + SqlReader["CMSTitle"].ToString() + "' alt='" + SqlReader["CMSTitleURL"].ToString() + "'/></div> <div class='SwnAbtMnrPsbam'> <h2>" + SqlReader["Banner1Heading"].ToString() + "</h2><p>" + SqlReader["Banner1Punchline"].ToString() + "</p></div> </div>";
 
-                if (SqlReader["LargeImg"].ToString() != "") ltrBanner2.Text = "<div class='BnrAbtMvrAbtMbr'> <div class='BnrAbtmnvrSwnAtrrMvr'><img src='/DALTAVOImages/PageBannerImage/" + SqlReader["LargeImg"].ToString() + "' title='" + SqlReader["CMSTitle"].ToString() + "' alt='" + SqlReader["CMSTitleURL"].ToString() + "'/></div> <div class='SwnAbtMnrPsbam'> <h2>" + SqlReader["Banner2Heading"].ToString() + "</h2><p>" + SqlReader["Banner2Punchline"].ToString() + "</p></div> </div>";
+                if (SqlReader["LargeImg"].ToString() != "") ltrBanner2.Text = "<div class='BnrAbtMvrAbtMbr'> <div class='BnrAbtmnvrSwnAtrrMvr'><img src='/GalveNex/PageBannerImage/" + SqlReader["LargeImg"].ToString() + "' title='" + SqlReader["CMSTitle"].ToString() + "' alt='" + SqlReader["CMSTitleURL"].ToString() + "'/></div> <div class='SwnAbtMnrPsbam'> <h2>" + SqlReader["Banner2Heading"].ToString() + "</h2><p>" + SqlReader["Banner2Punchline"].ToString() + "</p></div> </div>";
 
                 // The banner container is shown when at least one image exists. With both image
                 // columns empty it is hidden, even if the heading or punchline columns have text.
@@ -132,10 +132,9 @@ namespace CyleVio
             {
                 int SaveStatus;
 
-                // The match is case-sensitive, so only uppercase A to Z marks the phone as
-                // invalid. If it matches, the enquiry is dropped as silently as a missing field.
-                // Digits, spaces, "+" and "-" pass.
-                bool HasAlphabets = Regex.IsMatch(txtNormalEnquiryPhone.Text.TrimStart(), "[A-Z]");
+                // A letter of either case marks the phone as invalid. If it matches, the enquiry is
+                // dropped as silently as a missing field. Digits, spaces, "+" and "-" pass.
+                bool HasAlphabets = Regex.IsMatch(txtNormalEnquiryPhone.Text.TrimStart(), "[A-Za-z]");
 
                 if (!HasAlphabets)
                 {

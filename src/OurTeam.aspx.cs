@@ -116,7 +116,7 @@ namespace CyleVio
                     RptrTeamType.Visible = false;
                     RptrTeamType1.Visible = false;
                     RptrOurTeamData.Visible = false;
-                    PnlTeamType.Visible = true;
+                    PnlTeamType.Visible = false;
                 }
                 dt1.Dispose();
                 dt1.Clear();
@@ -128,7 +128,7 @@ namespace CyleVio
                 RptrTeamType.Visible = false;
                 RptrTeamType1.Visible = false;
                 RptrOurTeamData.Visible = false;
-                PnlTeamType.Visible = true;
+                PnlTeamType.Visible = false;
             }
             #endregion
 

@@ -35,7 +35,7 @@ namespace CyleVio
             {
                 if (SqlReader["BannerImage"].ToString() != "")
                 {
-                    ltrBannerData.Text = "<img src='/DALTAVOImages/BannerImages/" + SqlReader["BannerImage"].ToString() + "' />";
+                    ltrBannerData.Text = "<img src='/GalveNex/BannerImages/" + SqlReader["BannerImage"].ToString() + "' />";
                 }
             }
             SqlReader.Dispose();

@@ -35,7 +35,7 @@ namespace CyleVio
             {
                 ltrData.Text = "<div class='BookSwnvrMnvr'>" +
                                     " <div class='TheWrkSwn'> " +
-                                         SqlReader["BannerTitle"].ToString() + " </div> <div class='ImgSwnMnvr'><img src='/DALTAVOImages/BannerImages/" + SqlReader["BannerImage"].ToString() + "' /></div>" +
+                                         SqlReader["BannerTitle"].ToString() + " </div> <div class='ImgSwnMnvr'><img src='/GalveNex/BannerImages/" + SqlReader["BannerImage"].ToString() + "' /></div>" +
                                     "<div class='PreBolSwnIghtMn'>" +
                                         "<a href='" + SqlReader["BannerLink"].ToString() + "' target='_blank'> Pre-book Your Report NOW! </a></div></div>";
             }

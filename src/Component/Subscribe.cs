@@ -1,3 +1,4 @@
+using System.Data;
 using System.Web.UI.WebControls;
 using DataAccessLayer;
 
@@ -5,9 +6,28 @@ namespace Component
 {
     public class Subscribe
     {
+        public int SubscribeID { get; set; }
+
         public void SelectRecent5Subscriptiondata(GridView grid)
         {
             SqlHelper.BindGridView(grid, "SELECT EmailID, PostedDate FROM Subscribe ORDER BY SubscribeID DESC LIMIT 5");
+        }
+
+        public void SelectAllSubscriptiondata(GridView grid)
+        {
+            SqlHelper.BindGridView(grid, "SELECT SubscribeID, EmailID, PostedDate FROM Subscribe ORDER BY SubscribeID DESC");
+        }
+
+        /// <summary>Rows deleted, or 547 when related records exist.</summary>
+        public int DeleteSubscriptionDataBySubscriptionID()
+        {
+            return SqlHelper.ExecuteNonQueryOrRefusal("DELETE FROM Subscribe WHERE SubscribeID = @SubscribeID", SqlHelper.Param("@SubscribeID", SubscribeID));
+        }
+
+        /// <summary>Every subscriber for the Excel export: a serial number (sno, which the page drops), the e-mail and the date.</summary>
+        public DataSet ExportEmailIDsintoExcel()
+        {
+            return SqlHelper.ExecuteDataSet("SELECT ROW_NUMBER() OVER (ORDER BY SubscribeID) AS sno, EmailID, PostedDate FROM Subscribe ORDER BY SubscribeID");
         }
     }
 }

@@ -1,0 +1,48 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="AddUpdTeam.aspx.cs" Inherits="CyleVio.LordeRex.AddUpdTeam" %>
+<%@ Register Src="~/LordeRex/Header.ascx" TagPrefix="uc" TagName="Header" %>
+<%@ Register Src="~/LordeRex/HeaderRight.ascx" TagPrefix="uc" TagName="HeaderRight" %>
+<%@ Register Src="~/LordeRex/Footer.ascx" TagPrefix="uc" TagName="Footer" %>
+<!DOCTYPE html>
+<html>
+<head id="Head1" runat="server">
+    <title>Team Member</title>
+    <script type="text/javascript">
+        function pagecheck() {
+            if (document.getElementById('DdTeamType').value == '') { alert('Please choose the team type'); return false; }
+            if (document.getElementById('txtTeam').value.trim() == '') { alert('Please enter the name'); return false; }
+            var f = document.getElementById('txtCategoryImage');
+            if (f.value != '' && !/\.(jpg|jpeg|gif|png)$/i.test(f.value)) { alert('Please choose a jpg, gif or png image'); return false; }
+            if (!/^\d+$/.test(document.getElementById('txtDisplayOrder').value)) { alert('Please enter a numeric display order'); return false; }
+            return true;
+        }
+        function pagecheck1() { return pagecheck(); }
+    </script>
+</head>
+<body>
+    <form id="form1" runat="server" enctype="multipart/form-data">
+        <uc:Header ID="Header1" runat="server" />
+        <uc:HeaderRight ID="HeaderRight1" runat="server" />
+        <h1>Team Member</h1>
+        <p><asp:Label ID="lblMsg" runat="server" /> <asp:Label ID="lblError" runat="server" /></p>
+        <p>Team type:
+            <asp:DropDownList ID="DdTeamType" runat="server">
+                <asp:ListItem Value="">Select Team Type</asp:ListItem>
+                <asp:ListItem>Chairman and Editorial Director</asp:ListItem>
+                <asp:ListItem>Editorial Team</asp:ListItem>
+                <asp:ListItem>Research Team</asp:ListItem>
+                <asp:ListItem>Advisory Board</asp:ListItem>
+            </asp:DropDownList></p>
+        <p>Name: <asp:TextBox ID="txtTeam" runat="server" MaxLength="200" /></p>
+        <p>Image: <input type="file" id="txtCategoryImage" runat="server" /> <asp:Image ID="CategoryImageThumb" runat="server" Visible="false" /></p>
+        <p>LinkedIn: <asp:TextBox ID="txtTeamLinkedInLink" runat="server" /></p>
+        <p>Twitter: <asp:TextBox ID="txtTeamTwitterLink" runat="server" /></p>
+        <p>Message: <asp:TextBox ID="txtTeamMessage" runat="server" TextMode="MultiLine" /></p>
+        <p>Display order: <asp:TextBox ID="txtDisplayOrder" runat="server" /></p>
+        <p><asp:CheckBox ID="chkStatus" runat="server" Text="Active" Checked="true" />
+            <asp:CheckBox ID="chkDisplayOnHome" runat="server" Text="Display on home" /></p>
+        <p><asp:Button ID="btnSave" runat="server" Text="Save" OnClick="btnSave_Click" />
+            <asp:Button ID="btnBack" runat="server" Text="Back" OnClick="btnBack_Click" /></p>
+        <uc:Footer ID="Footer1" runat="server" />
+    </form>
+</body>
+</html>
