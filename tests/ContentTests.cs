@@ -53,10 +53,13 @@ public class ContentTests
         b.Get("/LordeRex/addupd-page").Click("btnSave", new { txtCMSTitle = "A page " + tag });
         Assert.Equal("Title Already Exists in the same Page", b.Text("lblError"));
 
+        for (var i = 0; i < 9; i++) b.Get("/LordeRex/addupd-page").Click("btnSave", new { txtCMSTitle = $"P{i} page {tag}" });
         b.Get("/LordeRex/page").Click("btnSearch", new { txtSerachData = tag });
-        Assert.Equal("Total no. of Page : 2", b.Text("lblTotalNoOFStore"));
+        Assert.Equal("Total no. of Page : 11", b.Text("lblTotalNoOFStore"));
         b.PostEvent("GvCMS", "Sort$CMSTitle"); // the first sort is descending
-        Assert.Equal("B page " + tag, b.Doc.QuerySelectorAll("#GvCMS tr")[1].Children[1].TextContent.Trim());
+        Assert.Equal("P8 page " + tag, b.Doc.QuerySelectorAll("#GvCMS tr")[1].Children[1].TextContent.Trim());
+        b.PostEvent("GvCMS", "Page$2");
+        Assert.Equal("A page " + tag, b.Doc.QuerySelectorAll("#GvCMS tr")[1].Children[1].TextContent.Trim());
 
         RowCommand(b, "GvCMS", "A page " + tag, "lnkEdit");
         Assert.Contains("/LordeRex/addupd-page?ID=", b.Url.PathAndQuery);
