@@ -103,6 +103,7 @@ namespace CyleVio
 
         protected void DDConferenceCategory_SelectedIndexChanged(object sender, EventArgs e)
         {
+            CurrentPage = 0;
             BindAllActiveConferenceDataForFrontEndListing();
         }
 
@@ -128,8 +129,6 @@ namespace CyleVio
                 _PagedDataSource.DataSource = dt.DefaultView;
                 _PagedDataSource.AllowPaging = true;
                 _PagedDataSource.PageSize = _pageSize;
-                // The page index is kept when the category changes. The result may have fewer
-                // pages than the stored index.
                 _PagedDataSource.CurrentPageIndex = CurrentPage;
                 ViewState["TotalPages"] = _PagedDataSource.PageCount;
                 lbPrevious.Enabled = !_PagedDataSource.IsFirstPage;
@@ -156,6 +155,7 @@ namespace CyleVio
                     pnlConferenceCategory.Visible = true;
                 RptrConference.Visible = false;
                 PnlConference.Visible = false;
+                PnlPaging.Visible = false;
             }
             DS.Dispose();
             DS.Clear();

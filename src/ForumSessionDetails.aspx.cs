@@ -84,9 +84,7 @@ namespace CyleVio
                 else
                     ltrImage.Text = "<img src='/GalveNex/ForumSessionssImage/" + SqlReader["LargeImage"].ToString() + "' alt='" + SqlReader["ForumSessionsTitleUrl"].ToString() + "' title='" + SqlReader["ForumSessionsTitle"].ToString() + "' />";
                 ltrData.Text = SqlReader["ForumSessionsDescription"].ToString();
-                // The description column is passed twice, so the last argument, the startup
-                // script, is the description text too.
-                AddMetaTags(SqlReader["MetaTitle"].ToString(),SqlReader["MetaKeywords"].ToString(),SqlReader["MetaDescriptions"].ToString(),SqlReader["MetaDescriptions"].ToString());
+                AddMetaTags(SqlReader["MetaTitle"].ToString(),SqlReader["MetaKeywords"].ToString(),SqlReader["MetaDescriptions"].ToString(),SqlReader["MetaSchema"].ToString());
             }
             // The reader is released after the loop; if a row throws first, it stays open until
             // collected.

@@ -1,0 +1,145 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.SqlClient;
+using System.Web.UI.WebControls;
+using DataAccessLayer;
+
+namespace Component
+{
+    public class ForumSessions
+    {
+        public int ForumSessionsID { get; set; }
+        public string ForumSessionsType { get; set; }
+        /// <summary>
+        /// The title; on the list page the status filter ("ActiveStatus=1", "" for all), and for
+        /// UpdateStatusInBulkByAdmin the action (Active, InActive, User, Public, DisplayOnHome, RemoveDisplayOnHome).
+        /// </summary>
+        public string ForumSessionsTitle { get; set; }
+        public string ForumSessionsTitleUrl { get; set; }
+        public string ForumSessionsSmallDescription { get; set; }
+        public string ForumSessionsDescription { get; set; }
+        public DateTime ForumSessionsDate { get; set; }
+        public string ForumSessionsTime { get; set; }
+        public string ForumSessionsSpeaker { get; set; }
+        public string ForumSessionsLocation { get; set; }
+        public string SmallImg { get; set; }
+        public string LargeImage { get; set; }
+        public string MetaTitle { get; set; }
+        public string MetaKeywords { get; set; }
+        public string MetaDescriptions { get; set; }
+        public int DisplayOrder { get; set; }
+        public int ActiveStatus { get; set; }
+        public int DisplayOnHome { get; set; }
+        /// <summary>1 for everyone, 0 for members only; on the public pages the audience (0 member, 1 visitor).</summary>
+        public int DisplayForUserOrPublic { get; set; }
+        /// <summary>The admin on update; the search text on the list page; the selected IDs ("3,5") for the bulk actions.</summary>
+        public string UpdatedBy { get; set; }
+        public DateTime UpdatedOn { get; set; }
+
+        const string Columns = "ForumSessionsType, ForumSessionsTitle, ForumSessionsTitleUrl, ForumSessionsSmallDescription, ForumSessionsDescription, ForumSessionsDate, ForumSessionsTime, ForumSessionsSpeaker, ForumSessionsLocation, SmallImg, LargeImage, MetaTitle, MetaKeywords, MetaDescriptions, DisplayOrder, ActiveStatus, DisplayOnHome, DisplayForUserOrPublic, UpdatedBy, UpdatedOn";
+
+        public SqlDataReader SelectForumSessionsDataByID()
+        {
+            return SqlHelper.ExecuteReader("SELECT ForumSessionsID, " + Columns + " FROM ForumSessions WHERE ForumSessionsID = @ForumSessionsID",
+                SqlHelper.Param("@ForumSessionsID", ForumSessionsID));
+        }
+
+        bool TitleTaken()
+        {
+            return SqlHelper.ExecuteScalar("SELECT COUNT(*) FROM ForumSessions WHERE (ForumSessionsTitle = @Title COLLATE NOCASE OR ForumSessionsTitleUrl = @Url) AND ForumSessionsID <> @ForumSessionsID",
+                SqlHelper.Param("@Title", ForumSessionsTitle), SqlHelper.Param("@Url", ForumSessionsTitleUrl), SqlHelper.Param("@ForumSessionsID", ForumSessionsID)).ToString() != "0";
+        }
+
+        SqlParameter[] Fields(object updatedOn)
+        {
+            return new[] {
+                SqlHelper.Param("@ForumSessionsType", ForumSessionsType), SqlHelper.Param("@ForumSessionsTitle", ForumSessionsTitle),
+                SqlHelper.Param("@ForumSessionsTitleUrl", ForumSessionsTitleUrl), SqlHelper.Param("@ForumSessionsSmallDescription", ForumSessionsSmallDescription),
+                SqlHelper.Param("@ForumSessionsDescription", ForumSessionsDescription), SqlHelper.Param("@ForumSessionsDate", ForumSessionsDate),
+                SqlHelper.Param("@ForumSessionsTime", ForumSessionsTime), SqlHelper.Param("@ForumSessionsSpeaker", ForumSessionsSpeaker),
+                SqlHelper.Param("@ForumSessionsLocation", ForumSessionsLocation), SqlHelper.Param("@SmallImg", SmallImg), SqlHelper.Param("@LargeImage", LargeImage),
+                SqlHelper.Param("@MetaTitle", MetaTitle), SqlHelper.Param("@MetaKeywords", MetaKeywords), SqlHelper.Param("@MetaDescriptions", MetaDescriptions),
+                SqlHelper.Param("@DisplayOrder", DisplayOrder), SqlHelper.Param("@ActiveStatus", ActiveStatus), SqlHelper.Param("@DisplayOnHome", DisplayOnHome),
+                SqlHelper.Param("@DisplayForUserOrPublic", DisplayForUserOrPublic), SqlHelper.Param("@UpdatedBy", UpdatedBy), SqlHelper.Param("@UpdatedOn", updatedOn),
+                SqlHelper.Param("@ForumSessionsID", ForumSessionsID) };
+        }
+
+        /// <summary>1 saved, -1 when the title (or its address) is taken.</summary>
+        public int SaveNewForumSessions()
+        {
+            if (TitleTaken()) return -1;
+            SqlHelper.ExecuteNonQuery("INSERT INTO ForumSessions (" + Columns + ") VALUES (@" + Columns.Replace(", ", ", @") + ")", Fields(DateTime.Now));
+            return 1;
+        }
+
+        /// <summary>1 updated, -1 when another session has the title (or its address).</summary>
+        public int UpdateForumSessionsByID()
+        {
+            if (TitleTaken()) return -1;
+            List<string> set = new List<string>();
+            foreach (string c in Columns.Split(','))
+                set.Add(c.Trim() + " = @" + c.Trim());
+            SqlHelper.ExecuteNonQuery("UPDATE ForumSessions SET " + string.Join(", ", set) + " WHERE ForumSessionsID = @ForumSessionsID", Fields(UpdatedOn));
+            return 1;
+        }
+
+        /// <summary>Sessions matching the status filter in ForumSessionsTitle (as given) whose title contains the search text in UpdatedBy; latest first.</summary>
+        public void SelectAllForumSessions(GridView grid)
+        {
+            SqlHelper.BindGridView(grid, @"SELECT ForumSessionsID, ForumSessionsType, ForumSessionsTitle, ForumSessionsDate, ForumSessionsTime, ForumSessionsSpeaker, DisplayOrder,
+                ActiveStatus, DisplayOnHome, DisplayForUserOrPublic FROM ForumSessions WHERE ForumSessionsTitle LIKE '%' || @Search || '%'"
+                + (string.IsNullOrEmpty(ForumSessionsTitle) ? "" : " AND (" + ForumSessionsTitle + ")") + " ORDER BY ForumSessionsDate DESC",
+                SqlHelper.Param("@Search", UpdatedBy ?? ""));
+        }
+
+        /// <summary>1 deleted; 547 should rows ever refer to it.</summary>
+        public int DeleteForumSessionsByID()
+        {
+            return SqlHelper.ExecuteNonQueryOrRefusal("DELETE FROM ForumSessions WHERE ForumSessionsID = @ForumSessionsID", SqlHelper.Param("@ForumSessionsID", ForumSessionsID));
+        }
+
+        /// <summary>
+        /// Applies the action in ForumSessionsTitle to the IDs listed in UpdatedBy: Active / InActive set the status, User makes them
+        /// members only (DisplayForUserOrPublic 0), Public shows them to everyone (1), DisplayOnHome / RemoveDisplayOnHome set the home flag. 1 done.
+        /// </summary>
+        public int UpdateStatusInBulkByAdmin()
+        {
+            List<SqlParameter> ids = new List<SqlParameter>();
+            foreach (string id in (UpdatedBy ?? "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
+                ids.Add(SqlHelper.Param("@ID" + ids.Count, Convert.ToInt32(id.Trim())));
+            if (ids.Count == 0) return 0;
+            string set = ForumSessionsTitle == "Active" ? "ActiveStatus = 1" : ForumSessionsTitle == "InActive" ? "ActiveStatus = 0"
+                : ForumSessionsTitle == "User" ? "DisplayForUserOrPublic = 0" : ForumSessionsTitle == "Public" ? "DisplayForUserOrPublic = 1"
+                : ForumSessionsTitle == "DisplayOnHome" ? "DisplayOnHome = 1" : ForumSessionsTitle == "RemoveDisplayOnHome" ? "DisplayOnHome = 0" : null;
+            if (set == null) return 0;
+            SqlHelper.ExecuteNonQuery("UPDATE ForumSessions SET " + set + " WHERE ForumSessionsID IN (" + string.Join(", ", ids.ConvertAll(p => p.ParameterName)) + ")", ids.ToArray());
+            return 1;
+        }
+
+        /// <summary>The ID of the active session at this address that the audience in DisplayForUserOrPublic may see (null when none).</summary>
+        public object SelectForumSessionsIDbyForumSessionsTitleUrl(string titleUrl)
+        {
+            return SqlHelper.ExecuteScalar("SELECT ForumSessionsID FROM ForumSessions WHERE ForumSessionsTitleUrl = @Url AND ActiveStatus = 1 AND (@Audience = 0 OR DisplayForUserOrPublic = 1)",
+                SqlHelper.Param("@Url", titleUrl), SqlHelper.Param("@Audience", DisplayForUserOrPublic));
+        }
+
+        /// <summary>The session for the detail page; MetaSchema is empty, as forum sessions keep no schema script.</summary>
+        public SqlDataReader SelectForumSessionsDataForFrontEndByForumSessionsID()
+        {
+            return SqlHelper.ExecuteReader(@"SELECT ForumSessionsID, ForumSessionsTitle, ForumSessionsTitleUrl, ForumSessionsDate, ForumSessionsTime, ForumSessionsSpeaker,
+                ForumSessionsLocation, LargeImage, ForumSessionsDescription, MetaTitle, MetaKeywords, MetaDescriptions, '' AS MetaSchema FROM ForumSessions
+                WHERE ForumSessionsID = @ForumSessionsID AND ActiveStatus = 1 AND (@Audience = 0 OR DisplayForUserOrPublic = 1)",
+                SqlHelper.Param("@ForumSessionsID", ForumSessionsID), SqlHelper.Param("@Audience", DisplayForUserOrPublic));
+        }
+
+        /// <summary>Active sessions from today on that the audience in DisplayForUserOrPublic may see, soonest first.</summary>
+        public DataSet SelectAllActiveUpcomingForumSessionsForListing()
+        {
+            return SqlHelper.ExecuteDataSet(@"SELECT ForumSessionsID, ForumSessionsType, ForumSessionsTitle, ForumSessionsTitleUrl, ForumSessionsSmallDescription, ForumSessionsDate,
+                ForumSessionsTime, ForumSessionsSpeaker, ForumSessionsLocation, SmallImg FROM ForumSessions
+                WHERE ActiveStatus = 1 AND ForumSessionsDate >= @Today AND (@Audience = 0 OR DisplayForUserOrPublic = 1) ORDER BY ForumSessionsDate, DisplayOrder",
+                SqlHelper.Param("@Today", DateTime.Today), SqlHelper.Param("@Audience", DisplayForUserOrPublic));
+        }
+    }
+}

@@ -1,0 +1,172 @@
+using System.Net.Http;
+using System.Text;
+using System.Text.RegularExpressions;
+using AngleSharp.Dom;
+
+namespace Tests;
+
+/// <summary>Conferences, workshops and forum sessions: the admin pages and the public listings.</summary>
+public class EventTests
+{
+    readonly Browser b = Browser.AdminLogin();
+    readonly string u = Guid.NewGuid().ToString("N")[..8];
+    static readonly byte[] Pdf = Encoding.ASCII.GetBytes("%PDF-1.4\n%%EOF\n");
+
+    static IElement[] Rows(Browser b, string grid) =>
+        b.Doc.QuerySelectorAll($"#{grid} tr").Where(r => r.QuerySelector("input[value='Edit']") != null).ToArray();
+
+    static IElement Row(Browser b, string grid, string text) =>
+        Rows(b, grid).Single(r => r.Children.Any(td => td.TextContent.Trim() == text));
+
+    static string Button(Browser b, string grid, string text, string value) =>
+        Row(b, grid, text).QuerySelector($"input[value='{value}']").GetAttribute("name");
+
+    static string IdOf(Browser b, string grid, string text) => Row(b, grid, text).QuerySelector("input[name=chkSelect]").GetAttribute("value");
+
+    static string Option(Browser b, string list, string text) =>
+        b.Doc.QuerySelectorAll($"select[name$='{list}'] option").Single(o => o.TextContent.Trim() == text).GetAttribute("value");
+
+    /// <summary>Adds a category ("conference" or "workshop") and returns its ID from the item form's list.</summary>
+    string NewCategory(string kind, string name, bool active = true)
+    {
+        string K = char.ToUpper(kind[0]) + kind[1..];
+        b.Get($"/LordeRex/addupd-{kind}-category").Click("btnSave", new Dictionary<string, string> { [$"txt{K}Category"] = name, ["chkStatus"] = active ? "on" : null });
+        Assert.Equal($"{K} Category Added Successfully", b.Text("lblMsg"));
+        return Option(b.Get($"/LordeRex/addupd-{kind}"), $"Dd{K}Category", name);
+    }
+
+    /// <summary>Adds a conference or workshop on its admin form (b is left on the list page or the refused form).</summary>
+    Browser NewItem(string kind, string category, string title, bool isPublic = true, bool active = true,
+        params (string Name, string FileName, byte[] Data)[] files)
+    {
+        string K = char.ToUpper(kind[0]) + kind[1..];
+        return b.Get($"/LordeRex/addupd-{kind}").Click("btnSave", new Dictionary<string, string>
+        {
+            [$"Dd{K}Category"] = category, [$"txt{K}Title"] = title, [$"txt{K}Price"] = "500", [$"txt{K}PriceForMember"] = "300",
+            [$"txt{K}SmallDesc"] = "About " + title, ["txtThirdPartyLink"] = "https://tickets.example/" + title,
+            ["chkStatus"] = active ? "on" : null, ["chkDisplayForUserOrPublic"] = isPublic ? "on" : null,
+        }, files);
+    }
+
+    Browser Search(string path, string text) => b.Get(path).Click("btnSearch", new { txtSerachData = text });
+
+    [Fact]
+    public void AConferenceCategoryIsAddedRefusedAsDuplicateEditedAndKeptWhileConferencesUseIt()
+    {
+        string id = NewCategory("conference", "Summit " + u);
+        b.Get("/LordeRex/addupd-conference-category").Click("btnSave", new { txtConferenceCategory = "SUMMIT " + u });
+        Assert.Equal("Duplicate Records", b.Text("lblError"));
+
+        Search("/LordeRex/conference-category", u).Click(Button(b, "GvConferenceCategory", "Summit " + u, "Edit"));
+        Assert.Equal("Summit " + u, b.Field("txtConferenceCategory"));
+        b.Click("btnSave", new { txtConferenceCategory = "Congress " + u, chkStatus = (string)null });
+        Assert.Equal("Conference Category Name Updated Successfully", b.Text("lblMsg"));
+        Assert.Equal("InActive", Row(Search("/LordeRex/conference-category", u), "GvConferenceCategory", "Congress " + u).Children[3].TextContent.Trim());
+
+        NewItem("conference", id, "Keynote " + u);
+        Search("/LordeRex/conference-category", u).Click(Button(b, "GvConferenceCategory", "Congress " + u, "Delete"));
+        Assert.Equal("Related Record Exist", b.Text("lblMsg"));
+        Assert.Single(Rows(b, "GvConferenceCategory"));
+    }
+
+    [Fact]
+    public void WorkshopCategoriesAreFilteredOrderedAndSwitchedOrDeletedInBulk()
+    {
+        string a = NewCategory("workshop", u + " A"), c = NewCategory("workshop", u + " B", active: false);
+        Search("/LordeRex/workshop-category", u);
+        Assert.Equal(("2", "1", "1"), (Regex.Match(b.Html, @"Total: (\d+)").Groups[1].Value,
+            Regex.Match(b.Html, @"Active: (\d+)").Groups[1].Value, Regex.Match(b.Html, @"InActive: (\d+)").Groups[1].Value));
+        b.PostEvent(b.Name("DdTeamType"), "", new { DdTeamType = "ActiveStatus=0" });
+        Assert.Equal(new[] { u + " B" }, Rows(b, "GvWorkshopCategory").Select(r => r.Children[1].TextContent.Trim()));
+
+        b.PostEvent(b.Name("DdTeamType"), "", new { DdTeamType = "" });
+        var order = Rows(b, "GvWorkshopCategory").ToDictionary(r => r.Children[1].TextContent.Trim(), r => r.QuerySelector("input[name$=txtDisplayOrder]").GetAttribute("name"));
+        b.Click("btnUpdateOrder", new Dictionary<string, string> { [order[u + " A"]] = "9000", [order[u + " B"]] = "8000" });
+        Assert.Equal(new[] { u + " B", u + " A" }, Rows(b, "GvWorkshopCategory").Select(r => r.Children[1].TextContent.Trim()));
+
+        b.Click("btnActive", new { hdnIDData = a + "," + c });
+        Assert.Equal("Record Successfully Active", b.Text("lblMsg"));
+        Assert.Equal("0", Regex.Match(b.Html, @"InActive: (\d+)").Groups[1].Value);
+        b.Click("btnInActive", new { hdnIDData = c });
+        Assert.Equal("Record Successfully InActive", b.Text("lblMsg"));
+
+        NewItem("workshop", a, "Lab " + u);
+        Search("/LordeRex/workshop-category", u).Click("btnDelete", new { hdnIDData = a });
+        Assert.Equal("Related Record Exist", b.Text("lblError"));
+        b.Click("btnDelete", new { hdnIDData = c });
+        Assert.Equal("Record Successfully Delete", b.Text("lblMsg"));
+        Assert.Equal(new[] { u + " A" }, Rows(b, "GvWorkshopCategory").Select(r => r.Children[1].TextContent.Trim()));
+    }
+
+    [Fact]
+    public void AConferenceIsAddedWithItsFilesEditedAndRefusedAsDuplicateInItsCategory()
+    {
+        string cat = NewCategory("conference", "Expo " + u);
+        NewItem("conference", cat, "Fair " + u, true, true,
+            ("ThumbImg1", "t.png", Browser.Png), ("LargeImg1", "l.jpeg", Browser.Png), ("Dodument", "toc.pdf", Pdf), ("Dodument1", "b.pdf", Pdf));
+        Assert.EndsWith("/LordeRex/conference", b.Url.AbsolutePath);
+        Assert.Equal("Record Added Successfully", b.Text("lblMsg"));
+
+        string stem = $"fair-{u}{cat}";
+        Search("/LordeRex/conference", u).Click(Button(b, "GvConferenceData", "Fair " + u, "Edit"));
+        Assert.Equal(("fair-" + u, cat, "500"), (b.Field("txtTitleURL"), b.Field("DdConferenceCategory"), b.Field("txtConferencePrice")));
+        Assert.Equal(stem + "-table-of-contents.pdf", b.Text("lblDoc"));
+        Assert.Equal(stem + "-brochure.pdf", b.Text("lblDoc1"));
+        foreach (var f in new[] { ".png", "-l.jpg", "-table-of-contents.pdf", "-brochure.pdf" })
+        {
+            Assert.Contains("ConferenceImage/" + stem + f, b.Html);
+            Assert.Equal(System.Net.HttpStatusCode.OK, new Browser().Get("/DALTAVOImages/ConferenceImage/" + stem + f).Status);
+        }
+
+        b.Click("btnSave", new { txtConferencePrice = "750", hndImage101 = "1" });
+        Assert.Equal("File updated Successfully", b.Text("lblMsg"));
+        Search("/LordeRex/conference", u).Click(Button(b, "GvConferenceData", "Fair " + u, "Edit"));
+        Assert.Equal("750", b.Field("txtConferencePrice"));
+        Assert.Equal(stem + "-table-of-contents.pdf", b.Text("lblDoc"));
+        Assert.Null(b.Text("lblDoc1"));
+        Assert.Contains("ConferenceImage/" + stem + ".png", b.Html);
+
+        NewItem("conference", cat, "FAIR " + u);
+        Assert.Equal("Title Already Exists in the same category", b.Text("lblError"));
+        NewItem("conference", cat, "Show " + u);
+        Search("/LordeRex/conference", u).Click(Button(b, "GvConferenceData", "Show " + u, "Edit")).Click("btnSave", new { txtConferenceTitle = "Fair " + u });
+        Assert.Equal("Conference Title Already Exists in the same category", b.Text("lblError"));
+    }
+
+    [Fact]
+    public void ConferencesAreListedByCategoryAndStatusSortedPagedSwitchedInBulkAndDeleted()
+    {
+        string north = NewCategory("conference", "North " + u), south = NewCategory("conference", "South " + u);
+        for (int i = 0; i <= 9; i++) NewItem("conference", north, $"{u} N{i:00}");
+        NewItem("conference", south, u + " S", isPublic: false, active: false);
+        Search("/LordeRex/conference", u);
+        Assert.Equal("Total no of Conference : 11", b.Text("lblTotalNoOFStore"));
+        Assert.Equal(10, Rows(b, "GvConferenceData").Length);
+        Assert.Equal(("1", "1"), (Regex.Match(b.Html, @"InActive: (\d+)").Groups[1].Value, Regex.Match(b.Html, @"Members only: (\d+)").Groups[1].Value));
+
+        b.PostEvent("GvConferenceData", "Sort$ConferenceTitle");
+        Assert.Equal(u + " S", Rows(b, "GvConferenceData")[0].Children[1].TextContent.Trim());
+        b.PostEvent("GvConferenceData", "Page$2");
+        Assert.Equal(new[] { u + " N00" }, Rows(b, "GvConferenceData").Select(r => r.Children[1].TextContent.Trim()));
+
+        b.PostEvent(b.Name("DdConferenceCategory"), "", new { DdConferenceCategory = south });
+        string s = IdOf(b, "GvConferenceData", u + " S");
+        b.PostEvent(b.Name("DdTeamType"), "", new { DdTeamType = "ActiveStatus=1" });
+        Assert.Equal("Record Not Found", b.Text("lblError"));
+        b.PostEvent(b.Name("DdTeamType"), "", new { DdTeamType = "" });
+
+        b.Click("btnAction", new { DDUpdateStatus = "ActiveStatus=1", hdnIDData = s });
+        Assert.Equal("Record Successfully Active", b.Text("lblMsg"));
+        b.Click("btnAction", new { DDUpdateStatus = "DisplayForUserOrPublic=0", hdnIDData = s });
+        Assert.Equal("Record Successfully Public", b.Text("lblMsg"));
+        Assert.Equal("Public", Row(b, "GvConferenceData", u + " S").Children[6].TextContent.Trim());
+        b.Click("btnAction", new { DDUpdateStatus = "DisplayForUserOrPublic=1", hdnIDData = s });
+        Assert.Equal("Members", Row(b, "GvConferenceData", u + " S").Children[6].TextContent.Trim());
+        b.Click("btnAction", new { DDUpdateStatus = "Delete", hdnIDData = s });
+        Assert.Equal("InActive", Row(b, "GvConferenceData", u + " S").Children[5].TextContent.Trim());
+
+        b.Click(Button(b, "GvConferenceData", u + " S", "Delete"));
+        Assert.Equal("Record Successfully Deleted", b.Text("lblMsg"));
+        Assert.Equal("Record Not Found", b.Text("lblError"));
+    }
+}
