@@ -169,4 +169,140 @@ public class EventTests
         Assert.Equal("Record Successfully Deleted", b.Text("lblMsg"));
         Assert.Equal("Record Not Found", b.Text("lblError"));
     }
+
+    /// <summary>A new member, switched on by the administrator and signed in.</summary>
+    static Browser Member()
+    {
+        string id = Guid.NewGuid().ToString("N")[..10], email = $"e{id}@member.test";
+        new Browser().Get("/user-request").Click("btnSubmit", new Dictionary<string, string>
+        {
+            ["txtCustomerName"] = "Ravi", ["txtCustomerLastName"] = "Iyer", ["txtCustomerDesignation"] = "CTO", ["txtCustomerCompanyName"] = "Acme",
+            ["txtCustomerMobileNo"] = string.Concat(id.Select(c => (char)('0' + c % 10))), ["txtCustomerEmailID"] = email,
+            ["txtNewCustomerPassword"] = "Secret1", ["txtCustomerPassword"] = "Secret1", ["txtCustomerCity"] = "Pune", ["SignUpModeOfCommunication"] = "rdobtEmail",
+        });
+        var admin = Browser.AdminLogin();
+        using var http = new HttpClient(new HttpClientHandler { CookieContainer = admin.Cookies }) { BaseAddress = new Uri(Browser.Site) };
+        var json = http.PostAsync("/LordeRex/ManageCutomer.aspx/GetAllDataCustomerDataByAjax", new StringContent(
+            $"{{\"SearchKeyword\":\"{email}\",\"CustomerType\":\"\",\"PageIndex\":1}}", Encoding.UTF8, "application/json")).Result.Content.ReadAsStringAsync().Result;
+        var customer = Regex.Match(System.Text.Json.JsonDocument.Parse(json).RootElement.GetProperty("d").GetString(), @"<CustomerID>(\d+)</CustomerID>").Groups[1].Value;
+        admin.Get("/LordeRex/addupd-customer?CustomerID=" + customer).Click("btnSave", new { chkStatus = "on" });
+        return new Browser().Get("/privacy-policy").PostEvent("ctl00$BtnlnkLoginSubmit", "", new { txtUserEmailIDForLogIN = email, txtUserPasswordForLogIN = "Secret1" });
+    }
+
+    static string[] Titles(Browser p) => p.Doc.QuerySelectorAll("h3 a").Select(a => a.TextContent.Trim()).ToArray();
+
+    [Fact]
+    public void VisitorsSeePublicConferencesOfTheChosenCategoryAndMembersAlsoTheMembersOnlyOnes()
+    {
+        string cat = NewCategory("conference", "Forum " + u), other = NewCategory("conference", "Other " + u);
+        NewItem("conference", cat, "Open " + u, files: ("ThumbImg1", "t.png", Browser.Png));
+        NewItem("conference", cat, "Closed " + u, isPublic: false);
+        NewItem("conference", cat, "Draft " + u, active: false);
+        NewItem("conference", other, "Elsewhere " + u);
+
+        var visitor = new Browser().Get("/conferences");
+        visitor.PostEvent(visitor.Name("DDConferenceCategory"), "", new { DDConferenceCategory = cat });
+        Assert.Equal(new[] { "Open " + u }, Titles(visitor));
+        Assert.Contains($"/DALTAVOImages/ConferenceImage/open-{u}{cat}.png", visitor.Html);
+        Assert.Contains("https://tickets.example/Open " + u, visitor.Html);
+
+        var member = Member().Get("/conferences");
+        member.PostEvent(member.Name("DDConferenceCategory"), "", new { DDConferenceCategory = cat });
+        Assert.Equal(new[] { "Closed " + u, "Open " + u }, Titles(member).OrderBy(t => t));
+    }
+
+    [Fact]
+    public void AWorkshopIsAddedWithItsSlugAndFilesAndItsListingPagesAndStartsAgainOnACategoryChange()
+    {
+        string many = NewCategory("workshop", "Many " + u), one = NewCategory("workshop", "One " + u), hidden = NewCategory("workshop", "Hidden " + u);
+        b.Get("/LordeRex/addupd-workshop").PostEvent("txtWorkshopTitle", "", new { txtWorkshopTitle = "Deep Dive " + u });
+        Assert.Equal("deep-dive-" + u, b.Field("txtTitleURL"));
+        NewItem("workshop", one, "Deep Dive " + u, true, true, ("ThumbImg1", "t.gif", Browser.Png), ("Dodument1", "b.pdf", Pdf));
+        Assert.Equal("Record Added Successfully", b.Text("lblMsg"));
+        Search("/LordeRex/workshop", u).Click(Button(b, "GvWorkshopData", "Deep Dive " + u, "Edit"));
+        Assert.Equal("deep-dive-" + u, b.Field("txtTitleURL"));
+        Assert.Equal($"deep-dive-{u}{one}-brochure.pdf", b.Text("lblDoc1"));
+        Assert.Equal(System.Net.HttpStatusCode.OK, new Browser().Get($"/GalveNex/WorkshopImage/deep-dive-{u}{one}.gif").Status);
+        NewItem("workshop", one, "deep dive " + u);
+        Assert.Equal("Title Already Exists in the same category", b.Text("lblError"));
+
+        for (int i = 0; i < 21; i++) NewItem("workshop", many, $"{u} W{i:00}");
+        NewItem("workshop", hidden, "Members " + u, isPublic: false);
+        var v = new Browser().Get("/workshops");
+        v.PostEvent(v.Name("DDWorkshopCategory"), "", new { DDWorkshopCategory = many });
+        Assert.Equal(20, Titles(v).Length);
+        var page2 = v.Doc.QuerySelectorAll("a[id$=lbPaging]").Single(a => a.TextContent == "2").GetAttribute("href");
+        v.PostEvent(Regex.Match(page2, @"__doPostBack\('([^']+)'").Groups[1].Value);
+        Assert.Single(Titles(v));
+
+        v.PostEvent(v.Name("DDWorkshopCategory"), "", new { DDWorkshopCategory = one });
+        Assert.Equal(new[] { "Deep Dive " + u }, Titles(v));
+        Assert.Contains($"/GalveNex/WorkshopImage/deep-dive-{u}{one}-brochure.pdf", v.Html);
+        Assert.Null(v.Doc.QuerySelector("[id$=PnlPaging]"));
+
+        v.PostEvent(v.Name("DDWorkshopCategory"), "", new { DDWorkshopCategory = many });
+        Assert.NotNull(v.Doc.QuerySelector("[id$=PnlPaging]"));
+        v.PostEvent(v.Name("DDWorkshopCategory"), "", new { DDWorkshopCategory = hidden });
+        Assert.Empty(Titles(v));
+        Assert.Null(v.Doc.QuerySelector("[id$=PnlPaging]"));
+        Assert.Equal(new[] { "Members " + u }, Titles(Member().Get("/workshops").PostEvent("ctl00$ContentPlaceHolder1$DDWorkshopCategory", "", new { DDWorkshopCategory = hidden })));
+    }
+
+    Browser NewSession(string title, int days, bool isPublic = true, bool active = true, params (string Name, string FileName, byte[] Data)[] files) =>
+        b.Get("/LordeRex/addupd-forum-sessions").Click("btnSave", new Dictionary<string, string>
+        {
+            ["txtForumSessionsTitle"] = title, ["txtForumSessionsDate"] = DateTime.Today.AddDays(days).ToString("MM/dd/yyyy", System.Globalization.CultureInfo.InvariantCulture),
+            ["txtForumSessionsTime"] = "10:00 AM", ["txtForumSessionsSpeaker"] = "Dr. Rao", ["txtForumSessionsLocation"] = "https://maps.example/hall",
+            ["txtSmallDescription"] = "Short " + title, ["textarea1"] = "<p>Body of " + title + "</p>", ["txtDisplayOrder"] = "1",
+            ["txtMetaTitle"] = "Meta title " + title, ["txtMetaDescriptions"] = "Meta description " + title,
+            ["chkStatus"] = active ? "on" : null, ["chkDisplayForUserOrPublic"] = isPublic ? "on" : null,
+        }, files);
+
+    [Fact]
+    public void AForumSessionIsAddedEditedShownAtItsAddressAndRefusedAsDuplicate()
+    {
+        NewSession("Talk " + u, 30, files: new[] { ("ThumbImg1", "t.png", Browser.Png), ("LargeImg1", "l.png", Browser.Png) });
+        Assert.EndsWith("/LordeRex/forum-sessions", b.Url.AbsolutePath);
+        Assert.Equal("Record Added Successfully", b.Text("lblMsg"));
+        NewSession("TALK " + u, 5);
+        Assert.Equal("News Event Title Already Exists", b.Text("lblError"));
+
+        Search("/LordeRex/forum-sessions", u).Click(Button(b, "GvForumSessions", "Talk " + u, "Edit"));
+        Assert.Equal(("talk-" + u, "Dr. Rao"), (b.Field("txtForumSessionssTitleUrl"), b.Field("txtForumSessionsSpeaker")));
+        b.Click("btnSave", new { txtForumSessionsSpeaker = "Prof. Sen" });
+        Assert.Equal("Record Updated Successfully", b.Text("lblMsg"));
+
+        var page = new Browser().Get("/talk-" + u);
+        Assert.Equal("Talk " + u, page.Doc.QuerySelector("h1").TextContent.Trim());
+        Assert.Contains("Prof. Sen", page.Html);
+        Assert.Contains(DateTime.Today.AddDays(30).ToString("dddd, dd MMMM yyyy", System.Globalization.CultureInfo.InvariantCulture), page.Html);
+        Assert.Contains("Body of Talk " + u, page.Html);
+        Assert.Contains("https://maps.example/hall", page.Html);
+        Assert.Matches(@"/GalveNex/ForumSessionssImage/\w+\.png", page.Html);
+        Assert.Equal("Meta title Talk " + u, page.Doc.Title);
+        Assert.DoesNotContain("Meta description Talk " + u, page.Doc.Body.TextContent);
+
+        Assert.Equal("/something-went-wrong", new Browser().Get("/no-session-" + u).Url.AbsolutePath.ToLower());
+    }
+
+    [Fact]
+    public void UpcomingForumSessionsAreListedForTheirAudienceAndPutOnTheHomePageInBulk()
+    {
+        NewSession("Soon " + u, 0);
+        NewSession("Inner " + u, 1, isPublic: false);
+        NewSession("Past " + u, -1);
+        NewSession("Off " + u, 1, active: false);
+        Assert.Equal(new[] { "Soon " + u }, Titles(new Browser().Get("/forum-session")).Where(t => t.EndsWith(u)));
+        Assert.Equal(new[] { "Soon " + u, "Inner " + u }, Titles(Member().Get("/forum-session")).Where(t => t.EndsWith(u)));
+        Assert.Equal("/something-went-wrong", new Browser().Get("/inner-" + u).Url.AbsolutePath.ToLower());
+
+        Search("/LordeRex/forum-sessions", u);
+        Assert.Equal(("4", "0"), (Regex.Match(b.Html, @"Total: (\d+)").Groups[1].Value, Regex.Match(b.Html, @"On home: (\d+)").Groups[1].Value));
+        b.Click("btnAction", new { DDUpdateStatus = "DisplayOnHome=1", hdnIDData = IdOf(b, "GvForumSessions", "Soon " + u) + "," + IdOf(b, "GvForumSessions", "Past " + u) });
+        Assert.Equal("Record Successfully Display On Home", b.Text("lblMsg"));
+        Assert.Equal("2", Regex.Match(b.Html, @"On home: (\d+)").Groups[1].Value);
+        b.Click(Button(b, "GvForumSessions", "Past " + u, "Delete"));
+        Assert.Equal("Record Successfully Deleted", b.Text("lblMsg"));
+        Assert.Equal(3, Rows(b, "GvForumSessions").Length);
+    }
 }
