@@ -188,7 +188,7 @@ namespace CyleVio
         {
             Hashtable ht = new Hashtable();
             ht.Add("txnid", OrderNo.ToString().Trim());
-            ht.Add("amount", "1");// give always 1 for testing 
+            ht.Add("amount", TotalPayableAmount.ToString());
             ht.Add("firstname", ShippingName.ToString().Trim());
             ht.Add("email", ShippingEmailID.ToString().Trim());
             ht.Add("phone", ShippingMObile.ToString().Trim());
@@ -199,10 +199,11 @@ namespace CyleVio
                 books = OrderNo.ToString() + "-daltavo-" + HttpContext.Current.Session["CustomerID"].ToString().ToString()+ "-daltavo-" + Session["BestSellingReportID"].ToString().Replace(" ", "_") + "-daltavo-" + Session["BestSellingReportTitle"].ToString().Replace(" ", "_");
             }
             else { books = OrderNo.ToString() + "-daltavo-" + "0" + "-daltavo-" + Session["BestSellingReportID"].ToString().Replace(" ", "_") + "-daltavo-" + Session["BestSellingReportTitle"].ToString().Replace(" ", "_"); }
-         ht.Add("surl", "https://test.reports.example/transaction-succesfull?bookingdetails=" + books);
-         ht.Add("furl", "https://test.reports.example/transaction-failed?msg=Transaction failed&bookingdetails=" + books);
+            string site = System.Configuration.ConfigurationManager.AppSettings["SiteURL"];
+         ht.Add("surl", site + "/transaction-succesfull?bookingdetails=" + books);
+         ht.Add("furl", site + "/transaction-failed?msg=Transaction failed&bookingdetails=" + books);
             ht.Add("lastname", "");
-            ht.Add("curl", "https://test.reports.example/transaction-failed?msg=Transaction Cancelled&bookingdetails=" + books);
+            ht.Add("curl", site + "/transaction-failed?msg=Transaction Cancelled&bookingdetails=" + books);
             ht.Add("address1","");
             ht.Add("address2","");
             ht.Add("city","");

@@ -72,6 +72,9 @@ namespace CyleVio
                         Session["CustomerEmailID"] = SqlReaderStudentCookies["CustomerEmailID"].ToString();
                         Session["CustomerType"] = SqlReaderStudentCookies["CustomerType"].ToString();
                         Session["CustomerDP"] = SqlReaderStudentCookies["CustomerDP"].ToString();
+                        Session["CustomerDesignation"] = SqlReaderStudentCookies["CustomerDesignation"].ToString();
+                        Session["CustomerCity"] = SqlReaderStudentCookies["CustomerCity"].ToString();
+                        Session["CustomerModeOfCommunication"] = SqlReaderStudentCookies["CustomerModeOfCommunication"].ToString();
                         Session["CustomerEarned1"] = "10 Points Earned";
                         Session["CustomerEarned2"] = "15 Points Earned";
                         Session["CustomerEarned3"] = "20 Points Earned";

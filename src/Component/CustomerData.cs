@@ -97,6 +97,12 @@ namespace Component
                 SqlHelper.Param("@CustomerEmailID", CustomerEmailID), SqlHelper.Param("@CustomerPassword", CustomerPassword));
         }
 
+        /// <summary>The customer's row, to sign a member back in when the payment gateway returns.</summary>
+        public SqlDataReader SelectCustomerDataByCustomerIDForFront()
+        {
+            return SqlHelper.ExecuteReader("SELECT * FROM Customer WHERE CustomerID = @CustomerID", SqlHelper.Param("@CustomerID", CustomerID));
+        }
+
         public SqlDataReader SelectCustomerPasswordBCustomerEmailIDForForgetPasword()
         {
             return SqlHelper.ExecuteReader("SELECT CustomerName, CustomerPassword FROM Customer WHERE CustomerEmailID = @CustomerEmailID",

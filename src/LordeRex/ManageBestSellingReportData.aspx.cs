@@ -64,7 +64,7 @@ namespace CyleVio.LordeRex
         private void BindDdBestSellingReportCategory()
         {
             BestSellingReportCategory ObjReport = new BestSellingReportCategory();
-            ObjReport.SelectAllBestSellingReportCategoryForDD(DdBestSellingReportCategory, "BestSellingReportTitle", "BestSellingReportCategoryID");
+            ObjReport.SelectAllBestSellingReportCategoryForDD(DdBestSellingReportCategory, "BestSellingReportCategoryName", "BestSellingReportCategoryID");
             DdBestSellingReportCategory.Items.Insert(0, new ListItem("Select Category", "0"));
             ObjReport = null;
         }

@@ -76,6 +76,9 @@ namespace CyleVio {
                                 Session["CustomerEmailID"] = SqlReaderStudentCookies["CustomerEmailID"].ToString();
                                 Session["CustomerType"] = SqlReaderStudentCookies["CustomerType"].ToString();
                                 Session["CustomerDP"] = SqlReaderStudentCookies["CustomerDP"].ToString();
+                                Session["CustomerDesignation"] = SqlReaderStudentCookies["CustomerDesignation"].ToString();
+                                Session["CustomerCity"] = SqlReaderStudentCookies["CustomerCity"].ToString();
+                                Session["CustomerModeOfCommunication"] = SqlReaderStudentCookies["CustomerModeOfCommunication"].ToString();
                                 Session["CustomerEarned1"] = "10 Points Earned";
                                 Session["CustomerEarned2"] = "15 Points Earned";
                                 Session["CustomerEarned3"] = "20 Points Earned";
@@ -97,10 +100,10 @@ namespace CyleVio {
                         SqlReaderMsgAndEmail.Close();
                     }
                 } else {
-                    Response.Redirect("/something-went-wrong?status=" + status_T + "&txnid=" + txnid_T + "&bank_ref_num=" + BankRefID_T + "&bankcodeOrPaymentMode=" + bankcodeOrPaymentMode_T + "&orderID=" + Request.QueryString["OrderNo"].ToString() + "&Message=PaymentFailed", false);
+                    Response.Redirect("/something-went-wrong?status=" + status_T + "&txnid=" + txnid_T + "&bank_ref_num=" + BankRefID_T + "&bankcodeOrPaymentMode=" + bankcodeOrPaymentMode_T + "&orderID=" + Request.QueryString["OrderNo"].ToString() + "&MSG=PaymentFailed", false);
                 }
             } catch (Exception ex) {
-                Response.Redirect("/something-went-wrong?status=" + status_T + "&txnid=" + txnid_T + "&bank_ref_num=" + BankRefID_T + "&bankcodeOrPaymentMode=" + bankcodeOrPaymentMode_T + "&orderID=" + txnid_T + "&Message=" + ex.Message.ToString(), false);
+                Response.Redirect("/something-went-wrong?status=" + status_T + "&txnid=" + txnid_T + "&bank_ref_num=" + BankRefID_T + "&bankcodeOrPaymentMode=" + bankcodeOrPaymentMode_T + "&orderID=" + txnid_T + "&MSG=" + ex.Message.ToString(), false);
             } finally {
                 Response.End();
             }            
@@ -238,6 +241,7 @@ namespace CyleVio {
                 string applicationPath = HttpContext.Current.Request.ApplicationPath;
 
                 string path = Server.MapPath(applicationPath + "/GalveNex/InvoicePDF/" + SaveAs);
+                Directory.CreateDirectory(Path.GetDirectoryName(path));
                 var output = new FileStream(path, FileMode.Create);
                 var reader = new StringReader(HTMLContent.ToString());
                 var pdfDoc = new iTextSharp.text.Document(iTextSharp.text.PageSize.A4, 10, 10, 10, 10);

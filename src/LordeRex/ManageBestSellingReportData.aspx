@@ -1,0 +1,89 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="ManageBestSellingReportData.aspx.cs" Inherits="CyleVio.LordeRex.ManageBestSellingReportData" %>
+<%@ Register Src="~/LordeRex/Header.ascx" TagPrefix="uc" TagName="Header" %>
+<%@ Register Src="~/LordeRex/HeaderRight.ascx" TagPrefix="uc" TagName="HeaderRight" %>
+<%@ Register Src="~/LordeRex/Footer.ascx" TagPrefix="uc" TagName="Footer" %>
+<%@ Register TagPrefix="cv" Namespace="Utility" Assembly="CyleVio" %>
+<!DOCTYPE html>
+<html>
+<head id="Head1" runat="server">
+    <title>Best Selling Reports</title>
+    <script type="text/javascript">
+        function pagestatuscheck() {
+            var ids = [], boxes = document.getElementsByName('chkSelect');
+            for (var i = 0; i < boxes.length; i++) if (boxes[i].checked) ids.push(boxes[i].value);
+            if (ids.length == 0) { alert('Please select at least one record'); return false; }
+            if (document.getElementById('DDUpdateStatus').value == '0') { alert('Please select an action'); return false; }
+            document.getElementById('hdnIDData').value = ids.join(',');
+            return true;
+        }
+    </script>
+</head>
+<body>
+    <form id="form1" runat="server">
+        <uc:Header ID="Header1" runat="server" />
+        <uc:HeaderRight ID="HeaderRight1" runat="server" />
+        <h1>Best Selling Reports</h1>
+        <p><asp:Label ID="lblMsg" runat="server" /> <asp:Label ID="lblError" runat="server" /></p>
+        <div id="PnlTotalData" runat="server">
+            Total: <asp:Literal ID="ltrTotalData" runat="server" />
+            Active: <asp:Literal ID="ltrTotalActiveData" runat="server" />
+            InActive: <asp:Literal ID="ltrTotalInActiveData" runat="server" />
+            On home: <asp:Literal ID="ltrDisplayOnHomeData" runat="server" />
+            User: <asp:Literal ID="ltrTotalUserData" runat="server" />
+            Public: <asp:Literal ID="ltrTotalPublicData" runat="server" />
+        </div>
+        <p>
+            <asp:DropDownList ID="DdTeamType" runat="server" AutoPostBack="true" OnSelectedIndexChanged="DdTeamType_SelectedIndexChanged">
+                <asp:ListItem Text="All" Value="" />
+                <asp:ListItem Text="Active" Value="ActiveStatus=1" />
+                <asp:ListItem Text="InActive" Value="ActiveStatus=0" />
+                <asp:ListItem Text="Display on home" Value="DisplayOnHome=1" />
+                <asp:ListItem Text="User" Value="DisplayForUserOrPublic=1" />
+                <asp:ListItem Text="Public" Value="DisplayForUserOrPublic=0" />
+            </asp:DropDownList>
+            <asp:DropDownList ID="DdBestSellingReportCategory" runat="server" AutoPostBack="true" OnSelectedIndexChanged="DdBestSellingReportCategory_SelectedIndexChanged" />
+            <asp:TextBox ID="txtSerachData" runat="server" />
+            <asp:Button ID="btnSearch" runat="server" Text="Search" OnClick="btnSearch_Click" />
+            <asp:Button ID="btnAdd" runat="server" Text="Add Report" OnClick="btnAdd_Click" />
+        </p>
+        <cv:RecordGridView ID="GvBestSellingReportData" runat="server" AutoGenerateColumns="false" AllowPaging="true" AllowSorting="true"
+            OnPageIndexChanging="GvBestSellingReportData_PageIndexChanging" OnRowCommand="GvBestSellingReportData_RowCommand"
+            OnRowDeleting="GvBestSellingReportData_RowDeleting" OnSorting="GvBestSellingReportData_Sorting">
+            <Columns>
+                <asp:TemplateField>
+                    <ItemTemplate><input type="checkbox" name="chkSelect" value='<%# Eval("BestSellingReportID") %>' /></ItemTemplate>
+                </asp:TemplateField>
+                <asp:BoundField DataField="BestSellingReportTitle" HeaderText="Title" SortExpression="BestSellingReportTitle" />
+                <asp:BoundField DataField="BestSellingReportCategoryName" HeaderText="Category" SortExpression="BestSellingReportCategoryName" />
+                <asp:BoundField DataField="BestSellingReportPrice" HeaderText="Price" SortExpression="BestSellingReportPrice" />
+                <asp:BoundField DataField="BestSellingReportPriceForMember" HeaderText="Member price" SortExpression="BestSellingReportPriceForMember" />
+                <asp:TemplateField HeaderText="Status" SortExpression="ActiveStatus">
+                    <ItemTemplate><%# Eval("ActiveStatus").ToString() == "1" ? "Active" : "InActive" %></ItemTemplate>
+                </asp:TemplateField>
+                <asp:TemplateField>
+                    <ItemTemplate>
+                        <asp:Button ID="btnGvEdit" runat="server" Text="Edit" CommandName="Edit" CommandArgument='<%# Eval("BestSellingReportID") %>' />
+                        <asp:Button ID="btnGvDelete" runat="server" Text="Delete" CommandName="Delete" CommandArgument='<%# Eval("BestSellingReportID") %>' />
+                    </ItemTemplate>
+                </asp:TemplateField>
+            </Columns>
+        </cv:RecordGridView>
+        <p><asp:Label ID="lblTotalNoOFStore" runat="server" /></p>
+        <div id="PnlAction" runat="server">
+            <asp:DropDownList ID="DDUpdateStatus" runat="server">
+                <asp:ListItem Text="Select action" Value="0" />
+                <asp:ListItem Text="Active" Value="ActiveStatus=1" />
+                <asp:ListItem Text="InActive" Value="ActiveStatus=0" />
+                <asp:ListItem Text="User" Value="DisplayForUserOrPublic=1" />
+                <asp:ListItem Text="Public" Value="DisplayForUserOrPublic=0" />
+                <asp:ListItem Text="Display on home" Value="DisplayOnHome=1" />
+                <asp:ListItem Text="Remove from home" Value="DisplayOnHome=0" />
+                <asp:ListItem Text="Delete" Value="Delete" />
+            </asp:DropDownList>
+            <asp:Button ID="btnAction" runat="server" Text="Apply" OnClick="btnAction_Click" />
+        </div>
+        <asp:HiddenField ID="hdnIDData" runat="server" />
+        <uc:Footer ID="Footer1" runat="server" />
+    </form>
+</body>
+</html>

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="TransactionSuccessful.aspx.cs" Inherits="CyleVio.TransactionSuccessful" %>
