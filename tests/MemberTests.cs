@@ -7,7 +7,7 @@ namespace Tests;
 public class MemberTests
 {
     /// <summary>The site's mail pickup folder, src/App_Data/Mail of the checkout these tests run from.</summary>
-    static string MailDir()
+    internal static string MailDir()
     {
         var dir = new DirectoryInfo(AppContext.BaseDirectory);
         while (!File.Exists(Path.Combine(dir.FullName, "src", "CyleVio.csproj"))) dir = dir.Parent;
@@ -15,16 +15,16 @@ public class MemberTests
     }
 
     /// <summary>The mails sent to the address so far.</summary>
-    static string[] Mails(string to) => !Directory.Exists(MailDir()) ? Array.Empty<string>()
+    internal static string[] Mails(string to) => !Directory.Exists(MailDir()) ? Array.Empty<string>()
         : Directory.GetFiles(MailDir(), "*.eml").Select(File.ReadAllText).Where(m => m.Contains("To: " + to)).ToArray();
 
-    static (string Email, string Mobile) NewMember()
+    internal static (string Email, string Mobile) NewMember()
     {
         var id = Guid.NewGuid().ToString("N")[..10];
         return ($"m{id}@member.test", string.Concat(id.Select(c => (char)('0' + c % 10))));
     }
 
-    static Browser SignUp(string email, string mobile, string password = "Secret1", string type = "") =>
+    internal static Browser SignUp(string email, string mobile, string password = "Secret1", string type = "") =>
         new Browser().Get("/user-request").Click("btnSubmit", new Dictionary<string, string>
         {
             ["txtCustomerName"] = "Asha", ["txtCustomerLastName"] = "Rao", ["txtCustomerDesignation"] = "CFO", ["txtCustomerCompanyName"] = "Acme",
@@ -32,11 +32,11 @@ public class MemberTests
             ["txtCustomerCity"] = "Pune", ["SignUpModeOfCommunication"] = "rdobtEmail", ["ContentPlaceHolder1$hdnUserType"] = type, // the master has one too
         });
 
-    static Browser SignIn(string email, string password) =>
+    internal static Browser SignIn(string email, string password) =>
         new Browser().Get("/privacy-policy").PostEvent("ctl00$BtnlnkLoginSubmit", "", new { txtUserEmailIDForLogIN = email, txtUserPasswordForLogIN = password });
 
     /// <summary>The administrator finds the customer by e-mail and switches it on in the customer page.</summary>
-    static void Activate(string email)
+    internal static void Activate(string email)
     {
         var admin = Browser.AdminLogin();
         using var http = new HttpClient(new HttpClientHandler { CookieContainer = admin.Cookies }) { BaseAddress = new Uri(Browser.Site) };

@@ -87,6 +87,121 @@ public class ReportPaymentTests
         Assert.Contains(title, admin.PostEvent("DdTeamType", "", new { DdTeamType = "ActiveStatus=0" }).Html);
     }
 
+    /// <summary>Buy now on /best-selling-report for the report: the browser is then on /payment.</summary>
+    static Browser BuyNow(Browser b, string title)
+    {
+        b.Get("/best-selling-report");
+        var report = b.Doc.QuerySelectorAll("div.report").Single(d => d.QuerySelector("h3").TextContent == title);
+        b.PostEvent(Regex.Match(report.QuerySelector("a").GetAttribute("href"), @"__doPostBack\('([^']+)'").Groups[1].Value);
+        Assert.Equal("/payment", b.Url.AbsolutePath);
+        return b;
+    }
+
+    /// <summary>Pay now, then on to the gateway stand-in and back: the browser is on the page the gateway returned to.</summary>
+    static Browser PayThroughGateway(Browser b, object fields, bool approve, bool loseSession = false)
+    {
+        b.Click("btnPayNow", fields);
+        Assert.Equal("/pay-now", b.Url.AbsolutePath);
+        if (approve)
+            new HttpClient().PostAsync(Environment.GetEnvironmentVariable("PAYU_URL") + "/approve-next", null).Result.EnsureSuccessStatusCode();
+        b.Click("btnPay");
+        Assert.Contains("payuResponse", b.Html);
+        if (loseSession)
+            foreach (System.Net.Cookie c in b.Cookies.GetAllCookies()) c.Expired = true;
+        return b.Click("btnReturn");
+    }
+
+    static string OrderNo(Browser b) => Regex.Match(b.Url.Query + b.Html, @"bookingdetails=(\d+)-daltavo-").Groups[1].Value;
+
+    [Fact]
+    public void AVisitorBuysAReportUnpaidByDefaultThenPaidWhenTheGatewayApproves()
+    {
+        var admin = Browser.AdminLogin();
+        var title = AddReport(admin);
+        Assert.Contains(title, new Browser().Get("/best-selling-report").Html);
+        var b = BuyNow(new Browser(), title);
+        Assert.Contains(title, b.Html);
+        Assert.Equal(("1000", "180", "1180"), (b.Text("ltrMRP") ?? Regex.Match(b.Html, @"MRP</td><td>(\d+)").Groups[1].Value,
+            Regex.Match(b.Html, @"GST 18%</td><td>(\d+)").Groups[1].Value, Regex.Match(b.Html, @"Total payable</td><td>(\d+)").Groups[1].Value));
+        var email = Unique("v") + "@buyer.test";
+        var buyer = new { txtPaymentName = "Ravi", txtPaymentEmail = email, txtPaymentPhone = "9000000001", txtPaymentCompanyName = "Acme" };
+        // unpaid: the gateway sends the buyer back to the failure page, and the admin is told
+        b.Click("btnPayNow", buyer);
+        Assert.Equal("1180", b.Field("amount"));
+        Assert.Equal(128, b.Field("hash").Length);
+        var order = Regex.Match(b.Field("surl"), @"bookingdetails=(\d+)-daltavo-0-daltavo-").Groups[1].Value;
+        Assert.StartsWith(Browser.Site + "/transaction-succesfull?", b.Field("surl"));
+        b.Click("btnPay").Click("btnReturn");
+        Assert.Equal("/transaction-failed", b.Url.AbsolutePath);
+        Assert.Contains("Transaction<span> Failed</span>", b.Html);
+        Assert.Contains(MemberTests.Mails("digital@daltavo-india.example"), m => m.Contains("Order no. " + order + " Transaction failed"));
+        admin.Get("/LordeRex/order").Click("btnSearch", new { txtSearchOrder = order });
+        Assert.Contains(email, admin.Html);
+        Assert.Contains("Not paid", admin.Html);
+        // paid when the test approves: the order is marked paid, the invoice written and mailed to the buyer
+        b = PayThroughGateway(BuyNow(b, title), buyer, approve: true);
+        Assert.Equal("/thank-you", b.Url.AbsolutePath);
+        Assert.Contains("Thank you to have purchased Research Reports: " + title, b.Html);
+        var paid = (int.Parse(order) + 1).ToString();
+        Assert.StartsWith("%PDF", File.ReadAllText(Path.Combine(SrcDir(), "GalveNex", "InvoicePDF", paid + ".pdf"))[..4]);
+        var mail = Assert.Single(MemberTests.Mails(email));
+        Assert.Contains("Payment Confirmation", mail);
+        Assert.Contains("filename=" + paid + ".pdf", mail);
+        admin.Get("/LordeRex/order").Click("btnSearch", new { txtSearchOrder = paid });
+        Assert.Contains("Success", admin.Html);
+        Assert.Contains("I0000", admin.Html);
+    }
+
+    [Fact]
+    public void AMemberBuysAtTheMemberPriceAndIsSignedBackInOnReturn()
+    {
+        var (email, mobile) = MemberTests.NewMember();
+        MemberTests.SignUp(email, mobile);
+        MemberTests.Activate(email);
+        var title = AddReport(Browser.AdminLogin());
+        // a visitor choosing the member price is shown the sign-in form
+        var visitor = BuyNow(new Browser(), title);
+        visitor.PostEvent("ctl00$ContentPlaceHolder1$rdoBtnMemeber", "", new { MemberOrNot = "rdoBtnMemeber" });
+        Assert.Contains("$('.ovalaybacground').addClass('Actmovlay')", visitor.Html);
+        var b = BuyNow(MemberTests.SignIn(email, "Secret1"), title);
+        Assert.Equal(email, b.Field("txtPaymentEmail"));
+        Assert.Contains("944", b.Html);
+        b = PayThroughGateway(b, null, approve: false, loseSession: true);
+        Assert.Contains("Transaction<span> Failed</span>", b.Html);
+        Assert.Equal(email, b.Get("/security").Field("txtUserEmailID"));
+        b = PayThroughGateway(BuyNow(b, title), null, approve: true, loseSession: true);
+        Assert.Equal("/thank-you", b.Url.AbsolutePath);
+        Assert.Equal(email, b.Get("/security").Field("txtUserEmailID"));
+    }
+
+    [Fact]
+    public void TheAdminPagesFiltersSearchesAndExportsTheOrders()
+    {
+        var admin = Browser.AdminLogin();
+        var b = BuyNow(new Browser(), AddReport(admin));
+        var email = Unique("o") + "@buyer.test";
+        for (int i = 0; i < 31; i++) // unpaid orders, enough for a second page
+        {
+            b.Get("/payment").Click("btnPayNow", new { txtPaymentName = "Order " + i, txtPaymentEmail = email, txtPaymentPhone = "9000000002" });
+            Assert.Equal("/pay-now", b.Url.AbsolutePath);
+        }
+        var last = Regex.Match(b.Field("surl"), @"bookingdetails=(\d+)-").Groups[1].Value;
+        admin.Get("/LordeRex/order");
+        Assert.StartsWith("Page 1 of ", admin.Text("lblpage"));
+        admin.PostEvent("lbNext");
+        Assert.StartsWith("Page 2 of ", admin.Text("lblpage"));
+        admin.PostEvent("DdOrderStatus", "", new { DdOrderStatus = "IFNULL(TransactionStatus,'')<>'Success'" });
+        Assert.StartsWith("Page 1 of ", admin.Text("lblpage"));
+        Assert.Contains("Order 30", admin.Html);
+        Assert.Contains("No record found", admin.PostEvent("DdOrderStatus", "", new { DdOrderStatus = "TransactionStatus='Success'", txtSearchOrder = last }).Html);
+        admin.PostEvent("DdOrderStatus", "", new { DdOrderStatus = "" });
+        Assert.Single(admin.Doc.QuerySelectorAll("tr.order"));
+        admin.Click("btnDownload");
+        Assert.Equal("application/vnd.ms-excel", admin.ContentType);
+        Assert.Contains(email, admin.Html);
+        Assert.DoesNotContain("sno", admin.Html);
+    }
+
     static string SrcDir()
     {
         var dir = new DirectoryInfo(AppContext.BaseDirectory);

@@ -67,16 +67,19 @@ namespace CyleVio.LordeRex
 
         protected void DDCustomerData_SelectedIndexChanged(object sender, System.EventArgs e)
         {
+            CurrentPage = 0;
             BindAllDataCustomerOrderDataBYAjaxForAdmin();
         }
 
         protected void DDDeliverStatus_SelectedIndexChanged(object sender, System.EventArgs e)
         {
+            CurrentPage = 0;
             BindAllDataCustomerOrderDataBYAjaxForAdmin();
         }
 
         protected void btnSearch_Click(object sender, System.EventArgs e)
         {
+            CurrentPage = 0;
             BindAllDataCustomerOrderDataBYAjaxForAdmin();
         }
 
@@ -104,7 +107,7 @@ namespace CyleVio.LordeRex
                 _PagedDataSource.DataSource = dt.DefaultView;
                 _PagedDataSource.AllowPaging = true;
                 _PagedDataSource.PageSize = _pageSize;
-                // CurrentPage is stored in ViewState and is not reset when a filter changes.
+                // CurrentPage is stored in ViewState; a filter change goes back to the first page.
                 _PagedDataSource.CurrentPageIndex = CurrentPage;
                 // doPaging reads TotalPages, so it must be stored before doPaging runs.
                 ViewState["TotalPages"] = _PagedDataSource.PageCount;
