@@ -100,7 +100,7 @@ namespace CyleVio {
                         SqlReaderMsgAndEmail.Close();
                     }
                 } else {
-                    Response.Redirect("/something-went-wrong?status=" + status_T + "&txnid=" + txnid_T + "&bank_ref_num=" + BankRefID_T + "&bankcodeOrPaymentMode=" + bankcodeOrPaymentMode_T + "&orderID=" + Request.QueryString["OrderNo"].ToString() + "&MSG=PaymentFailed", false);
+                    Response.Redirect("/something-went-wrong?status=" + status_T + "&txnid=" + txnid_T + "&bank_ref_num=" + BankRefID_T + "&bankcodeOrPaymentMode=" + bankcodeOrPaymentMode_T + "&orderID=" + OrderNo + "&MSG=PaymentFailed", false);
                 }
             } catch (Exception ex) {
                 Response.Redirect("/something-went-wrong?status=" + status_T + "&txnid=" + txnid_T + "&bank_ref_num=" + BankRefID_T + "&bankcodeOrPaymentMode=" + bankcodeOrPaymentMode_T + "&orderID=" + txnid_T + "&MSG=" + ex.Message.ToString(), false);

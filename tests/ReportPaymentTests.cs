@@ -14,11 +14,11 @@ public class ReportPaymentTests
         b.Doc.QuerySelectorAll($"select[name$='{list}'] option").First(o => o.TextContent.Trim() == text).GetAttribute("value");
 
     /// <summary>A new active report in a new category, priced 1000 (members 800); its title.</summary>
-    static string AddReport(Browser admin, string title = null)
+    static string AddReport(Browser admin)
     {
         var category = Unique("Cat");
         AddCategory(admin, category);
-        title ??= Unique("Report ");
+        var title = Unique("Report ");
         admin.Get("/LordeRex/addupd-best-selling-report");
         admin.Click("btnSave", new Dictionary<string, string>
         {
@@ -60,6 +60,7 @@ public class ReportPaymentTests
         var admin = Browser.AdminLogin();
         var title = AddReport(admin);
         Assert.Contains("Record Added Successfully", admin.Html);
+        BuyNow(new Browser(), title).Click("btnPayNow", new { txtPaymentName = "Kim", txtPaymentEmail = "kim@buyer.test", txtPaymentPhone = "9000000003" });
         var id = ReportID(admin, title);
         admin.Get("/LordeRex/addupd-best-selling-report?ID=" + id);
         Assert.Equal("1000", admin.Field("txtBestSellingReportPrice"));
@@ -85,6 +86,11 @@ public class ReportPaymentTests
         admin.Click("btnAction", new { DDUpdateStatus = "ActiveStatus=0", hdnIDData = id });
         Assert.Contains("Record Successfully InActive", admin.Html);
         Assert.Contains(title, admin.PostEvent("DdTeamType", "", new { DdTeamType = "ActiveStatus=0" }).Html);
+        // the category of a report, and a report with an order (above), are kept
+        admin.Get("/LordeRex/best-selling-report-category");
+        Assert.Contains("Related Record Exist", admin.Click("btnDelete", new { hdnIDData = category }).Html);
+        admin.Get("/LordeRex/best-selling-report").Click("btnSearch", new { txtSerachData = title });
+        Assert.Contains("Related Record Exist", admin.Click(admin.Name("btnGvDelete")).Html);
     }
 
     /// <summary>Buy now on /best-selling-report for the report: the browser is then on /payment.</summary>
@@ -111,17 +117,17 @@ public class ReportPaymentTests
         return b.Click("btnReturn");
     }
 
-    static string OrderNo(Browser b) => Regex.Match(b.Url.Query + b.Html, @"bookingdetails=(\d+)-daltavo-").Groups[1].Value;
-
     [Fact]
     public void AVisitorBuysAReportUnpaidByDefaultThenPaidWhenTheGatewayApproves()
     {
         var admin = Browser.AdminLogin();
         var title = AddReport(admin);
         Assert.Contains(title, new Browser().Get("/best-selling-report").Html);
+        Assert.Equal("/best-selling-report", new Browser().Get("/payment").Url.AbsolutePath); // no report chosen
+        Assert.Equal("/best-selling-report", new Browser().Get("/pay-now").Url.AbsolutePath);
         var b = BuyNow(new Browser(), title);
         Assert.Contains(title, b.Html);
-        Assert.Equal(("1000", "180", "1180"), (b.Text("ltrMRP") ?? Regex.Match(b.Html, @"MRP</td><td>(\d+)").Groups[1].Value,
+        Assert.Equal(("1000", "180", "1180"), (Regex.Match(b.Html, @"MRP</td><td>(\d+)").Groups[1].Value,
             Regex.Match(b.Html, @"GST 18%</td><td>(\d+)").Groups[1].Value, Regex.Match(b.Html, @"Total payable</td><td>(\d+)").Groups[1].Value));
         var email = Unique("v") + "@buyer.test";
         var buyer = new { txtPaymentName = "Ravi", txtPaymentEmail = email, txtPaymentPhone = "9000000001", txtPaymentCompanyName = "Acme" };
@@ -134,6 +140,8 @@ public class ReportPaymentTests
         b.Click("btnPay").Click("btnReturn");
         Assert.Equal("/transaction-failed", b.Url.AbsolutePath);
         Assert.Contains("Transaction<span> Failed</span>", b.Html);
+        // a return to the success page that is not a success tells why on the error page
+        Assert.Contains("Something Went Wrong , the PaymentFailed", new Browser().Get("/transaction-succesfull?bookingdetails=" + order + "-daltavo-0-daltavo-1").Html);
         Assert.Contains(MemberTests.Mails("digital@daltavo-india.example"), m => m.Contains("Order no. " + order + " Transaction failed"));
         admin.Get("/LordeRex/order").Click("btnSearch", new { txtSearchOrder = order });
         Assert.Contains(email, admin.Html);
@@ -149,7 +157,7 @@ public class ReportPaymentTests
         Assert.Contains("filename=" + paid + ".pdf", mail);
         admin.Get("/LordeRex/order").Click("btnSearch", new { txtSearchOrder = paid });
         Assert.Contains("Success", admin.Html);
-        Assert.Contains("I0000", admin.Html);
+        Assert.Contains("I" + paid.PadLeft(6, '0'), admin.Html); // the invoice number
     }
 
     [Fact]
