@@ -49,6 +49,8 @@ public class ReportPaymentTests
         Assert.Contains(name + "x", admin.PostEvent("DdTeamType", "", new { DdTeamType = "ActiveStatus=0" }).Html);
         Assert.DoesNotContain(name + "x", admin.PostEvent("DdTeamType", "", new { DdTeamType = "ActiveStatus=1" }).Html);
         admin.PostEvent("DdTeamType", "", new { DdTeamType = "" }).Click("btnSearch", new { txtSerachData = name });
+        admin.Click("btnUpdateOrder", new Dictionary<string, string> { [admin.Name("txtDisplayOrder")] = "7" });
+        Assert.Equal("7", admin.PostEvent("GvBestSellingReportCategory", "Sort$DisplayOrder").Field("txtDisplayOrder"));
         admin.Click("btnDelete", new { hdnIDData = id });
         Assert.Contains("Record Successfully Delete", admin.Html);
         Assert.Contains("Record Not Found", admin.Html);
