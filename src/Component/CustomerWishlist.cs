@@ -21,7 +21,7 @@ namespace Component
                 SqlHelper.Param("@CustomerID", CustomerID), SqlHelper.Param("@WishListID", WishListID),
                 SqlHelper.Param("@WishListType", WishListType), SqlHelper.Param("@PostedDate", DateTime.Now));
         }
-    
+
         /// <summary>The member's wishlist: Tables[0] analysis papers, Tables[1] conclusion papers, newest first.</summary>
         public DataSet SelectAllWishlistDataByCustomerID()
         {
@@ -40,6 +40,20 @@ namespace Component
         {
             return SqlHelper.ExecuteNonQuery("DELETE FROM CustomerWishlist WHERE CustomerWishListID = @CustomerWishListID",
                 SqlHelper.Param("@CustomerWishListID", CustomerWishListID));
+        }
+
+        /// <summary>Removes the paper from the member's wishlist: 1 removed, 0 it was not there.</summary>
+        public int DeleteCustomerWishlistByWishListIDAndCustomerID()
+        {
+            return SqlHelper.ExecuteNonQuery("DELETE FROM CustomerWishlist WHERE CustomerID = @CustomerID AND WishListID = @WishListID AND WishListType = @WishListType",
+                SqlHelper.Param("@CustomerID", CustomerID), SqlHelper.Param("@WishListID", WishListID), SqlHelper.Param("@WishListType", WishListType)) > 0 ? 1 : 0;
+        }
+
+        /// <summary>The member's wishlist row for the paper, if it is there.</summary>
+        public DataSet SelectCustomerWishlistByCustomerIDAndWishListID()
+        {
+            return SqlHelper.ExecuteDataSet("SELECT CustomerWishListID, WishListID, WishListType FROM CustomerWishlist WHERE CustomerID = @CustomerID AND WishListID = @WishListID AND WishListType = @WishListType",
+                SqlHelper.Param("@CustomerID", CustomerID), SqlHelper.Param("@WishListID", WishListID), SqlHelper.Param("@WishListType", WishListType));
         }
     }
 }
