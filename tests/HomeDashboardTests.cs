@@ -1,4 +1,3 @@
-using System.Text;
 using System.Text.RegularExpressions;
 
 namespace Tests;
@@ -18,27 +17,61 @@ public class HomeDashboardTests
 
     static string Unique() => Guid.NewGuid().ToString("N")[..10];
 
-    /// <summary>A new member of the given user type, signed up, switched on by the admin and signed in.</summary>
+    static (string, string, byte[]) Png(string field) => (field, "p.png", Browser.Png);
+
+    static string Option(Browser b, string list, string text) =>
+        b.Doc.QuerySelectorAll($"select[name$='{list}'] option").First(o => o.TextContent.Trim() == text).GetAttribute("value");
+
+    /// <summary>Follows the LinkButton inside the first element matching the selector whose text holds the given text.</summary>
+    static Browser Follow(Browser b, string selector, string text, string link = "a") =>
+        b.PostEvent(Regex.Match(b.Doc.QuerySelectorAll(selector).First(e => e.TextContent.Contains(text)).QuerySelector(link).GetAttribute("href"), @"__doPostBack\('([^']+)'").Groups[1].Value);
+
+    /// <summary>A new active member of the user type ("" for none), made in the admin's customer page and signed in.</summary>
     static Browser Member(string type = "")
     {
         var id = Unique();
-        var email = $"d{id}@member.test";
-        new Browser().Get("/user-request").Click("btnSubmit", new Dictionary<string, string>
+        Browser.AdminLogin().Get("/LordeRex/addupd-customer").Click("btnSave", new
         {
-            ["txtCustomerName"] = "Ravi", ["txtCustomerLastName"] = "Iyer", ["txtCustomerDesignation"] = "CTO", ["txtCustomerCompanyName"] = "Acme",
-            ["txtCustomerMobileNo"] = string.Concat(id.Select(c => (char)('0' + c % 10))), ["txtCustomerEmailID"] = email,
-            ["txtNewCustomerPassword"] = "Secret1", ["txtCustomerPassword"] = "Secret1", ["txtCustomerCity"] = "Pune",
-            ["SignUpModeOfCommunication"] = "rdobtEmail", ["ContentPlaceHolder1$hdnUserType"] = type,
+            txtCustomerType = type, txtFullName = "Ravi Iyer", txtEmailID = $"d{id}@member.test", txtMobileNo = string.Concat(id.Select(c => (char)('0' + c % 10))),
+            txtCustomerPassword = "Secret1", txtCustomerCity = "Pune", txtCustomerCompany = "Acme", chkStatus = "on",
         });
-        var admin = Browser.AdminLogin();
-        using var http = new HttpClient(new HttpClientHandler { CookieContainer = admin.Cookies }) { BaseAddress = new Uri(Browser.Site) };
-        var json = http.PostAsync("/LordeRex/ManageCutomer.aspx/GetAllDataCustomerDataByAjax", new StringContent(
-            $"{{\"SearchKeyword\":\"{email}\",\"CustomerType\":\"\",\"PageIndex\":1}}", Encoding.UTF8, "application/json")).Result.Content.ReadAsStringAsync().Result;
-        json = System.Text.Json.JsonDocument.Parse(json).RootElement.GetProperty("d").GetString();
-        var customerId = Regex.Match(json, @"<CustomerID>(\d+)</CustomerID>").Groups[1].Value;
-        admin.Get("/LordeRex/addupd-customer?CustomerID=" + customerId).Click("btnSave", new { chkStatus = "on" });
-        return new Browser().Get("/privacy-policy").PostEvent("ctl00$BtnlnkLoginSubmit", "", new { txtUserEmailIDForLogIN = email, txtUserPasswordForLogIN = "Secret1" });
+        return new Browser().Get("/privacy-policy").PostEvent("ctl00$BtnlnkLoginSubmit", "", new { txtUserEmailIDForLogIN = $"d{id}@member.test", txtUserPasswordForLogIN = "Secret1" });
     }
+
+    /// <summary>A report priced 1000 (members 800) in a new category, shown on the home page; for everyone or members only.</summary>
+    static void AddReport(Browser admin, string category, string title, bool isPublic = true)
+    {
+        admin.Get("/LordeRex/addupd-best-selling-report-category").Click("btnSave", new { txtBestSellingReportCategory = category, txtDisplayOrder = "1", chkStatus = "on" });
+        admin.Get("/LordeRex/addupd-best-selling-report").Click("btnSave", new Dictionary<string, string>
+        {
+            ["DdBestSellingReportCategory"] = Option(admin, "DdBestSellingReportCategory", category), ["txtBestSellingReportTitle"] = title,
+            ["txtBestSellingReportPrice"] = "1000", ["txtBestSellingReportPriceForMember"] = "800", ["chkStatus"] = "on", ["chkDisplayOnHome"] = "on",
+            ["chkDisplayForUserOrPublic"] = isPublic ? "on" : null,
+        }, Png("ThumbImg1"));
+        Assert.EndsWith("/LordeRex/best-selling-report", admin.Url.AbsolutePath);
+    }
+
+    /// <summary>An active paper on the home page ("AnalysisAndOpinionPaper" or "ConclusionPaper") in a new category; for everyone, or for the user type.</summary>
+    static void AddPaper(Browser admin, string kind, string title, string type = null)
+    {
+        var route = kind == "ConclusionPaper" ? "conclusion-paper" : "analysis-and-opinion-paper";
+        admin.Get($"/LordeRex/addupd-{route}-category").Click("btnSave", new Dictionary<string, string> { [$"txt{kind}Category"] = "Cat " + title, ["chkStatus"] = "on" });
+        admin.Get($"/LordeRex/addupd-{route}");
+        var fields = new Dictionary<string, string>
+        {
+            [$"Dd{kind}Category"] = Option(admin, $"Dd{kind}Category", "Cat " + title), [$"txt{kind}Title"] = title, ["txtTitleURL"] = title.ToLower().Replace(' ', '-'),
+            ["chkStatus"] = "on", ["chkDisplayOnHome"] = "on", ["chkDisplayForUserOrPublic"] = type == null ? "on" : null,
+        };
+        if (type != null) fields[admin.Doc.GetElementById(admin.Doc.QuerySelectorAll("label").First(l => l.TextContent == type).GetAttribute("for")).GetAttribute("name")] = "on";
+        admin.Click("btnSave", fields);
+    }
+
+    static void AddSession(Browser admin, string title) =>
+        admin.Get("/LordeRex/addupd-forum-sessions").Click("btnSave", new
+        {
+            txtForumSessionsTitle = title, txtForumSessionsDate = DateTime.Today.ToString("MM/dd/yyyy", System.Globalization.CultureInfo.InvariantCulture),
+            txtForumSessionsSpeaker = "Dr. Rao", txtSmallDescription = "Short " + title, txtDisplayOrder = "1", chkStatus = "on", chkDisplayOnHome = "on", chkDisplayForUserOrPublic = "on",
+        });
 
     [Fact]
     public void TheHomePageRendersWithItsNewsletterForm()
@@ -97,5 +130,90 @@ public class HomeDashboardTests
         Assert.Equal("/dashboard-wishlist", b.Url.AbsolutePath);
         Assert.Contains("You have no items in your wishlist.", b.Html);
         Assert.Null(b.Doc.QuerySelector("[id$='PnlAnalysisAndOpinionPaper']"));
+    }
+
+    [Fact]
+    public void TheHomePageShowsWhatTheAdminPublishesMembersAlsoTheirReportsAndBuyNowGoesToPayment()
+    {
+        var u = Unique();
+        var admin = Browser.AdminLogin();
+        admin.Get("/LordeRex/addupd-banner-images").Click("btnSave", new { DdBannerType = "Main Banner For Home", txtBlogTitle = "Banner " + u, txtDisplayOrder = "0", chkStatus = "on" }, Png("ThumbImg1"), Png("ThumbImg2"));
+        admin.Get("/LordeRex/addupd-testimonial").Click("btnSave", new { txtTestimonial = "Tess " + u, txtTestimonialMessage = "Said " + u, txtDisplayOrder = "0", chkStatus = "on", chkDisplayOnHome = "on" }, Png("txtCategoryImage"));
+        admin.Get("/LordeRex/addupd-client").Click("btnSave", new { txtClientLogo = "Acme " + u, txtDisplayOrder = "0", chkStatus = "on", chkDisplayOnHome = "on" }, Png("txtCategoryImage"));
+        AddSession(admin, "Home " + u);
+        AddPaper(admin, "AnalysisAndOpinionPaper", "Paper " + u);
+        AddReport(admin, "Cat " + u, "Report " + u);
+        AddReport(admin, "Inner " + u, "Inner report " + u, isPublic: false);
+
+        var v = new Browser().Get("/");
+        foreach (var text in new[] { "Banner " + u, "Tess " + u, "Acme " + u, "Home " + u, "Paper " + u, "Report " + u })
+            Assert.Contains(text, v.Html);
+        Assert.NotNull(v.Doc.QuerySelector($"#ctl00_ContentPlaceHolder1_PnlClient img[src$='.png'][title='Acme {u}']"));
+        Assert.NotNull(v.Doc.QuerySelector($".owl_data a[href='/home-{u}']"));
+        Assert.DoesNotContain("Inner report " + u, v.Html);
+        Assert.Contains("Inner report " + u, Member().Get("/").Html);
+
+        Follow(v, "div.Report", "Report " + u);
+        Assert.Equal("/payment", v.Url.AbsolutePath);
+        Assert.Contains("Report: Report " + u, v.Doc.Body.TextContent);
+    }
+
+    [Fact]
+    public void AMembersDashboardsListTheirItemsAndBuyNowGoesToPayment()
+    {
+        var u = Unique();
+        var admin = Browser.AdminLogin();
+        admin.Get("/LordeRex/addupd-user-type").Click("btnSave", new { txtUserType = "Type " + u, txtDisplayOrder = "1", chkStatus = "on" });
+        AddPaper(admin, "AnalysisAndOpinionPaper", "Typed " + u, "Type " + u);
+        AddPaper(admin, "ConclusionPaper", "Ending " + u);
+        AddReport(admin, "Cat " + u, "Report " + u);
+        AddSession(admin, "Meet " + u);
+        foreach (var (kind, K) in new[] { ("conference", "Conference"), ("workshop", "Workshop") })
+        {
+            admin.Get($"/LordeRex/addupd-{kind}-category").Click("btnSave", new Dictionary<string, string> { [$"txt{K}Category"] = K + " cat " + u, ["chkStatus"] = "on" });
+            admin.Get($"/LordeRex/addupd-{kind}").Click("btnSave", new Dictionary<string, string>
+            {
+                [$"Dd{K}Category"] = Option(admin, $"Dd{K}Category", K + " cat " + u), [$"txt{K}Title"] = K + " " + u, [$"txt{K}Price"] = "5", [$"txt{K}PriceForMember"] = "3", ["chkStatus"] = "on",
+            });
+        }
+
+        var m = Member("Type " + u);
+        Assert.DoesNotContain("Typed " + u, Member().Get("/dashboard").Html);
+        m.Get("/dashboard");
+        foreach (var text in new[] { "Typed " + u, "Ending " + u, "Cat " + u, "Report " + u })
+            Assert.Contains(text, m.Html);
+        Assert.Contains("Typed " + u, m.Get("/dashboard-media").Html);
+        Assert.Contains("Ending " + u, m.Html);
+        m.Get("/dashboard-member-event");
+        foreach (var text in new[] { "Meet " + u, "Conference " + u, "Workshop " + u })
+            Assert.Contains(text, m.Html);
+
+        Follow(m.Get("/dashboard"), "div.Report", "Report " + u);
+        Assert.Equal("/payment", m.Url.AbsolutePath);
+        Assert.Contains("Report: Report " + u, m.Doc.Body.TextContent);
+    }
+
+    [Fact]
+    public void AMemberRemovesWishlistItemsOfBothKinds()
+    {
+        var u = Unique();
+        var admin = Browser.AdminLogin();
+        AddPaper(admin, "AnalysisAndOpinionPaper", "Liked " + u);
+        AddPaper(admin, "ConclusionPaper", "Kept " + u);
+        var m = Member();
+        Follow(m.Get("/insight"), "div.paper", "Liked " + u, "a[id$=btnWishList]");
+        Follow(m, "div.paper", "Kept " + u, "a[id$=btnWishList]");
+
+        m.Get("/dashboard-wishlist");
+        Assert.Contains("Liked " + u, m.Text("PnlAnalysisAndOpinionPaper"));
+        Assert.Contains("Kept " + u, m.Text("PnlConclusionPaper"));
+        Follow(m, "div.Wishlist", "Kept " + u, "a[id$=lnkRemove]");
+        Assert.Equal("/dashboard-wishlist", m.Url.AbsolutePath);
+        Assert.Contains("Item has been succesfully removed.", m.Html);
+        Assert.DoesNotContain("Kept " + u, m.Html);
+        Follow(m, "div.Wishlist", "Liked " + u, "a[id$=lnkRemove]");
+        Assert.Contains("Item has been succesfully removed.", m.Html);
+        Assert.Contains("You have no items in your wishlist.", m.Html);
+        Assert.DoesNotContain("succesfully removed", m.Get("/dashboard-wishlist").Html); // the message shows once
     }
 }
