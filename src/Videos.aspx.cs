@@ -79,7 +79,7 @@ namespace CyleVio
             }
             else
             {
-                ltrNoDataFound.Text = "<div class='wdth-pc'><div class='err_div'><div class='img_er'><img src='/asset/images/Not-found.gif' style='margin-left: 98px;' alt=''/></div><div class='msg_fst'><p class='hJKWmk'>Podcast Not Found</p></div></div></div>";
+                ltrNoDataFound.Text = "<div class='wdth-pc'><div class='err_div'><div class='img_er'><img src='/asset/images/Not-found.gif' style='margin-left: 98px;' alt=''/></div><div class='msg_fst'><p class='hJKWmk'>Video Not Found</p></div></div></div>";
                 PnlPaging.Visible = false;
                 RptrVideos.Visible = false;
                 PnlVideos.Visible = false;

@@ -1,0 +1,98 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="ManagePodcast.aspx.cs" Inherits="CyleVio.LordeRex.ManagePodcast" %>
+<%@ Register Src="~/LordeRex/Header.ascx" TagPrefix="uc" TagName="Header" %>
+<%@ Register Src="~/LordeRex/HeaderRight.ascx" TagPrefix="uc" TagName="HeaderRight" %>
+<%@ Register Src="~/LordeRex/Footer.ascx" TagPrefix="uc" TagName="Footer" %>
+<!DOCTYPE html>
+<html>
+<head id="Head1" runat="server">
+    <title>Podcasts</title>
+    <script type="text/javascript">
+        function pagestatuscheck() {
+            var ids = [], boxes = document.getElementsByName('chkSelect');
+            for (var i = 0; i < boxes.length; i++) if (boxes[i].checked) ids.push(boxes[i].value);
+            if (ids.length == 0) { alert('Please select at least one record'); return false; }
+            if (document.getElementById('DDUpdateStatus').value == '0') { alert('Please choose an action'); return false; }
+            document.getElementById('hdnIDData').value = ids.join(',');
+            return true;
+        }
+    </script>
+</head>
+<body>
+    <form id="form1" runat="server">
+        <uc:Header ID="Header1" runat="server" />
+        <uc:HeaderRight ID="HeaderRight1" runat="server" />
+        <h1>Podcasts</h1>
+        <p><asp:Label ID="lblMsg" runat="server" /> <asp:Label ID="lblError" runat="server" /></p>
+        <div id="PnlTotalData" runat="server">
+            Total: <asp:Literal ID="ltrTotalData" runat="server" />,
+            active: <asp:Literal ID="ltrTotalActiveData" runat="server" />,
+            inactive: <asp:Literal ID="ltrTotalInActiveData" runat="server" />,
+            on home: <asp:Literal ID="ltrDisplayOnHomeData" runat="server" />,
+            public: <asp:Literal ID="ltrTotalPublicData" runat="server" />,
+            members: <asp:Literal ID="ltrTotalUserData" runat="server" />
+        </div>
+        <p>
+            <asp:DropDownList ID="DdTeamType" runat="server" AutoPostBack="true" OnSelectedIndexChanged="DdTeamType_SelectedIndexChanged">
+                <asp:ListItem Value="">All</asp:ListItem>
+                <asp:ListItem Value="ActiveStatus=1">Active</asp:ListItem>
+                <asp:ListItem Value="ActiveStatus=0">Inactive</asp:ListItem>
+                <asp:ListItem Value="DisplayOnHome=1">On home</asp:ListItem>
+                <asp:ListItem Value="DisplayForUserOrPublic=1">Public</asp:ListItem>
+                <asp:ListItem Value="DisplayForUserOrPublic=0">Members</asp:ListItem>
+            </asp:DropDownList>
+            <asp:TextBox ID="txtSerachData" runat="server" />
+            <asp:Button ID="btnSearch" runat="server" Text="Search" OnClick="btnSearch_Click" />
+            <asp:Button ID="btnAdd" runat="server" Text="Add Podcast" OnClick="btnAdd_Click" />
+            <asp:Button ID="btnUpdateOrder" runat="server" Text="Update Display Order" OnClick="btnUpdateOrder_Click" />
+        </p>
+        <asp:GridView ID="GvPodcast" runat="server" AutoGenerateColumns="false" AllowPaging="true" PageSize="10" AllowSorting="true"
+            OnPageIndexChanging="GvPodcast_PageIndexChanging" OnRowCommand="GvPodcast_RowCommand"
+            OnRowDeleting="GvPodcast_RowDeleting" OnSorting="GvPodcast_Sorting">
+            <Columns>
+                <asp:TemplateField>
+                    <ItemTemplate><input type="checkbox" name="chkSelect" value='<%# Eval("PodcastID") %>' /></ItemTemplate>
+                </asp:TemplateField>
+                <asp:BoundField DataField="PodcastName" HeaderText="Podcast" SortExpression="PodcastName" />
+                <asp:TemplateField HeaderText="Display Order" SortExpression="DisplayOrder">
+                    <ItemTemplate>
+                        <asp:HiddenField ID="HiddenField1" runat="server" Value='<%# Eval("PodcastID") %>' />
+                        <asp:TextBox ID="txtDisplayOrder" runat="server" Text='<%# Eval("DisplayOrder") %>' />
+                    </ItemTemplate>
+                </asp:TemplateField>
+                <asp:TemplateField HeaderText="Status" SortExpression="ActiveStatus">
+                    <ItemTemplate><%# Eval("ActiveStatus").ToString() == "1" ? "Active" : "Inactive" %></ItemTemplate>
+                </asp:TemplateField>
+                <asp:TemplateField HeaderText="For" SortExpression="DisplayForUserOrPublic">
+                    <ItemTemplate><%# Eval("DisplayForUserOrPublic").ToString() == "1" ? "Public" : "Members" %></ItemTemplate>
+                </asp:TemplateField>
+                <asp:TemplateField HeaderText="Home" SortExpression="DisplayOnHome">
+                    <ItemTemplate><%# Eval("DisplayOnHome").ToString() == "1" ? "Yes" : "No" %></ItemTemplate>
+                </asp:TemplateField>
+                <asp:TemplateField>
+                    <ItemTemplate>
+                        <asp:LinkButton ID="lnkEdit" runat="server" CommandName="Edit" CommandArgument='<%# Eval("PodcastID") %>' Text="Edit" />
+                        <asp:LinkButton ID="lnkDelete" runat="server" CommandName="Delete" CommandArgument='<%# Eval("PodcastID") %>' Text="Delete"
+                            OnClientClick="return confirm('Delete this podcast?');" />
+                    </ItemTemplate>
+                </asp:TemplateField>
+            </Columns>
+        </asp:GridView>
+        <div id="PnlAction" runat="server">
+            <asp:Label ID="lblTotalNoOFStore" runat="server" />
+            <asp:DropDownList ID="DDUpdateStatus" runat="server">
+                <asp:ListItem Value="0">Select Action</asp:ListItem>
+                <asp:ListItem Value="ActiveStatus=1">Active</asp:ListItem>
+                <asp:ListItem Value="ActiveStatus=0">Inactive</asp:ListItem>
+                <asp:ListItem Value="DisplayForUserOrPublic=1">Members only</asp:ListItem>
+                <asp:ListItem Value="DisplayForUserOrPublic=0">Public</asp:ListItem>
+                <asp:ListItem Value="DisplayOnHome=1">Display on home</asp:ListItem>
+                <asp:ListItem Value="DisplayOnHome=0">Remove from home</asp:ListItem>
+                <asp:ListItem Value="Delete">Delete</asp:ListItem>
+            </asp:DropDownList>
+            <asp:Button ID="btnAction" runat="server" Text="Apply" OnClick="btnAction_Click" />
+            <asp:HiddenField ID="hdnIDData" runat="server" />
+        </div>
+        <uc:Footer ID="Footer1" runat="server" />
+    </form>
+</body>
+</html>

@@ -1,0 +1,34 @@
+<%@ Page Language="C#" MasterPageFile="~/CyleVioMaster.Master" AutoEventWireup="true" CodeBehind="Videos.aspx.cs" Inherits="CyleVio.Videos" %>
+<%@ Register Src="~/MidUserUserControlOfLogIn.ascx" TagPrefix="uc" TagName="MidContent" %>
+<%@ Register Src="~/RightSideMemberUserControl.ascx" TagPrefix="uc" TagName="RightMember" %>
+<%@ Register Src="~/RightSideBannerUserControlTop.ascx" TagPrefix="uc" TagName="RightBannerTop" %>
+<%@ Register Src="~/RightSideBannerUserControlMid.ascx" TagPrefix="uc" TagName="RightBannerMid" %>
+<%@ Register Src="~/RightSideBannerUserControlBottom.ascx" TagPrefix="uc" TagName="RightBannerBottom" %>
+<asp:Content ID="Content1" ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
+    <uc:MidContent ID="MidContent1" runat="server" />
+    <h1>Videos</h1>
+    <div id="PnlVideos" runat="server">
+        <asp:Repeater ID="RptrVideos" runat="server">
+            <ItemTemplate>
+                <div class="video">
+                    <h3><%# HttpUtility.HtmlEncode(Eval("VideoName")) %></h3>
+                    <a href='<%# HttpUtility.HtmlAttributeEncode(Eval("VideoLink").ToString()) %>' target="_blank">Watch</a>
+                </div>
+            </ItemTemplate>
+        </asp:Repeater>
+    </div>
+    <div id="PnlPaging" runat="server">
+        <asp:LinkButton ID="lbPrevious" runat="server" Text="Previous" OnClick="lbPrevious_Click1" />
+        <asp:DataList ID="rptPaging" runat="server" RepeatDirection="Horizontal" OnItemCommand="rptPaging_ItemCommand1" OnItemDataBound="rptPaging_ItemDataBound1">
+            <ItemTemplate>
+                <asp:LinkButton ID="lbPaging" runat="server" CommandName="newPage" CommandArgument='<%# Eval("PageIndex") %>' Text='<%# Eval("PageText") %>' />
+            </ItemTemplate>
+        </asp:DataList>
+        <asp:LinkButton ID="lbNext" runat="server" Text="Next" OnClick="lbNext_Click1" />
+    </div>
+    <asp:Literal ID="ltrNoDataFound" runat="server" />
+    <uc:RightMember ID="RightMember1" runat="server" />
+    <uc:RightBannerTop ID="RightBannerTop1" runat="server" />
+    <uc:RightBannerMid ID="RightBannerMid1" runat="server" />
+    <uc:RightBannerBottom ID="RightBannerBottom1" runat="server" />
+</asp:Content>

@@ -1,0 +1,139 @@
+using System.Text.RegularExpressions;
+using AngleSharp.Dom;
+
+namespace Tests;
+
+/// <summary>Podcasts, videos, the gallery and the blog: admin pages and the public lists.</summary>
+public class MediaTests
+{
+    readonly Browser b = Browser.AdminLogin();
+    readonly string u = Guid.NewGuid().ToString("N")[..8];
+
+    /// <summary>The data rows of a grid (those with an Edit link).</summary>
+    static IElement[] Rows(Browser b, string grid) =>
+        b.Doc.QuerySelectorAll($"#{grid} tr").Where(r => r.QuerySelector("a[id$='lnkEdit']") != null).ToArray();
+
+    static IElement Row(Browser b, string grid, string text) =>
+        Rows(b, grid).Single(r => r.Children.Any(td => td.TextContent.Trim() == text));
+
+    static string Id(Browser b, string grid, string text) => Row(b, grid, text).QuerySelector("input[name=chkSelect]").GetAttribute("value");
+
+    /// <summary>Follows a row's LinkButton (Edit, Delete) as its __doPostBack does.</summary>
+    static Browser RowCommand(Browser b, string grid, string text, string link) =>
+        b.PostEvent(Regex.Match(Row(b, grid, text).QuerySelector($"a[id$='{link}']").GetAttribute("href"), @"__doPostBack\('([^']+)'").Groups[1].Value);
+
+    /// <summary>The name of the user-type check box labelled with the type.</summary>
+    static string TypeBox(Browser b, string type) =>
+        b.Doc.GetElementById(b.Doc.QuerySelectorAll("label").Single(l => l.TextContent == type).GetAttribute("for")).GetAttribute("name");
+
+    string NewUserType()
+    {
+        b.Get("/LordeRex/addupd-user-type").Click("btnSave", new { txtUserType = "Type " + u, txtDisplayOrder = "1", chkStatus = "on" });
+        return "Type " + u;
+    }
+
+    /// <summary>A new active member of the user type, signed in.</summary>
+    static Browser Member(string type)
+    {
+        var tag = Guid.NewGuid().ToString("N")[..10];
+        Browser.AdminLogin().Get("/LordeRex/addupd-customer").Click("btnSave", new
+        {
+            txtCustomerType = type, txtFullName = "Ann Lee", txtEmailID = $"m{tag}@media.test", txtMobileNo = tag,
+            txtCustomerPassword = "Secret1", txtCustomerCity = "Pune", chkStatus = "on",
+        });
+        return new Browser().Get("/privacy-policy").PostEvent("ctl00$BtnlnkLoginSubmit", "", new { txtUserEmailIDForLogIN = $"m{tag}@media.test", txtUserPasswordForLogIN = "Secret1" });
+    }
+
+    [Fact]
+    public void PodcastsAreAddedForEveryoneOrForAUserTypeEditedAndListedToTheirAudience()
+    {
+        var type = NewUserType();
+        b.Get("/LordeRex/addupd-podcast").Click("btnSave", new { txtPodcast = "Open " + u, txtPodcastPunchLine = "Hear it", txtPodcastAudioLink = "https://a.test/1.mp3",
+            textarea1 = "About", chkStatus = "on", chkDisplayForUserOrPublic = "on" }, ("txtCategoryImage", "p.png", Browser.Png));
+        Assert.EndsWith("/LordeRex/podcast", b.Url.AbsolutePath);
+        Assert.Equal("Podcast Added Successfully", b.Text("lblMsg"));
+        var add = b.Get("/LordeRex/addupd-podcast");
+        add.Click("btnSave", new Dictionary<string, string> { ["txtPodcast"] = "Closed " + u, ["txtDisplayOrder"] = "3", ["chkStatus"] = "on", [TypeBox(add, type)] = "on" });
+
+        b.Click("btnSearch", new { txtSerachData = u });
+        Assert.Equal("Members", Row(b, "GvPodcast", "Closed " + u).Children[4].TextContent.Trim());
+        RowCommand(b, "GvPodcast", "Open " + u, "lnkEdit");
+        Assert.Equal("Hear it", b.Field("txtPodcastPunchLine"));
+        Assert.EndsWith($"/GalveNex/PodcastImage/open-{u}-JalreTra.png", b.Doc.QuerySelector("#CategoryImageThumb").GetAttribute("src"));
+        Assert.Equal(Browser.Png, new Browser().Get($"/GalveNex/PodcastImage/open-{u}-JalreTra.png").Body);
+        b.Click("btnSave", new { txtPodcast = "Closed " + u });
+        Assert.Equal("Dupicate Record", b.Text("lblError"));
+        b.Click("btnSave", new { txtPodcast = "Opened " + u });
+        Assert.Equal("Podcast Name Updated Successfully", b.Text("lblMsg"));
+        b.Get("/LordeRex/addupd-podcast").Click("btnSave", new { txtPodcast = "OPENED " + u, chkStatus = "on" });
+        Assert.Equal("Duplicate Records", b.Text("lblError"));
+
+        var visitor = new Browser().Get("/podcasts").Html;
+        Assert.Contains("Opened " + u, visitor);
+        Assert.DoesNotContain("Closed " + u, visitor);
+        var member = Member(type).Get("/podcasts").Html;
+        Assert.Contains("Closed " + u, member);
+        Assert.Contains("Opened " + u, member);
+        Assert.DoesNotContain("Closed " + u, Member("").Get("/podcasts").Html);
+
+        b.Get("/LordeRex/podcast").Click("btnSearch", new { txtSerachData = u });
+        RowCommand(b, "GvPodcast", "Closed " + u, "lnkEdit");
+        Assert.Equal("checked", b.Doc.QuerySelector($"[name='{TypeBox(b, type)}']").GetAttribute("checked"));
+    }
+
+    [Fact]
+    public void ThePodcastListFiltersCountsOrdersAndActsInBulk()
+    {
+        for (var i = 1; i <= 3; i++)
+            b.Get("/LordeRex/addupd-podcast").Click("btnSave", new { txtPodcast = $"Cast{i} {u}", txtDisplayOrder = $"{i}", chkStatus = i < 3 ? "on" : null });
+        b.Click("btnSearch", new { txtSerachData = u });
+        Assert.Equal("Total no. of Podcast : 3", b.Text("lblTotalNoOFStore"));
+        Assert.Equal("3, active: 2, inactive: 1, on home: 0, public: 0, members: 3", Regex.Replace(b.Text("PnlTotalData"), @"\s+", " ").Replace("Total: ", ""));
+        b.PostEvent("DdTeamType", "", new { DdTeamType = "ActiveStatus=0" });
+        Assert.Equal(new[] { $"Cast3 {u}" }, Rows(b, "GvPodcast").Select(r => r.Children[1].TextContent.Trim()));
+
+        b.PostEvent("DdTeamType", "", new { DdTeamType = "" }).Click("btnAction", new { hdnIDData = $"{Id(b, "GvPodcast", $"Cast1 {u}")},{Id(b, "GvPodcast", $"Cast3 {u}")}", DDUpdateStatus = "DisplayForUserOrPublic=0" });
+        Assert.Equal("Record Successfully Public", b.Text("lblMsg"));
+        Assert.Contains("public: 2, members: 1", Regex.Replace(b.Text("PnlTotalData"), @"\s+", " "));
+        b.Click("btnAction", new { hdnIDData = Id(b, "GvPodcast", $"Cast2 {u}"), DDUpdateStatus = "DisplayOnHome=1" });
+        Assert.Contains("on home: 1", Regex.Replace(b.Text("PnlTotalData"), @"\s+", " "));
+
+        var box = Row(b, "GvPodcast", $"Cast1 {u}").QuerySelector("input[name$='txtDisplayOrder']").GetAttribute("name");
+        b.Click("btnUpdateOrder", new Dictionary<string, string> { [box] = "9" });
+        Assert.Equal($"Cast1 {u}", Rows(b, "GvPodcast").Last().Children[1].TextContent.Trim());
+        b.PostEvent("GvPodcast", "Sort$PodcastName");
+        Assert.Equal($"Cast3 {u}", Rows(b, "GvPodcast")[0].Children[1].TextContent.Trim());
+
+        RowCommand(b, "GvPodcast", $"Cast2 {u}", "lnkDelete");
+        Assert.Equal("Record Successfully Deleted", b.Text("lblMsg"));
+        b.Click("btnAction", new { hdnIDData = Id(b, "GvPodcast", $"Cast1 {u}"), DDUpdateStatus = "Delete" });
+        Assert.Equal(new[] { $"Cast3 {u}" }, Rows(b, "GvPodcast").Select(r => r.Children[1].TextContent.Trim()));
+    }
+
+    [Fact]
+    public void VideosAreAddedForAUserTypeEditedAndListedToTheirAudience()
+    {
+        var type = NewUserType();
+        var add = b.Get("/LordeRex/addupd-video");
+        add.Click("btnSave", new Dictionary<string, string> { ["txtVideo"] = "Film " + u, ["txtProductVideo"] = "https://v.test/" + u, ["chkStatus"] = "on", [TypeBox(add, type)] = "on" });
+        Assert.Equal("Video Added Successfully", b.Text("lblMsg"));
+        b.Get("/LordeRex/addupd-video").Click("btnSave", new { txtVideo = "FILM " + u, txtProductVideo = "x", chkStatus = "on" });
+        Assert.Equal("Duplicate Records", b.Text("lblError"));
+
+        b.Get("/LordeRex/video").Click("btnSearch", new { txtSerachData = u });
+        RowCommand(b, "GvVideo", "Film " + u, "lnkEdit");
+        Assert.Equal("https://v.test/" + u, b.Field("txtProductVideo"));
+        Assert.Equal("checked", b.Doc.QuerySelector($"[name='{TypeBox(b, type)}']").GetAttribute("checked"));
+        Assert.DoesNotContain("Film " + u, new Browser().Get("/videos").Html);
+        Assert.Contains("https://v.test/" + u, Member(type).Get("/videos").Html);
+
+        b.Click("btnSave", new { txtVideo = "Movie " + u, chkDisplayForUserOrPublic = "on" });
+        Assert.Equal("Video Name Updated Successfully", b.Text("lblMsg"));
+        Assert.Contains("Movie " + u, new Browser().Get("/videos").Html);
+        b.Click("btnSearch", new { txtSerachData = u }).Click("btnAction", new { hdnIDData = Id(b, "GvVideo", "Movie " + u), DDUpdateStatus = "ActiveStatus=0" });
+        Assert.Equal("Record Successfully InActive", b.Text("lblMsg"));
+        Assert.DoesNotContain("Movie " + u, new Browser().Get("/videos").Html);
+        RowCommand(b, "GvVideo", "Movie " + u, "lnkDelete");
+        Assert.Equal("Record Not Found", b.Text("lblError"));
+    }
+}
