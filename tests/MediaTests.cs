@@ -136,4 +136,67 @@ public class MediaTests
         RowCommand(b, "GvVideo", "Movie " + u, "lnkDelete");
         Assert.Equal("Record Not Found", b.Text("lblError"));
     }
+    /// <summary>The value of the option with the text in a select list.</summary>
+    static string Option(Browser b, string list, string text) =>
+        b.Doc.QuerySelectorAll($"select[name='{list}'] option").Single(o => o.TextContent.Trim() == text).GetAttribute("value");
+
+    string NewGalleryCategory(string name)
+    {
+        b.Get("/LordeRex/addupd-gallery-category").Click("btnSave", new { txtGalleryCategory = name, chkStatus = "on" }, ("txtCategoryImage", "c.png", Browser.Png));
+        return Option(b.Get("/LordeRex/addupd-gallery"), "DdGalleryCategory", name);
+    }
+
+    [Fact]
+    public void GalleryCategoriesAndImagesAreAddedEditedAndShownByCategory()
+    {
+        var cat = NewGalleryCategory("Events " + u);
+        Assert.Equal(Browser.Png, new Browser().Get($"/GalveNex/GalleryCategoryImage/events-{u}-JalreTra.png").Body);
+        b.Click("btnSave", new { DdGalleryCategory = cat, txtGallery = "Stage " + u, chkStatus = "on", chkDisplayForUserOrPublic = "on" }, ("txtCategoryImage", "s.png", Browser.Png));
+        Assert.EndsWith("/LordeRex/gallery", b.Url.AbsolutePath);
+        Assert.Equal("Gallery Added Successfully", b.Text("lblMsg"));
+        b.Get("/LordeRex/addupd-gallery").Click("btnSave", new { DdGalleryCategory = cat, txtGallery = "Backstage " + u, chkStatus = "on" });
+        b.Get("/LordeRex/addupd-gallery").Click("btnSave", new { DdGalleryCategory = cat, txtGallery = "STAGE " + u, chkStatus = "on" });
+        Assert.Equal("Duplicate Records", b.Text("lblError"));
+
+        var visitor = new Browser().Get("/gallery");
+        Assert.Equal("Events " + u, visitor.Doc.QuerySelectorAll("h2").Single(h => h.TextContent.Contains(u)).TextContent);
+        Assert.Contains($"/GalveNex/GalleryImage/stage-{u}-c{cat}-Delta-Forum.png", visitor.Html);
+        Assert.DoesNotContain("Backstage " + u, visitor.Html);
+        Assert.Contains("Backstage " + u, Member("").Get("/gallery").Html);
+
+        b.Get("/LordeRex/gallery").PostEvent("DdGalleryCategory", "", new { DdGalleryCategory = cat });
+        Assert.Equal("Total no. of Gallery : 2", b.Text("lblTotalNoOFStore"));
+        RowCommand(b, "GvGallery", "Stage " + u, "lnkEdit");
+        Assert.Equal(cat, b.Field("DdGalleryCategory"));
+        b.Click("btnSave", new { txtGallery = "Backstage " + u });
+        Assert.Equal("Dupicate Record", b.Text("lblError"));
+        b.Click("btnSave", new { txtGallery = "Podium " + u, chkStatus = (string)null });
+        Assert.Equal("Gallery Name Updated Successfully", b.Text("lblMsg"));
+        Assert.DoesNotContain("Podium " + u, Member("").Get("/gallery").Html);
+
+        b.Get("/LordeRex/gallery-category").Click("btnSearch", new { txtSerachData = u });
+        RowCommand(b, "GvGalleryCategory", "Events " + u, "lnkEdit").Click("btnSave", new { txtGalleryCategory = "Shows " + u });
+        Assert.Equal("Gallery Category Name Updated Successfully", b.Text("lblMsg"));
+        Assert.Contains("Shows " + u, Member("").Get("/gallery").Html);
+    }
+
+    [Fact]
+    public void AGalleryCategoryWithImagesIsNotDeletedAlonePerRowOrInBulk()
+    {
+        var full = NewGalleryCategory("Full " + u);
+        NewGalleryCategory("Empty " + u);
+        NewGalleryCategory("Spare " + u);
+        b.Get("/LordeRex/addupd-gallery").Click("btnSave", new { DdGalleryCategory = full, txtGallery = "Pic " + u, chkStatus = "on" });
+        b.Get("/LordeRex/gallery-category").Click("btnSearch", new { txtSerachData = u });
+        RowCommand(b, "GvGalleryCategory", "Full " + u, "lnkDelete");
+        Assert.Equal("Related Record Exist", b.Text("lblMsg"));
+        b.Click("btnDelete", new { hdnIDData = $"{full},{Id(b, "GvGalleryCategory", "Empty " + u)}" });
+        Assert.Equal("Related Record Exist", b.Text("lblError"));
+        b.Click("btnInActive", new { hdnIDData = Id(b, "GvGalleryCategory", "Empty " + u) });
+        Assert.Equal("3, active: 2, inactive: 1", Regex.Replace(b.Text("PnlTotalData"), @"\s+", " ").Replace("Total: ", ""));
+        b.Click("btnDelete", new { hdnIDData = Id(b, "GvGalleryCategory", "Empty " + u) });
+        Assert.Equal("Record Successfully Delete", b.Text("lblMsg"));
+        RowCommand(b, "GvGalleryCategory", "Spare " + u, "lnkDelete");
+        Assert.Equal(new[] { "Full " + u }, Rows(b, "GvGalleryCategory").Select(r => r.Children[1].TextContent.Trim()));
+    }
 }

@@ -158,7 +158,7 @@ namespace CyleVio.LordeRex
                 ltrTotalUserData.Text = dtUser.Rows.Count.ToString();
                 ltrTotalPublicData.Text = dtPublic.Rows.Count.ToString();
 
-                lblTotalNoOFStore.Text = "Total no. of Gallery Category : " + dttable.Rows.Count.ToString();
+                lblTotalNoOFStore.Text = "Total no. of Gallery : " + dttable.Rows.Count.ToString();
             }
         }
         #endregion
