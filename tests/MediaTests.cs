@@ -199,4 +199,84 @@ public class MediaTests
         RowCommand(b, "GvGalleryCategory", "Spare " + u, "lnkDelete");
         Assert.Equal(new[] { "Full " + u }, Rows(b, "GvGalleryCategory").Select(r => r.Children[1].TextContent.Trim()));
     }
+    string NewBlogCategory(string name)
+    {
+        b.Get("/LordeRex/addupd-blog-category").PostEvent("txtBlogCategory", "", new { txtBlogCategory = name });
+        b.Click("btnSave", new { chkStatus = "on" });
+        return Option(b.Get("/LordeRex/addupd-blog-data"), "DdBlogCategory", name);
+    }
+
+    [Fact]
+    public void BlogCategoriesAreAddedWithTheirUrlEditedOrderedAndKeptWhileTheyHavePosts()
+    {
+        b.Get("/LordeRex/addupd-blog-category").PostEvent("txtBlogCategory", "", new { txtBlogCategory = "Deep & Dive " + u });
+        Assert.Equal($"deep-dive-{u}", b.Field("txtTitleURL"));
+        b.Click("btnSave", new { chkStatus = "on", txtMetaTitle = "Meta " + u });
+        Assert.EndsWith("/LordeRex/blog-category", b.Url.AbsolutePath);
+        Assert.Equal("Blog Category Added Successfully", b.Text("lblMsg"));
+        var other = NewBlogCategory("Other " + u);
+        b.Get("/LordeRex/addupd-blog-category").Click("btnSave", new { txtBlogCategory = "OTHER " + u, txtTitleURL = "x", chkStatus = "on" });
+        Assert.Equal("Duplicate Records", b.Text("lblError"));
+
+        b.Get("/LordeRex/blog-category").Click("btnSearch", new { txtSerachData = u });
+        Assert.Equal("Total no of Blog Category : 2", b.Text("lblTotalNoOFStore"));
+        var box = Row(b, "GvBlogCategory", "Deep & Dive " + u).QuerySelector("input[name$='txtDisplayOrder']").GetAttribute("name");
+        b.Click("btnUpdateOrder", new Dictionary<string, string> { [box] = "999" });
+        Assert.Equal("Deep & Dive " + u, Rows(b, "GvBlogCategory").Last().Children[0].TextContent.Trim());
+        RowCommand(b, "GvBlogCategory", "Deep & Dive " + u, "lnkEdit");
+        Assert.Equal("Meta " + u, b.Field("txtMetaTitle"));
+        b.Click("btnSave", new { txtBlogCategory = "Other " + u });
+        Assert.Equal("Dupicate Record", b.Text("lblError"));
+        b.Click("btnSave", new { txtBlogCategory = "Dive " + u });
+        Assert.Equal("Blog Category Name Updated Successfully", b.Text("lblMsg"));
+
+        b.Get("/LordeRex/addupd-blog-data").Click("btnSave", new { DdBlogCategory = other, txtBlogTitle = "Post " + u, txtTitleURL = "post", chkStatus = "on" });
+        b.Get("/LordeRex/blog-category").Click("btnSearch", new { txtSerachData = u });
+        RowCommand(b, "GvBlogCategory", "Other " + u, "lnkDelete");
+        Assert.Equal("Related Record Exist", b.Text("lblMsg"));
+        RowCommand(b, "GvBlogCategory", "Dive " + u, "lnkDelete");
+        Assert.Equal(new[] { "Other " + u }, Rows(b, "GvBlogCategory").Select(r => r.Children[0].TextContent.Trim()));
+    }
+
+    [Fact]
+    public void BlogPostsAreAddedWithImagesListedFilteredEditedAndRemoved()
+    {
+        string cat = NewBlogCategory("Notes " + u), other = NewBlogCategory("Memos " + u);
+        b.Get("/LordeRex/addupd-blog-data").PostEvent("txtBlogTitle", "", new { DdBlogCategory = cat, txtBlogTitle = "First Post " + u });
+        Assert.Equal($"first-post-{u}", b.Field("txtTitleURL"));
+        b.Click("btnSave", new { txtBlogSmallDesc = "Short", textarea1 = "Body", chkStatus = "on" }, ("ThumbImg1", "t.png", Browser.Png), ("LargeImg1", "l.png", Browser.Png));
+        Assert.EndsWith("/LordeRex/blog-data", b.Url.AbsolutePath);
+        Assert.Equal("Record Added Successfully", b.Text("lblMsg"));
+        Assert.Equal(Browser.Png, new Browser().Get($"/GalveNex/BlogImage/first-post-{u}{cat}-l.png").Body);
+        b.Get("/LordeRex/addupd-blog-data").Click("btnSave", new { DdBlogCategory = cat, txtBlogTitle = "FIRST POST " + u, txtTitleURL = "x", chkStatus = "on" });
+        Assert.Equal("Title Already Exists in the same category", b.Text("lblError"));
+        b.Click("btnSave", new { DdBlogCategory = other });
+        Assert.Equal("Record Added Successfully", b.Text("lblMsg"));
+        b.Get("/LordeRex/addupd-blog-data").Click("btnSave", new { DdBlogCategory = cat, txtBlogTitle = "Second " + u, txtTitleURL = "second", chkStatus = (string)null });
+
+        b.Get("/LordeRex/blog-data").Click("btnSearch", new { txtSerachData = u });
+        Assert.Equal("3, active: 2, inactive: 1", Regex.Replace(b.Text("PnlTotalData"), @"\s+", " ").Replace("Total: ", ""));
+        b.PostEvent("DdBlogCategory", "", new { DdBlogCategory = cat });
+        Assert.Equal("Total no. of Blog : 2", b.Text("lblTotalNoOFStore"));
+        b.PostEvent("DdTeamType", "", new { DdTeamType = "ActiveStatus=1" });
+        Assert.Equal(new[] { "First Post " + u }, Rows(b, "GvBlogData").Select(r => r.Children[1].TextContent.Trim()));
+        b.PostEvent("DdTeamType", "", new { DdTeamType = "" }).PostEvent("GvBlogData", "Sort$BlogTitle");
+        Assert.Equal("Second " + u, Rows(b, "GvBlogData")[0].Children[1].TextContent.Trim());
+
+        RowCommand(b, "GvBlogData", "First Post " + u, "lnkEdit");
+        Assert.Equal(cat, b.Field("DdBlogCategory"));
+        Assert.Equal("Body", b.Field("textarea1"));
+        b.Click("btnSave", new { txtBlogTitle = "Second " + u });
+        Assert.Equal("Blog Title Already Exists in the same category", b.Text("lblError"));
+        b.Click("btnSave", new { txtBlogTitle = "Renamed " + u });
+        Assert.Equal("File updated Successfully", b.Text("lblMsg"));
+
+        b.Click("btnSearch", new { txtSerachData = u }).Click("btnAction", new { hdnIDData = Id(b, "GvBlogData", "Second " + u), DDUpdateStatus = "ActiveStatus=1" });
+        Assert.Equal("Record Successfully Active", b.Text("lblMsg"));
+        Assert.Contains("inactive: 0", b.Text("PnlTotalData"));
+        RowCommand(b, "GvBlogData", "Renamed " + u, "lnkDelete");
+        Assert.Equal("Record Successfully Deleted", b.Text("lblMsg"));
+        b.Click("btnAction", new { hdnIDData = Id(b, "GvBlogData", "Second " + u), DDUpdateStatus = "Delete" });
+        Assert.Equal(new[] { "FIRST POST " + u }, Rows(b, "GvBlogData").Select(r => r.Children[1].TextContent.Trim()));
+    }
 }
