@@ -44,16 +44,17 @@ public class MediaTests
         return new Browser().Get("/privacy-policy").PostEvent("ctl00$BtnlnkLoginSubmit", "", new { txtUserEmailIDForLogIN = $"m{tag}@media.test", txtUserPasswordForLogIN = "Secret1" });
     }
 
+    // Order 0 keeps this test's podcasts on the first page of the public list, before older ones.
     [Fact]
     public void PodcastsAreAddedForEveryoneOrForAUserTypeEditedAndListedToTheirAudience()
     {
         var type = NewUserType();
-        b.Get("/LordeRex/addupd-podcast").Click("btnSave", new { txtPodcast = "Open " + u, txtPodcastPunchLine = "Hear it", txtPodcastAudioLink = "https://a.test/1.mp3",
+        b.Get("/LordeRex/addupd-podcast").Click("btnSave", new { txtPodcast = "Open " + u, txtDisplayOrder = "0", txtPodcastPunchLine = "Hear it", txtPodcastAudioLink = "https://a.test/1.mp3",
             textarea1 = "About", chkStatus = "on", chkDisplayForUserOrPublic = "on" }, ("txtCategoryImage", "p.png", Browser.Png));
         Assert.EndsWith("/LordeRex/podcast", b.Url.AbsolutePath);
         Assert.Equal("Podcast Added Successfully", b.Text("lblMsg"));
         var add = b.Get("/LordeRex/addupd-podcast");
-        add.Click("btnSave", new Dictionary<string, string> { ["txtPodcast"] = "Closed " + u, ["txtDisplayOrder"] = "3", ["chkStatus"] = "on", [TypeBox(add, type)] = "on" });
+        add.Click("btnSave", new Dictionary<string, string> { ["txtPodcast"] = "Closed " + u, ["txtDisplayOrder"] = "0", ["chkStatus"] = "on", [TypeBox(add, type)] = "on" });
 
         b.Click("btnSearch", new { txtSerachData = u });
         Assert.Equal("Members", Row(b, "GvPodcast", "Closed " + u).Children[4].TextContent.Trim());
@@ -79,6 +80,22 @@ public class MediaTests
         b.Get("/LordeRex/podcast").Click("btnSearch", new { txtSerachData = u });
         RowCommand(b, "GvPodcast", "Closed " + u, "lnkEdit");
         Assert.Equal("checked", b.Doc.QuerySelector($"[name='{TypeBox(b, type)}']").GetAttribute("checked"));
+    }
+
+    [Fact]
+    public void ThePublicPodcastListPagesByTwenty()
+    {
+        for (var i = 0; i < 21; i++)
+            b.Get("/LordeRex/addupd-podcast").Click("btnSave", new { txtPodcast = $"Page{i:00} {u}", txtDisplayOrder = "0", chkStatus = "on", chkDisplayForUserOrPublic = "on" });
+        var v = new Browser().Get("/podcasts");
+        Assert.Equal(20, v.Doc.QuerySelectorAll("div.podcast").Length);
+        string Target(string id) => Regex.Match(v.Doc.QuerySelector($"[id$='{id}']").GetAttribute("href"), @"__doPostBack\('([^']+)'").Groups[1].Value;
+        var first = v.Doc.QuerySelector("div.podcast h3").TextContent;
+        v.PostEvent(Target("lbNext"));
+        Assert.NotEqual(first, v.Doc.QuerySelector("div.podcast h3").TextContent);
+        Assert.NotNull(v.Doc.QuerySelector("[id$='lbPrevious']").GetAttribute("href"));
+        v.PostEvent(Target("rptPaging_ctl00_lbPaging"));
+        Assert.Equal(first, v.Doc.QuerySelector("div.podcast h3").TextContent);
     }
 
     [Fact]
@@ -124,7 +141,9 @@ public class MediaTests
         RowCommand(b, "GvVideo", "Film " + u, "lnkEdit");
         Assert.Equal("https://v.test/" + u, b.Field("txtProductVideo"));
         Assert.Equal("checked", b.Doc.QuerySelector($"[name='{TypeBox(b, type)}']").GetAttribute("checked"));
-        Assert.DoesNotContain("Film " + u, new Browser().Get("/videos").Html);
+        var visitor = new Browser().Get("/videos").Html;
+        Assert.DoesNotContain("Film " + u, visitor);
+        Assert.DoesNotContain("Podcast Not Found", visitor);
         Assert.Contains("https://v.test/" + u, Member(type).Get("/videos").Html);
 
         b.Click("btnSave", new { txtVideo = "Movie " + u, chkDisplayForUserOrPublic = "on" });
