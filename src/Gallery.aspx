@@ -6,7 +6,7 @@
             <div id="PnlGalleryData" runat="server" class="gallery-category">
                 <asp:HiddenField ID="hdnGalleryCategoryID" runat="server" Value='<%# Eval("GalleryCategoryID") %>' />
                 <h2><%# HttpUtility.HtmlEncode(Eval("GalleryCategoryName")) %></h2>
-                <img src='/GalveNex/GalleryCategoryImage/<%# Eval("GalleryCategoryImages") %>' alt="" />
+                <%# Eval("GalleryCategoryImages").ToString() == "" ? "" : "<img src='/GalveNex/GalleryCategoryImage/" + HttpUtility.HtmlAttributeEncode(Eval("GalleryCategoryImages").ToString()) + "' alt='' />" %>
                 <asp:Repeater ID="RptrGallery" runat="server">
                     <ItemTemplate>
                         <figure><img src='/GalveNex/GalleryImage/<%# Eval("GalleryImage") %>' alt='<%# HttpUtility.HtmlAttributeEncode(Eval("GalleryName").ToString()) %>' />
