@@ -191,8 +191,8 @@ public class PaperTests
         b.Click("btnAction", new { DDUpdateStatus = "ActiveStatus=0", hdnIDData = ids });
         Assert.Equal("Record Successfully InActive", b.Text("lblMsg"));
         Assert.Equal(("11", "9", "2"), (Count(b, "Total"), Count(b, "active"), Count(b, "inactive")));
-        b.Click("btnAction", new { DDUpdateStatus = "DisplayForUserOrPublic=0", hdnIDData = ids });
-        Assert.Equal("Record Successfully Public", b.Text("lblMsg"));
+        b.Click("btnAction", new { DDUpdateStatus = "DisplayForUserOrPublic=1", hdnIDData = ids });
+        Assert.Equal("Record Successfully User", b.Text("lblMsg"));
         Assert.Equal(("9", "2"), (Count(b, "for everyone"), Count(b, "members only")));
         if (kind == "analysis")
         {

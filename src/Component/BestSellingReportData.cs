@@ -107,8 +107,8 @@ namespace Component
         public int UpdateStatusInBulkByAdmin()
         {
             Dictionary<string, string> actions = new Dictionary<string, string> {
-                { "Active", "ActiveStatus = 1" }, { "InActive", "ActiveStatus = 0" }, { "User", "DisplayForUserOrPublic = 1" },
-                { "Public", "DisplayForUserOrPublic = 0" }, { "DisplayOnHome", "DisplayOnHome = 1" }, { "RemoveDisplayOnHome", "DisplayOnHome = 0" } };
+                { "Active", "ActiveStatus = 1" }, { "InActive", "ActiveStatus = 0" }, { "User", "DisplayForUserOrPublic = 0" },
+                { "Public", "DisplayForUserOrPublic = 1" }, { "DisplayOnHome", "DisplayOnHome = 1" }, { "RemoveDisplayOnHome", "DisplayOnHome = 0" } };
             List<SqlParameter> ids = new List<SqlParameter>();
             foreach (string id in (UpdatedBy ?? "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
                 ids.Add(SqlHelper.Param("@ID" + ids.Count, Convert.ToInt32(id.Trim())));

@@ -117,8 +117,8 @@ namespace Component
         }
 
         static readonly Dictionary<string, string> BulkActions = new Dictionary<string, string> {
-            { "Active", "ActiveStatus = 1" }, { "InActive", "ActiveStatus = 0" }, { "User", "DisplayForUserOrPublic = 1" },
-            { "Public", "DisplayForUserOrPublic = 0" }, { "DisplayOnHome", "DisplayOnHome = 1" }, { "RemoveDisplayOnHome", "DisplayOnHome = 0" } };
+            { "Active", "ActiveStatus = 1" }, { "InActive", "ActiveStatus = 0" }, { "User", "DisplayForUserOrPublic = 0" },
+            { "Public", "DisplayForUserOrPublic = 1" }, { "DisplayOnHome", "DisplayOnHome = 1" }, { "RemoveDisplayOnHome", "DisplayOnHome = 0" } };
 
         /// <summary>ConclusionPaperTitle is the action (Active, InActive, User, Public, DisplayOnHome, RemoveDisplayOnHome), UpdatedBy the IDs ("3,5"): 1 done.</summary>
         public int UpdateStatusInBulkByAdmin()

@@ -73,8 +73,8 @@
             <asp:ListItem Value="0">Choose an action</asp:ListItem>
             <asp:ListItem Value="ActiveStatus=1">Active</asp:ListItem>
             <asp:ListItem Value="ActiveStatus=0">Inactive</asp:ListItem>
-            <asp:ListItem Value="DisplayForUserOrPublic=1">For everyone</asp:ListItem>
-            <asp:ListItem Value="DisplayForUserOrPublic=0">Members only</asp:ListItem>
+            <asp:ListItem Value="DisplayForUserOrPublic=1">Members only</asp:ListItem>
+            <asp:ListItem Value="DisplayForUserOrPublic=0">For everyone</asp:ListItem>
             <asp:ListItem Value="DisplayOnHome=1">Display on home</asp:ListItem>
             <asp:ListItem Value="DisplayOnHome=0">Remove from home</asp:ListItem>
             <asp:ListItem Value="Delete">Delete</asp:ListItem>

@@ -70,8 +70,8 @@
                 <asp:ListItem Value="0">Choose an action</asp:ListItem>
                 <asp:ListItem Value="ActiveStatus=1">Active</asp:ListItem>
                 <asp:ListItem Value="ActiveStatus=0">Inactive</asp:ListItem>
-                <asp:ListItem Value="DisplayForUserOrPublic=1">For everyone</asp:ListItem>
-                <asp:ListItem Value="DisplayForUserOrPublic=0">Members only</asp:ListItem>
+                <asp:ListItem Value="DisplayForUserOrPublic=1">Members only</asp:ListItem>
+                <asp:ListItem Value="DisplayForUserOrPublic=0">For everyone</asp:ListItem>
                 <asp:ListItem Value="Delete">Delete</asp:ListItem>
             </asp:DropDownList>
             <asp:Button ID="btnAction" runat="server" Text="Apply" OnClick="btnAction_Click" />
