@@ -51,6 +51,10 @@ public class HomeDashboardTests
         Assert.EndsWith("/LordeRex/best-selling-report", admin.Url.AbsolutePath);
     }
 
+    /// <summary>The name of the admin form's checkbox for the user type.</summary>
+    static string TypeBox(Browser b, string type) =>
+        b.Doc.GetElementById(b.Doc.QuerySelectorAll("label").First(l => l.TextContent == type).GetAttribute("for")).GetAttribute("name");
+
     /// <summary>An active paper on the home page ("AnalysisAndOpinionPaper" or "ConclusionPaper") in a new category; for everyone, or for the user type.</summary>
     static void AddPaper(Browser admin, string kind, string title, string type = null)
     {
@@ -62,7 +66,7 @@ public class HomeDashboardTests
             [$"Dd{kind}Category"] = Option(admin, $"Dd{kind}Category", "Cat " + title), [$"txt{kind}Title"] = title, ["txtTitleURL"] = title.ToLower().Replace(' ', '-'),
             ["chkStatus"] = "on", ["chkDisplayOnHome"] = "on", ["chkDisplayForUserOrPublic"] = type == null ? "on" : null,
         };
-        if (type != null) fields[admin.Doc.GetElementById(admin.Doc.QuerySelectorAll("label").First(l => l.TextContent == type).GetAttribute("for")).GetAttribute("name")] = "on";
+        if (type != null) fields[TypeBox(admin, type)] = "on";
         admin.Click("btnSave", fields);
     }
 
@@ -140,13 +144,14 @@ public class HomeDashboardTests
         admin.Get("/LordeRex/addupd-banner-images").Click("btnSave", new { DdBannerType = "Main Banner For Home", txtBlogTitle = "Banner " + u, txtDisplayOrder = "0", chkStatus = "on" }, Png("ThumbImg1"), Png("ThumbImg2"));
         admin.Get("/LordeRex/addupd-testimonial").Click("btnSave", new { txtTestimonial = "Tess " + u, txtTestimonialMessage = "Said " + u, txtDisplayOrder = "0", chkStatus = "on", chkDisplayOnHome = "on" }, Png("txtCategoryImage"));
         admin.Get("/LordeRex/addupd-client").Click("btnSave", new { txtClientLogo = "Acme " + u, txtDisplayOrder = "0", chkStatus = "on", chkDisplayOnHome = "on" }, Png("txtCategoryImage"));
+        admin.Get("/LordeRex/addupd-podcast").Click("btnSave", new { txtPodcast = "Cast " + u, txtDisplayOrder = "0", chkStatus = "on", chkDisplayOnHome = "on", chkDisplayForUserOrPublic = "on" });
         AddSession(admin, "Home " + u);
         AddPaper(admin, "AnalysisAndOpinionPaper", "Paper " + u);
         AddReport(admin, "Cat " + u, "Report " + u);
         AddReport(admin, "Inner " + u, "Inner report " + u, isPublic: false);
 
         var v = new Browser().Get("/");
-        foreach (var text in new[] { "Banner " + u, "Tess " + u, "Acme " + u, "Home " + u, "Paper " + u, "Report " + u })
+        foreach (var text in new[] { "Banner " + u, "Tess " + u, "Acme " + u, "Cast " + u, "Home " + u, "Paper " + u, "Report " + u })
             Assert.Contains(text, v.Html);
         Assert.NotNull(v.Doc.QuerySelector($"#ctl00_ContentPlaceHolder1_PnlClient img[src$='.png'][title='Acme {u}']"));
         Assert.NotNull(v.Doc.QuerySelector($".owl_data a[href='/home-{u}']"));
@@ -168,6 +173,9 @@ public class HomeDashboardTests
         AddPaper(admin, "ConclusionPaper", "Ending " + u);
         AddReport(admin, "Cat " + u, "Report " + u);
         AddSession(admin, "Meet " + u);
+        admin.Get("/LordeRex/addupd-podcast").Click("btnSave", new { txtPodcast = "Cast " + u, txtDisplayOrder = "0", chkStatus = "on", chkDisplayForUserOrPublic = "on" });
+        admin.Get("/LordeRex/addupd-video").Click("btnSave", new Dictionary<string, string>
+            { ["txtVideo"] = "Clip " + u, ["txtProductVideo"] = "https://video.test/" + u, ["txtDisplayOrder"] = "0", ["chkStatus"] = "on", [TypeBox(admin, "Type " + u)] = "on" });
         foreach (var (kind, K) in new[] { ("conference", "Conference"), ("workshop", "Workshop") })
         {
             admin.Get($"/LordeRex/addupd-{kind}-category").Click("btnSave", new Dictionary<string, string> { [$"txt{K}Category"] = K + " cat " + u, ["chkStatus"] = "on" });
@@ -178,12 +186,16 @@ public class HomeDashboardTests
         }
 
         var m = Member("Type " + u);
-        Assert.DoesNotContain("Typed " + u, Member().Get("/dashboard").Html);
+        var other = Member(); // of no user type: the typed paper and video are not for them
+        var html = other.Get("/dashboard").Html + other.Get("/dashboard-media").Html;
+        Assert.DoesNotContain("Typed " + u, html);
+        Assert.DoesNotContain("Clip " + u, html);
         m.Get("/dashboard");
-        foreach (var text in new[] { "Typed " + u, "Ending " + u, "Cat " + u, "Report " + u })
+        foreach (var text in new[] { "Typed " + u, "Ending " + u, "Cat " + u, "Report " + u, "Clip " + u })
             Assert.Contains(text, m.Html);
-        Assert.Contains("Typed " + u, m.Get("/dashboard-media").Html);
-        Assert.Contains("Ending " + u, m.Html);
+        m.Get("/dashboard-media");
+        foreach (var text in new[] { "Typed " + u, "Ending " + u, "Cast " + u, "Clip " + u })
+            Assert.Contains(text, m.Html);
         m.Get("/dashboard-member-event");
         foreach (var text in new[] { "Meet " + u, "Conference " + u, "Workshop " + u })
             Assert.Contains(text, m.Html);
