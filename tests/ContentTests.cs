@@ -306,7 +306,7 @@ public class ContentTests
         Assert.DoesNotContain("Vic " + tag, Browser.AdminLogin().Get("/LordeRex/home").Html);
     }
 
-    [Fact(Skip = "needs the home page's subscribe form (the home page issue)")]
+    [Fact]
     public void AdminListsExportsAndDeletesSubscribers()
     {
         var tag = Tag();
