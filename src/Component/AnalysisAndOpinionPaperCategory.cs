@@ -94,7 +94,7 @@ namespace Component
         /// <summary>Binds the list: AnalysisAndOpinionPaperCategoryName is the status filter as given ("" for all), UpdatedBy the search text.</summary>
         public void SelectAllAnalysisAndOpinionPaperCategory(GridView grid)
         {
-            string where = string.IsNullOrEmpty(AnalysisAndOpinionPaperCategoryName) ? "" : " AND (" + AnalysisAndOpinionPaperCategoryName + ")";
+            string where = AdminList.Filter(AnalysisAndOpinionPaperCategoryName);
             SqlHelper.BindGridView(grid, @"SELECT AnalysisAndOpinionPaperCategoryID, AnalysisAndOpinionPaperCategoryName, AnalysisAndOpinionPaperCategoryNameURL, DisplayOrder, ActiveStatus, UpdatedOn
                 FROM AnalysisAndOpinionPaperCategory WHERE AnalysisAndOpinionPaperCategoryName LIKE @Search" + where + " ORDER BY DisplayOrder, AnalysisAndOpinionPaperCategoryID",
                 SqlHelper.Param("@Search", "%" + UpdatedBy + "%"));
@@ -116,15 +116,7 @@ namespace Component
         /// <summary>AnalysisAndOpinionPaperCategoryName is Active, InActive or Delete, UpdatedBy the IDs ("3,5"): 1 done, 547 related records exist.</summary>
         public int UpdateStatusInBulkByAdmin()
         {
-            List<SqlParameter> ps = new List<SqlParameter>();
-            foreach (string id in (UpdatedBy ?? "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
-                ps.Add(SqlHelper.Param("@ID" + ps.Count, Convert.ToInt32(id)));
-            if (ps.Count == 0) return 0;
-            string ids = " WHERE AnalysisAndOpinionPaperCategoryID IN (" + string.Join(",", ps.ConvertAll(p => p.ParameterName)) + ")";
-            if (AnalysisAndOpinionPaperCategoryName == "Delete")
-                return SqlHelper.ExecuteNonQueryOrRefusal("DELETE FROM AnalysisAndOpinionPaperCategory" + ids, ps.ToArray()) == 547 ? 547 : 1;
-            SqlHelper.ExecuteNonQuery("UPDATE AnalysisAndOpinionPaperCategory SET ActiveStatus = " + (AnalysisAndOpinionPaperCategoryName == "Active" ? "1" : "0") + ids, ps.ToArray());
-            return 1;
+            return AdminList.UpdateInBulk("AnalysisAndOpinionPaperCategory", "AnalysisAndOpinionPaperCategoryID", AnalysisAndOpinionPaperCategoryName, UpdatedBy, "Active", "ActiveStatus = 1", "InActive", "ActiveStatus = 0");
         }
     }
 }

@@ -106,7 +106,7 @@ namespace Component
         /// <summary>Binds the admin list: AnalysisAndOpinionPaperTitle is the status/category filter as given ("" for all), UpdatedBy the search text.</summary>
         public void SelectAllAnalysisAndOpinionPaperByAnalysisAndOpinionPaperCategoryIDorNot(GridView grid)
         {
-            string where = string.IsNullOrEmpty(AnalysisAndOpinionPaperTitle) ? "" : " AND (" + AnalysisAndOpinionPaperTitle + ")";
+            string where = AdminList.Filter(AnalysisAndOpinionPaperTitle);
             SqlHelper.BindGridView(grid, @"SELECT * FROM (SELECT p.AnalysisAndOpinionPaperID, p.AnalysisAndOpinionPaperCategoryID, p.AnalysisAndOpinionPaperTitle,
                 c.AnalysisAndOpinionPaperCategoryName, p.ActiveStatus, p.DisplayOnHome, p.DisplayForUserOrPublic, p.UpdatedOn
                 FROM AnalysisAndOpinionPaper p JOIN AnalysisAndOpinionPaperCategory c ON c.AnalysisAndOpinionPaperCategoryID = p.AnalysisAndOpinionPaperCategoryID)
@@ -119,20 +119,12 @@ namespace Component
             return SqlHelper.ExecuteNonQueryOrRefusal("DELETE FROM AnalysisAndOpinionPaper WHERE AnalysisAndOpinionPaperID = @ID", SqlHelper.Param("@ID", AnalysisAndOpinionPaperID));
         }
 
-        static readonly Dictionary<string, string> BulkActions = new Dictionary<string, string> {
-            { "Active", "ActiveStatus = 1" }, { "InActive", "ActiveStatus = 0" }, { "User", "DisplayForUserOrPublic = 0" },
-            { "Public", "DisplayForUserOrPublic = 1" }, { "DisplayOnHome", "DisplayOnHome = 1" }, { "RemoveDisplayOnHome", "DisplayOnHome = 0" } };
 
         /// <summary>AnalysisAndOpinionPaperTitle is the action (Active, InActive, User, Public, DisplayOnHome, RemoveDisplayOnHome), UpdatedBy the IDs ("3,5"): 1 done.</summary>
         public int UpdateStatusInBulkByAdmin()
         {
-            List<SqlParameter> ps = new List<SqlParameter>();
-            foreach (string id in (UpdatedBy ?? "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
-                ps.Add(SqlHelper.Param("@ID" + ps.Count, Convert.ToInt32(id)));
-            if (ps.Count == 0 || !BulkActions.ContainsKey(AnalysisAndOpinionPaperTitle ?? "")) return 0;
-            SqlHelper.ExecuteNonQuery("UPDATE AnalysisAndOpinionPaper SET " + BulkActions[AnalysisAndOpinionPaperTitle] + " WHERE AnalysisAndOpinionPaperID IN ("
-                + string.Join(",", ps.ConvertAll(p => p.ParameterName)) + ")", ps.ToArray());
-            return 1;
+            return AdminList.UpdateInBulk("AnalysisAndOpinionPaper", "AnalysisAndOpinionPaperID", AnalysisAndOpinionPaperTitle, UpdatedBy, "Active", "ActiveStatus = 1", "InActive", "ActiveStatus = 0", "User", "DisplayForUserOrPublic = 0", "Public", "DisplayForUserOrPublic = 1",
+                "DisplayOnHome", "DisplayOnHome = 1", "RemoveDisplayOnHome", "DisplayOnHome = 0");
         }
 
         /// <summary>The ID of the active paper with the URL title in AnalysisAndOpinionPaperCategoryID that the audience (DisplayForUserOrPublic) may see, or 0.</summary>

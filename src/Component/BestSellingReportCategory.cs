@@ -82,7 +82,7 @@ namespace Component
         public void SelectAllBestSellingReportCategory(GridView grid)
         {
             SqlHelper.BindGridView(grid, @"SELECT BestSellingReportCategoryID, BestSellingReportCategoryName, DisplayOrder, ActiveStatus FROM BestSellingReportCategory
-                WHERE BestSellingReportCategoryName LIKE '%' || @Search || '%'" + (string.IsNullOrEmpty(BestSellingReportCategoryName) ? "" : " AND (" + BestSellingReportCategoryName + ")")
+                WHERE BestSellingReportCategoryName LIKE '%' || @Search || '%'" + AdminList.Filter(BestSellingReportCategoryName)
                 + " ORDER BY DisplayOrder, BestSellingReportCategoryName", SqlHelper.Param("@Search", UpdatedBy ?? ""));
         }
 
@@ -105,15 +105,7 @@ namespace Component
         /// </summary>
         public int UpdateStatusInBulkByAdmin()
         {
-            List<SqlParameter> ids = new List<SqlParameter>();
-            foreach (string id in (UpdatedBy ?? "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
-                ids.Add(SqlHelper.Param("@ID" + ids.Count, Convert.ToInt32(id.Trim())));
-            if (ids.Count == 0) return 0;
-            string where = " WHERE BestSellingReportCategoryID IN (" + string.Join(", ", ids.ConvertAll(p => p.ParameterName)) + ")";
-            if (BestSellingReportCategoryName == "Delete")
-                return SqlHelper.ExecuteNonQueryOrRefusal("DELETE FROM BestSellingReportCategory" + where, ids.ToArray()) == 547 ? 547 : 1;
-            SqlHelper.ExecuteNonQuery("UPDATE BestSellingReportCategory SET ActiveStatus = " + (BestSellingReportCategoryName == "Active" ? "1" : "0") + where, ids.ToArray());
-            return 1;
+            return AdminList.UpdateInBulk("BestSellingReportCategory", "BestSellingReportCategoryID", BestSellingReportCategoryName, UpdatedBy, "Active", "ActiveStatus = 1", "InActive", "ActiveStatus = 0");
         }
     }
 }

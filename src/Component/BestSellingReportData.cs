@@ -93,7 +93,7 @@ namespace Component
             SqlHelper.BindGridView(grid, @"SELECT * FROM (SELECT r.BestSellingReportID, r.BestSellingReportCategoryID, c.BestSellingReportCategoryName,
                 r.BestSellingReportTitle, r.BestSellingReportPrice, r.BestSellingReportPriceForMember, r.ActiveStatus, r.DisplayOnHome, r.DisplayForUserOrPublic
                 FROM BestSellingReport r JOIN BestSellingReportCategory c ON c.BestSellingReportCategoryID = r.BestSellingReportCategoryID)
-                WHERE BestSellingReportTitle LIKE '%' || @Search || '%'" + (string.IsNullOrEmpty(BestSellingReportTitle) ? "" : " AND (" + BestSellingReportTitle + ")")
+                WHERE BestSellingReportTitle LIKE '%' || @Search || '%'" + AdminList.Filter(BestSellingReportTitle)
                 + " ORDER BY BestSellingReportID DESC", SqlHelper.Param("@Search", UpdatedBy ?? ""));
         }
 
@@ -106,16 +106,8 @@ namespace Component
         /// <summary>Applies the action in BestSellingReportTitle to the IDs listed in UpdatedBy: 1 done.</summary>
         public int UpdateStatusInBulkByAdmin()
         {
-            Dictionary<string, string> actions = new Dictionary<string, string> {
-                { "Active", "ActiveStatus = 1" }, { "InActive", "ActiveStatus = 0" }, { "User", "DisplayForUserOrPublic = 0" },
-                { "Public", "DisplayForUserOrPublic = 1" }, { "DisplayOnHome", "DisplayOnHome = 1" }, { "RemoveDisplayOnHome", "DisplayOnHome = 0" } };
-            List<SqlParameter> ids = new List<SqlParameter>();
-            foreach (string id in (UpdatedBy ?? "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
-                ids.Add(SqlHelper.Param("@ID" + ids.Count, Convert.ToInt32(id.Trim())));
-            if (ids.Count == 0 || !actions.ContainsKey(BestSellingReportTitle ?? "")) return 0;
-            SqlHelper.ExecuteNonQuery("UPDATE BestSellingReport SET " + actions[BestSellingReportTitle] + " WHERE BestSellingReportID IN ("
-                + string.Join(", ", ids.ConvertAll(p => p.ParameterName)) + ")", ids.ToArray());
-            return 1;
+            return AdminList.UpdateInBulk("BestSellingReport", "BestSellingReportID", BestSellingReportTitle, UpdatedBy, "Active", "ActiveStatus = 1", "InActive", "ActiveStatus = 0", "User", "DisplayForUserOrPublic = 0", "Public", "DisplayForUserOrPublic = 1",
+                "DisplayOnHome", "DisplayOnHome = 1", "RemoveDisplayOnHome", "DisplayOnHome = 0");
         }
 
         /// <summary>The active reports for /best-selling-report, newest first (Tables[0]).</summary>

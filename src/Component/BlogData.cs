@@ -70,7 +70,7 @@ namespace Component
         public void SelectAllBlogData(GridView grid)
         {
             SqlHelper.BindGridView(grid, @"SELECT BlogID, BlogCategoryID, (SELECT BlogCategoryName FROM BlogCategory c WHERE c.BlogCategoryID = b.BlogCategoryID) AS BlogCategoryName,
-                BlogTitle, SmallImg, ActiveStatus, UpdatedOn FROM Blog b WHERE BlogTitle LIKE @Search" + StatusInBulk.Filter(BlogTitle) + " ORDER BY BlogID DESC",
+                BlogTitle, SmallImg, ActiveStatus, UpdatedOn FROM Blog b WHERE BlogTitle LIKE @Search" + AdminList.Filter(BlogTitle) + " ORDER BY BlogID DESC",
                 SqlHelper.Param("@Search", "%" + UpdatedBy + "%"));
         }
 
@@ -82,7 +82,7 @@ namespace Component
         /// <summary>BlogTitle the action (Active, InActive, Delete), UpdatedBy the IDs: 1 done.</summary>
         public int UpdateStatusInBulkByAdmin()
         {
-            return StatusInBulk.Run("Blog", "BlogID", BlogTitle, UpdatedBy, "Active", "ActiveStatus = 1", "InActive", "ActiveStatus = 0");
+            return AdminList.UpdateInBulk("Blog", "BlogID", BlogTitle, UpdatedBy, "Active", "ActiveStatus = 1", "InActive", "ActiveStatus = 0");
         }
     }
 }

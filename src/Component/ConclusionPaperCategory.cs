@@ -94,7 +94,7 @@ namespace Component
         /// <summary>Binds the list: ConclusionPaperCategoryName is the status filter as given ("" for all), UpdatedBy the search text.</summary>
         public void SelectAllConclusionPaperCategory(GridView grid)
         {
-            string where = string.IsNullOrEmpty(ConclusionPaperCategoryName) ? "" : " AND (" + ConclusionPaperCategoryName + ")";
+            string where = AdminList.Filter(ConclusionPaperCategoryName);
             SqlHelper.BindGridView(grid, @"SELECT ConclusionPaperCategoryID, ConclusionPaperCategoryName, ConclusionPaperCategoryNameURL, DisplayOrder, ActiveStatus, UpdatedOn
                 FROM ConclusionPaperCategory WHERE ConclusionPaperCategoryName LIKE @Search" + where + " ORDER BY DisplayOrder, ConclusionPaperCategoryID",
                 SqlHelper.Param("@Search", "%" + UpdatedBy + "%"));
@@ -116,15 +116,7 @@ namespace Component
         /// <summary>ConclusionPaperCategoryName is Active, InActive or Delete, UpdatedBy the IDs ("3,5"): 1 done, 547 related records exist.</summary>
         public int UpdateStatusInBulkByAdmin()
         {
-            List<SqlParameter> ps = new List<SqlParameter>();
-            foreach (string id in (UpdatedBy ?? "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
-                ps.Add(SqlHelper.Param("@ID" + ps.Count, Convert.ToInt32(id)));
-            if (ps.Count == 0) return 0;
-            string ids = " WHERE ConclusionPaperCategoryID IN (" + string.Join(",", ps.ConvertAll(p => p.ParameterName)) + ")";
-            if (ConclusionPaperCategoryName == "Delete")
-                return SqlHelper.ExecuteNonQueryOrRefusal("DELETE FROM ConclusionPaperCategory" + ids, ps.ToArray()) == 547 ? 547 : 1;
-            SqlHelper.ExecuteNonQuery("UPDATE ConclusionPaperCategory SET ActiveStatus = " + (ConclusionPaperCategoryName == "Active" ? "1" : "0") + ids, ps.ToArray());
-            return 1;
+            return AdminList.UpdateInBulk("ConclusionPaperCategory", "ConclusionPaperCategoryID", ConclusionPaperCategoryName, UpdatedBy, "Active", "ActiveStatus = 1", "InActive", "ActiveStatus = 0");
         }
     }
 }

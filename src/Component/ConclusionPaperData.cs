@@ -103,7 +103,7 @@ namespace Component
         /// <summary>Binds the admin list: ConclusionPaperTitle is the status/category filter as given ("" for all), UpdatedBy the search text.</summary>
         public void SelectAllConclusionPaperByConclusionPaperCategoryIDorNot(GridView grid)
         {
-            string where = string.IsNullOrEmpty(ConclusionPaperTitle) ? "" : " AND (" + ConclusionPaperTitle + ")";
+            string where = AdminList.Filter(ConclusionPaperTitle);
             SqlHelper.BindGridView(grid, @"SELECT * FROM (SELECT p.ConclusionPaperID, p.ConclusionPaperCategoryID, p.ConclusionPaperTitle,
                 c.ConclusionPaperCategoryName, p.ActiveStatus, p.DisplayOnHome, p.DisplayForUserOrPublic, p.UpdatedOn
                 FROM ConclusionPaper p JOIN ConclusionPaperCategory c ON c.ConclusionPaperCategoryID = p.ConclusionPaperCategoryID)
@@ -116,20 +116,12 @@ namespace Component
             return SqlHelper.ExecuteNonQueryOrRefusal("DELETE FROM ConclusionPaper WHERE ConclusionPaperID = @ID", SqlHelper.Param("@ID", ConclusionPaperID));
         }
 
-        static readonly Dictionary<string, string> BulkActions = new Dictionary<string, string> {
-            { "Active", "ActiveStatus = 1" }, { "InActive", "ActiveStatus = 0" }, { "User", "DisplayForUserOrPublic = 0" },
-            { "Public", "DisplayForUserOrPublic = 1" }, { "DisplayOnHome", "DisplayOnHome = 1" }, { "RemoveDisplayOnHome", "DisplayOnHome = 0" } };
 
         /// <summary>ConclusionPaperTitle is the action (Active, InActive, User, Public, DisplayOnHome, RemoveDisplayOnHome), UpdatedBy the IDs ("3,5"): 1 done.</summary>
         public int UpdateStatusInBulkByAdmin()
         {
-            List<SqlParameter> ps = new List<SqlParameter>();
-            foreach (string id in (UpdatedBy ?? "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
-                ps.Add(SqlHelper.Param("@ID" + ps.Count, Convert.ToInt32(id)));
-            if (ps.Count == 0 || !BulkActions.ContainsKey(ConclusionPaperTitle ?? "")) return 0;
-            SqlHelper.ExecuteNonQuery("UPDATE ConclusionPaper SET " + BulkActions[ConclusionPaperTitle] + " WHERE ConclusionPaperID IN ("
-                + string.Join(",", ps.ConvertAll(p => p.ParameterName)) + ")", ps.ToArray());
-            return 1;
+            return AdminList.UpdateInBulk("ConclusionPaper", "ConclusionPaperID", ConclusionPaperTitle, UpdatedBy, "Active", "ActiveStatus = 1", "InActive", "ActiveStatus = 0", "User", "DisplayForUserOrPublic = 0", "Public", "DisplayForUserOrPublic = 1",
+                "DisplayOnHome", "DisplayOnHome = 1", "RemoveDisplayOnHome", "DisplayOnHome = 0");
         }
 
         /// <summary>The ID of the active paper with the URL title in ConclusionPaperCategoryID that the audience (DisplayForUserOrPublic) may see, or 0.</summary>

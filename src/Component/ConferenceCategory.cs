@@ -87,7 +87,7 @@ namespace Component
         public void SelectAllConferenceCategory(GridView grid)
         {
             SqlHelper.BindGridView(grid, @"SELECT ConferenceCategoryID, ConferenceCategoryName, DisplayOrder, ActiveStatus FROM ConferenceCategory
-                WHERE ConferenceCategoryName LIKE '%' || @Search || '%'" + (string.IsNullOrEmpty(ConferenceCategoryName) ? "" : " AND (" + ConferenceCategoryName + ")")
+                WHERE ConferenceCategoryName LIKE '%' || @Search || '%'" + AdminList.Filter(ConferenceCategoryName)
                 + " ORDER BY DisplayOrder, ConferenceCategoryName", SqlHelper.Param("@Search", UpdatedBy ?? ""));
         }
 
@@ -109,18 +109,7 @@ namespace Component
         /// </summary>
         public int UpdateStatusInBulkByAdmin()
         {
-            List<SqlParameter> ids = new List<SqlParameter>();
-            foreach (string id in (UpdatedBy ?? "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
-                ids.Add(SqlHelper.Param("@ID" + ids.Count, Convert.ToInt32(id.Trim())));
-            if (ids.Count == 0) return 0;
-            string where = " WHERE ConferenceCategoryID IN (" + string.Join(", ", ids.ConvertAll(p => p.ParameterName)) + ")";
-            if (ConferenceCategoryName == "Delete")
-            {
-                int res = SqlHelper.ExecuteNonQueryOrRefusal("DELETE FROM ConferenceCategory" + where, ids.ToArray());
-                return res == 547 ? 547 : 1;
-            }
-            SqlHelper.ExecuteNonQuery("UPDATE ConferenceCategory SET ActiveStatus = " + (ConferenceCategoryName == "Active" ? "1" : "0") + where, ids.ToArray());
-            return 1;
+            return AdminList.UpdateInBulk("ConferenceCategory", "ConferenceCategoryID", ConferenceCategoryName, UpdatedBy, "Active", "ActiveStatus = 1", "InActive", "ActiveStatus = 0");
         }
     }
 }

@@ -86,7 +86,7 @@ namespace Component
         {
             SqlHelper.BindGridView(grid, @"SELECT * FROM (SELECT d.ConferenceID, d.ConferenceCategoryID, c.ConferenceCategoryName, d.ConferenceTitle, d.ConferencePrice, d.ConferencePriceForMember, d.ActiveStatus, d.DisplayForUserOrPublic
                 FROM Conference d JOIN ConferenceCategory c ON c.ConferenceCategoryID = d.ConferenceCategoryID) WHERE ConferenceTitle LIKE '%' || @Search || '%'"
-                + (string.IsNullOrEmpty(ConferenceTitle) ? "" : " AND (" + ConferenceTitle + ")") + " ORDER BY ConferenceID DESC", SqlHelper.Param("@Search", UpdatedBy ?? ""));
+                + AdminList.Filter(ConferenceTitle) + " ORDER BY ConferenceID DESC", SqlHelper.Param("@Search", UpdatedBy ?? ""));
         }
 
         /// <summary>1 deleted; 547 should rows ever refer to it.</summary>
@@ -101,15 +101,7 @@ namespace Component
         /// </summary>
         public int UpdateStatusInBulkByAdmin()
         {
-            List<SqlParameter> ids = new List<SqlParameter>();
-            foreach (string id in (UpdatedBy ?? "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
-                ids.Add(SqlHelper.Param("@ID" + ids.Count, Convert.ToInt32(id.Trim())));
-            if (ids.Count == 0) return 0;
-            string set = ConferenceTitle == "Active" ? "ActiveStatus = 1" : ConferenceTitle == "InActive" ? "ActiveStatus = 0"
-                : ConferenceTitle == "User" ? "DisplayForUserOrPublic = 0" : ConferenceTitle == "Public" ? "DisplayForUserOrPublic = 1" : null;
-            if (set == null) return 0;
-            SqlHelper.ExecuteNonQuery("UPDATE Conference SET " + set + " WHERE ConferenceID IN (" + string.Join(", ", ids.ConvertAll(p => p.ParameterName)) + ")", ids.ToArray());
-            return 1;
+            return AdminList.UpdateInBulk("Conference", "ConferenceID", ConferenceTitle, UpdatedBy, "Active", "ActiveStatus = 1", "InActive", "ActiveStatus = 0", "User", "DisplayForUserOrPublic = 0", "Public", "DisplayForUserOrPublic = 1");
         }
 
         /// <summary>

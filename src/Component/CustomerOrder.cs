@@ -72,8 +72,8 @@ namespace Component
 
         string Where()
         {
-            return " WHERE (@OrderNo = 0 OR OrderNo = @OrderNo)" + (string.IsNullOrEmpty(TransactionStatus) ? "" : " AND (" + TransactionStatus + ")")
-                + (string.IsNullOrEmpty(UpdatedBy) ? "" : " AND (" + UpdatedBy + ")");
+            return " WHERE (@OrderNo = 0 OR OrderNo = @OrderNo)" + AdminList.Filter(TransactionStatus)
+                + AdminList.Filter(UpdatedBy);
         }
 
         /// <summary>The orders matching the status and buyer filters (as given) and the order number (0 for any), newest first.</summary>

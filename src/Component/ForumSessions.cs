@@ -89,7 +89,7 @@ namespace Component
         {
             SqlHelper.BindGridView(grid, @"SELECT ForumSessionsID, ForumSessionsType, ForumSessionsTitle, ForumSessionsDate, ForumSessionsTime, ForumSessionsSpeaker, DisplayOrder,
                 ActiveStatus, DisplayOnHome, DisplayForUserOrPublic FROM ForumSessions WHERE ForumSessionsTitle LIKE '%' || @Search || '%'"
-                + (string.IsNullOrEmpty(ForumSessionsTitle) ? "" : " AND (" + ForumSessionsTitle + ")") + " ORDER BY ForumSessionsDate DESC",
+                + AdminList.Filter(ForumSessionsTitle) + " ORDER BY ForumSessionsDate DESC",
                 SqlHelper.Param("@Search", UpdatedBy ?? ""));
         }
 
@@ -105,16 +105,8 @@ namespace Component
         /// </summary>
         public int UpdateStatusInBulkByAdmin()
         {
-            List<SqlParameter> ids = new List<SqlParameter>();
-            foreach (string id in (UpdatedBy ?? "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
-                ids.Add(SqlHelper.Param("@ID" + ids.Count, Convert.ToInt32(id.Trim())));
-            if (ids.Count == 0) return 0;
-            string set = ForumSessionsTitle == "Active" ? "ActiveStatus = 1" : ForumSessionsTitle == "InActive" ? "ActiveStatus = 0"
-                : ForumSessionsTitle == "User" ? "DisplayForUserOrPublic = 0" : ForumSessionsTitle == "Public" ? "DisplayForUserOrPublic = 1"
-                : ForumSessionsTitle == "DisplayOnHome" ? "DisplayOnHome = 1" : ForumSessionsTitle == "RemoveDisplayOnHome" ? "DisplayOnHome = 0" : null;
-            if (set == null) return 0;
-            SqlHelper.ExecuteNonQuery("UPDATE ForumSessions SET " + set + " WHERE ForumSessionsID IN (" + string.Join(", ", ids.ConvertAll(p => p.ParameterName)) + ")", ids.ToArray());
-            return 1;
+            return AdminList.UpdateInBulk("ForumSessions", "ForumSessionsID", ForumSessionsTitle, UpdatedBy, "Active", "ActiveStatus = 1", "InActive", "ActiveStatus = 0", "User", "DisplayForUserOrPublic = 0", "Public", "DisplayForUserOrPublic = 1",
+                "DisplayOnHome", "DisplayOnHome = 1", "RemoveDisplayOnHome", "DisplayOnHome = 0");
         }
 
         /// <summary>The ID of the active session at this address that the audience in DisplayForUserOrPublic may see (null when none).</summary>

@@ -68,7 +68,7 @@ namespace Component
         public void SelectAllGalleryCategory(GridView grid)
         {
             SqlHelper.BindGridView(grid, @"SELECT GalleryCategoryID, GalleryCategoryName, GalleryCategoryImages, DisplayOrder, ActiveStatus, UpdatedOn FROM GalleryCategory
-                WHERE GalleryCategoryName LIKE @Search" + StatusInBulk.Filter(GalleryCategoryName) + " ORDER BY DisplayOrder, GalleryCategoryID",
+                WHERE GalleryCategoryName LIKE @Search" + AdminList.Filter(GalleryCategoryName) + " ORDER BY DisplayOrder, GalleryCategoryID",
                 SqlHelper.Param("@Search", "%" + UpdatedBy + "%"));
         }
 
@@ -87,7 +87,7 @@ namespace Component
         /// <summary>GalleryCategoryName the action (Active, InActive, Delete), UpdatedBy the IDs: 1 done, 547 related records exist.</summary>
         public int UpdateStatusInBulkByAdmin()
         {
-            return StatusInBulk.Run("GalleryCategory", "GalleryCategoryID", GalleryCategoryName, UpdatedBy, "Active", "ActiveStatus = 1", "InActive", "ActiveStatus = 0");
+            return AdminList.UpdateInBulk("GalleryCategory", "GalleryCategoryID", GalleryCategoryName, UpdatedBy, "Active", "ActiveStatus = 1", "InActive", "ActiveStatus = 0");
         }
     }
 }

@@ -71,7 +71,7 @@ namespace Component
         {
             SqlHelper.BindGridView(grid, @"SELECT GalleryID, GalleryCategoryID, (SELECT GalleryCategoryName FROM GalleryCategory c WHERE c.GalleryCategoryID = g.GalleryCategoryID)
                 AS GalleryCategoryName, GalleryName, GalleryImage, DisplayOrder, ActiveStatus, DisplayForUserOrPublic, UpdatedOn FROM Gallery g
-                WHERE GalleryName LIKE @Search" + StatusInBulk.Filter(GalleryName) + " ORDER BY DisplayOrder, GalleryID",
+                WHERE GalleryName LIKE @Search" + AdminList.Filter(GalleryName) + " ORDER BY DisplayOrder, GalleryID",
                 SqlHelper.Param("@Search", "%" + UpdatedBy + "%"));
         }
 
@@ -89,7 +89,7 @@ namespace Component
         /// <summary>GalleryName the action (Active, InActive, User, Public), UpdatedBy the IDs: 1 done.</summary>
         public int UpdateStatusInBulkByAdmin()
         {
-            return StatusInBulk.Run("Gallery", "GalleryID", GalleryName, UpdatedBy, "Active", "ActiveStatus = 1", "InActive", "ActiveStatus = 0",
+            return AdminList.UpdateInBulk("Gallery", "GalleryID", GalleryName, UpdatedBy, "Active", "ActiveStatus = 1", "InActive", "ActiveStatus = 0",
                 "User", "DisplayForUserOrPublic = 0", "Public", "DisplayForUserOrPublic = 1");
         }
 

@@ -73,7 +73,7 @@ namespace Component
         public void SelectAll(GridView grid)
         {
             SqlHelper.BindGridView(grid, @"SELECT JobCategoryID, JobCategoryName, JobLocation, JobExperience, JobNoOfOpening, DisplayOrder, ActiveStatus FROM JobCategory
-                WHERE JobCategoryName LIKE '%' || @Search || '%'" + (string.IsNullOrEmpty(JobCategoryName) ? "" : " AND (" + JobCategoryName + ")")
+                WHERE JobCategoryName LIKE '%' || @Search || '%'" + AdminList.Filter(JobCategoryName)
                 + " ORDER BY DisplayOrder, JobCategoryName", SqlHelper.Param("@Search", UpdatedBy ?? ""));
         }
 
@@ -95,18 +95,7 @@ namespace Component
         /// </summary>
         public int UpdateStatusInBulkByAdmin()
         {
-            List<SqlParameter> ids = new List<SqlParameter>();
-            foreach (string id in (UpdatedBy ?? "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
-                ids.Add(SqlHelper.Param("@ID" + ids.Count, Convert.ToInt32(id.Trim())));
-            if (ids.Count == 0) return 0;
-            string where = " WHERE JobCategoryID IN (" + string.Join(", ", ids.ConvertAll(p => p.ParameterName)) + ")";
-            if (JobCategoryName == "Delete")
-            {
-                int res = SqlHelper.ExecuteNonQueryOrRefusal("DELETE FROM JobCategory" + where, ids.ToArray());
-                return res == 547 ? 547 : 1;
-            }
-            SqlHelper.ExecuteNonQuery("UPDATE JobCategory SET ActiveStatus = " + (JobCategoryName == "Active" ? "1" : "0") + where, ids.ToArray());
-            return 1;
+            return AdminList.UpdateInBulk("JobCategory", "JobCategoryID", JobCategoryName, UpdatedBy, "Active", "ActiveStatus = 1", "InActive", "ActiveStatus = 0");
         }
     }
 }

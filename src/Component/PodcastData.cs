@@ -75,7 +75,7 @@ namespace Component
         public void SelectAllPodcast(GridView grid)
         {
             SqlHelper.BindGridView(grid, @"SELECT PodcastID, PodcastName, PodcastImages, DisplayOrder, ActiveStatus, DisplayOnHome, DisplayForUserOrPublic, UpdatedOn
-                FROM Podcast WHERE PodcastName LIKE @Search" + StatusInBulk.Filter(PodcastName) + " ORDER BY DisplayOrder, PodcastID",
+                FROM Podcast WHERE PodcastName LIKE @Search" + AdminList.Filter(PodcastName) + " ORDER BY DisplayOrder, PodcastID",
                 SqlHelper.Param("@Search", "%" + UpdatedBy + "%"));
         }
 
@@ -94,7 +94,7 @@ namespace Component
         /// <summary>PodcastName the action (Active, InActive, User, Public, DisplayOnHome, RemoveDisplayOnHome, Delete), UpdatedBy the IDs: 1 done.</summary>
         public int UpdateStatusInBulkByAdmin()
         {
-            return StatusInBulk.Run("Podcast", "PodcastID", PodcastName, UpdatedBy, "Active", "ActiveStatus = 1", "InActive", "ActiveStatus = 0",
+            return AdminList.UpdateInBulk("Podcast", "PodcastID", PodcastName, UpdatedBy, "Active", "ActiveStatus = 1", "InActive", "ActiveStatus = 0",
                 "User", "DisplayForUserOrPublic = 0", "Public", "DisplayForUserOrPublic = 1", "DisplayOnHome", "DisplayOnHome = 1", "RemoveDisplayOnHome", "DisplayOnHome = 0");
         }
 

@@ -77,7 +77,7 @@ namespace Component
         /// <summary>Binds the list: TeamName is the status and type filter as given ("" for all), UpdatedBy the search text.</summary>
         public void SelectAllTeam(GridView grid)
         {
-            string where = string.IsNullOrEmpty(TeamName) ? "" : " AND (" + TeamName + ")";
+            string where = AdminList.Filter(TeamName);
             SqlHelper.BindGridView(grid, "SELECT TeamID, TeamName, TeamImages, TeamType, DisplayOrder, ActiveStatus, DisplayOnHome FROM Team WHERE TeamName LIKE @Search"
                 + where + " ORDER BY DisplayOrder, TeamID", SqlHelper.Param("@Search", "%" + UpdatedBy + "%"));
         }
@@ -97,21 +97,7 @@ namespace Component
         /// <summary>TeamName is the action (Active, InActive, DisplayOnHome, RemoveDisplayOnHome), UpdatedBy the IDs ("3,5"): 1 done, 0 nothing chosen.</summary>
         public int UpdateStatusInBulkByAdmin()
         {
-            string set;
-            switch (TeamName)
-            {
-                case "Active": set = "ActiveStatus = 1"; break;
-                case "InActive": set = "ActiveStatus = 0"; break;
-                case "DisplayOnHome": set = "DisplayOnHome = 1"; break;
-                case "RemoveDisplayOnHome": set = "DisplayOnHome = 0"; break;
-                default: return 0;
-            }
-            List<SqlParameter> ps = new List<SqlParameter>();
-            foreach (string id in (UpdatedBy ?? "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
-                ps.Add(SqlHelper.Param("@ID" + ps.Count, Convert.ToInt32(id)));
-            if (ps.Count == 0) return 0;
-            SqlHelper.ExecuteNonQuery("UPDATE Team SET " + set + " WHERE TeamID IN (" + string.Join(",", ps.ConvertAll(p => p.ParameterName)) + ")", ps.ToArray());
-            return 1;
+            return AdminList.UpdateInBulk("Team", "TeamID", TeamName, UpdatedBy, "Active", "ActiveStatus = 1", "InActive", "ActiveStatus = 0", "DisplayOnHome", "DisplayOnHome = 1", "RemoveDisplayOnHome", "DisplayOnHome = 0");
         }
 
         /// <summary>The active members in display order; the page groups them by TeamType.</summary>

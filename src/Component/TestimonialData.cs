@@ -79,7 +79,7 @@ namespace Component
         /// <summary>Binds the list: TestimonialName is the status filter as given ("" for all), UpdatedBy the search text.</summary>
         public void SelectAllTestimonial(GridView grid)
         {
-            string where = string.IsNullOrEmpty(TestimonialName) ? "" : " AND (" + TestimonialName + ")";
+            string where = AdminList.Filter(TestimonialName);
             SqlHelper.BindGridView(grid, @"SELECT TestimonialID, TestimonialName, TestimonialImages, TestimonialPunchline, DisplayOrder, ActiveStatus,
                 DisplayOnHome, DisplayOnConferences FROM Testimonial WHERE TestimonialName LIKE @Search" + where + " ORDER BY DisplayOrder, TestimonialID",
                 SqlHelper.Param("@Search", "%" + UpdatedBy + "%"));
@@ -103,23 +103,8 @@ namespace Component
         /// </summary>
         public int UpdateStatusInBulkByAdmin()
         {
-            string set;
-            switch (TestimonialName)
-            {
-                case "Active": set = "ActiveStatus = 1"; break;
-                case "InActive": set = "ActiveStatus = 0"; break;
-                case "DisplayOnHome": set = "DisplayOnHome = 1"; break;
-                case "RemoveDisplayOnHome": set = "DisplayOnHome = 0"; break;
-                case "DisplayOnConferences": set = "DisplayOnConferences = 1"; break;
-                case "RemoveDisplayOnConferences": set = "DisplayOnConferences = 0"; break;
-                default: return 0;
-            }
-            List<SqlParameter> ps = new List<SqlParameter>();
-            foreach (string id in (UpdatedBy ?? "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
-                ps.Add(SqlHelper.Param("@ID" + ps.Count, Convert.ToInt32(id)));
-            if (ps.Count == 0) return 0;
-            SqlHelper.ExecuteNonQuery("UPDATE Testimonial SET " + set + " WHERE TestimonialID IN (" + string.Join(",", ps.ConvertAll(p => p.ParameterName)) + ")", ps.ToArray());
-            return 1;
+            return AdminList.UpdateInBulk("Testimonial", "TestimonialID", TestimonialName, UpdatedBy, "Active", "ActiveStatus = 1", "InActive", "ActiveStatus = 0", "DisplayOnHome", "DisplayOnHome = 1", "RemoveDisplayOnHome", "DisplayOnHome = 0",
+                "DisplayOnConferences", "DisplayOnConferences = 1", "RemoveDisplayOnConferences", "DisplayOnConferences = 0");
         }
 
         /// <summary>Up to five active testimonials marked for the home page.</summary>

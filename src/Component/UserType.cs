@@ -75,7 +75,7 @@ namespace Component
         /// <summary>Binds the list: UserTypeName is the status filter as given ("" for all), UpdatedBy the search text.</summary>
         public void SelectAllUserType(GridView grid)
         {
-            string where = string.IsNullOrEmpty(UserTypeName) ? "" : " AND (" + UserTypeName + ")";
+            string where = AdminList.Filter(UserTypeName);
             SqlHelper.BindGridView(grid, "SELECT UserTypeID, UserTypeName, DisplayOrder, ActiveStatus, UpdatedOn FROM UserType WHERE UserTypeName LIKE @Search" + where + " ORDER BY DisplayOrder, UserTypeID",
                 SqlHelper.Param("@Search", "%" + UpdatedBy + "%"));
         }
@@ -95,18 +95,7 @@ namespace Component
         /// <summary>UserTypeName is Active, InActive or Delete, UpdatedBy the IDs ("3,5"): 1 done, 547 related records exist.</summary>
         public int UpdateStatusInBulkByAdmin()
         {
-            List<SqlParameter> ps = new List<SqlParameter>();
-            foreach (string id in (UpdatedBy ?? "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
-                ps.Add(SqlHelper.Param("@ID" + ps.Count, Convert.ToInt32(id)));
-            if (ps.Count == 0) return 0;
-            string ids = " WHERE UserTypeID IN (" + string.Join(",", ps.ConvertAll(p => p.ParameterName)) + ")";
-            if (UserTypeName == "Delete")
-            {
-                int res = SqlHelper.ExecuteNonQueryOrRefusal("DELETE FROM UserType" + ids, ps.ToArray());
-                return res == 547 ? 547 : 1;
-            }
-            SqlHelper.ExecuteNonQuery("UPDATE UserType SET ActiveStatus = " + (UserTypeName == "Active" ? "1" : "0") + ids, ps.ToArray());
-            return 1;
+            return AdminList.UpdateInBulk("UserType", "UserTypeID", UserTypeName, UpdatedBy, "Active", "ActiveStatus = 1", "InActive", "ActiveStatus = 0");
         }
     }
 }

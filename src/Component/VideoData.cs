@@ -66,7 +66,7 @@ namespace Component
         public void SelectAllVideo(GridView grid)
         {
             SqlHelper.BindGridView(grid, @"SELECT VideoID, VideoName, VideoLink, DisplayOrder, ActiveStatus, DisplayForUserOrPublic, UpdatedOn
-                FROM Video WHERE VideoName LIKE @Search" + StatusInBulk.Filter(VideoName) + " ORDER BY DisplayOrder, VideoID",
+                FROM Video WHERE VideoName LIKE @Search" + AdminList.Filter(VideoName) + " ORDER BY DisplayOrder, VideoID",
                 SqlHelper.Param("@Search", "%" + UpdatedBy + "%"));
         }
 
@@ -79,7 +79,7 @@ namespace Component
         /// <summary>VideoName the action (Active, InActive, User, Public), UpdatedBy the IDs: 1 done.</summary>
         public int UpdateStatusInBulkByAdmin()
         {
-            return StatusInBulk.Run("Video", "VideoID", VideoName, UpdatedBy, "Active", "ActiveStatus = 1", "InActive", "ActiveStatus = 0",
+            return AdminList.UpdateInBulk("Video", "VideoID", VideoName, UpdatedBy, "Active", "ActiveStatus = 1", "InActive", "ActiveStatus = 0",
                 "User", "DisplayForUserOrPublic = 0", "Public", "DisplayForUserOrPublic = 1");
         }
 

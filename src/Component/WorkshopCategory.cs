@@ -85,7 +85,7 @@ namespace Component
         public void SelectAllWorkshopCategory(GridView grid)
         {
             SqlHelper.BindGridView(grid, @"SELECT WorkshopCategoryID, WorkshopCategoryName, DisplayOrder, ActiveStatus FROM WorkshopCategory
-                WHERE WorkshopCategoryName LIKE '%' || @Search || '%'" + (string.IsNullOrEmpty(WorkshopCategoryName) ? "" : " AND (" + WorkshopCategoryName + ")")
+                WHERE WorkshopCategoryName LIKE '%' || @Search || '%'" + AdminList.Filter(WorkshopCategoryName)
                 + " ORDER BY DisplayOrder, WorkshopCategoryName", SqlHelper.Param("@Search", UpdatedBy ?? ""));
         }
 
@@ -107,18 +107,7 @@ namespace Component
         /// </summary>
         public int UpdateStatusInBulkByAdmin()
         {
-            List<SqlParameter> ids = new List<SqlParameter>();
-            foreach (string id in (UpdatedBy ?? "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
-                ids.Add(SqlHelper.Param("@ID" + ids.Count, Convert.ToInt32(id.Trim())));
-            if (ids.Count == 0) return 0;
-            string where = " WHERE WorkshopCategoryID IN (" + string.Join(", ", ids.ConvertAll(p => p.ParameterName)) + ")";
-            if (WorkshopCategoryName == "Delete")
-            {
-                int res = SqlHelper.ExecuteNonQueryOrRefusal("DELETE FROM WorkshopCategory" + where, ids.ToArray());
-                return res == 547 ? 547 : 1;
-            }
-            SqlHelper.ExecuteNonQuery("UPDATE WorkshopCategory SET ActiveStatus = " + (WorkshopCategoryName == "Active" ? "1" : "0") + where, ids.ToArray());
-            return 1;
+            return AdminList.UpdateInBulk("WorkshopCategory", "WorkshopCategoryID", WorkshopCategoryName, UpdatedBy, "Active", "ActiveStatus = 1", "InActive", "ActiveStatus = 0");
         }
     }
 }

@@ -86,7 +86,7 @@ namespace Component
         {
             SqlHelper.BindGridView(grid, @"SELECT * FROM (SELECT d.WorkshopID, d.WorkshopCategoryID, c.WorkshopCategoryName, d.WorkshopTitle, d.WorkshopPrice, d.WorkshopPriceForMember, d.ActiveStatus, d.DisplayForUserOrPublic
                 FROM Workshop d JOIN WorkshopCategory c ON c.WorkshopCategoryID = d.WorkshopCategoryID) WHERE WorkshopTitle LIKE '%' || @Search || '%'"
-                + (string.IsNullOrEmpty(WorkshopTitle) ? "" : " AND (" + WorkshopTitle + ")") + " ORDER BY WorkshopID DESC", SqlHelper.Param("@Search", UpdatedBy ?? ""));
+                + AdminList.Filter(WorkshopTitle) + " ORDER BY WorkshopID DESC", SqlHelper.Param("@Search", UpdatedBy ?? ""));
         }
 
         /// <summary>1 deleted; 547 should rows ever refer to it.</summary>
@@ -101,15 +101,7 @@ namespace Component
         /// </summary>
         public int UpdateStatusInBulkByAdmin()
         {
-            List<SqlParameter> ids = new List<SqlParameter>();
-            foreach (string id in (UpdatedBy ?? "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
-                ids.Add(SqlHelper.Param("@ID" + ids.Count, Convert.ToInt32(id.Trim())));
-            if (ids.Count == 0) return 0;
-            string set = WorkshopTitle == "Active" ? "ActiveStatus = 1" : WorkshopTitle == "InActive" ? "ActiveStatus = 0"
-                : WorkshopTitle == "User" ? "DisplayForUserOrPublic = 0" : WorkshopTitle == "Public" ? "DisplayForUserOrPublic = 1" : null;
-            if (set == null) return 0;
-            SqlHelper.ExecuteNonQuery("UPDATE Workshop SET " + set + " WHERE WorkshopID IN (" + string.Join(", ", ids.ConvertAll(p => p.ParameterName)) + ")", ids.ToArray());
-            return 1;
+            return AdminList.UpdateInBulk("Workshop", "WorkshopID", WorkshopTitle, UpdatedBy, "Active", "ActiveStatus = 1", "InActive", "ActiveStatus = 0", "User", "DisplayForUserOrPublic = 0", "Public", "DisplayForUserOrPublic = 1");
         }
 
         /// <summary>

@@ -5,14 +5,14 @@ using DataAccessLayer;
 
 namespace Component
 {
-    /// <summary>The manage pages' bulk actions: a keyword and the selected IDs ("3,5").</summary>
-    internal static class StatusInBulk
+    /// <summary>What the manage pages' lists share: the filter they pass as given, and the bulk actions on the selected IDs ("3,5").</summary>
+    internal static class AdminList
     {
         /// <summary>
         /// Runs the SET fragment that follows the keyword in actions (keyword, fragment, ...) on the rows with
         /// the IDs, or deletes them for "Delete": 1 done, 547 related records exist, 0 nothing chosen.
         /// </summary>
-        public static int Run(string table, string key, string keyword, string ids, params string[] actions)
+        public static int UpdateInBulk(string table, string key, string keyword, string ids, params string[] actions)
         {
             List<SqlParameter> ps = new List<SqlParameter>();
             foreach (string id in (ids ?? "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
@@ -27,7 +27,7 @@ namespace Component
             return 1;
         }
 
-        /// <summary>The list's status filter as given (" AND (ActiveStatus=1)"), or nothing.</summary>
+        /// <summary>The list's filter as given (" AND (ActiveStatus=1)"), or nothing.</summary>
         public static string Filter(string fragment)
         {
             return string.IsNullOrEmpty(fragment) ? "" : " AND (" + fragment + ")";
