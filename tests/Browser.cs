@@ -48,6 +48,10 @@ public class Browser
     public Browser Click(string button, object fields = null, params (string Name, string FileName, byte[] Data)[] files)
         => Postback(Values(fields).Append(new(button, Doc.QuerySelector($"[name='{button}']")?.GetAttribute("value") ?? "")), files);
 
+    /// <summary>Follows a LinkButton as its href's __doPostBack does.</summary>
+    public Browser Follow(IElement link) =>
+        PostEvent(System.Text.RegularExpressions.Regex.Match(link.GetAttribute("href"), @"__doPostBack\('([^']+)'").Groups[1].Value);
+
     /// <summary>Posts the form back as a LinkButton, a GridView command or an AutoPostBack list does.</summary>
     public Browser PostEvent(string target, string argument = "", object fields = null)
         => Postback(Values(fields).Append(new("__EVENTTARGET", target)).Append(new("__EVENTARGUMENT", argument)), new (string, string, byte[])[0]);

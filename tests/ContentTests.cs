@@ -1,4 +1,3 @@
-using System.Text.RegularExpressions;
 using AngleSharp.Dom;
 
 namespace Tests;
@@ -15,20 +14,13 @@ public class ContentTests
 
     /// <summary>Follows a row's LinkButton (Edit, Delete) as its __doPostBack does.</summary>
     static Browser RowCommand(Browser b, string grid, string text, string link) =>
-        b.PostEvent(Regex.Match(Row(b, grid, text).QuerySelector($"a[id$='{link}']").GetAttribute("href"), @"__doPostBack\('([^']+)'").Groups[1].Value);
+        b.Follow(Row(b, grid, text).QuerySelector($"a[id$='{link}']"));
 
     static string IdOf(Browser b, string grid, string text) => Row(b, grid, text).QuerySelector("input[name=chkSelect]").GetAttribute("value");
 
-    static string Root()
-    {
-        var dir = new DirectoryInfo(AppContext.BaseDirectory);
-        while (!File.Exists(Path.Combine(dir.FullName, "site.sh"))) dir = dir.Parent;
-        return dir.FullName;
-    }
-
     static string[] Mails(string text)
     {
-        var folder = Path.Combine(Root(), "src", "App_Data", "Mail");
+        var folder = MemberTests.MailDir();
         return Directory.Exists(folder) ? Directory.GetFiles(folder, "*.eml").Select(File.ReadAllText).Where(m => m.Contains(text)).ToArray() : new string[0];
     }
 

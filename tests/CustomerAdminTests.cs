@@ -1,5 +1,4 @@
 using System.Net.Http.Json;
-using System.Text.RegularExpressions;
 using System.Xml.Linq;
 using AngleSharp.Dom;
 
@@ -28,7 +27,7 @@ public class CustomerAdminTests
 
     /// <summary>Follows a row's LinkButton (Edit, Delete) as its __doPostBack does.</summary>
     static Browser RowCommand(Browser b, string name, string link) =>
-        b.PostEvent(Regex.Match(Row(b, name).QuerySelector($"a[id$='{link}']").GetAttribute("href"), @"__doPostBack\('([^']+)'").Groups[1].Value);
+        b.Follow(Row(b, name).QuerySelector($"a[id$='{link}']"));
 
     static Browser AddCustomer(Browser b, string type, string email, string mobile, string name = "Ann Lee") =>
         b.Get("/LordeRex/addupd-customer").Click("btnSave", new

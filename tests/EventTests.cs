@@ -231,8 +231,7 @@ public class EventTests
         var v = new Browser().Get("/workshops");
         v.PostEvent(v.Name("DDWorkshopCategory"), "", new { DDWorkshopCategory = many });
         Assert.Equal(20, Titles(v).Length);
-        var page2 = v.Doc.QuerySelectorAll("a[id$=lbPaging]").Single(a => a.TextContent == "2").GetAttribute("href");
-        v.PostEvent(Regex.Match(page2, @"__doPostBack\('([^']+)'").Groups[1].Value);
+        v.Follow(v.Doc.QuerySelectorAll("a[id$=lbPaging]").Single(a => a.TextContent == "2"));
         Assert.Single(Titles(v));
 
         v.PostEvent(v.Name("DDWorkshopCategory"), "", new { DDWorkshopCategory = one });

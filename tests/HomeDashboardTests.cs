@@ -1,20 +1,9 @@
-using System.Text.RegularExpressions;
 
 namespace Tests;
 
 /// <summary>The home page (its blocks, Buy now, the newsletter) and the member dashboards.</summary>
 public class HomeDashboardTests
 {
-    static string MailDir()
-    {
-        var dir = new DirectoryInfo(AppContext.BaseDirectory);
-        while (!File.Exists(Path.Combine(dir.FullName, "src", "CyleVio.csproj"))) dir = dir.Parent;
-        return Path.Combine(dir.FullName, "src", "App_Data", "Mail");
-    }
-
-    static string[] Mails(string to) => !Directory.Exists(MailDir()) ? Array.Empty<string>()
-        : Directory.GetFiles(MailDir(), "*.eml").Select(File.ReadAllText).Where(m => m.Contains("To: " + to)).ToArray();
-
     static string Unique() => Guid.NewGuid().ToString("N")[..10];
 
     static (string, string, byte[]) Png(string field) => (field, "p.png", Browser.Png);
@@ -24,7 +13,7 @@ public class HomeDashboardTests
 
     /// <summary>Follows the LinkButton inside the first element matching the selector whose text holds the given text.</summary>
     static Browser Follow(Browser b, string selector, string text, string link = "a") =>
-        b.PostEvent(Regex.Match(b.Doc.QuerySelectorAll(selector).First(e => e.TextContent.Contains(text)).QuerySelector(link).GetAttribute("href"), @"__doPostBack\('([^']+)'").Groups[1].Value);
+        b.Follow(b.Doc.QuerySelectorAll(selector).First(e => e.TextContent.Contains(text)).QuerySelector(link));
 
     /// <summary>A new active member of the user type ("" for none), made in the admin's customer page and signed in.</summary>
     static Browser Member(string type = "")
@@ -94,17 +83,17 @@ public class HomeDashboardTests
         Assert.Equal("Please Enter Email ID", b.Doc.QuerySelector(".error_msg")?.TextContent);
         b = new Browser().Get("/").Click("btnSubmitSubscribe", new { txtEmailID = "bot@spam.test", txtEmailIDSubscribeFooter = email });
         Assert.Contains("Please Enter Email ID", b.Html);
-        Assert.Empty(Mails(email));
+        Assert.Empty(MemberTests.Mails(email));
 
         b = new Browser().Get("/").Click("btnSubmitSubscribe", new { txtEmailIDSubscribeFooter = "  " + email });
         Assert.Contains("Thanks for subscribing.", b.Html);
         Assert.Equal("", b.Field("txtEmailIDSubscribeFooter") ?? "");
-        var mail = Assert.Single(Mails(email));
+        var mail = Assert.Single(MemberTests.Mails(email));
         Assert.Contains("Thank you for signing up to our newsletter", mail);
 
         b = new Browser().Get("/").Click("btnSubmitSubscribe", new { txtEmailIDSubscribeFooter = email.ToUpperInvariant() });
         Assert.Contains("Already subscribed.", b.Html);
-        Assert.Single(Mails(email));
+        Assert.Single(MemberTests.Mails(email));
     }
 
     [Theory]

@@ -20,7 +20,7 @@ public class MediaTests
 
     /// <summary>Follows a row's LinkButton (Edit, Delete) as its __doPostBack does.</summary>
     static Browser RowCommand(Browser b, string grid, string text, string link) =>
-        b.PostEvent(Regex.Match(Row(b, grid, text).QuerySelector($"a[id$='{link}']").GetAttribute("href"), @"__doPostBack\('([^']+)'").Groups[1].Value);
+        b.Follow(Row(b, grid, text).QuerySelector($"a[id$='{link}']"));
 
     /// <summary>The name of the user-type check box labelled with the type.</summary>
     static string TypeBox(Browser b, string type) =>
@@ -89,12 +89,11 @@ public class MediaTests
             b.Get("/LordeRex/addupd-podcast").Click("btnSave", new { txtPodcast = $"Page{i:00} {u}", txtDisplayOrder = "0", chkStatus = "on", chkDisplayForUserOrPublic = "on" });
         var v = new Browser().Get("/podcasts");
         Assert.Equal(20, v.Doc.QuerySelectorAll("div.podcast").Length);
-        string Target(string id) => Regex.Match(v.Doc.QuerySelector($"[id$='{id}']").GetAttribute("href"), @"__doPostBack\('([^']+)'").Groups[1].Value;
         var first = v.Doc.QuerySelector("div.podcast h3").TextContent;
-        v.PostEvent(Target("lbNext"));
+        v.Follow(v.Doc.QuerySelector("[id$='lbNext']"));
         Assert.NotEqual(first, v.Doc.QuerySelector("div.podcast h3").TextContent);
         Assert.NotNull(v.Doc.QuerySelector("[id$='lbPrevious']").GetAttribute("href"));
-        v.PostEvent(Target("rptPaging_ctl00_lbPaging"));
+        v.Follow(v.Doc.QuerySelector("[id$='rptPaging_ctl00_lbPaging']"));
         Assert.Equal(first, v.Doc.QuerySelector("div.podcast h3").TextContent);
     }
 

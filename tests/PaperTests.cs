@@ -50,10 +50,6 @@ public class PaperTests
     static string PaperId(Browser b, Kind k, string title) =>
         Rows(b, k).First(r => r.Children[1].TextContent.Trim() == title).QuerySelector("input[name=chkSelect]").GetAttribute("value");
 
-    /// <summary>Follows a LinkButton's __doPostBack.</summary>
-    static Browser Follow(Browser b, IElement link) =>
-        b.PostEvent(Regex.Match(link.GetAttribute("href"), @"__doPostBack\('([^']+)'").Groups[1].Value);
-
     static string Root()
     {
         var dir = new DirectoryInfo(AppContext.BaseDirectory);
@@ -98,7 +94,7 @@ public class PaperTests
         b.Get($"/LordeRex/{k.Route}-category").Click("btnSearch", new { txtSerachData = tag });
         Assert.Equal(total, b.Text("lblTotalNoOFStore"));
         b.Click("btnUpdateOrder", new Dictionary<string, string> { [b.Doc.QuerySelector("input[name$=txtDisplayOrder]").GetAttribute("name")] = "999" });
-        Follow(b, b.Doc.QuerySelector("a[id$=lnkEdit]"));
+        b.Follow(b.Doc.QuerySelector("a[id$=lnkEdit]"));
         Assert.Equal(("Energy " + tag, "999"), (b.Field($"txt{k.K}Category"), b.Field("txtDisplayOrder")));
         b.Click("btnSave", new Dictionary<string, string> { [$"txt{k.K}Category"] = "Power " + tag });
         Assert.Equal(msg + " Name Updated Successfully", b.Text("lblMsg"));
@@ -110,12 +106,12 @@ public class PaperTests
         AddPaper(b, k, CategoryId(b, k, "Power " + tag), "Grid " + tag);
         b.Get($"/LordeRex/{k.Route}-category").Click("btnSearch", new { txtSerachData = tag });
         IElement Row(string name) => b.Doc.QuerySelectorAll("tr").First(r => r.Children.Length > 1 && r.Children[1].TextContent.Trim() == name);
-        Follow(b, Row("Power " + tag).QuerySelector("a[id$=lnkDelete]"));
+        b.Follow(Row("Power " + tag).QuerySelector("a[id$=lnkDelete]"));
         Assert.Equal("Related Record Exist", b.Text("lblMsg"));
         b.Click("btnInActive", new { hdnIDData = Row("Power " + tag).QuerySelector("input[name=chkSelect]").GetAttribute("value") });
         Assert.Equal("Record Successfully InActive", b.Text("lblMsg"));
         Assert.Contains("Inactive", Row("Power " + tag).TextContent);
-        Follow(b, Row("Energy " + tag).QuerySelector("a[id$=lnkDelete]"));
+        b.Follow(Row("Energy " + tag).QuerySelector("a[id$=lnkDelete]"));
         Assert.Equal("Record Successfully Deleted", b.Text("lblMsg"));
         Assert.DoesNotContain("Energy " + tag, b.Html);
     }
@@ -199,7 +195,7 @@ public class PaperTests
             b.Click("btnAction", new { DDUpdateStatus = "DisplayOnHome=1", hdnIDData = ids });
             Assert.Equal(("Record Successfully Display On Home", "2"), (b.Text("lblMsg"), Count(b, "on home")));
         }
-        Follow(b, Rows(b, k)[0].QuerySelector("a[id$=lnkDelete]"));
+        b.Follow(Rows(b, k)[0].QuerySelector("a[id$=lnkDelete]"));
         Assert.Equal("Record Successfully Deleted", b.Text("lblMsg"));
         Assert.Equal(10, Titles(b, k).Length);
     }
@@ -258,7 +254,7 @@ public class PaperTests
         var v = new Browser().Get(Conclusion.List);
         v.PostEvent(v.Name("DDConclusionPaperCategory"), "", new { DDConclusionPaperCategory = big });
         Assert.Equal(20, v.Doc.QuerySelectorAll(".paper").Length);
-        Follow(v, v.Doc.QuerySelector("a[id$=lbNext]"));
+        v.Follow(v.Doc.QuerySelector("a[id$=lbNext]"));
         Assert.Equal(new[] { $"C00 {tag}" }, v.Doc.QuerySelectorAll(".paper h3").Select(h => h.TextContent.Trim()));
         v.PostEvent(v.Name("DDConclusionPaperCategory"), "", new { DDConclusionPaperCategory = small });
         Assert.Equal(new[] { "Lone " + tag }, v.Doc.QuerySelectorAll(".paper h3").Select(h => h.TextContent.Trim()));
@@ -283,17 +279,17 @@ public class PaperTests
         var id = PaperId(ListPapers(b, k, tag), k, "Heart " + tag);
 
         var (member, email) = Member();
-        Follow(member.Get("/insight"), Heart(member, k, id));
+        member.Get("/insight").Follow(Heart(member, k, id));
         Assert.Equal("/insight", member.Url.AbsolutePath);
         Assert.Equal("Item successfully added in wishlist.", Message(member, k));
         Assert.Contains("whislitfill.png", Heart(member, k, id).InnerHtml);
-        Follow(member, Heart(member, k, id));
+        member.Follow(Heart(member, k, id));
         Assert.Equal("Item succesfully removed from wishlist.", Message(member, k));
         Assert.Contains("hart.png", Heart(member, k, id).InnerHtml);
 
         // A visitor's heart opens the sign-in form; signing in there saves the paper and returns to Insights.
         var visitor = new Browser().Get("/insight");
-        Follow(visitor, Heart(visitor, k, id));
+        visitor.Follow(Heart(visitor, k, id));
         Assert.Contains("$('.FxsdrWdthSwn').addClass('ActMvrSwnvr')", visitor.Html);
         SignIn(visitor, email);
         Assert.Equal("/insight", visitor.Url.AbsolutePath);

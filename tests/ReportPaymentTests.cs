@@ -100,7 +100,7 @@ public class ReportPaymentTests
     {
         b.Get("/best-selling-report");
         var report = b.Doc.QuerySelectorAll("div.report").Single(d => d.QuerySelector("h3").TextContent == title);
-        b.PostEvent(Regex.Match(report.QuerySelector("a").GetAttribute("href"), @"__doPostBack\('([^']+)'").Groups[1].Value);
+        b.Follow(report.QuerySelector("a"));
         Assert.Equal("/payment", b.Url.AbsolutePath);
         return b;
     }
