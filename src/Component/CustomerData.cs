@@ -172,9 +172,7 @@ namespace Component
         /// <summary>Deletes the WhereIDData customers: 1 done, 547 related records exist.</summary>
         public int DeleteDataByAjaxType()
         {
-            List<SqlParameter> ps = IDs();
-            if (ps.Count == 0) return 0;
-            return SqlHelper.ExecuteNonQueryOrRefusal("DELETE FROM Customer WHERE CustomerID IN (" + InList(ps) + ")", ps.ToArray()) == 547 ? 547 : 1;
+            return AdminList.UpdateInBulk("Customer", "CustomerID", "Delete", WhereIDData);
         }
 
         List<SqlParameter> IDs()
