@@ -8,8 +8,9 @@ using Component;
 namespace CyleVio
 {
     /// <summary>
-    /// /best-selling-report: the active reports, in the way of the home page's report block. "Buy now" puts the
-    /// report in the session as the home page does and goes to /payment.
+    /// /best-selling-report: the active reports the reader may see (a visitor the public ones, a member also the members'),
+    /// in the way of the home page's report block. "Buy now" puts the report in the session as the home page does and
+    /// goes to /payment.
     /// </summary>
     public partial class BestSellingReport : System.Web.UI.Page
     {
@@ -22,7 +23,9 @@ namespace CyleVio
             Page.Title = "Best Selling Reports";
             if (!IsPostBack)
             {
-                DataSet ds = new BestSellingReportData().SelectAllActiveBestSellingReportForFrontEnd();
+                BestSellingReportData reports = new BestSellingReportData();
+                reports.DisplayForUserOrPublic = Session["CustomerID"] != null ? 0 : 1;
+                DataSet ds = reports.SelectAllActiveBestSellingReportForFrontEnd();
                 RptrBestSellingReport.DataSource = ds.Tables[0];
                 RptrBestSellingReport.DataBind();
                 PnlBestSellingReport.Visible = ds.Tables[0].Rows.Count > 0;

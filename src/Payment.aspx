@@ -5,7 +5,7 @@
             var need = ['txtPaymentName', 'txtPaymentEmail', 'txtPaymentPhone'];
             for (var i = 0; i < need.length; i++) {
                 var box = document.querySelector('[id$=' + need[i] + ']');
-                if (box && !box.disabled && box.value.trim() == '') { alert('Please fill in your name, e-mail and phone'); return false; }
+                if (box && box.value.trim() == '') { alert('Please fill in your name, e-mail and phone'); return false; }
             }
             return true;
         }

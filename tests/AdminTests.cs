@@ -9,6 +9,14 @@ public class AdminTests
         Assert.EndsWith("/LordeRex/home", b.Url.AbsolutePath);
         Assert.Contains("You are logged in as Administrator", b.Html);
         Assert.Matches(@"Countries: [1-9][0-9]*</li>", b.Html); // the schema's country, and any other tests added
+        var menu = b.Doc.QuerySelectorAll("#adminMenu a").Select(a => a.GetAttribute("href")).ToArray();
+        foreach (var route in new[] { "best-selling-report-category", "best-selling-report", "conference-category", "conference", "workshop-category", "workshop",
+            "forum-sessions", "conclusion-paper-category", "conclusion-paper", "analysis-and-opinion-paper-category", "analysis-and-opinion-paper", "podcast",
+            "blog-category", "blog-data", "gallery-category", "gallery", "video", "page", "banner-images", "client", "testimonial", "team", "subscribe", "order" })
+        {
+            Assert.Contains("/LordeRex/" + route, menu);
+            Assert.Equal((System.Net.HttpStatusCode.OK, "/LordeRex/" + route), (b.Get("/LordeRex/" + route).Status, b.Url.AbsolutePath));
+        }
 
         b.Get("/LordeRex/logout");
         Assert.Contains("document.location.href='/LordeRex/login'", b.Html);
@@ -19,9 +27,11 @@ public class AdminTests
     [Fact]
     public void TheDashboardShowsThePreviousLogin()
     {
+        var before = DateTime.Now.AddSeconds(-1);
         Browser.AdminLogin();
         var b = Browser.AdminLogin();
-        Assert.Matches(@"Your last login date is \S+", b.Html);
+        var shown = System.Text.RegularExpressions.Regex.Match(b.Html, @"Your last login date is ([\d/]+ [\d:]+)<").Groups[1].Value;
+        Assert.InRange(DateTime.ParseExact(shown, "M/d/yyyy HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture), before, DateTime.Now);
     }
 
     [Theory]

@@ -56,6 +56,26 @@ public class Browser
     public Browser PostEvent(string target, string argument = "", object fields = null)
         => Postback(Values(fields).Append(new("__EVENTTARGET", target)).Append(new("__EVENTARGUMENT", argument)), new (string, string, byte[])[0]);
 
+    /// <summary>
+    /// Runs the page's script function (as a button's onclick does) over the page's fields: document.querySelector finds
+    /// the element, with its value and whether it is disabled. Returns what the function returns.
+    /// </summary>
+    public bool CallScript(string function)
+    {
+        var engine = new Jint.Engine();
+        engine.SetValue("alert", new Action<string>(_ => { }));
+        engine.SetValue("document", new ScriptDocument(Doc));
+        engine.Execute(Doc.Scripts.First(s => s.Text.Contains("function " + function + "(")).Text);
+        return (bool)engine.Evaluate(function + "()").ToObject();
+    }
+
+    public record ScriptField(string value, bool disabled);
+    public record ScriptDocument(IHtmlDocument Doc)
+    {
+        public ScriptField querySelector(string selector) => Doc.QuerySelector(selector) is IElement e
+            ? new ScriptField(e is IHtmlTextAreaElement t ? t.Value : e.GetAttribute("value") ?? "", e.HasAttribute("disabled")) : null;
+    }
+
     /// <summary>The value of an input or the text of a select's chosen option, by its name's end.</summary>
     public string Field(string nameEnd)
     {

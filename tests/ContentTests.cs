@@ -18,12 +18,6 @@ public class ContentTests
 
     static string IdOf(Browser b, string grid, string text) => Row(b, grid, text).QuerySelector("input[name=chkSelect]").GetAttribute("value");
 
-    static string[] Mails(string text)
-    {
-        var folder = MemberTests.MailDir();
-        return Directory.Exists(folder) ? Directory.GetFiles(folder, "*.eml").Select(File.ReadAllText).Where(m => m.Contains(text)).ToArray() : new string[0];
-    }
-
     /// <summary>The image the page shows is served from where the admin uploaded it.</summary>
     static void Served(string html, string src)
     {
@@ -111,6 +105,7 @@ public class ContentTests
         b.PostEvent("DdBannerType", "", new { DdBannerType = "Main Banner For Home" });
         var order = Row(b, "GvBlogCategory", "Banner " + tag).QuerySelector("input[name$=txtDisplayOrder]").GetAttribute("name");
         b.Click("btnUpdateOrder", new Dictionary<string, string> { [order] = "51" });
+        Assert.Equal("Order Updated Successfully", b.Text("lblMsg"));
         Assert.Equal("51", Row(b, "GvBlogCategory", "Banner " + tag).QuerySelector("input[name$=txtDisplayOrder]").GetAttribute("value"));
 
         RowCommand(b, "GvBlogCategory", "Banner " + tag, "lnkEdit");
@@ -276,10 +271,9 @@ public class ContentTests
         var b = Enquire("Vic " + tag, $"v{tag}@example.test", "+91 98765 43210");
         Assert.EndsWith("/thank-you", b.Url.AbsolutePath);
         Assert.Contains("We appreciate you for contacting us", b.Html);
-        var admin = Assert.Single(Mails("Vic " + tag), m => m.Contains("Subject: Contact us enquiry"));
-        Assert.Contains("To: admin@cylevio.test", admin);
+        var admin = Assert.Single(MemberTests.Mails("admin@cylevio.test"), m => m.Contains("Vic " + tag) && m.Contains("Subject: Contact us enquiry"));
         Assert.Contains("Careers, Limited Preview", admin);
-        Assert.Contains("Subject: Thank you for contacting us", Assert.Single(Mails($"To: v{tag}@example.test")));
+        Assert.Contains("Subject: Thank you for contacting us", Assert.Single(MemberTests.Mails($"v{tag}@example.test")));
         Assert.Contains("Vic " + tag, Browser.AdminLogin().Get("/LordeRex/home").Html);
     }
 
@@ -294,7 +288,8 @@ public class ContentTests
             Enquire("Vic " + tag, $"e{tag}@example.test", "98765abc"),
         })
             Assert.EndsWith("/contact-us", b.Url.AbsolutePath);
-        Assert.Empty(Mails($"e{tag}@example.test"));
+        Assert.Empty(MemberTests.Mails($"e{tag}@example.test"));
+        Assert.DoesNotContain(MemberTests.Mails("admin@cylevio.test"), m => m.Contains("Vic " + tag));
         Assert.DoesNotContain("Vic " + tag, Browser.AdminLogin().Get("/LordeRex/home").Html);
     }
 
@@ -303,7 +298,9 @@ public class ContentTests
     {
         var tag = Tag();
         var email = $"s{tag}@example.test";
-        new Browser().Get("/").Click("btnSubmitSubscribe", new { txtEmailIDSubscribeFooter = email });
+        var home = new Browser().Get("/");
+        for (int i = 0; i < 20; i++) home.Click("btnSubmitSubscribe", new { txtEmailIDSubscribeFooter = $"z{Tag()}@example.test" }); // more than a page
+        home.Click("btnSubmitSubscribe", new { txtEmailIDSubscribeFooter = email });
         var b = Browser.AdminLogin().Get("/LordeRex/subscribe");
         Assert.NotNull(Row(b, "GvSubscription", email));
 
@@ -311,9 +308,12 @@ public class ContentTests
         Assert.Equal("application/vnd.ms-excel", export.ContentType);
         Assert.Contains(email, export.Html);
         Assert.DoesNotContain("sno", export.Html);
+        Assert.Equal("The total number of rows available are : " + export.Html.Count(c => c == '@'), b.Text("lblTotalNoOFRow"));
 
         RowCommand(b, "GvSubscription", email, "lnkDelete");
         Assert.Equal("Record Successfully Deleted", b.Text("lblMsg"));
         Assert.Null(Row(b, "GvSubscription", email));
+        var emails = b.PostEvent("GvSubscription", "Sort$EmailID").Doc.QuerySelectorAll("#GvSubscription td:first-child").Select(td => td.TextContent).Where(e => e.Contains('@')).ToArray();
+        Assert.Equal(emails.OrderByDescending(e => e, StringComparer.Ordinal), emails);
     }
 }

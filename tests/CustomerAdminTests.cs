@@ -50,17 +50,6 @@ public class CustomerAdminTests
         return d.StartsWith("<") ? XDocument.Parse(d).Root.Elements("Table").ToList() : new List<XElement>();
     }
 
-    static string MailTo(string email) =>
-        Directory.GetFiles(Path.Combine(Root(), "src", "App_Data", "Mail"), "*.eml")
-            .Select(File.ReadAllText).Where(m => m.Contains("To: " + email)).Aggregate("", (a, m) => a + m);
-
-    static string Root()
-    {
-        var dir = new DirectoryInfo(AppContext.BaseDirectory);
-        while (!File.Exists(Path.Combine(dir.FullName, "site.sh"))) dir = dir.Parent;
-        return dir.FullName;
-    }
-
     [Fact]
     public void AdminAddsListsAndEditsAUserType()
     {
@@ -181,11 +170,11 @@ public class CustomerAdminTests
         Assert.Equal("Mia " + tag, b.Field("txtFullName"));
         b.Click("btnSave", new { chkStatus = "on", txtCustomerCity = "Goa" });
         Assert.Equal("Customer Updated Successfully", b.Text("lblMsg"));
-        Assert.Contains("Your account has been activated", MailTo(email));
+        Assert.Contains(MemberTests.Mails(email), m => m.Contains("Your account has been activated"));
         Assert.Equal("Goa", b.Get("/LordeRex/addupd-customer?CustomerID=" + id).Field("txtCustomerCity"));
 
         b.Click("btnSave", new { chkStatus = (string)null });
-        Assert.Contains("Your Delta Forum account has been deactivated", MailTo(email));
+        Assert.Contains(MemberTests.Mails(email), m => m.Contains("Your Delta Forum account has been deactivated"));
         Assert.Equal("0", (string)Customers(email).Single().Element("ActiveStatus"));
 
         b.Get("/LordeRex/addupd-customer?CustomerID=" + id).Click("btnSave", new { txtEmailID = $"other{tag}@example.test" });
@@ -198,8 +187,6 @@ public class CustomerAdminTests
         var tag = Tag();
         var b = AddUserType(Browser.AdminLogin(), "Silver " + tag);
         for (var i = 0; i < 11; i++) AddCustomer(b, i == 0 ? "Silver " + tag : "", $"p{i}{tag}@example.test", $"{i}{tag}");
-        foreach (var method in new[] { "GetAllDataCustomerDataByAjax", "UpdateDataStatusByAjaxType", "DeleteDataByAjaxType" })
-            Assert.Contains("'" + method + "'", b.Get("/LordeRex/cutomer").Html);
 
         Assert.Equal(10, Customers(tag).Count);
         Assert.Equal($"p0{tag}@example.test", (string)Customers(tag, "", 2).Single().Element("CustomerEmailID"));

@@ -54,7 +54,8 @@ public class EventTests
     public void AConferenceCategoryIsAddedRefusedAsDuplicateEditedAndKeptWhileConferencesUseIt()
     {
         string id = NewCategory("conference", "Summit " + u);
-        b.Get("/LordeRex/addupd-conference-category").Click("btnSave", new { txtConferenceCategory = "SUMMIT " + u });
+        Assert.Null(b.Get("/LordeRex/addupd-conference-category").Doc.QuerySelector("[name$=chkDisplay]"));
+        b.Click("btnSave", new { txtConferenceCategory = "SUMMIT " + u });
         Assert.Equal("Duplicate Records", b.Text("lblError"));
 
         Search("/LordeRex/conference-category", u).Click(Button(b, "GvConferenceCategory", "Summit " + u, "Edit"));
@@ -73,6 +74,7 @@ public class EventTests
     public void WorkshopCategoriesAreFilteredOrderedAndSwitchedOrDeletedInBulk()
     {
         string a = NewCategory("workshop", u + " A"), c = NewCategory("workshop", u + " B", active: false);
+        Assert.Null(b.Get("/LordeRex/addupd-workshop-category").Doc.QuerySelector("[name$=chkDisplay]"));
         Search("/LordeRex/workshop-category", u);
         Assert.Equal(("2", "1", "1"), (Regex.Match(b.Html, @"Total: (\d+)").Groups[1].Value,
             Regex.Match(b.Html, @"Active: (\d+)").Groups[1].Value, Regex.Match(b.Html, @"InActive: (\d+)").Groups[1].Value));
@@ -170,25 +172,6 @@ public class EventTests
         Assert.Equal("Record Not Found", b.Text("lblError"));
     }
 
-    /// <summary>A new member, switched on by the administrator and signed in.</summary>
-    static Browser Member()
-    {
-        string id = Guid.NewGuid().ToString("N")[..10], email = $"e{id}@member.test";
-        new Browser().Get("/user-request").Click("btnSubmit", new Dictionary<string, string>
-        {
-            ["txtCustomerName"] = "Ravi", ["txtCustomerLastName"] = "Iyer", ["txtCustomerDesignation"] = "CTO", ["txtCustomerCompanyName"] = "Acme",
-            ["txtCustomerMobileNo"] = string.Concat(id.Select(c => (char)('0' + c % 10))), ["txtCustomerEmailID"] = email,
-            ["txtNewCustomerPassword"] = "Secret1", ["txtCustomerPassword"] = "Secret1", ["txtCustomerCity"] = "Pune", ["SignUpModeOfCommunication"] = "rdobtEmail",
-        });
-        var admin = Browser.AdminLogin();
-        using var http = new HttpClient(new HttpClientHandler { CookieContainer = admin.Cookies }) { BaseAddress = new Uri(Browser.Site) };
-        var json = http.PostAsync("/LordeRex/ManageCutomer.aspx/GetAllDataCustomerDataByAjax", new StringContent(
-            $"{{\"SearchKeyword\":\"{email}\",\"CustomerType\":\"\",\"PageIndex\":1}}", Encoding.UTF8, "application/json")).Result.Content.ReadAsStringAsync().Result;
-        var customer = Regex.Match(System.Text.Json.JsonDocument.Parse(json).RootElement.GetProperty("d").GetString(), @"<CustomerID>(\d+)</CustomerID>").Groups[1].Value;
-        admin.Get("/LordeRex/addupd-customer?CustomerID=" + customer).Click("btnSave", new { chkStatus = "on" });
-        return new Browser().Get("/privacy-policy").PostEvent("ctl00$BtnlnkLoginSubmit", "", new { txtUserEmailIDForLogIN = email, txtUserPasswordForLogIN = "Secret1" });
-    }
-
     static string[] Titles(Browser p) => p.Doc.QuerySelectorAll("h3 a").Select(a => a.TextContent.Trim()).ToArray();
 
     [Fact]
@@ -206,7 +189,7 @@ public class EventTests
         Assert.Contains($"/DALTAVOImages/ConferenceImage/open-{u}{cat}.png", visitor.Html);
         Assert.Contains("https://tickets.example/Open " + u, visitor.Html);
 
-        var member = Member().Get("/conferences");
+        var member = MemberTests.SignedInMember().Member.Get("/conferences");
         member.PostEvent(member.Name("DDConferenceCategory"), "", new { DDConferenceCategory = cat });
         Assert.Equal(new[] { "Closed " + u, "Open " + u }, Titles(member).OrderBy(t => t));
     }
@@ -244,7 +227,7 @@ public class EventTests
         v.PostEvent(v.Name("DDWorkshopCategory"), "", new { DDWorkshopCategory = hidden });
         Assert.Empty(Titles(v));
         Assert.Null(v.Doc.QuerySelector("[id$=PnlPaging]"));
-        Assert.Equal(new[] { "Members " + u }, Titles(Member().Get("/workshops").PostEvent("ctl00$ContentPlaceHolder1$DDWorkshopCategory", "", new { DDWorkshopCategory = hidden })));
+        Assert.Equal(new[] { "Members " + u }, Titles(MemberTests.SignedInMember().Member.Get("/workshops").PostEvent("ctl00$ContentPlaceHolder1$DDWorkshopCategory", "", new { DDWorkshopCategory = hidden })));
     }
 
     Browser NewSession(string title, int days, bool isPublic = true, bool active = true, params (string Name, string FileName, byte[] Data)[] files) =>
@@ -291,17 +274,19 @@ public class EventTests
         NewSession("Inner " + u, 1, isPublic: false);
         NewSession("Past " + u, -1);
         NewSession("Off " + u, 1, active: false);
+        for (int i = 0; i < 7; i++) NewSession($"Old{i} " + u, -400, active: false); // 11 in all, more than a page
         Assert.Equal(new[] { "Soon " + u }, Titles(new Browser().Get("/forum-session")).Where(t => t.EndsWith(u)));
-        Assert.Equal(new[] { "Soon " + u, "Inner " + u }, Titles(Member().Get("/forum-session")).Where(t => t.EndsWith(u)));
+        Assert.Equal(new[] { "Soon " + u, "Inner " + u }, Titles(MemberTests.SignedInMember().Member.Get("/forum-session")).Where(t => t.EndsWith(u)));
         Assert.Equal("/something-went-wrong", new Browser().Get("/inner-" + u).Url.AbsolutePath.ToLower());
 
         Search("/LordeRex/forum-sessions", u);
-        Assert.Equal(("4", "0"), (Regex.Match(b.Html, @"Total: (\d+)").Groups[1].Value, Regex.Match(b.Html, @"On home: (\d+)").Groups[1].Value));
+        Assert.Equal(("11", "0"), (Regex.Match(b.Html, @"Total: (\d+)").Groups[1].Value, Regex.Match(b.Html, @"On home: (\d+)").Groups[1].Value));
+        Assert.Equal("Total no of Forum Sessions : 11", b.Text("lblTotalNoOFStore"));
         b.Click("btnAction", new { DDUpdateStatus = "DisplayOnHome=1", hdnIDData = IdOf(b, "GvForumSessions", "Soon " + u) + "," + IdOf(b, "GvForumSessions", "Past " + u) });
         Assert.Equal("Record Successfully Display On Home", b.Text("lblMsg"));
         Assert.Equal("2", Regex.Match(b.Html, @"On home: (\d+)").Groups[1].Value);
         b.Click(Button(b, "GvForumSessions", "Past " + u, "Delete"));
         Assert.Equal("Record Successfully Deleted", b.Text("lblMsg"));
-        Assert.Equal(3, Rows(b, "GvForumSessions").Length);
+        Assert.Equal(10, Rows(b, "GvForumSessions").Length);
     }
 }

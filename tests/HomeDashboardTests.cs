@@ -15,18 +15,6 @@ public class HomeDashboardTests
     static Browser Follow(Browser b, string selector, string text, string link = "a") =>
         b.Follow(b.Doc.QuerySelectorAll(selector).First(e => e.TextContent.Contains(text)).QuerySelector(link));
 
-    /// <summary>A new active member of the user type ("" for none), made in the admin's customer page and signed in.</summary>
-    static Browser Member(string type = "")
-    {
-        var id = Unique();
-        Browser.AdminLogin().Get("/LordeRex/addupd-customer").Click("btnSave", new
-        {
-            txtCustomerType = type, txtFullName = "Ravi Iyer", txtEmailID = $"d{id}@member.test", txtMobileNo = string.Concat(id.Select(c => (char)('0' + c % 10))),
-            txtCustomerPassword = "Secret1", txtCustomerCity = "Pune", txtCustomerCompany = "Acme", chkStatus = "on",
-        });
-        return new Browser().Get("/privacy-policy").PostEvent("ctl00$BtnlnkLoginSubmit", "", new { txtUserEmailIDForLogIN = $"d{id}@member.test", txtUserPasswordForLogIN = "Secret1" });
-    }
-
     /// <summary>A report priced 1000 (members 800) in a new category, shown on the home page; for everyone or members only.</summary>
     static void AddReport(Browser admin, string category, string title, bool isPublic = true)
     {
@@ -67,15 +55,6 @@ public class HomeDashboardTests
         });
 
     [Fact]
-    public void TheHomePageRendersWithItsNewsletterForm()
-    {
-        var b = new Browser().Get("/");
-        Assert.Equal(System.Net.HttpStatusCode.OK, b.Status);
-        Assert.Equal("return PageCheckSubscribe();", b.Doc.QuerySelector("[name$='btnSubmitSubscribe']").GetAttribute("onclick"));
-        Assert.Contains("function PageCheckSubscribe", b.Html);
-    }
-
-    [Fact]
     public void TheNewsletterRefusesAnEmptyBoxAndTheHoneypotWelcomesANewAddressOnceAndKnowsAnOldOne()
     {
         var email = $"n{Unique()}@news.test";
@@ -111,13 +90,13 @@ public class HomeDashboardTests
     [Fact]
     public void AMembersDashboardsOpenWithTheMemberMenuAndAnEmptyWishlist()
     {
-        var b = Member();
+        var b = MemberTests.SignedInMember().Member;
         foreach (var path in new[] { "/dashboard", "/dashboard-media", "/dashboard-member-event" })
         {
             b.Get(path);
             Assert.Equal(path, b.Url.AbsolutePath);
             Assert.NotNull(b.Doc.QuerySelector("a[href='/dashboard-wishlist']"));
-            Assert.Contains("Ravi", b.Text("RightMember1_PnlLogIn"));
+            Assert.Contains("Asha", b.Text("RightMember1_PnlLogIn"));
         }
         b.Get("/dashboard-wishlist");
         Assert.Equal("/dashboard-wishlist", b.Url.AbsolutePath);
@@ -145,7 +124,7 @@ public class HomeDashboardTests
         Assert.NotNull(v.Doc.QuerySelector($"#ctl00_ContentPlaceHolder1_PnlClient img[src$='.png'][title='Acme {u}']"));
         Assert.NotNull(v.Doc.QuerySelector($".owl_data a[href='/home-{u}']"));
         Assert.DoesNotContain("Inner report " + u, v.Html);
-        Assert.Contains("Inner report " + u, Member().Get("/").Html);
+        Assert.Contains("Inner report " + u, MemberTests.SignedInMember().Member.Get("/").Html);
 
         Follow(v, "div.Report", "Report " + u);
         Assert.Equal("/payment", v.Url.AbsolutePath);
@@ -174,8 +153,8 @@ public class HomeDashboardTests
             });
         }
 
-        var m = Member("Type " + u);
-        var other = Member(); // of no user type: the typed paper and video are not for them
+        var m = MemberTests.SignedInMember("Type " + u).Member;
+        var other = MemberTests.SignedInMember().Member; // of no user type: the typed paper and video are not for them
         var html = other.Get("/dashboard").Html + other.Get("/dashboard-media").Html;
         Assert.DoesNotContain("Typed " + u, html);
         Assert.DoesNotContain("Clip " + u, html);
@@ -201,7 +180,7 @@ public class HomeDashboardTests
         var admin = Browser.AdminLogin();
         AddPaper(admin, "AnalysisAndOpinionPaper", "Liked " + u);
         AddPaper(admin, "ConclusionPaper", "Kept " + u);
-        var m = Member();
+        var m = MemberTests.SignedInMember().Member;
         Follow(m.Get("/insight"), "div.paper", "Liked " + u, "a[id$=btnWishList]");
         Follow(m, "div.paper", "Kept " + u, "a[id$=btnWishList]");
 

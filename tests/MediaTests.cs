@@ -32,18 +32,6 @@ public class MediaTests
         return "Type " + u;
     }
 
-    /// <summary>A new active member of the user type, signed in.</summary>
-    static Browser Member(string type)
-    {
-        var tag = Guid.NewGuid().ToString("N")[..10];
-        Browser.AdminLogin().Get("/LordeRex/addupd-customer").Click("btnSave", new
-        {
-            txtCustomerType = type, txtFullName = "Ann Lee", txtEmailID = $"m{tag}@media.test", txtMobileNo = tag,
-            txtCustomerPassword = "Secret1", txtCustomerCity = "Pune", chkStatus = "on",
-        });
-        return new Browser().Get("/privacy-policy").PostEvent("ctl00$BtnlnkLoginSubmit", "", new { txtUserEmailIDForLogIN = $"m{tag}@media.test", txtUserPasswordForLogIN = "Secret1" });
-    }
-
     // Order 0 keeps this test's podcasts on the first page of the public list, before older ones.
     [Fact]
     public void PodcastsAreAddedForEveryoneOrForAUserTypeEditedAndListedToTheirAudience()
@@ -72,10 +60,10 @@ public class MediaTests
         var visitor = new Browser().Get("/podcasts").Html;
         Assert.Contains("Opened " + u, visitor);
         Assert.DoesNotContain("Closed " + u, visitor);
-        var member = Member(type).Get("/podcasts").Html;
+        var member = MemberTests.SignedInMember(type).Member.Get("/podcasts").Html;
         Assert.Contains("Closed " + u, member);
         Assert.Contains("Opened " + u, member);
-        Assert.DoesNotContain("Closed " + u, Member("").Get("/podcasts").Html);
+        Assert.DoesNotContain("Closed " + u, MemberTests.SignedInMember().Member.Get("/podcasts").Html);
 
         b.Get("/LordeRex/podcast").Click("btnSearch", new { txtSerachData = u });
         RowCommand(b, "GvPodcast", "Closed " + u, "lnkEdit");
@@ -143,7 +131,7 @@ public class MediaTests
         var visitor = new Browser().Get("/videos").Html;
         Assert.DoesNotContain("Film " + u, visitor);
         Assert.DoesNotContain("Podcast Not Found", visitor);
-        Assert.Contains("https://v.test/" + u, Member(type).Get("/videos").Html);
+        Assert.Contains("https://v.test/" + u, MemberTests.SignedInMember(type).Member.Get("/videos").Html);
 
         b.Click("btnSave", new { txtVideo = "Movie " + u, chkDisplayForUserOrPublic = "on" });
         Assert.Equal("Video Name Updated Successfully", b.Text("lblMsg"));
@@ -180,7 +168,7 @@ public class MediaTests
         Assert.Equal("Events " + u, visitor.Doc.QuerySelectorAll("h2").Single(h => h.TextContent.Contains(u)).TextContent);
         Assert.Contains($"/GalveNex/GalleryImage/stage-{u}-c{cat}-Delta-Forum.png", visitor.Html);
         Assert.DoesNotContain("Backstage " + u, visitor.Html);
-        Assert.Contains("Backstage " + u, Member("").Get("/gallery").Html);
+        Assert.Contains("Backstage " + u, MemberTests.SignedInMember().Member.Get("/gallery").Html);
 
         b.Get("/LordeRex/gallery").PostEvent("DdGalleryCategory", "", new { DdGalleryCategory = cat });
         Assert.Equal("Total no. of Gallery : 2", b.Text("lblTotalNoOFStore"));
@@ -190,12 +178,12 @@ public class MediaTests
         Assert.Equal("Dupicate Record", b.Text("lblError"));
         b.Click("btnSave", new { txtGallery = "Podium " + u, chkStatus = (string)null });
         Assert.Equal("Gallery Name Updated Successfully", b.Text("lblMsg"));
-        Assert.DoesNotContain("Podium " + u, Member("").Get("/gallery").Html);
+        Assert.DoesNotContain("Podium " + u, MemberTests.SignedInMember().Member.Get("/gallery").Html);
 
         b.Get("/LordeRex/gallery-category").Click("btnSearch", new { txtSerachData = u });
         RowCommand(b, "GvGalleryCategory", "Events " + u, "lnkEdit").Click("btnSave", new { txtGalleryCategory = "Shows " + u });
         Assert.Equal("Gallery Category Name Updated Successfully", b.Text("lblMsg"));
-        Assert.Contains("Shows " + u, Member("").Get("/gallery").Html);
+        Assert.Contains("Shows " + u, MemberTests.SignedInMember().Member.Get("/gallery").Html);
     }
 
     [Fact]

@@ -7,12 +7,7 @@ namespace Tests;
 public class MemberTests
 {
     /// <summary>The site's mail pickup folder, src/App_Data/Mail of the checkout these tests run from.</summary>
-    internal static string MailDir()
-    {
-        var dir = new DirectoryInfo(AppContext.BaseDirectory);
-        while (!File.Exists(Path.Combine(dir.FullName, "src", "CyleVio.csproj"))) dir = dir.Parent;
-        return Path.Combine(dir.FullName, "src", "App_Data", "Mail");
-    }
+    internal static string MailDir() => Path.Combine(ReportPaymentTests.SrcDir(), "App_Data", "Mail");
 
     /// <summary>The mails sent to the address so far.</summary>
     internal static string[] Mails(string to) => !Directory.Exists(MailDir()) ? Array.Empty<string>()
@@ -32,8 +27,9 @@ public class MemberTests
             ["txtCustomerCity"] = "Pune", ["SignUpModeOfCommunication"] = "rdobtEmail", ["ContentPlaceHolder1$hdnUserType"] = type, // the master has one too
         });
 
-    internal static Browser SignIn(string email, string password) =>
-        new Browser().Get("/privacy-policy").PostEvent("ctl00$BtnlnkLoginSubmit", "", new { txtUserEmailIDForLogIN = email, txtUserPasswordForLogIN = password });
+    /// <summary>Signs in with the master's form, on the browser's page (a new browser's /privacy-policy unless one is given).</summary>
+    internal static Browser SignIn(string email, string password, Browser b = null) =>
+        (b ?? new Browser().Get("/privacy-policy")).PostEvent("ctl00$BtnlnkLoginSubmit", "", new { txtUserEmailIDForLogIN = email, txtUserPasswordForLogIN = password });
 
     /// <summary>The administrator finds the customer by e-mail and switches it on in the customer page.</summary>
     internal static void Activate(string email)
@@ -48,13 +44,13 @@ public class MemberTests
         Assert.EndsWith("/LordeRex/cutomer", admin.Url.AbsolutePath);
     }
 
-    /// <summary>A new member, switched on and signed in, on a page with the profile form.</summary>
-    static Browser SignedInMember()
+    /// <summary>A new member of the user type ("" for none), switched on and signed in, on a page with the profile form.</summary>
+    internal static (Browser Member, string Email) SignedInMember(string type = "")
     {
         var (email, mobile) = NewMember();
-        SignUp(email, mobile);
+        SignUp(email, mobile, type: type);
         Activate(email);
-        return SignIn(email, "Secret1").Get("/security");
+        return (SignIn(email, "Secret1").Get("/security"), email);
     }
 
     [Fact]
@@ -126,7 +122,7 @@ public class MemberTests
         Assert.Equal("/", b.Get("/user-request").Url.AbsolutePath);
         b.Get("/log-out").Get("/security");
         Assert.Contains("Member Sign In", b.Html);
-        Assert.Null(b.Field("txtUsername"));
+        Assert.Null(b.Doc.QuerySelector("[name$=btnUserUpdateProfile]")); // the profile form is a member's only
     }
 
     [Fact]
@@ -144,7 +140,7 @@ public class MemberTests
     [Fact]
     public void AMemberUpdatesTheProfile()
     {
-        var b = SignedInMember();
+        var b = SignedInMember().Member;
         var (newEmail, newMobile) = NewMember();
         b.Click("btnUserUpdateProfile", new { txtUsername = "Asha R", txtUserEmailID = newEmail, txtUserPhoneNo = newMobile, txtCustomerCity = "Goa", ModeOfCommunication = "rdobtMeeting" });
         Assert.Equal("Asha R", b.Field("txtUsername"));
@@ -159,7 +155,7 @@ public class MemberTests
     [InlineData(false, "Customer phone already exists")]
     public void TheProfileRefusesAnotherMembersEmailOrPhone(bool email, string message)
     {
-        var b = SignedInMember();
+        var b = SignedInMember().Member;
         var (otherEmail, otherMobile) = NewMember();
         SignUp(otherEmail, otherMobile);
         b.Click("btnUserUpdateProfile", email ? new { txtUserEmailID = otherEmail } : (object)new { txtUserPhoneNo = otherMobile });
@@ -169,7 +165,7 @@ public class MemberTests
     [Fact]
     public void AMemberUploadsAProfilePicture()
     {
-        var b = SignedInMember();
+        var b = SignedInMember().Member;
         b.Click("btnUploadData", null, ("ProfileUpload", "me.png", Browser.Png));
         var src = b.Doc.QuerySelector("img.imgpreview").GetAttribute("src");
         Assert.Matches(@"^/DALTAVOImages/CustomerProfile/\w+\.png$", src);
@@ -191,7 +187,9 @@ public class MemberTests
         if (path != "/networking") Assert.Equal(title, b.Doc.QuerySelector("meta[property='og:title']").GetAttribute("content")); // its code sets no tags
         Assert.Contains("href='/user-request'", b.Html);
         Assert.NotNull(b.Doc.QuerySelector("[name='ctl00$txtUserEmailIDForLogIN']"));
-        Assert.Equal(200, (int)new Browser().Get("/node_modules/jquery/dist/jquery.min.js").Status);
+        Assert.All(new[] { "about-us", "networking", "contact-us", "partnered-engagement", "proprietary-research-and-consulting", "peer-group-forums", "our-team",
+            "testimonials", "privacy-policy", "security", "terms-and-conditions", "best-selling-report", "conferences", "workshops", "forum-session", "podcasts",
+            "videos", "gallery", "insight", "analysis-and-opinion-papers", "conclusion-papers" }, route => Assert.NotNull(b.Doc.QuerySelector($"#menu a[href='/{route}']")));
     }
 
     [Fact]

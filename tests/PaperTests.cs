@@ -50,34 +50,11 @@ public class PaperTests
     static string PaperId(Browser b, Kind k, string title) =>
         Rows(b, k).First(r => r.Children[1].TextContent.Trim() == title).QuerySelector("input[name=chkSelect]").GetAttribute("value");
 
-    static string Root()
-    {
-        var dir = new DirectoryInfo(AppContext.BaseDirectory);
-        while (!File.Exists(Path.Combine(dir.FullName, "site.sh"))) dir = dir.Parent;
-        return dir.FullName;
-    }
-
     static string AddUserType(string name)
     {
         Browser.AdminLogin().Get("/LordeRex/addupd-user-type").Click("btnSave", new { txtUserType = name, txtDisplayOrder = "1", chkStatus = "on" });
         return name;
     }
-
-    /// <summary>A new active member of the user type ("" for none), signed in through the master's form.</summary>
-    static (Browser Member, string Email) Member(string userType = "")
-    {
-        var tag = Tag();
-        var email = $"p{tag}@paper.test";
-        Browser.AdminLogin().Get("/LordeRex/addupd-customer").Click("btnSave", new
-        {
-            txtCustomerType = userType, txtFullName = "Ravi Das", txtEmailID = email, txtMobileNo = string.Concat(tag.Select(c => (char)('0' + c % 10))),
-            txtCustomerPassword = "Secret1", txtCustomerCity = "Pune", txtCustomerCompany = "Acme", chkStatus = "on",
-        });
-        return (SignIn(new Browser().Get("/privacy-policy"), email), email);
-    }
-
-    static Browser SignIn(Browser b, string email) =>
-        b.PostEvent("ctl00$BtnlnkLoginSubmit", "", new { txtUserEmailIDForLogIN = email, txtUserPasswordForLogIN = "Secret1" });
 
     [Theory]
     [InlineData("analysis", "AnalysisAndOpinionPaper Category", "Total no of Analysis & Opinion Paper Category : 1")]
@@ -89,7 +66,7 @@ public class PaperTests
         var b = AddCategory(Browser.AdminLogin(), k, "Energy " + tag);
         Assert.EndsWith($"/LordeRex/{k.Route}-category", b.Url.AbsolutePath);
         Assert.Equal(msg + " Added Successfully", b.Text("lblMsg"));
-        Assert.Equal("Duplicate Records", AddCategory(b, k, "Energy " + tag).Text("lblError"));
+        Assert.Equal("Duplicate Records", AddCategory(b, k, "ENERGY " + tag).Text("lblError"));
 
         b.Get($"/LordeRex/{k.Route}-category").Click("btnSearch", new { txtSerachData = tag });
         Assert.Equal(total, b.Text("lblTotalNoOFStore"));
@@ -131,7 +108,7 @@ public class PaperTests
         AddPaper(b, k, cat, "Solar " + tag, userType: gold, image: true);
         Assert.EndsWith($"/LordeRex/{k.Route}", b.Url.AbsolutePath);
         Assert.Equal("Record Added Successfully", b.Text("lblMsg"));
-        Assert.Equal("Title Already Exists in the same category", AddPaper(b, k, cat, "Solar " + tag).Text("lblError"));
+        Assert.Equal("Title Already Exists in the same category", AddPaper(b, k, cat, "SOLAR " + tag).Text("lblError"));
         AddPaper(b, k, cat, "Wind " + tag);
 
         // The new paper's own user type is ticked, and its image is on disk where the public pages read it.
@@ -139,7 +116,7 @@ public class PaperTests
         b.Get($"/LordeRex/addupd-{k.Route}?ID={id}");
         Assert.Equal("Solar " + tag, b.Field($"txt{k.K}Title"));
         Assert.NotNull(b.Doc.QuerySelector($"input[name='{UserTypeBox(b, gold)}'][checked]"));
-        var image = Path.Combine(Root(), "src", "GalveNex", k.Folder, Slug("Solar " + tag + cat) + ".png");
+        var image = Path.Combine(ReportPaymentTests.SrcDir(), "GalveNex", k.Folder, Slug("Solar " + tag + cat) + ".png");
         Assert.True(File.Exists(image));
         Assert.EndsWith($"/GalveNex/{k.Folder}/" + Path.GetFileName(image), b.Doc.QuerySelector("img[id=Image1]").GetAttribute("src"));
 
@@ -235,10 +212,10 @@ public class PaperTests
             Assert.Contains(notFound, visitor.Html);
         }
 
-        var (member, _) = Member(gold);
+        var (member, _) = MemberTests.SignedInMember(gold);
         Assert.Equal(new[] { "Members " + tag, "Public " + tag }, Listed(member));
         Assert.Equal("Members " + tag, member.Get($"{k.Detail}open-{tag}/members-{tag}").Doc.QuerySelector("h1").TextContent.Trim());
-        Assert.Equal(new[] { "Public " + tag }, Listed(Member().Member));
+        Assert.Equal(new[] { "Public " + tag }, Listed(MemberTests.SignedInMember().Member));
     }
 
     [Fact]
@@ -278,7 +255,7 @@ public class PaperTests
         AddPaper(b, k, CategoryId(b, k, "Ins " + tag), "Heart " + tag);
         var id = PaperId(ListPapers(b, k, tag), k, "Heart " + tag);
 
-        var (member, email) = Member();
+        var (member, email) = MemberTests.SignedInMember();
         member.Get("/insight").Follow(Heart(member, k, id));
         Assert.Equal("/insight", member.Url.AbsolutePath);
         Assert.Equal("Item successfully added in wishlist.", Message(member, k));
@@ -291,7 +268,7 @@ public class PaperTests
         var visitor = new Browser().Get("/insight");
         visitor.Follow(Heart(visitor, k, id));
         Assert.Contains("$('.FxsdrWdthSwn').addClass('ActMvrSwnvr')", visitor.Html);
-        SignIn(visitor, email);
+        MemberTests.SignIn(email, "Secret1", visitor);
         Assert.Equal("/insight", visitor.Url.AbsolutePath);
         Assert.Equal("Item successfully added in wishlist.", Message(visitor, k));
         Assert.Contains("whislitfill.png", Heart(visitor, k, id).InnerHtml);
@@ -320,7 +297,7 @@ public class PaperTests
         Assert.Contains($"href='/analysis/srch-{tag}/open-find-{tag}'", visitor);
         Assert.Contains("/GalveNex/AnalysisAndOpinionPaperImage/", visitor);
         Assert.DoesNotContain("Closed Find", visitor);
-        var (member, _) = Member(gold);
+        var (member, _) = MemberTests.SignedInMember(gold);
         var found = Search(member, "Find " + tag, "0", gold);
         Assert.Contains($"href='/conclusion/srch-{tag}/closed-find-{tag}'", found);
         Assert.Contains("<span>Conclusion Paper</span>", found);

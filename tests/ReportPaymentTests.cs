@@ -85,6 +85,10 @@ public class ReportPaymentTests
         var name = admin.Doc.QuerySelectorAll("select[name$='DdBestSellingReportCategory'] option").First(o => o.GetAttribute("value") == category).TextContent;
         Assert.StartsWith("Cat", name);
         Assert.Contains(title, admin.PostEvent("DdBestSellingReportCategory", "", new { DdBestSellingReportCategory = category }).Html);
+        admin.Click("btnAction", new { DDUpdateStatus = "DisplayForUserOrPublic=1", hdnIDData = id }); // bulk "User": members only
+        Assert.Matches(@"User: 1\s+Public: 0", admin.Html);
+        Assert.Contains(title, admin.PostEvent("DdTeamType", "", new { DdTeamType = OptionValue(admin, "DdTeamType", "User") }).Html);
+        admin.PostEvent("DdTeamType", "", new { DdTeamType = "" });
         admin.Click("btnAction", new { DDUpdateStatus = "ActiveStatus=0", hdnIDData = id });
         Assert.Contains("Record Successfully InActive", admin.Html);
         Assert.Contains(title, admin.PostEvent("DdTeamType", "", new { DdTeamType = "ActiveStatus=0" }).Html);
@@ -168,13 +172,19 @@ public class ReportPaymentTests
         var (email, mobile) = MemberTests.NewMember();
         MemberTests.SignUp(email, mobile);
         MemberTests.Activate(email);
-        var title = AddReport(Browser.AdminLogin());
-        // a visitor choosing the member price is shown the sign-in form
+        var admin = Browser.AdminLogin();
+        var title = AddReport(admin);
+        // a visitor choosing the member price is shown the sign-in form, and Pay now is refused until then
         var visitor = BuyNow(new Browser(), title);
         visitor.PostEvent("ctl00$ContentPlaceHolder1$rdoBtnMemeber", "", new { MemberOrNot = "rdoBtnMemeber" });
         Assert.Contains("$('.ovalaybacground').addClass('Actmovlay')", visitor.Html);
+        Assert.False(visitor.CallScript("PageCheckPayNowMaster"));
+        // a members-only report is listed for members only
+        admin.Click("btnAction", new { DDUpdateStatus = "DisplayForUserOrPublic=1", hdnIDData = ReportID(admin, title) });
+        Assert.DoesNotContain(title, new Browser().Get("/best-selling-report").Html);
         var b = BuyNow(MemberTests.SignIn(email, "Secret1"), title);
         Assert.Equal(email, b.Field("txtPaymentEmail"));
+        Assert.True(b.CallScript("PageCheckPayNowMaster"));
         Assert.Contains("944", b.Html);
         b = PayThroughGateway(b, null, approve: false, loseSession: true);
         Assert.Contains("Transaction<span> Failed</span>", b.Html);
@@ -212,7 +222,8 @@ public class ReportPaymentTests
         Assert.DoesNotContain("sno", admin.Html);
     }
 
-    static string SrcDir()
+    /// <summary>src/ of the checkout these tests run from.</summary>
+    internal static string SrcDir()
     {
         var dir = new DirectoryInfo(AppContext.BaseDirectory);
         while (!File.Exists(Path.Combine(dir.FullName, "src", "CyleVio.csproj"))) dir = dir.Parent;

@@ -66,7 +66,7 @@ namespace Component
         bool NameTaken()
         {
             return Convert.ToInt32(SqlHelper.ExecuteScalar(@"SELECT COUNT(*) FROM AnalysisAndOpinionPaperCategory
-                WHERE AnalysisAndOpinionPaperCategoryName = @Name AND AnalysisAndOpinionPaperCategoryID <> @ID",
+                WHERE AnalysisAndOpinionPaperCategoryName = @Name COLLATE NOCASE AND AnalysisAndOpinionPaperCategoryID <> @ID",
                 SqlHelper.Param("@Name", AnalysisAndOpinionPaperCategoryName), SqlHelper.Param("@ID", AnalysisAndOpinionPaperCategoryID))) > 0;
         }
 

@@ -97,7 +97,7 @@ namespace Component
 
         bool TitleTaken()
         {
-            return Convert.ToInt32(SqlHelper.ExecuteScalar(@"SELECT COUNT(*) FROM AnalysisAndOpinionPaper WHERE AnalysisAndOpinionPaperTitle = @Title
+            return Convert.ToInt32(SqlHelper.ExecuteScalar(@"SELECT COUNT(*) FROM AnalysisAndOpinionPaper WHERE AnalysisAndOpinionPaperTitle = @Title COLLATE NOCASE
                 AND AnalysisAndOpinionPaperCategoryID = @CategoryID AND AnalysisAndOpinionPaperID <> @ID",
                 SqlHelper.Param("@Title", AnalysisAndOpinionPaperTitle), SqlHelper.Param("@CategoryID", AnalysisAndOpinionPaperCategoryID),
                 SqlHelper.Param("@ID", AnalysisAndOpinionPaperID))) > 0;

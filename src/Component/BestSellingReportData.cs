@@ -110,11 +110,12 @@ namespace Component
                 "DisplayOnHome", "DisplayOnHome = 1", "RemoveDisplayOnHome", "DisplayOnHome = 0");
         }
 
-        /// <summary>The active reports for /best-selling-report, newest first (Tables[0]).</summary>
+        /// <summary>The active reports for /best-selling-report, newest first (Tables[0]); members' reports only for DisplayForUserOrPublic 0, a member.</summary>
         public DataSet SelectAllActiveBestSellingReportForFrontEnd()
         {
             return SqlHelper.ExecuteDataSet(@"SELECT BestSellingReportID, BestSellingReportTitle, BestSellingReportTitleURL, SmallImg, SmallDescription, BestSellingReportPrice,
-                BestSellingReportPriceForMember FROM BestSellingReport WHERE ActiveStatus = 1 ORDER BY BestSellingReportID DESC");
+                BestSellingReportPriceForMember FROM BestSellingReport WHERE ActiveStatus = 1 AND (DisplayForUserOrPublic = 1 OR @Public = 0) ORDER BY BestSellingReportID DESC",
+                SqlHelper.Param("@Public", DisplayForUserOrPublic));
         }
     }
 }

@@ -66,12 +66,12 @@ namespace Component
             return 1;
         }
 
-        /// <summary>Binds the list: BlogTitle is the status and category filter as given ("" for all), UpdatedBy the search text.</summary>
+        /// <summary>Binds the list: BlogTitle is the status filter as given ("" for all), BlogCategoryID the category (0 for all), UpdatedBy the search text.</summary>
         public void SelectAllBlogData(GridView grid)
         {
             SqlHelper.BindGridView(grid, @"SELECT BlogID, BlogCategoryID, (SELECT BlogCategoryName FROM BlogCategory c WHERE c.BlogCategoryID = b.BlogCategoryID) AS BlogCategoryName,
-                BlogTitle, SmallImg, ActiveStatus, UpdatedOn FROM Blog b WHERE BlogTitle LIKE @Search" + AdminList.Filter(BlogTitle) + " ORDER BY BlogID DESC",
-                SqlHelper.Param("@Search", "%" + UpdatedBy + "%"));
+                BlogTitle, SmallImg, ActiveStatus, UpdatedOn FROM Blog b WHERE BlogTitle LIKE @Search AND (@CategoryID = 0 OR BlogCategoryID = @CategoryID)"
+                + AdminList.Filter(BlogTitle) + " ORDER BY BlogID DESC", SqlHelper.Param("@Search", "%" + UpdatedBy + "%"), SqlHelper.Param("@CategoryID", BlogCategoryID));
         }
 
         public int DeletBlogDataByBlogID()

@@ -66,7 +66,7 @@ namespace Component
         bool NameTaken()
         {
             return Convert.ToInt32(SqlHelper.ExecuteScalar(@"SELECT COUNT(*) FROM ConclusionPaperCategory
-                WHERE ConclusionPaperCategoryName = @Name AND ConclusionPaperCategoryID <> @ID",
+                WHERE ConclusionPaperCategoryName = @Name COLLATE NOCASE AND ConclusionPaperCategoryID <> @ID",
                 SqlHelper.Param("@Name", ConclusionPaperCategoryName), SqlHelper.Param("@ID", ConclusionPaperCategoryID))) > 0;
         }
 

@@ -94,7 +94,7 @@ namespace Component
 
         bool TitleTaken()
         {
-            return Convert.ToInt32(SqlHelper.ExecuteScalar(@"SELECT COUNT(*) FROM ConclusionPaper WHERE ConclusionPaperTitle = @Title
+            return Convert.ToInt32(SqlHelper.ExecuteScalar(@"SELECT COUNT(*) FROM ConclusionPaper WHERE ConclusionPaperTitle = @Title COLLATE NOCASE
                 AND ConclusionPaperCategoryID = @CategoryID AND ConclusionPaperID <> @ID",
                 SqlHelper.Param("@Title", ConclusionPaperTitle), SqlHelper.Param("@CategoryID", ConclusionPaperCategoryID),
                 SqlHelper.Param("@ID", ConclusionPaperID))) > 0;

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
 using System.Web.UI.WebControls;
@@ -162,30 +161,13 @@ namespace Component
         /// <summary>Sets ActiveStatus = WhereActiveStatus for the WhereIDData customers: 1 done.</summary>
         public int UpdateDataStatusByAjaxType()
         {
-            List<SqlParameter> ps = IDs();
-            if (ps.Count == 0) return 0;
-            ps.Add(SqlHelper.Param("@ActiveStatus", Convert.ToInt32(WhereActiveStatus)));
-            SqlHelper.ExecuteNonQuery("UPDATE Customer SET ActiveStatus = @ActiveStatus WHERE CustomerID IN (" + InList(ps) + ")", ps.ToArray());
-            return 1;
+            return AdminList.UpdateInBulk("Customer", "CustomerID", WhereActiveStatus, WhereIDData, "1", "ActiveStatus = 1", "0", "ActiveStatus = 0");
         }
 
         /// <summary>Deletes the WhereIDData customers: 1 done, 547 related records exist.</summary>
         public int DeleteDataByAjaxType()
         {
             return AdminList.UpdateInBulk("Customer", "CustomerID", "Delete", WhereIDData);
-        }
-
-        List<SqlParameter> IDs()
-        {
-            List<SqlParameter> ps = new List<SqlParameter>();
-            foreach (string id in (WhereIDData ?? "").Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
-                ps.Add(SqlHelper.Param("@ID" + ps.Count, Convert.ToInt32(id)));
-            return ps;
-        }
-
-        static string InList(List<SqlParameter> ps)
-        {
-            return string.Join(",", ps.FindAll(p => p.ParameterName.StartsWith("@ID")).ConvertAll(p => p.ParameterName));
         }
     }
 }

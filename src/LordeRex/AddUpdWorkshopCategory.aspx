@@ -26,7 +26,8 @@
         <p>Meta keywords <asp:TextBox ID="txtMetaKeywords" runat="server" /></p>
         <p>Meta description <asp:TextBox ID="txtMetaDescriptions" runat="server" TextMode="MultiLine" /></p>
         <p>Meta schema <asp:TextBox ID="txtMetaSchema" runat="server" TextMode="MultiLine" /></p>
-        <p><asp:CheckBox ID="chkStatus" runat="server" Text="Active" /> <asp:CheckBox ID="chkDisplay" runat="server" Text="Display" /></p>
+        <p><asp:CheckBox ID="chkStatus" runat="server" Text="Active" /></p>
+        <asp:CheckBox ID="chkDisplay" runat="server" Visible="false" />
         <asp:Button ID="btnSave" runat="server" Text="Save" OnClick="btnSave_Click" />
         <asp:Button ID="btnBack" runat="server" Text="Back" OnClick="btnBack_Click" />
         <uc:Footer ID="Footer1" runat="server" />

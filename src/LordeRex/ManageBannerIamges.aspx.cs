@@ -128,7 +128,7 @@ namespace CyleVio.LordeRex
                     ObjBannerData.DisplayOrder = Convert.ToInt32(txtDisplayOrder.Text);
                     ObjBannerData.UpdateBannerDisplayOrder();
                 }
-                Session["msg"] = "Order Updated Successfully";
+                lblMsg.Text = "Order Updated Successfully";
                 BindBlogCategoryGrid(this.ViewState["sortExp"].ToString(), this.ViewState["sortOrder"].ToString());
             }
             catch (Exception Ex)

@@ -2,7 +2,6 @@
 <%@ Register Src="~/LordeRex/Header.ascx" TagPrefix="uc" TagName="Header" %>
 <%@ Register Src="~/LordeRex/HeaderRight.ascx" TagPrefix="uc" TagName="HeaderRight" %>
 <%@ Register Src="~/LordeRex/Footer.ascx" TagPrefix="uc" TagName="Footer" %>
-<%@ Register TagPrefix="cv" Namespace="Utility" Assembly="CyleVio" %>
 <!DOCTYPE html>
 <html>
 <head id="Head1" runat="server">
@@ -39,7 +38,7 @@
             <asp:Button ID="btnAdd" runat="server" Text="Add Category" OnClick="btnAdd_Click" />
             <asp:Button ID="btnUpdateOrder" runat="server" Text="Update Display Order" OnClick="btnUpdateOrder_Click" />
         </p>
-        <cv:RecordGridView ID="GvBestSellingReportCategory" runat="server" AutoGenerateColumns="false" AllowPaging="true" AllowSorting="true"
+        <asp:GridView ID="GvBestSellingReportCategory" runat="server" AutoGenerateColumns="false" AllowPaging="true" AllowSorting="true"
             OnPageIndexChanging="GvBestSellingReportCategory_PageIndexChanging" OnRowCommand="GvBestSellingReportCategory_RowCommand"
             OnRowDeleting="GvBestSellingReportCategory_RowDeleting" OnSorting="GvBestSellingReportCategory_Sorting">
             <Columns>
@@ -63,7 +62,7 @@
                     </ItemTemplate>
                 </asp:TemplateField>
             </Columns>
-        </cv:RecordGridView>
+        </asp:GridView>
         <p><asp:Label ID="lblTotalNoOFStore" runat="server" /></p>
         <div id="PnlAction" runat="server">
             <asp:Button ID="btnActive" runat="server" Text="Active" OnClick="btnActive_Click" />

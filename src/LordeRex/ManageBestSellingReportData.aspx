@@ -2,7 +2,6 @@
 <%@ Register Src="~/LordeRex/Header.ascx" TagPrefix="uc" TagName="Header" %>
 <%@ Register Src="~/LordeRex/HeaderRight.ascx" TagPrefix="uc" TagName="HeaderRight" %>
 <%@ Register Src="~/LordeRex/Footer.ascx" TagPrefix="uc" TagName="Footer" %>
-<%@ Register TagPrefix="cv" Namespace="Utility" Assembly="CyleVio" %>
 <!DOCTYPE html>
 <html>
 <head id="Head1" runat="server">
@@ -38,15 +37,15 @@
                 <asp:ListItem Text="Active" Value="ActiveStatus=1" />
                 <asp:ListItem Text="InActive" Value="ActiveStatus=0" />
                 <asp:ListItem Text="Display on home" Value="DisplayOnHome=1" />
-                <asp:ListItem Text="User" Value="DisplayForUserOrPublic=1" />
-                <asp:ListItem Text="Public" Value="DisplayForUserOrPublic=0" />
+                <asp:ListItem Text="User" Value="DisplayForUserOrPublic=0" />
+                <asp:ListItem Text="Public" Value="DisplayForUserOrPublic=1" />
             </asp:DropDownList>
             <asp:DropDownList ID="DdBestSellingReportCategory" runat="server" AutoPostBack="true" OnSelectedIndexChanged="DdBestSellingReportCategory_SelectedIndexChanged" />
             <asp:TextBox ID="txtSerachData" runat="server" />
             <asp:Button ID="btnSearch" runat="server" Text="Search" OnClick="btnSearch_Click" />
             <asp:Button ID="btnAdd" runat="server" Text="Add Report" OnClick="btnAdd_Click" />
         </p>
-        <cv:RecordGridView ID="GvBestSellingReportData" runat="server" AutoGenerateColumns="false" AllowPaging="true" AllowSorting="true"
+        <asp:GridView ID="GvBestSellingReportData" runat="server" AutoGenerateColumns="false" AllowPaging="true" AllowSorting="true"
             OnPageIndexChanging="GvBestSellingReportData_PageIndexChanging" OnRowCommand="GvBestSellingReportData_RowCommand"
             OnRowDeleting="GvBestSellingReportData_RowDeleting" OnSorting="GvBestSellingReportData_Sorting">
             <Columns>
@@ -67,7 +66,7 @@
                     </ItemTemplate>
                 </asp:TemplateField>
             </Columns>
-        </cv:RecordGridView>
+        </asp:GridView>
         <p><asp:Label ID="lblTotalNoOFStore" runat="server" /></p>
         <div id="PnlAction" runat="server">
             <asp:DropDownList ID="DDUpdateStatus" runat="server">

@@ -164,10 +164,10 @@ namespace CyleVio.LordeRex
                 dv.RowFilter = "ActiveStatus=0";
                 DataTable dvInActive = dv.ToTable();
 
-                dv.RowFilter = "DisplayForUserOrPublic=1";
+                dv.RowFilter = "DisplayForUserOrPublic=0";
                 DataTable dvUser = dv.ToTable();
 
-                dv.RowFilter = "DisplayForUserOrPublic=0";
+                dv.RowFilter = "DisplayForUserOrPublic=1";
                 DataTable dvPublic = dv.ToTable();
 
                 dv.RowFilter = "DisplayOnHome=1";

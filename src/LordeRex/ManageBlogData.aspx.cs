@@ -64,14 +64,11 @@ namespace CyleVio.LordeRex
             BindBlogDataGrid("", "");
         }
 
-        /// <summary>The status filter and the chosen category go to SelectAllBlogData as one WHERE fragment in BlogTitle.</summary>
+        /// <summary>The status filter goes to SelectAllBlogData as a WHERE fragment in BlogTitle, the chosen category in BlogCategoryID.</summary>
         private void BindBlogDataGrid(string sortExp, string sortDir)
         {
-            string strData = DdTeamType.SelectedValue;
-            if (DdBlogCategory.SelectedValue != "0")
-                strData = (strData != "" ? strData + " and " : "") + "BlogCategoryID IN (" + Convert.ToInt32(DdBlogCategory.SelectedValue).ToString() + ")";
-
-            ObjBlogData.BlogTitle = strData;
+            ObjBlogData.BlogTitle = DdTeamType.SelectedValue;
+            ObjBlogData.BlogCategoryID = Convert.ToInt32(DdBlogCategory.SelectedValue);
             ObjBlogData.UpdatedBy = txtSerachData.Text;
             ObjBlogData.SelectAllBlogData(GvBlogData);
 

@@ -2,7 +2,6 @@
 <%@ Register Src="~/LordeRex/Header.ascx" TagPrefix="uc" TagName="Header" %>
 <%@ Register Src="~/LordeRex/HeaderRight.ascx" TagPrefix="uc" TagName="HeaderRight" %>
 <%@ Register Src="~/LordeRex/Footer.ascx" TagPrefix="uc" TagName="Footer" %>
-<%@ Register TagPrefix="cv" Namespace="Utility" Assembly="CyleVio" %>
 <!DOCTYPE html>
 <html>
 <head id="Head1" runat="server">
@@ -19,7 +18,7 @@
             <asp:Button ID="btnSearch" runat="server" Text="Search" OnClick="btnSearch_Click" />
             <asp:Button ID="btnAdd" runat="server" Text="Add Country" OnClick="btnAdd_Click" />
         </p>
-        <cv:RecordGridView ID="GvCountry" runat="server" AutoGenerateColumns="false" AllowPaging="true" AllowSorting="true"
+        <asp:GridView ID="GvCountry" runat="server" AutoGenerateColumns="false" AllowPaging="true" AllowSorting="true"
             OnPageIndexChanging="GvCountry_PageIndexChanging" OnRowCommand="GvCountry_RowCommand"
             OnRowDeleting="GvCountry_RowDeleting" OnSorting="GvCountry_Sorting">
             <Columns>
@@ -34,7 +33,7 @@
                     </ItemTemplate>
                 </asp:TemplateField>
             </Columns>
-        </cv:RecordGridView>
+        </asp:GridView>
         <p><asp:Label ID="lblTotalNoOFOrder" runat="server" /></p>
         <uc:Footer ID="Footer1" runat="server" />
     </form>

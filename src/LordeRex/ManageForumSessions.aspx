@@ -2,7 +2,6 @@
 <%@ Register Src="~/LordeRex/Header.ascx" TagPrefix="uc" TagName="Header" %>
 <%@ Register Src="~/LordeRex/HeaderRight.ascx" TagPrefix="uc" TagName="HeaderRight" %>
 <%@ Register Src="~/LordeRex/Footer.ascx" TagPrefix="uc" TagName="Footer" %>
-<%@ Register TagPrefix="cv" Namespace="Utility" Assembly="CyleVio" %>
 <!DOCTYPE html>
 <html>
 <head id="Head1" runat="server">
@@ -51,7 +50,7 @@
             <asp:Button ID="btnSearch" runat="server" Text="Search" OnClick="btnSearch_Click" />
             <asp:Button ID="btnAdd" runat="server" Text="Add Forum Session" OnClick="btnAdd_Click" />
         </p>
-        <cv:RecordGridView ID="GvForumSessions" runat="server" AutoGenerateColumns="false" AllowPaging="true" AllowSorting="true"
+        <asp:GridView ID="GvForumSessions" runat="server" AutoGenerateColumns="false" AllowPaging="true" AllowSorting="true"
             OnPageIndexChanging="GvForumSessions_PageIndexChanging" OnRowCommand="GvForumSessions_RowCommand"
             OnRowDeleting="GvForumSessions_RowDeleting" OnSorting="GvForumSessions_Sorting">
             <Columns>
@@ -78,7 +77,7 @@
                     </ItemTemplate>
                 </asp:TemplateField>
             </Columns>
-        </cv:RecordGridView>
+        </asp:GridView>
         <p><asp:Label ID="lblTotalNoOFStore" runat="server" /></p>
         <div id="PnlAction" runat="server">
             <asp:DropDownList ID="DDUpdateStatus" runat="server">

@@ -113,9 +113,7 @@ namespace CyleVio.LordeRex
                 ltrDisplayOnHomeData.Text = vH.Rows.Count.ToString();
                 ltrTotalUserData.Text = vU.Rows.Count.ToString();
                 ltrTotalPublicData.Text = vP.Rows.Count.ToString();
-                // This count is the rows on the current page, not dt.Rows.Count. With paging it
-                // can be less than ltrTotalData.
-                lblTotalNoOFStore.Text = "Total no of Forum Sessions : " + GvForumSessions.Rows.Count.ToString();
+                lblTotalNoOFStore.Text = "Total no of Forum Sessions : " + dt.Rows.Count.ToString();
             }
         }
         private void DeleteRecord(int ForumSessionsIDd)

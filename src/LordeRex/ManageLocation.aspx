@@ -2,7 +2,6 @@
 <%@ Register Src="~/LordeRex/Header.ascx" TagPrefix="uc" TagName="Header" %>
 <%@ Register Src="~/LordeRex/HeaderRight.ascx" TagPrefix="uc" TagName="HeaderRight" %>
 <%@ Register Src="~/LordeRex/Footer.ascx" TagPrefix="uc" TagName="Footer" %>
-<%@ Register TagPrefix="cv" Namespace="Utility" Assembly="CyleVio" %>
 <!DOCTYPE html>
 <html>
 <head id="Head1" runat="server">
@@ -26,7 +25,7 @@
             <asp:Button ID="btnDownload" runat="server" Text="Download" OnClick="btnDownload_Click" />
             <asp:Button ID="btnBinData" runat="server" Text="Bin" OnClick="btnBinData_Click" />
         </p>
-        <cv:RecordGridView ID="GvLocation" runat="server" AutoGenerateColumns="false" AllowPaging="true" AllowSorting="true"
+        <asp:GridView ID="GvLocation" runat="server" AutoGenerateColumns="false" AllowPaging="true" AllowSorting="true"
             OnPageIndexChanging="GvLocation_PageIndexChanging" OnRowCommand="GvLocation_RowCommand"
             OnRowDeleting="GvLocation_RowDeleting" OnSorting="GvLocation_Sorting">
             <Columns>
@@ -45,7 +44,7 @@
                     </ItemTemplate>
                 </asp:TemplateField>
             </Columns>
-        </cv:RecordGridView>
+        </asp:GridView>
         <p><asp:Label ID="lblTotalNoOFRow" runat="server" /></p>
         <uc:Footer ID="Footer1" runat="server" />
     </form>

@@ -2,7 +2,6 @@
 <%@ Register Src="~/LordeRex/Header.ascx" TagPrefix="uc" TagName="Header" %>
 <%@ Register Src="~/LordeRex/HeaderRight.ascx" TagPrefix="uc" TagName="HeaderRight" %>
 <%@ Register Src="~/LordeRex/Footer.ascx" TagPrefix="uc" TagName="Footer" %>
-<%@ Register TagPrefix="cv" Namespace="Utility" Assembly="CyleVio" %>
 <!DOCTYPE html>
 <html>
 <head id="Head1" runat="server">
@@ -21,7 +20,7 @@
             <asp:Button ID="btnAdd" runat="server" Text="Add State" OnClick="btnAdd_Click" />
             <asp:Button ID="btnBinData" runat="server" Text="Bin" OnClick="btnBinData_Click" />
         </p>
-        <cv:RecordGridView ID="GvState" runat="server" AutoGenerateColumns="false" AllowPaging="true" AllowSorting="true"
+        <asp:GridView ID="GvState" runat="server" AutoGenerateColumns="false" AllowPaging="true" AllowSorting="true"
             OnPageIndexChanging="GvState_PageIndexChanging" OnRowCommand="GvState_RowCommand"
             OnRowDeleting="GvState_RowDeleting" OnSorting="GvState_Sorting">
             <Columns>
@@ -37,7 +36,7 @@
                     </ItemTemplate>
                 </asp:TemplateField>
             </Columns>
-        </cv:RecordGridView>
+        </asp:GridView>
         <p><asp:Label ID="lblTotalNoOFOrder" runat="server" /></p>
         <uc:Footer ID="Footer1" runat="server" />
     </form>

@@ -2,7 +2,6 @@
 <%@ Register Src="~/LordeRex/Header.ascx" TagPrefix="uc" TagName="Header" %>
 <%@ Register Src="~/LordeRex/HeaderRight.ascx" TagPrefix="uc" TagName="HeaderRight" %>
 <%@ Register Src="~/LordeRex/Footer.ascx" TagPrefix="uc" TagName="Footer" %>
-<%@ Register TagPrefix="cv" Namespace="Utility" Assembly="CyleVio" %>
 <!DOCTYPE html>
 <html>
 <head id="Head1" runat="server">
@@ -18,7 +17,7 @@
             <asp:Button ID="btnAdd" runat="server" Text="Add Store" OnClick="btnAdd_Click" />
             <asp:Button ID="btnUpdateOrder" runat="server" Text="Update Display Order" OnClick="btnUpdateOrder_Click" />
         </p>
-        <cv:RecordGridView ID="GvStorelocator" runat="server" AutoGenerateColumns="false" AllowPaging="true" AllowSorting="true"
+        <asp:GridView ID="GvStorelocator" runat="server" AutoGenerateColumns="false" AllowPaging="true" AllowSorting="true"
             OnPageIndexChanging="GvStorelocator_PageIndexChanging" OnRowCommand="GvStorelocator_RowCommand"
             OnRowDeleting="GvStorelocator_RowDeleting" OnSorting="GvStorelocator_Sorting">
             <Columns>
@@ -43,7 +42,7 @@
                     </ItemTemplate>
                 </asp:TemplateField>
             </Columns>
-        </cv:RecordGridView>
+        </asp:GridView>
         <p><asp:Label ID="lblTotalNoOFRow" runat="server" /></p>
         <uc:Footer ID="Footer1" runat="server" />
     </form>

@@ -48,13 +48,19 @@ namespace CyleVio.LordeRex
             }
             else
             {
+                DataTable dt = (DataTable)GvSubscription.DataSource;
+                DataView dv = dt.DefaultView;
+                if (sortExp != string.Empty)
+                    dv.Sort = string.Format("{0} {1}", sortExp, sortDir);
+                GvSubscription.DataSource = dv;
+                GvSubscription.DataBind();
                 btnDownload.Visible = true;
                 GvSubscription.Visible = true;
                 lblError.Text = "";
-                if (GvSubscription.Rows.Count > 1)
-                    lblTotalNoOFRow.Text = "The total number of rows available are : " + GvSubscription.Rows.Count.ToString();
+                if (dt.Rows.Count > 1)
+                    lblTotalNoOFRow.Text = "The total number of rows available are : " + dt.Rows.Count.ToString();
                 else
-                    lblTotalNoOFRow.Text = "The total number of row available is : " + GvSubscription.Rows.Count.ToString();
+                    lblTotalNoOFRow.Text = "The total number of row available is : " + dt.Rows.Count.ToString();
             }
         }
         #region Delete Data

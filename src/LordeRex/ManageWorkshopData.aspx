@@ -2,7 +2,6 @@
 <%@ Register Src="~/LordeRex/Header.ascx" TagPrefix="uc" TagName="Header" %>
 <%@ Register Src="~/LordeRex/HeaderRight.ascx" TagPrefix="uc" TagName="HeaderRight" %>
 <%@ Register Src="~/LordeRex/Footer.ascx" TagPrefix="uc" TagName="Footer" %>
-<%@ Register TagPrefix="cv" Namespace="Utility" Assembly="CyleVio" %>
 <!DOCTYPE html>
 <html>
 <head id="Head1" runat="server">
@@ -44,7 +43,7 @@
             <asp:Button ID="btnSearch" runat="server" Text="Search" OnClick="btnSearch_Click" />
             <asp:Button ID="btnAdd" runat="server" Text="Add Workshop" OnClick="btnAdd_Click" />
         </p>
-        <cv:RecordGridView ID="GvWorkshopData" runat="server" AutoGenerateColumns="false" AllowPaging="true" AllowSorting="true"
+        <asp:GridView ID="GvWorkshopData" runat="server" AutoGenerateColumns="false" AllowPaging="true" AllowSorting="true"
             OnPageIndexChanging="GvWorkshopData_PageIndexChanging" OnRowCommand="GvWorkshopData_RowCommand"
             OnRowDeleting="GvWorkshopData_RowDeleting" OnSorting="GvWorkshopData_Sorting">
             <Columns>
@@ -68,7 +67,7 @@
                     </ItemTemplate>
                 </asp:TemplateField>
             </Columns>
-        </cv:RecordGridView>
+        </asp:GridView>
         <p><asp:Label ID="lblTotalNoOFStore" runat="server" /></p>
         <div id="PnlAction" runat="server">
             <asp:DropDownList ID="DDUpdateStatus" runat="server">
