@@ -169,9 +169,7 @@ public class ReportPaymentTests
     [Fact]
     public void AMemberBuysAtTheMemberPriceAndIsSignedBackInOnReturn()
     {
-        var (email, mobile) = MemberTests.NewMember();
-        MemberTests.SignUp(email, mobile);
-        MemberTests.Activate(email);
+        var (member, email) = MemberTests.SignedInMember();
         var admin = Browser.AdminLogin();
         var title = AddReport(admin);
         // a visitor choosing the member price is shown the sign-in form, and Pay now is refused until then
@@ -182,7 +180,7 @@ public class ReportPaymentTests
         // a members-only report is listed for members only
         admin.Click("btnAction", new { DDUpdateStatus = "DisplayForUserOrPublic=1", hdnIDData = ReportID(admin, title) });
         Assert.DoesNotContain(title, new Browser().Get("/best-selling-report").Html);
-        var b = BuyNow(MemberTests.SignIn(email, "Secret1"), title);
+        var b = BuyNow(member, title);
         Assert.Equal(email, b.Field("txtPaymentEmail"));
         Assert.True(b.CallScript("PageCheckPayNowMaster"));
         Assert.Contains("944", b.Html);
