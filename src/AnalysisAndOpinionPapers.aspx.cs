@@ -100,8 +100,7 @@ namespace CyleVio
                 ObjAnalysisAndOpinionPaperData.DisplayForUserOrPublic = 1;
                 ObjAnalysisAndOpinionPaperData.UpdatedBy = "";
             }
-            // Convert.ToInt16 requires every category id to fit in a short.
-            ObjAnalysisAndOpinionPaperData.AnalysisAndOpinionPaperCategoryID = Convert.ToInt16(DDAnalysisAndOpinionPaperCategory.SelectedValue);
+            ObjAnalysisAndOpinionPaperData.AnalysisAndOpinionPaperCategoryID = Convert.ToInt32(DDAnalysisAndOpinionPaperCategory.SelectedValue);
             Dataset = ObjAnalysisAndOpinionPaperData.SelectAllActiveAnalysisAndOpinionPaperDataForFrontEndListing();
             if (Dataset.Tables[0].Rows.Count > 0)
             {

@@ -138,9 +138,7 @@ namespace CyleVio
                 ObjConclusionPaperData.DisplayForUserOrPublic = 1;
                 ObjConclusionPaperData.UpdatedBy = "";
             }
-            // Convert.ToInt16 limits category IDs to 32767. Larger values throw an
-            // OverflowException.
-            ObjConclusionPaperData.ConclusionPaperCategoryID = Convert.ToInt16(DDConclusionPaperCategory.SelectedValue);
+            ObjConclusionPaperData.ConclusionPaperCategoryID = Convert.ToInt32(DDConclusionPaperCategory.SelectedValue);
             DS = ObjConclusionPaperData.SelectAllActiveConclusionPaperDataForFrontEndListing();
             if (DS.Tables[0].Rows.Count > 0)
             {

@@ -119,8 +119,7 @@ namespace CyleVio
                 ObjConferenceData.DisplayForUserOrPublic = 0;
             else
                 ObjConferenceData.DisplayForUserOrPublic = 1;
-            // Category IDs above 32767 would overflow Convert.ToInt16.
-            ObjConferenceData.ConferenceCategoryID = Convert.ToInt16(DDConferenceCategory.SelectedValue);
+            ObjConferenceData.ConferenceCategoryID = Convert.ToInt32(DDConferenceCategory.SelectedValue);
             DS = ObjConferenceData.SelectAllActiveConferenceDataForFrontEndListing();
             if (DS.Tables[0].Rows.Count > 0)
             {

@@ -45,7 +45,7 @@ namespace CyleVio
                     {
                         hdnMemberNonMemeber.Value = "Non Memeber";
                         TotalPayablewithCoupon = Convert.ToInt64(Session["BestSellingReportPrice"].ToString());
-                        TotalTaxAmount = Convert.ToInt16(Convert.ToInt64(TotalPayablewithCoupon) * 0.18);
+                        TotalTaxAmount = Convert.ToInt32(Convert.ToInt64(TotalPayablewithCoupon) * 0.18);
                         TotalPayableAmount = Convert.ToInt64(TotalPayablewithCoupon) + TotalTaxAmount;
                         ltrMRP.Text = TotalPayablewithCoupon.ToString();
                         ltrGSTCharges.Text = TotalTaxAmount.ToString();
@@ -56,7 +56,7 @@ namespace CyleVio
                     {
                         hdnMemberNonMemeber.Value = "Memeber";
                         TotalPayablewithCoupon = Convert.ToInt64(Session["BestSellingReportPriceForMember"].ToString());
-                        TotalTaxAmount = Convert.ToInt16(Convert.ToInt64(TotalPayablewithCoupon) * 0.18);
+                        TotalTaxAmount = Convert.ToInt32(Convert.ToInt64(TotalPayablewithCoupon) * 0.18);
                         TotalPayableAmount = Convert.ToInt64(TotalPayablewithCoupon) + TotalTaxAmount;
                         ltrMRP.Text = TotalPayablewithCoupon.ToString();
                         ltrGSTCharges.Text = TotalTaxAmount.ToString();
@@ -65,7 +65,7 @@ namespace CyleVio
                     else
                     {
                         TotalPayablewithCoupon = Convert.ToInt64(Session["BestSellingReportPrice"].ToString());
-                        TotalTaxAmount = Convert.ToInt16(Convert.ToInt64(TotalPayablewithCoupon) * 0.18);
+                        TotalTaxAmount = Convert.ToInt32(Convert.ToInt64(TotalPayablewithCoupon) * 0.18);
                         TotalPayableAmount = Convert.ToInt64(TotalPayablewithCoupon) + TotalTaxAmount;
                         rdoBtnMemeber.Checked = true;
                         rdoBtnNonMemeber.Checked = false;
@@ -90,7 +90,7 @@ namespace CyleVio
             if (rdoBtnMemeber.Checked == true)
             {
                 TotalPayablewithCoupon = Convert.ToInt64(Session["BestSellingReportPriceForMember"].ToString());
-                TotalTaxAmount = Convert.ToInt16(Convert.ToInt64(TotalPayablewithCoupon) * 0.18);
+                TotalTaxAmount = Convert.ToInt32(Convert.ToInt64(TotalPayablewithCoupon) * 0.18);
                 TotalPayableAmount = Convert.ToInt64(TotalPayablewithCoupon) + TotalTaxAmount;
                 ltrMRP.Text = TotalPayablewithCoupon.ToString();
                 ltrGSTCharges.Text = TotalTaxAmount.ToString();
@@ -116,7 +116,7 @@ namespace CyleVio
             if (rdoBtnNonMemeber.Checked == true)
             {
                 TotalPayablewithCoupon = Convert.ToInt64(Session["BestSellingReportPrice"].ToString());
-                TotalTaxAmount = Convert.ToInt16(Convert.ToInt64(TotalPayablewithCoupon) * 0.18);
+                TotalTaxAmount = Convert.ToInt32(Convert.ToInt64(TotalPayablewithCoupon) * 0.18);
                 TotalPayableAmount = Convert.ToInt64(TotalPayablewithCoupon) + TotalTaxAmount;
                 ltrMRP.Text = TotalPayablewithCoupon.ToString();
                 ltrGSTCharges.Text = TotalTaxAmount.ToString();
@@ -149,7 +149,7 @@ namespace CyleVio
                 bool isMember = rdoBtnMemeber.Checked && HttpContext.Current.Session["CustomerID"] != null;
                 hdnMemberNonMemeber.Value = isMember ? "Memeber" : "Non Memeber";
                 TotalPayablewithCoupon = Convert.ToInt64(Session[isMember ? "BestSellingReportPriceForMember" : "BestSellingReportPrice"].ToString());
-                TotalTaxAmount = Convert.ToInt16(Convert.ToInt64(TotalPayablewithCoupon) * 0.18);
+                TotalTaxAmount = Convert.ToInt32(Convert.ToInt64(TotalPayablewithCoupon) * 0.18);
                 TotalPayableAmount = Convert.ToInt64(TotalPayablewithCoupon) + TotalTaxAmount;
                 ltrMRP.Text = TotalPayablewithCoupon.ToString();
                 ltrGSTCharges.Text = TotalTaxAmount.ToString();

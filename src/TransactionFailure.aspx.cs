@@ -61,7 +61,7 @@ namespace CyleVio
 
                 if (CustomerID.ToString() != "0" && CustomerID.ToString() != "")
                 {
-                    ObjCustomerData.CustomerID = (Int16)Convert.ToInt16(CustomerID.ToString());
+                    ObjCustomerData.CustomerID = Convert.ToInt32(CustomerID.ToString());
                     SqlReaderStudentCookies = ObjCustomerData.SelectCustomerDataByCustomerIDForFront();
                     while (SqlReaderStudentCookies.Read())
                     {

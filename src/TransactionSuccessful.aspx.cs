@@ -66,7 +66,7 @@ namespace CyleVio {
                     if (status != -1) {
                         //********************Get Customer Login Details on Thank you Page*******************************
                         if (CustomerId.ToString() != "0" && CustomerId.ToString() != "") {
-                            ObjCustomerData.CustomerID = (int)Convert.ToInt16(CustomerId.ToString());
+                            ObjCustomerData.CustomerID = (int)Convert.ToInt32(CustomerId.ToString());
                             SqlReaderStudentCookies = ObjCustomerData.SelectCustomerDataByCustomerIDForFront();
                             while (SqlReaderStudentCookies.Read()) {
                                 Session["CustomerID"] = SqlReaderStudentCookies["CustomerID"].ToString();

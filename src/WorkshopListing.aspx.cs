@@ -81,7 +81,7 @@ namespace CyleVio
                 ObjWorkshopData.DisplayForUserOrPublic = 0;
             else
                 ObjWorkshopData.DisplayForUserOrPublic =  1;
-            ObjWorkshopData.WorkshopCategoryID = Convert.ToInt16(DDWorkshopCategory.SelectedValue);
+            ObjWorkshopData.WorkshopCategoryID = Convert.ToInt32(DDWorkshopCategory.SelectedValue);
             ds = ObjWorkshopData.SelectAllActiveWorkshopDataForFrontEndListing();
             if (ds.Tables[0].Rows.Count > 0)
             {

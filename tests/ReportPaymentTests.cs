@@ -69,10 +69,11 @@ public class ReportPaymentTests
         Assert.EndsWith("-brochure.pdf", admin.Text("lblDoc1"));
         Assert.True(File.Exists(Path.Combine(SrcDir(), "GalveNex", "BestSellingReportImage", admin.Text("lblDoc1"))));
         var category = admin.Field("DdBestSellingReportCategory");
-        admin.Click("btnSave", new { txtBestSellingReportPrice = "1200", hndImage101 = "1" });
+        admin.Click("btnSave", new { txtBestSellingReportPrice = "200000", hndImage101 = "1" });
         Assert.Contains("File updated Successfully", admin.Html);
+        Assert.Contains("GST 18%</td><td>36000<", BuyNow(new Browser(), title).Html);
         admin.Get("/LordeRex/addupd-best-selling-report?ID=" + id);
-        Assert.Equal("1200", admin.Field("txtBestSellingReportPrice"));
+        Assert.Equal("200000", admin.Field("txtBestSellingReportPrice"));
         Assert.Equal("", admin.Text("lblDoc1") ?? "");
         // a second report of the same title in the category is refused
         admin.Get("/LordeRex/addupd-best-selling-report").Click("btnSave", new Dictionary<string, string>

@@ -30,7 +30,7 @@ namespace CyleVio.LordeRex
                 if (Request.QueryString["ID"] != null)
                 {
                     btnSave.Text = "Update";
-                    ObjAnalysisAndOpinionPaperCategory.AnalysisAndOpinionPaperCategoryID = Convert.ToInt16(Request.QueryString["ID"]);
+                    ObjAnalysisAndOpinionPaperCategory.AnalysisAndOpinionPaperCategoryID = Convert.ToInt32(Request.QueryString["ID"]);
                     SqlReader = ObjAnalysisAndOpinionPaperCategory.SelectAnalysisAndOpinionPaperCategoryByID();
                     filldata(SqlReader);
                 }
@@ -120,7 +120,7 @@ namespace CyleVio.LordeRex
         {
             try
             {
-                ObjAnalysisAndOpinionPaperCategory.AnalysisAndOpinionPaperCategoryID = Convert.ToInt16(Request.QueryString["ID"]);
+                ObjAnalysisAndOpinionPaperCategory.AnalysisAndOpinionPaperCategoryID = Convert.ToInt32(Request.QueryString["ID"]);
                 ObjAnalysisAndOpinionPaperCategory.AnalysisAndOpinionPaperCategoryName = txtAnalysisAndOpinionPaperCategory.Text;
 
                 string strTitle = Regex.Replace(txtAnalysisAndOpinionPaperCategory.Text, @"[^a-zA-Z0-9_]+", " ").Trim();

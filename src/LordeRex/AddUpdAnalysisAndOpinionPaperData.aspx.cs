@@ -79,9 +79,8 @@ namespace CyleVio.LordeRex
                 if (Request.QueryString["ID"] != null)
                 {
                     btnSave.Text = "Update";
-                    // ID must parse as Int16. A non-numeric value, or one above 32767, throws
-                    // here, and nothing here catches it.
-                    ObjAnalysisAndOpinionPaperData.AnalysisAndOpinionPaperID = Convert.ToInt16(Request.QueryString["ID"]);
+                    // A non-numeric ID throws here, and nothing here catches it.
+                    ObjAnalysisAndOpinionPaperData.AnalysisAndOpinionPaperID = Convert.ToInt32(Request.QueryString["ID"]);
                     SqlReader = ObjAnalysisAndOpinionPaperData.SelectAnalysisAndOpinionPaperDataByAnalysisAndOpinionPaperID();
                     filldata(SqlReader);
                     // Edit and add use different client-side checks. Presumably pagecheck1 allows
@@ -213,7 +212,7 @@ namespace CyleVio.LordeRex
 
             try
             {
-                ObjAnalysisAndOpinionPaperData.AnalysisAndOpinionPaperCategoryID = Convert.ToInt16(DdAnalysisAndOpinionPaperCategory.SelectedValue);
+                ObjAnalysisAndOpinionPaperData.AnalysisAndOpinionPaperCategoryID = Convert.ToInt32(DdAnalysisAndOpinionPaperCategory.SelectedValue);
                 ObjAnalysisAndOpinionPaperData.AnalysisAndOpinionPaperTitle = txtAnalysisAndOpinionPaperTitle.Text;
                
                 int ReturnVal;
@@ -315,8 +314,8 @@ namespace CyleVio.LordeRex
             string LargeImgName = "";
             try
             {
-                ObjAnalysisAndOpinionPaperData.AnalysisAndOpinionPaperID = Convert.ToInt16(Request.QueryString["ID"].ToString());
-                ObjAnalysisAndOpinionPaperData.AnalysisAndOpinionPaperCategoryID = Convert.ToInt16(DdAnalysisAndOpinionPaperCategory.SelectedValue);
+                ObjAnalysisAndOpinionPaperData.AnalysisAndOpinionPaperID = Convert.ToInt32(Request.QueryString["ID"].ToString());
+                ObjAnalysisAndOpinionPaperData.AnalysisAndOpinionPaperCategoryID = Convert.ToInt32(DdAnalysisAndOpinionPaperCategory.SelectedValue);
                 ObjAnalysisAndOpinionPaperData.AnalysisAndOpinionPaperTitle = txtAnalysisAndOpinionPaperTitle.Text;
 
                 string TitleURL = Regex.Replace(txtAnalysisAndOpinionPaperTitle.Text + DdAnalysisAndOpinionPaperCategory.SelectedValue, "[^a-zA-Z0-9_]+", " ").Trim();

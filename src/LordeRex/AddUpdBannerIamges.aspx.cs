@@ -60,8 +60,8 @@ namespace CyleVio.LordeRex
                 if (Request.QueryString["BannerID"] != null)
                 {
                     btnSave.Text = "Update";
-                    // BannerID must fit Int16 (at most 32767), or the conversion throws here.
-                    ObjBannerData.BannerID = Convert.ToInt16(Request.QueryString["BannerID"]);
+                    // BannerID must be numeric, or the conversion throws here.
+                    ObjBannerData.BannerID = Convert.ToInt32(Request.QueryString["BannerID"]);
                     SqlReader = ObjBannerData.SelectBannerDataByBannerID();
                     filldata(SqlReader);
                     btnSave.Attributes.Add("OnClick", "return pagecheck1();");
@@ -222,7 +222,7 @@ namespace CyleVio.LordeRex
             string OriginalImgName2 = "";
             try
             {
-                ObjBannerData.BannerID = Convert.ToInt16(Request.QueryString["BannerID"].ToString());
+                ObjBannerData.BannerID = Convert.ToInt32(Request.QueryString["BannerID"].ToString());
                 ObjBannerData.BannerType = DdBannerType.SelectedValue;
                 ObjBannerData.BannerTitle = txtBlogTitle.Text;
 

@@ -31,9 +31,9 @@ namespace CyleVio.LordeRex
                 if (Request.QueryString["ID"] != null)
                 {
                     btnSave.Text = "Update";
-                    // The ID must be numeric and fit in a short (up to 32767). Otherwise
-                    // Convert.ToInt16 throws and the page load fails.
-                    ObjBestSellingReportCategory.BestSellingReportCategoryID = Convert.ToInt16(Request.QueryString["ID"]);
+                    // The ID must be numeric. Otherwise
+                    // Convert.ToInt32 throws and the page load fails.
+                    ObjBestSellingReportCategory.BestSellingReportCategoryID = Convert.ToInt32(Request.QueryString["ID"]);
                     SqlReader = ObjBestSellingReportCategory.SelectBestSellingReportCategoryByID();
                     filldata(SqlReader);
                 }
@@ -154,7 +154,7 @@ namespace CyleVio.LordeRex
             {
                 // Uses the ID from the query string, so the update is tied to the record the page
                 // was opened with.
-                ObjBestSellingReportCategory.BestSellingReportCategoryID = Convert.ToInt16(Request.QueryString["ID"]);
+                ObjBestSellingReportCategory.BestSellingReportCategoryID = Convert.ToInt32(Request.QueryString["ID"]);
                 ObjBestSellingReportCategory.BestSellingReportCategoryName = txtBestSellingReportCategory.Text;
                 string strData = System.Text.RegularExpressions.Regex.Replace(txtBestSellingReportCategory.Text, @"[^a-zA-Z0-9_]+", " ").Trim();
                 strData = strData.ToLower();

@@ -32,7 +32,7 @@ namespace CyleVio.LordeRex
                 if (Request.QueryString["ID"] != null)
                 {
                     btnSave.Text = "Update";
-                    ObjBestSellingReportData.BestSellingReportID = Convert.ToInt16(Request.QueryString["ID"]);
+                    ObjBestSellingReportData.BestSellingReportID = Convert.ToInt32(Request.QueryString["ID"]);
                     SqlReader = ObjBestSellingReportData.SelectBestSellingReportDataByBestSellingReportID();
                     filldata(SqlReader);
                     // Edit mode uses a different client check from add mode, because existing
@@ -183,7 +183,7 @@ namespace CyleVio.LordeRex
             string filename5 = "";
             try
             {
-                ObjBestSellingReportData.BestSellingReportCategoryID = Convert.ToInt16(DdBestSellingReportCategory.SelectedValue);
+                ObjBestSellingReportData.BestSellingReportCategoryID = Convert.ToInt32(DdBestSellingReportCategory.SelectedValue);
                 ObjBestSellingReportData.BestSellingReportTitle = txtBestSellingReportTitle.Text;
                 // File names come from the title plus the category ID, so the same title in two
                 // categories gives different names. For example, "Solar Panels" in category 5
@@ -310,8 +310,8 @@ namespace CyleVio.LordeRex
             try
             {
                 // The ID is read again from the query string. ToString throws when it is absent.
-                ObjBestSellingReportData.BestSellingReportID = Convert.ToInt16(Request.QueryString["ID"].ToString());
-                ObjBestSellingReportData.BestSellingReportCategoryID = Convert.ToInt16(DdBestSellingReportCategory.SelectedValue);
+                ObjBestSellingReportData.BestSellingReportID = Convert.ToInt32(Request.QueryString["ID"].ToString());
+                ObjBestSellingReportData.BestSellingReportCategoryID = Convert.ToInt32(DdBestSellingReportCategory.SelectedValue);
                 ObjBestSellingReportData.BestSellingReportTitle = txtBestSellingReportTitle.Text;
                 string strData = System.Text.RegularExpressions.Regex.Replace(txtBestSellingReportTitle.Text + DdBestSellingReportCategory.SelectedValue, @"[^a-zA-Z0-9_]+", " ").Trim();
                 strData = strData.ToLower();

@@ -46,9 +46,9 @@ namespace CyleVio.LordeRex
                 {
                     //To Update
                     btnSave.Text = "Update";
-                    // The ID must fit in a 16-bit integer. Non-numeric text makes Convert throw
+                    // Non-numeric text makes Convert throw
                     // here.
-                    ObjBlogCategory.BlogCategoryID = Convert.ToInt16(Request.QueryString["ID"]);
+                    ObjBlogCategory.BlogCategoryID = Convert.ToInt32(Request.QueryString["ID"]);
                     SqlReader = ObjBlogCategory.SelectBlogCategoryByID();
                     filldata(SqlReader);
                 }
@@ -164,7 +164,7 @@ namespace CyleVio.LordeRex
         {
             try
             {
-                ObjBlogCategory.BlogCategoryID = Convert.ToInt16(Request.QueryString["ID"]);
+                ObjBlogCategory.BlogCategoryID = Convert.ToInt32(Request.QueryString["ID"]);
                 ObjBlogCategory.BlogCategoryName = txtBlogCategory.Text;
                 int result;
 

@@ -47,7 +47,7 @@ namespace CyleVio.LordeRex
                 if (Request.QueryString["ID"] != null)
                 {
                     btnSave.Text = "Update";
-                    ObjBlogData.BlogID = Convert.ToInt16(Request.QueryString["ID"]);
+                    ObjBlogData.BlogID = Convert.ToInt32(Request.QueryString["ID"]);
                     SqlReader = ObjBlogData.SelectBlogDataByBlogID();
                     filldata(SqlReader);
 
@@ -140,7 +140,7 @@ namespace CyleVio.LordeRex
             string Ifile1Name = "";
             try
             {
-                ObjBlogData.BlogCategoryID = Convert.ToInt16(DdBlogCategory.SelectedValue);
+                ObjBlogData.BlogCategoryID = Convert.ToInt32(DdBlogCategory.SelectedValue);
                 ObjBlogData.BlogTitle = txtBlogTitle.Text;
                 int result;
                 // This slug names the image files, not the post URL. The category ID is appended
@@ -217,8 +217,8 @@ namespace CyleVio.LordeRex
             string Ifile1Name;
             try
             {
-                ObjBlogData.BlogID = Convert.ToInt16(Request.QueryString["ID"].ToString());
-                ObjBlogData.BlogCategoryID = Convert.ToInt16(DdBlogCategory.SelectedValue);
+                ObjBlogData.BlogID = Convert.ToInt32(Request.QueryString["ID"].ToString());
+                ObjBlogData.BlogCategoryID = Convert.ToInt32(DdBlogCategory.SelectedValue);
                 ObjBlogData.BlogTitle = txtBlogTitle.Text;
                 int result;
                 string BlogtitleURL = Regex.Replace(txtBlogTitle.Text + DdBlogCategory.SelectedValue, "[^a-zA-Z0-9_]+", " ").Trim();

@@ -31,13 +31,13 @@ namespace CyleVio.LordeRex
                 if (Request.QueryString["ID"] != null)
                 {
                     btnSave.Text = "Update";
-                    ObjCMSData.CMSID = Convert.ToInt16(Request.QueryString["ID"]);
+                    ObjCMSData.CMSID = Convert.ToInt32(Request.QueryString["ID"]);
                     SqlReader = ObjCMSData.SelectCMSDataByCMSID();
                     // CMS record 6 hides the banner panel, and records 6 and 9 hide the
                     // description panel; these IDs are fixed in code.
-                    if (Convert.ToInt16(Request.QueryString["ID"]) == 6) PnlBanner.Visible = false;
+                    if (Convert.ToInt32(Request.QueryString["ID"]) == 6) PnlBanner.Visible = false;
                     else PnlBanner.Visible = true;
-                    if (Convert.ToInt16(Request.QueryString["ID"]) == 6 || Convert.ToInt16(Request.QueryString["ID"]) == 9) pnlDescription.Visible = false;
+                    if (Convert.ToInt32(Request.QueryString["ID"]) == 6 || Convert.ToInt32(Request.QueryString["ID"]) == 9) pnlDescription.Visible = false;
                     else pnlDescription.Visible = true;
 
                     filldata(SqlReader);
@@ -209,8 +209,6 @@ namespace CyleVio.LordeRex
             string ImageName1 = "";
             try
             {
-                // The ID is parsed as Int32 here but as Int16 in Page_Load, so IDs above 32767
-                // already fail when the page loads.
                 ObjCMSData.CMSID = Convert.ToInt32(Request.QueryString["ID"].ToString());
 
                 ObjCMSData.CMSTitle = txtCMSTitle.Text;

@@ -64,10 +64,10 @@ namespace CyleVio.LordeRex
         private void BindDdState()
         {
             StateData obj = new StateData();
-            if (Convert.ToInt16(DdCountry.SelectedValue) == 0)
+            if (Convert.ToInt32(DdCountry.SelectedValue) == 0)
                 obj.CountryID = 0;
             else
-                obj.CountryID = Convert.ToInt16(DdCountry.SelectedValue);
+                obj.CountryID = Convert.ToInt32(DdCountry.SelectedValue);
 
             obj.BindDdState(DdState, "StateName", "StateID");
             DdState.Items.Insert(0, new ListItem("Select State", "0"));
@@ -115,8 +115,8 @@ namespace CyleVio.LordeRex
             int result;
             try
             {
-                ObjCity.CountryID = Convert.ToInt16(DdCountry.SelectedValue);
-                ObjCity.StateID = Convert.ToInt16(DdState.SelectedValue);
+                ObjCity.CountryID = Convert.ToInt32(DdCountry.SelectedValue);
+                ObjCity.StateID = Convert.ToInt32(DdState.SelectedValue);
                 ObjCity.CityName = txtCity.Text;
                 // Builds the city alias from the name. Example: "St. John's" becomes "st-john-s".
                 string cityURL = Regex.Replace(txtCity.Text, "[^a-zA-Z0-9_]+", " ").Trim();
@@ -162,8 +162,8 @@ namespace CyleVio.LordeRex
             try
             {
                 ObjCity.CityID =Convert.ToInt32( Request.QueryString["CityID"]);
-                ObjCity.CountryID = Convert.ToInt16(DdCountry.SelectedValue);
-                ObjCity.StateID = Convert.ToInt16(DdState.SelectedValue);
+                ObjCity.CountryID = Convert.ToInt32(DdCountry.SelectedValue);
+                ObjCity.StateID = Convert.ToInt32(DdState.SelectedValue);
                 ObjCity.CityName = txtCity.Text;
                 int result;
                 string cityURL = Regex.Replace(txtCity.Text, "[^a-zA-Z0-9_]+", " ").Trim();

@@ -40,9 +40,9 @@ namespace CyleVio.LordeRex
                 if (Request.QueryString["ID"] != null)
                 {
                     btnSave.Text = "Update";
-                    // Convert.ToInt16 throws on a non-numeric ID or one above 32767; this runs
+                    // Convert.ToInt32 throws on a non-numeric ID; this runs
                     // outside any try block.
-                    ObjClientLogo.ClientLogoID = Convert.ToInt16(Request.QueryString["ID"]);
+                    ObjClientLogo.ClientLogoID = Convert.ToInt32(Request.QueryString["ID"]);
                     SqlReader = ObjClientLogo.SelectClientLogoByID();
                     filldata(SqlReader);
                     btnSave.Attributes.Add("OnClick", "return pagecheck1();");
@@ -155,7 +155,7 @@ namespace CyleVio.LordeRex
             string ImageName = "";
             try
             {
-                ObjClientLogo.ClientLogoID = Convert.ToInt16(Request.QueryString["ID"]);
+                ObjClientLogo.ClientLogoID = Convert.ToInt32(Request.QueryString["ID"]);
                 ObjClientLogo.ClientLogoName = txtClientLogo.Text;
                 int ret;
                 string strTitle = Regex.Replace(txtClientLogo.Text, "[^a-zA-Z0-9_]+", " ").Trim();

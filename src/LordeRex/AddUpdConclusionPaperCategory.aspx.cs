@@ -32,7 +32,7 @@ namespace CyleVio.LordeRex
                 if (Request.QueryString["ID"] != null)
                 {
                     btnSave.Text = "Update";
-                    ObjConclusionPaperCategory.ConclusionPaperCategoryID = Convert.ToInt16(Request.QueryString["ID"]);
+                    ObjConclusionPaperCategory.ConclusionPaperCategoryID = Convert.ToInt32(Request.QueryString["ID"]);
                     SqlReader = ObjConclusionPaperCategory.SelectConclusionPaperCategoryByID();
                     filldata(SqlReader);
                 }
@@ -120,7 +120,7 @@ namespace CyleVio.LordeRex
         {
             try
             {
-                ObjConclusionPaperCategory.ConclusionPaperCategoryID = Convert.ToInt16(Request.QueryString["ID"]);
+                ObjConclusionPaperCategory.ConclusionPaperCategoryID = Convert.ToInt32(Request.QueryString["ID"]);
                 ObjConclusionPaperCategory.ConclusionPaperCategoryName = txtConclusionPaperCategory.Text;
                 int ret;
                 string strTitle = Regex.Replace(txtConclusionPaperCategory.Text, "[^a-zA-Z0-9_]+", " ").Trim();

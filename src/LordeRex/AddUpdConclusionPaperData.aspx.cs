@@ -81,9 +81,9 @@ namespace CyleVio.LordeRex
                 if (Request.QueryString["ID"] != null)
                 {
                     btnSave.Text = "Update";
-                    // Convert.ToInt16 limits IDs to 32767, and a non-numeric ID throws here. The
+                    // A non-numeric ID throws here. The
                     // reader gets at most the one row for that ID.
-                    ObjConclusionPaperData.ConclusionPaperID = Convert.ToInt16(Request.QueryString["ID"]); //ConclusionPaperID
+                    ObjConclusionPaperData.ConclusionPaperID = Convert.ToInt32(Request.QueryString["ID"]); //ConclusionPaperID
                     SqlReader = ObjConclusionPaperData.SelectConclusionPaperDataByConclusionPaperID();     //ConclusionPaperID
                     filldata(SqlReader);
                     // Edit mode uses a different client check from create mode, which lets an edit
@@ -203,7 +203,7 @@ namespace CyleVio.LordeRex
             string imagepath2 = "";
             try
             {
-                ObjConclusionPaperData.ConclusionPaperCategoryID = Convert.ToInt16(DdConclusionPaperCategory.SelectedValue);
+                ObjConclusionPaperData.ConclusionPaperCategoryID = Convert.ToInt32(DdConclusionPaperCategory.SelectedValue);
                 ObjConclusionPaperData.ConclusionPaperTitle = txtConclusionPaperTitle.Text;
                 int code;
                 // For example, title "Data Flow" in category 5 gives "data-flow5". The thumbnail
@@ -285,8 +285,8 @@ namespace CyleVio.LordeRex
             {
                 // The ID comes from the query string again on postback, so the edited record is
                 // the one in the address.
-                ObjConclusionPaperData.ConclusionPaperID = Convert.ToInt16(Request.QueryString["ID"].ToString());
-                ObjConclusionPaperData.ConclusionPaperCategoryID = Convert.ToInt16(DdConclusionPaperCategory.SelectedValue);
+                ObjConclusionPaperData.ConclusionPaperID = Convert.ToInt32(Request.QueryString["ID"].ToString());
+                ObjConclusionPaperData.ConclusionPaperCategoryID = Convert.ToInt32(DdConclusionPaperCategory.SelectedValue);
                 ObjConclusionPaperData.ConclusionPaperTitle = txtConclusionPaperTitle.Text;
 
                 string urlimg = Regex.Replace(txtConclusionPaperTitle.Text+ DdConclusionPaperCategory.SelectedValue, "[^a-zA-Z0-9_]+", " ").Trim();

@@ -54,7 +54,7 @@ namespace CyleVio.LordeRex
                 if (Request.QueryString["ID"] != null)
                 {
                     btnSave.Text = "Update";
-                    ObjConferenceCategory.ConferenceCategoryID = Convert.ToInt16(Request.QueryString["ID"]);  
+                    ObjConferenceCategory.ConferenceCategoryID = Convert.ToInt32(Request.QueryString["ID"]);  
                     SqlReader =ObjConferenceCategory.SelectConferenceCategoryByID(); 
                     filldata(SqlReader);
                 }
@@ -153,7 +153,7 @@ namespace CyleVio.LordeRex
         {
             try
             {               
-                ObjConferenceCategory.ConferenceCategoryID = Convert.ToInt16(Request.QueryString["ID"]);   
+                ObjConferenceCategory.ConferenceCategoryID = Convert.ToInt32(Request.QueryString["ID"]);   
                 ObjConferenceCategory.ConferenceCategoryName = txtConferenceCategory.Text;  
                 
                 int cnt;

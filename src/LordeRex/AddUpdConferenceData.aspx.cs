@@ -55,9 +55,8 @@ namespace CyleVio.LordeRex
                 {
 
                     btnSave.Text = "Update";
-                    // Convert.ToInt16 throws for a non-numeric ID and for any ID above 32767, so
-                    // only IDs in the Int16 range can be edited here.
-                    ObjConferenceData.ConferenceID = (int)Convert.ToInt16(Request.QueryString["ID"]);
+                    // Convert.ToInt32 throws for a non-numeric ID.
+                    ObjConferenceData.ConferenceID = (int)Convert.ToInt32(Request.QueryString["ID"]);
                     SqlReader = ObjConferenceData.SelectConferenceDataByConferenceID();
                     filldata(SqlReader);
                     // The button text also chooses the path in btnSave_Click. "Update" sends the
@@ -185,7 +184,7 @@ namespace CyleVio.LordeRex
             try
             {
                 // If the placeholder is still selected, this reads "0" as the category.
-                ObjConferenceData.ConferenceCategoryID = (int)Convert.ToInt16(DdConferenceCategory.SelectedValue);
+                ObjConferenceData.ConferenceCategoryID = (int)Convert.ToInt32(DdConferenceCategory.SelectedValue);
                 ObjConferenceData.ConferenceTitle = txtConferenceTitle.Text;
                 // The file base name adds the category ID to the title with no separator, so the
                 // same title in another category gets different file names. For example, "Expo
@@ -293,8 +292,8 @@ namespace CyleVio.LordeRex
             {
                 // The ID is read again from the query string because the object from Page_Load
                 // does not survive the postback.
-                ObjConferenceData.ConferenceID = (int)Convert.ToInt16(Request.QueryString["ID"].ToString());
-                ObjConferenceData.ConferenceCategoryID = (int)Convert.ToInt16(DdConferenceCategory.SelectedValue);
+                ObjConferenceData.ConferenceID = (int)Convert.ToInt32(Request.QueryString["ID"].ToString());
+                ObjConferenceData.ConferenceCategoryID = (int)Convert.ToInt32(DdConferenceCategory.SelectedValue);
                 ObjConferenceData.ConferenceTitle = txtConferenceTitle.Text;
 
                 string aliasTxt = Regex.Replace(txtConferenceTitle.Text + DdConferenceCategory.SelectedValue, @"[^a-zA-Z0-9_]+", " ").Trim();

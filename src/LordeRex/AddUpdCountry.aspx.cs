@@ -44,8 +44,8 @@ namespace CyleVio.LordeRex
                 {
                     lblHeader.Text = "Update Country";
                     btnSave.Text = "Update";
-                    // Convert.ToInt16 throws for a non-numeric CountryID or one above 32767.
-                    ObjCountryData.CountryID = (int)Convert.ToInt16(Request.QueryString["CountryID"]);
+                    // Convert.ToInt32 throws for a non-numeric CountryID.
+                    ObjCountryData.CountryID = (int)Convert.ToInt32(Request.QueryString["CountryID"]);
                     SqlReader = ObjCountryData.SelectCountryByCountryID();
                     filldata(SqlReader);
                 }
@@ -156,7 +156,7 @@ namespace CyleVio.LordeRex
             {
                 // The ID is read again from the query string because this object does not carry
                 // over from the first load.
-                ObjCountryData.CountryID = (int)Convert.ToInt16(Request.QueryString["CountryID"]);
+                ObjCountryData.CountryID = (int)Convert.ToInt32(Request.QueryString["CountryID"]);
                 ObjCountryData.CountryName = txtCountry.Text;
 
 

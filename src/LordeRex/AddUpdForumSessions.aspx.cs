@@ -35,9 +35,9 @@ namespace CyleVio.LordeRex
                 if (Request.QueryString["ForumSessionsID"] != null)
                 {
                     btnSave.Text = "Update";
-                    // Convert.ToInt16 throws on a non-numeric id or one above 32767. Page_Load has
+                    // Convert.ToInt32 throws on a non-numeric id. Page_Load has
                     // no handler, so the error is not caught here.
-                    ForumSessions.ForumSessionsID = Convert.ToInt16(Request.QueryString["ForumSessionsID"]);
+                    ForumSessions.ForumSessionsID = Convert.ToInt32(Request.QueryString["ForumSessionsID"]);
                     SqlReader = ForumSessions.SelectForumSessionsDataByID();
                     filldata(SqlReader);
                     // Edit mode wires pagecheck1 and add mode wires pagecheck, so the two client
@@ -258,7 +258,7 @@ namespace CyleVio.LordeRex
             {
                 // The id comes from the query string again, not from the loaded record, so the
                 // page URL decides which row is overwritten.
-                ForumSessions.ForumSessionsID = Convert.ToInt16(Request.QueryString["ForumSessionsID"].ToString());
+                ForumSessions.ForumSessionsID = Convert.ToInt32(Request.QueryString["ForumSessionsID"].ToString());
                 ForumSessions.ForumSessionsType = DdForumSessionss.SelectedValue.ToString();
                 ForumSessions.ForumSessionsTitle = txtForumSessionsTitle.Text.Trim();
 

@@ -25,7 +25,7 @@ namespace CyleVio.LordeRex
                 if (Request.QueryString["ID"] != null)
                 {
                     btnSave.Text = "Update";
-                    ObjGallery.GalleryID = Convert.ToInt16(Request.QueryString["ID"]);
+                    ObjGallery.GalleryID = Convert.ToInt32(Request.QueryString["ID"]);
                     SqlReader = ObjGallery.SelectGalleryByID();
                     filldata(SqlReader);
                     btnSave.Attributes.Add("OnClick", "return pagecheck1();");
@@ -84,7 +84,7 @@ namespace CyleVio.LordeRex
             string strImage = "";
             try
             {
-                ObjGallery.GalleryCategoryID = Convert.ToInt16(DdGalleryCategory.SelectedValue);
+                ObjGallery.GalleryCategoryID = Convert.ToInt32(DdGalleryCategory.SelectedValue);
                 ObjGallery.GalleryName = txtGallery.Text;
                 string strGalleryNameURL;
                 strGalleryNameURL = System.Text.RegularExpressions.Regex.Replace(txtGallery.Text, "[^a-zA-Z0-9_]+", " ").Trim();
@@ -137,8 +137,8 @@ namespace CyleVio.LordeRex
             string strImage = "";
             try
             {
-                ObjGallery.GalleryID = Convert.ToInt16(Request.QueryString["ID"]);
-                ObjGallery.GalleryCategoryID = Convert.ToInt16(DdGalleryCategory.SelectedValue);
+                ObjGallery.GalleryID = Convert.ToInt32(Request.QueryString["ID"]);
+                ObjGallery.GalleryCategoryID = Convert.ToInt32(DdGalleryCategory.SelectedValue);
                 ObjGallery.GalleryName = txtGallery.Text;
                 string strGalleryNameURL;
                 strGalleryNameURL = System.Text.RegularExpressions.Regex.Replace(txtGallery.Text, "[^a-zA-Z0-9_]+", " ").Trim();

@@ -43,9 +43,9 @@ namespace CyleVio.LordeRex
                 if (Request.QueryString["ID"] != null)
                 {
                     btnSave.Text = "Update";
-                    // Convert.ToInt16 throws for an ID above 32767 or non-numeric text, and a
+                    // Convert.ToInt32 throws for non-numeric text, and a
                     // missing ID is handled by the else branch instead.
-                    ObjGalleryCategory.GalleryCategoryID = (int)Convert.ToInt16(Request.QueryString["ID"]);
+                    ObjGalleryCategory.GalleryCategoryID = (int)Convert.ToInt32(Request.QueryString["ID"]);
                     SqlReader = ObjGalleryCategory.SelectGalleryCategoryByID();
                     filldata(SqlReader);
                     btnSave.Attributes.Add("OnClick", "return pagecheck1();");
@@ -175,7 +175,7 @@ namespace CyleVio.LordeRex
             string fileName = "";
             try
             {
-                ObjGalleryCategory.GalleryCategoryID = (int)Convert.ToInt16(Request.QueryString["ID"]);
+                ObjGalleryCategory.GalleryCategoryID = (int)Convert.ToInt32(Request.QueryString["ID"]);
                 ObjGalleryCategory.GalleryCategoryName = txtGalleryCategory.Text;
                 int Res;
 

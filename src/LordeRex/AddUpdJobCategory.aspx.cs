@@ -36,7 +36,7 @@ namespace CyleVio.LordeRex
                 if (Request.QueryString["JobCategoryID"] != null)
                 {
                     btnSave.Text = "Update";
-                    ObjJobCategory.JobCategoryID = (int)Convert.ToInt16(Request.QueryString["JobCategoryID"]);
+                    ObjJobCategory.JobCategoryID = (int)Convert.ToInt32(Request.QueryString["JobCategoryID"]);
                     SqlReader = ObjJobCategory.GetJobCategoryData();
                     filldata(SqlReader);
                 }
@@ -133,7 +133,7 @@ namespace CyleVio.LordeRex
         {
             try
             {
-                ObjJobCategory.JobCategoryID = (int)Convert.ToInt16(Request.QueryString["JobCategoryID"]);
+                ObjJobCategory.JobCategoryID = (int)Convert.ToInt32(Request.QueryString["JobCategoryID"]);
                 ObjJobCategory.JobCategoryName = txtJobPositions.Text;
                 ObjJobCategory.JobLocation = txtJObLocation.Text;
                 ObjJobCategory.JobExperience = txtExperience.Text;

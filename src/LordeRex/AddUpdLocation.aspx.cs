@@ -69,9 +69,7 @@ namespace CyleVio.LordeRex
         private void BindDdState()
         {
             Component.StateData objState = new Component.StateData();
-            // Country ID goes through Int16, so an ID above 32767 would throw while the state list
-            // is being bound.
-            objState.CountryID = (int)Convert.ToInt16(DdCountry.SelectedValue);
+            objState.CountryID = (int)Convert.ToInt32(DdCountry.SelectedValue);
             objState.BindDdState(DdState, "StateName", "StateID");
             DdState.Items.Insert(0, new ListItem("Select State", "0"));
             objState = null;
@@ -97,15 +95,15 @@ namespace CyleVio.LordeRex
 
             // A placeholder value of 0 passes through unchanged, so the city query receives 0 for
             // any level the user has not chosen.
-            if (Convert.ToInt16(DdCountry.SelectedValue) == 0)
+            if (Convert.ToInt32(DdCountry.SelectedValue) == 0)
                 objCity.CountryID = 0;
             else
-                objCity.CountryID = (int)Convert.ToInt16(DdCountry.SelectedValue);
+                objCity.CountryID = (int)Convert.ToInt32(DdCountry.SelectedValue);
 
-            if (Convert.ToInt16(DdState.SelectedValue) == 0)
+            if (Convert.ToInt32(DdState.SelectedValue) == 0)
                 objCity.StateID = 0;
             else
-                objCity.StateID = (int)Convert.ToInt16(DdState.SelectedValue);
+                objCity.StateID = (int)Convert.ToInt32(DdState.SelectedValue);
 
             objCity.BindDdCity(DdCity, "CityName", "CityID");
             DdCity.Items.Insert(0, new ListItem("Select City", "0"));

@@ -39,7 +39,7 @@ namespace CyleVio.LordeRex
                 if (Request.QueryString["ID"] != null)
                 {
                     btnSave.Text = "Update";
-                    ObjPodcast.PodcastID = Convert.ToInt16(Request.QueryString["ID"]);
+                    ObjPodcast.PodcastID = Convert.ToInt32(Request.QueryString["ID"]);
                     SqlReader = ObjPodcast.SelectPodcastByID();
                     filldata(SqlReader);
                     btnSave.Attributes.Add("OnClick", "return pagecheck1();");
@@ -187,8 +187,6 @@ namespace CyleVio.LordeRex
             string FileName = "";
             try
             {
-                // This id is Int32, while Page_Load loads it with Int16. Ids above 32767 therefore
-                // fail on load but not here.
                 ObjPodcast.PodcastID = Convert.ToInt32(Request.QueryString["ID"]);
                 ObjPodcast.PodcastName = txtPodcast.Text;
                 ObjPodcast.PodcastPunchLine = txtPodcastPunchLine.Text;

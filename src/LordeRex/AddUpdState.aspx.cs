@@ -40,9 +40,9 @@ namespace CyleVio.LordeRex
                 {
                     lblHeader.Text = "Update State";
                     btnSave.Text = "Update";
-                    // Convert.ToInt16 accepts only whole numbers up to 32767. A non-numeric or
-                    // larger StateID throws here, outside any try block.
-                    ObjStateData.StateID = Convert.ToInt16(Request.QueryString["StateID"]);
+                    // Convert.ToInt32 accepts only whole numbers. A non-numeric
+                    // StateID throws here, outside any try block.
+                    ObjStateData.StateID = Convert.ToInt32(Request.QueryString["StateID"]);
                     SqlReader = ObjStateData.SelectStateByStateID();
                     filldata(SqlReader);
                 }
@@ -128,7 +128,7 @@ namespace CyleVio.LordeRex
             {
                 // The id comes from the query string again on postback, so the page URL must still
                 // carry StateID.
-                ObjStateData.StateID = Convert.ToInt16(Request.QueryString["StateID"]);
+                ObjStateData.StateID = Convert.ToInt32(Request.QueryString["StateID"]);
                 ObjStateData.StateName = txtState.Text;
                 ObjStateData.CountryID = Convert.ToInt32(DdCountry.SelectedValue);
                 int retValue;

@@ -84,10 +84,10 @@ namespace CyleVio.LordeRex
             CityData ObjCityData= new CityData();
             ObjCityData.CountryID = 1;
             // "0" is the placeholder value, so no state selected binds with StateID 0.
-            if (Convert.ToInt16(DdState.SelectedValue) == 0)
+            if (Convert.ToInt32(DdState.SelectedValue) == 0)
                 ObjCityData.StateID = 0;
             else
-                ObjCityData.StateID = Convert.ToInt16(DdState.SelectedValue);
+                ObjCityData.StateID = Convert.ToInt32(DdState.SelectedValue);
             ObjCityData.BindDdCity(DdCity, "CityName", "CityID");
             DdCity.Items.Insert(0, new ListItem("Select City", "0"));
             ObjCityData = null;
@@ -104,14 +104,14 @@ namespace CyleVio.LordeRex
         {
             Location ObjLocationData= new Location();
             ObjLocationData.CountryID = 1;
-            if (Convert.ToInt16(DdState.SelectedValue) == 0)
+            if (Convert.ToInt32(DdState.SelectedValue) == 0)
                 ObjLocationData.StateID = 0;
             else
-                ObjLocationData.StateID = Convert.ToInt16(DdState.SelectedValue);
-            if (Convert.ToInt16(DdCity.SelectedValue) == 0)
+                ObjLocationData.StateID = Convert.ToInt32(DdState.SelectedValue);
+            if (Convert.ToInt32(DdCity.SelectedValue) == 0)
                 ObjLocationData.CityID = 0;
             else
-                ObjLocationData.CityID = Convert.ToInt16(DdCity.SelectedValue);
+                ObjLocationData.CityID = Convert.ToInt32(DdCity.SelectedValue);
             ObjLocationData.BindDdLocation(DdLocation, "LocationName", "LocationID");
             DdLocation.Items.Insert(0, new ListItem("Select Location", "0"));
             ObjLocationData = null;
@@ -170,9 +170,9 @@ namespace CyleVio.LordeRex
 
                 objStoreLocatorData.StateID = Convert.ToInt32(DdState.SelectedValue);
                 objStoreLocatorData.CityID = Convert.ToInt32(DdCity.SelectedValue);
-                // LocationID and DisplayOrder go through Int16, so values above 32767 or
+                // DisplayOrder goes through Int16, so values above 32767 or
                 // non-numeric text throw, and the catch below handles them.
-                objStoreLocatorData.LocationID = Convert.ToInt16(DdLocation.SelectedValue);
+                objStoreLocatorData.LocationID = Convert.ToInt32(DdLocation.SelectedValue);
 
                 if (chkStatus.Checked)
                     objStoreLocatorData.ActiveStatus = 1;
@@ -223,7 +223,7 @@ namespace CyleVio.LordeRex
                 objStoreLocatorData.MapLink = txtMapLink.Text;
                 objStoreLocatorData.StateID = Convert.ToInt32(DdState.SelectedValue);
                 objStoreLocatorData.CityID = Convert.ToInt32(DdCity.SelectedValue);
-                objStoreLocatorData.LocationID = Convert.ToInt16(DdLocation.SelectedValue);
+                objStoreLocatorData.LocationID = Convert.ToInt32(DdLocation.SelectedValue);
                 if (chkStatus.Checked)
                     objStoreLocatorData.ActiveStatus = 1;
                 else

@@ -33,9 +33,9 @@ namespace CyleVio.LordeRex
                 {
                     
                     btnSave.Text = "Update";
-                    // The id is parsed as Int16, so an id outside the Int16 range or non-numeric
+                    // A non-numeric id
                     // throws before the form loads.
-                    ObjTeam.TeamID = Convert.ToInt16(Request.QueryString["ID"]);
+                    ObjTeam.TeamID = Convert.ToInt32(Request.QueryString["ID"]);
                     SqlReader = ObjTeam.SelectTeamByID();
                     filldata(SqlReader);
                     btnSave.Attributes.Add("OnClick", "return pagecheck1();");
@@ -153,7 +153,7 @@ namespace CyleVio.LordeRex
             string CImg = "";
             try
             {
-                ObjTeam.TeamID = Convert.ToInt16(Request.QueryString["ID"]);
+                ObjTeam.TeamID = Convert.ToInt32(Request.QueryString["ID"]);
                 ObjTeam.TeamName = txtTeam.Text;
                 string tempSAN = Regex.Replace(txtTeam.Text, @"[^a-zA-Z0-9_]+", " ").Trim();
                 tempSAN = tempSAN.ToLower();

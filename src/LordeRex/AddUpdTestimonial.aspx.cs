@@ -44,9 +44,9 @@ namespace CyleVio.LordeRex
                 {
                     //Edit Data
                     btnSave.Text = "Update";
-                    // Convert.ToInt16 throws on a non-numeric ID or one above 32767; the page has
+                    // Convert.ToInt32 throws on a non-numeric ID; the page has
                     // no handler around this call.
-                    ObjTestimonial.TestimonialID = Convert.ToInt16(Request.QueryString["ID"]);
+                    ObjTestimonial.TestimonialID = Convert.ToInt32(Request.QueryString["ID"]);
                     SqlReader = ObjTestimonial.SelectTestimonialByID();
                     filldata(SqlReader);
                     // Edit mode uses a different client check from add mode, so the two forms can
@@ -209,7 +209,7 @@ namespace CyleVio.LordeRex
             string CatNM = "";
             try
             {
-                ObjTestimonial.TestimonialID = Convert.ToInt16(Request.QueryString["ID"]);
+                ObjTestimonial.TestimonialID = Convert.ToInt32(Request.QueryString["ID"]);
                 ObjTestimonial.TestimonialName = txtTestimonial.Text;
 
                 int res;

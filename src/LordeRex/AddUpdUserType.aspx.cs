@@ -34,8 +34,8 @@ namespace CyleVio.LordeRex
                 {
                     //Edit Data
                     btnSave.Text = "Update";
-                    // Convert.ToInt16 throws on a non-numeric ID or one above 32767.
-                    ObjUserType.UserTypeID = Convert.ToInt16(Request.QueryString["ID"]);
+                    // Convert.ToInt32 throws on a non-numeric ID.
+                    ObjUserType.UserTypeID = Convert.ToInt32(Request.QueryString["ID"]);
                     SqlReader = ObjUserType.SelectUserTypeByID();
                     filldata(SqlReader);
                 }
@@ -122,7 +122,7 @@ namespace CyleVio.LordeRex
         {
             try
             {
-                ObjUserType.UserTypeID = Convert.ToInt16(Request.QueryString["ID"]);
+                ObjUserType.UserTypeID = Convert.ToInt32(Request.QueryString["ID"]);
                 ObjUserType.UserTypeName = txtUserType.Text;
 
                 int res;

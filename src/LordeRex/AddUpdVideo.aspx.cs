@@ -41,9 +41,7 @@ namespace CyleVio.LordeRex
                 {
                     //Edit Data
                     btnSave.Text = "Update";
-                    // The ID is parsed as Int16 here but as Int32 when saving and relinking user
-                    // types.
-                    ObjVideo.VideoID = Convert.ToInt16(Request.QueryString["ID"]);
+                    ObjVideo.VideoID = Convert.ToInt32(Request.QueryString["ID"]);
                     SqlReader = ObjVideo.SelectVideoByID();
                     filldata(SqlReader);
                 }

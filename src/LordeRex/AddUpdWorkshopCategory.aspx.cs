@@ -34,8 +34,8 @@ namespace CyleVio.LordeRex
                 {
                     //Edit Data
                     btnSave.Text = "Update";
-                    // Convert.ToInt16 throws on a non-numeric ID or one above 32767.
-                    ObjWorkshopCategory.WorkshopCategoryID = Convert.ToInt16(Request.QueryString["ID"]);
+                    // Convert.ToInt32 throws on a non-numeric ID.
+                    ObjWorkshopCategory.WorkshopCategoryID = Convert.ToInt32(Request.QueryString["ID"]);
                     SqlReader = ObjWorkshopCategory.SelectWorkshopCategoryByID();
                     filldata(SqlReader);
                 }
@@ -133,7 +133,7 @@ namespace CyleVio.LordeRex
         {
             try
             {
-                ObjWorkshopCategory.WorkshopCategoryID = Convert.ToInt16(Request.QueryString["ID"]);
+                ObjWorkshopCategory.WorkshopCategoryID = Convert.ToInt32(Request.QueryString["ID"]);
                 ObjWorkshopCategory.WorkshopCategoryName = txtWorkshopCategory.Text;
 
                 int res;

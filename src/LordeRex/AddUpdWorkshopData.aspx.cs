@@ -48,9 +48,9 @@ namespace CyleVio.LordeRex
                 if (Request.QueryString["ID"] != null)
                 {
                     btnSave.Text = "Update";
-                    // The ID must parse as a 16-bit integer (-32768 to 32767), or Convert.ToInt16
+                    // The ID must parse as an integer, or Convert.ToInt32
                     // throws.
-                    ObjWorkshopData.WorkshopID = Convert.ToInt16(Request.QueryString["ID"]);
+                    ObjWorkshopData.WorkshopID = Convert.ToInt32(Request.QueryString["ID"]);
                     SqlReader = ObjWorkshopData.SelectWorkshopDataByWorkshopID();
                     filldata(SqlReader);
                     btnSave.Attributes.Add("OnClick", "return pagecheck1();");
@@ -176,7 +176,7 @@ namespace CyleVio.LordeRex
 
             try
             {
-                ObjWorkshopData.WorkshopCategoryID = Convert.ToInt16(DdWorkshopCategory.SelectedValue);
+                ObjWorkshopData.WorkshopCategoryID = Convert.ToInt32(DdWorkshopCategory.SelectedValue);
                 ObjWorkshopData.WorkshopTitle = txtWorkshopTitle.Text;
                 int Status;
                 // Base name for all stored files, made of the title and category ID with no
@@ -294,8 +294,8 @@ namespace CyleVio.LordeRex
 
             try
             {
-                ObjWorkshopData.WorkshopID = Convert.ToInt16(Request.QueryString["ID"].ToString());
-                ObjWorkshopData.WorkshopCategoryID = Convert.ToInt16(DdWorkshopCategory.SelectedValue);
+                ObjWorkshopData.WorkshopID = Convert.ToInt32(Request.QueryString["ID"].ToString());
+                ObjWorkshopData.WorkshopCategoryID = Convert.ToInt32(DdWorkshopCategory.SelectedValue);
                 ObjWorkshopData.WorkshopTitle = txtWorkshopTitle.Text;
                 string strName = Regex.Replace(txtWorkshopTitle.Text + DdWorkshopCategory.SelectedValue, "[^a-zA-Z0-9_]+", " ").Trim();
                 strName = strName.ToLower();

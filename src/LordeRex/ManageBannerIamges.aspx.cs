@@ -99,7 +99,7 @@ namespace CyleVio.LordeRex
             }
             else if (e.CommandName == "Delete")
             {
-                int ID = Convert.ToInt16(e.CommandArgument);
+                int ID = Convert.ToInt32(e.CommandArgument);
                 DeleteRecord(ID);
             }
         }

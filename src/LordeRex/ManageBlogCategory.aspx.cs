@@ -159,7 +159,7 @@ namespace CyleVio.LordeRex
             }
             if (e.CommandName == "Delete")
             {
-                int ID = Convert.ToInt16(e.CommandArgument);
+                int ID = Convert.ToInt32(e.CommandArgument);
                 DeleteRecord(ID);
             }
         }

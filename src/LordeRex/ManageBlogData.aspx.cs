@@ -119,7 +119,7 @@ namespace CyleVio.LordeRex
             }
             else if (e.CommandName == "Delete")
             {
-                ObjBlogData.BlogID = Convert.ToInt16(e.CommandArgument);
+                ObjBlogData.BlogID = Convert.ToInt32(e.CommandArgument);
                 ObjBlogData.DeletBlogDataByBlogID();
                 lblMsg.Text = "Record Successfully Deleted";
                 BindBlogDataGrid(ViewState["sortExp"].ToString(), ViewState["sortOrder"].ToString());

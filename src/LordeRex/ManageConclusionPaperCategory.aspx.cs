@@ -142,7 +142,7 @@ namespace CyleVio.LordeRex
             }
             else if (e.CommandName == "Delete")
             {
-                int _Id = Convert.ToInt16(e.CommandArgument);
+                int _Id = Convert.ToInt32(e.CommandArgument);
                 DeleteRecord(_Id);
             }
         }

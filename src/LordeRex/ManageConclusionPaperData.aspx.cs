@@ -172,7 +172,7 @@ namespace CyleVio.LordeRex
         {
             if (e.CommandName == "Delete")
             {
-                int _Id = Convert.ToInt16(e.CommandArgument);
+                int _Id = Convert.ToInt32(e.CommandArgument);
                 DeleteRecord(_Id);
             }
             if (e.CommandName == "Edit")

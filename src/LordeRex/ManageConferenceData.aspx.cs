@@ -162,7 +162,7 @@ namespace CyleVio.LordeRex
         {
             if (e.CommandName == "Delete")
             {
-                int BillID = Convert.ToInt16(e.CommandArgument);
+                int BillID = Convert.ToInt32(e.CommandArgument);
                 DeleteRecord(BillID);
             }
             if (e.CommandName == "Edit")

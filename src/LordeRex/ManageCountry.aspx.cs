@@ -103,7 +103,7 @@ namespace CyleVio.LordeRex
             }
             else if (e.CommandName == "Delete")
             {
-                int DsportID = Convert.ToInt16(e.CommandArgument);
+                int DsportID = Convert.ToInt32(e.CommandArgument);
                 DeleteRecord(DsportID);
             }
         }

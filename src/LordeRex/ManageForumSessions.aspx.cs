@@ -161,8 +161,7 @@ namespace CyleVio.LordeRex
             }
             else if (e.CommandName == "Delete")
             {
-                // Convert.ToInt16 throws OverflowException for IDs above 32767.
-                int _ForumSessionsID = Convert.ToInt16(e.CommandArgument);
+                int _ForumSessionsID = Convert.ToInt32(e.CommandArgument);
                 DeleteRecord(_ForumSessionsID);
             }
         }

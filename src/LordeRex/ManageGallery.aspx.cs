@@ -203,7 +203,7 @@ namespace CyleVio.LordeRex
             else if (e.CommandName == "Delete")
             {
                 int RecordID;
-                RecordID = Convert.ToInt16(e.CommandArgument);
+                RecordID = Convert.ToInt32(e.CommandArgument);
                 DeleteRecord(RecordID);
             }
         }

@@ -156,8 +156,7 @@ namespace CyleVio.LordeRex
             }
             else if (e.CommandName == "Delete")
             {
-                // Convert.ToInt16 throws OverflowException for IDs above 32767.
-                int _JobCategoryID = Convert.ToInt16(e.CommandArgument);
+                int _JobCategoryID = Convert.ToInt32(e.CommandArgument);
                 DeleteRecord(_JobCategoryID);
             }
         }

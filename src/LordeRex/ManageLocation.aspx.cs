@@ -66,9 +66,8 @@ namespace CyleVio.LordeRex
         private void BindDdState()
         {
             Component.StateData objManageState = new Component.StateData();
-            // "0" is the "Select ..." placeholder value. Convert.ToInt16 requires every value to
-            // fit in a short.
-            objManageState.CountryID = Convert.ToInt16(DdCountry.SelectedValue);
+            // "0" is the "Select ..." placeholder value.
+            objManageState.CountryID = Convert.ToInt32(DdCountry.SelectedValue);
             objManageState.BindDdState(DdState, "StateName", "StateID");
             DdState.Items.Insert(0, new ListItem("Select State", "0"));
             objManageState = null;
@@ -77,7 +76,7 @@ namespace CyleVio.LordeRex
         {
             // This assignment is overwritten, because BindLocationGrid reads StateID again from
             // the dropdown.
-            ObjLocationData.StateID = Convert.ToInt16(DdState.SelectedValue);
+            ObjLocationData.StateID = Convert.ToInt32(DdState.SelectedValue);
             BindDdCity();
             BindLocationGrid("", "");
         }
@@ -87,7 +86,7 @@ namespace CyleVio.LordeRex
         private void BindDdCity()
         {
             Component.CityData objManageState = new Component.CityData();
-            objManageState.StateID = Convert.ToInt16(DdState.SelectedValue);
+            objManageState.StateID = Convert.ToInt32(DdState.SelectedValue);
             objManageState.BindDdCity(DdCity, "CityName", "CityID");
             DdCity.Items.Insert(0, new ListItem("Select City", "0"));
             objManageState = null;
@@ -95,9 +94,9 @@ namespace CyleVio.LordeRex
         protected void DdCity_SelectedIndexChanged(object sender, EventArgs e)
         {
             // BindLocationGrid reads the three filters again from the dropdowns.
-            ObjLocationData.CountryID = Convert.ToInt16(DdCountry.SelectedValue);
-            ObjLocationData.StateID = Convert.ToInt16(DdState.SelectedValue);
-            ObjLocationData.CityID = Convert.ToInt16(DdCity.SelectedValue);
+            ObjLocationData.CountryID = Convert.ToInt32(DdCountry.SelectedValue);
+            ObjLocationData.StateID = Convert.ToInt32(DdState.SelectedValue);
+            ObjLocationData.CityID = Convert.ToInt32(DdCity.SelectedValue);
             BindLocationGrid("", "");
         }
         #endregion
@@ -122,14 +121,14 @@ namespace CyleVio.LordeRex
             ObjLocationData.UpdatedBy = txtSerachData.Text;
             // Both branches give the same result: a placeholder value of 0 means no country
             // filter, and otherwise the selected ID is used.
-            if (Convert.ToInt16(DdCountry.SelectedValue) == 0)
+            if (Convert.ToInt32(DdCountry.SelectedValue) == 0)
                 ObjLocationData.CountryID = 0;
             else
-                ObjLocationData.CountryID = Convert.ToInt16(DdCountry.SelectedValue);
-            if (Convert.ToInt16(DdState.SelectedValue) == 0)
+                ObjLocationData.CountryID = Convert.ToInt32(DdCountry.SelectedValue);
+            if (Convert.ToInt32(DdState.SelectedValue) == 0)
                 ObjLocationData.StateID = 0;
             else
-                ObjLocationData.StateID = Convert.ToInt16(DdState.SelectedValue);
+                ObjLocationData.StateID = Convert.ToInt32(DdState.SelectedValue);
             ObjLocationData.CityID = Convert.ToInt32(DdCity.SelectedValue);
             // SelectAllLocation sets GvLocation.DataSource. The empty branch below does not hide
             // btnAdd.
@@ -209,8 +208,7 @@ namespace CyleVio.LordeRex
             }
             else if (e.CommandName == "Delete")
             {
-                // Convert.ToInt16 throws OverflowException for IDs above 32767.
-                int _LocationID = Convert.ToInt16(e.CommandArgument);
+                int _LocationID = Convert.ToInt32(e.CommandArgument);
                 DeleteRecord(_LocationID);
             }
         }

@@ -200,8 +200,7 @@ namespace CyleVio.LordeRex
             }
             else if (e.CommandName == "Delete")
             {
-                // Convert.ToInt16 limits the ID to the Int16 range before it is widened to int.
-                int Id = Convert.ToInt16(e.CommandArgument);
+                int Id = Convert.ToInt32(e.CommandArgument);
                 DeleteRecord(Id);
             }
 

@@ -178,8 +178,7 @@ namespace CyleVio.LordeRex
             }
             else if (e.CommandName == "Delete")
             {
-                // Convert.ToInt16 limits the ID to the Int16 range.
-                int StateID = Convert.ToInt16(e.CommandArgument);
+                int StateID = Convert.ToInt32(e.CommandArgument);
                 DeleteRecord(StateID);
             }
         }

@@ -135,8 +135,7 @@ namespace CyleVio.LordeRex
         {
             if (e.CommandName == "Delete")
             {
-                // Convert.ToInt16 limits the ID to the Int16 range.
-                int StoreLocatorID = Convert.ToInt16(e.CommandArgument);
+                int StoreLocatorID = Convert.ToInt32(e.CommandArgument);
                 DeleteRecord(StoreLocatorID);
             }
             if (e.CommandName == "Edit")

@@ -182,9 +182,7 @@ public partial class ManageUserType : System.Web.UI.Page
         }
         else if (e.CommandName == "Delete")
         {
-            // Convert.ToInt16 throws for IDs above 32767, so deleting rows with larger IDs fails
-            // here before DeleteRecord runs.
-            int strUserTypeID = Convert.ToInt16(e.CommandArgument);
+            int strUserTypeID = Convert.ToInt32(e.CommandArgument);
             DeleteRecord(strUserTypeID);
         }
     }

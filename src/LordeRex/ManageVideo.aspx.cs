@@ -184,8 +184,7 @@ public partial class ManageVideo : System.Web.UI.Page
         }
         else if (e.CommandName == "Delete")
         {
-            // Convert.ToInt16 throws for video IDs above 32767.
-            int strVideoID = Convert.ToInt16(e.CommandArgument);
+            int strVideoID = Convert.ToInt32(e.CommandArgument);
             DeleteRecord(strVideoID);
         }
     }

@@ -171,8 +171,7 @@ public partial class ManageWorkshopCategory : System.Web.UI.Page
         }
         else if (e.CommandName == "Delete")
         {
-            // Convert.ToInt16 throws for category IDs above 32767.
-            int strWorkshopCategoryID = Convert.ToInt16(e.CommandArgument);
+            int strWorkshopCategoryID = Convert.ToInt32(e.CommandArgument);
             DeleteRecord(strWorkshopCategoryID);
         }
     }

@@ -140,7 +140,7 @@ namespace CyleVio.LordeRex
         {
             if (e.CommandName == "Delete")
             {
-                int WorkshopDataID = Convert.ToInt16(e.CommandArgument);
+                int WorkshopDataID = Convert.ToInt32(e.CommandArgument);
                 DeleteRecord(WorkshopDataID);
             }
             if (e.CommandName == "Edit")
