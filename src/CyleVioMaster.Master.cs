@@ -140,7 +140,7 @@ namespace CyleVio
                 while (SqlReaderForgatePassword.Read())
                 {
                     txtUserEmailIDForLogIN.Text = txtUserPasswordForForgotPassword.Text;
-                    SendMailToForgatePassword(SqlReaderForgatePassword["CustomerName"].ToString(),SqlReaderForgatePassword["CustomerPassword"].ToString());
+                    SendMailToForgatePassword(SqlReaderForgatePassword["CustomerName"].ToString(), ObjCustomerData.ResetCustomerPasswordByCustomerEmailID());
                     CountEmailPasswordChange = 1;
                 }
                 SqlReaderForgatePassword.Dispose();
@@ -233,7 +233,7 @@ namespace CyleVio
             body.Append("<td valign='top' style='font: normal 16px arial; line-height: 19px; color: #51505d; text-align: left; padding-top: 40px; padding-bottom: 24px;'>Hi " + CustomerName + ",</td>");
             body.Append("</tr>");
             body.Append("<tr>");
-            body.Append("<td valign='top' colspan='2' style='font: normal 16px arial; line-height: 19px; color: #51505d; text-align: left; word-wrap: nornal;'>We received a request to reset the password for your DALTAVO account. Your login password is " + CustomerPassword.ToString() + ".</td>");
+            body.Append("<td valign='top' colspan='2' style='font: normal 16px arial; line-height: 19px; color: #51505d; text-align: left; word-wrap: nornal;'>We received a request to reset the password for your DALTAVO account. Your new login password is " + CustomerPassword.ToString() + ".</td>");
             body.Append("</tr>");
             body.Append("</tbody>");
             body.Append("</table>");

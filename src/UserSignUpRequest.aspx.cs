@@ -199,11 +199,6 @@ namespace CyleVio
             bodyContent.Append("<td style='font-family:Verdana, Arial, Helvetica, sans-serif;font-size:13px;'>" + HttpUtility.HtmlEncode(txtCustomerEmailID.Text) + "</td>");
             bodyContent.Append("</tr>");
             bodyContent.Append("<tr style='font-family:Verdana, Arial, Helvetica, sans-serif;font-size:13px;'>");
-            bodyContent.Append("<td style='font-family:Verdana, Arial, Helvetica, sans-serif;font-size:13px;'>Password</td>");
-            bodyContent.Append("<td style='font-family:Verdana, Arial, Helvetica, sans-serif;font-size:13px;'>:</td>");
-            bodyContent.Append("<td style='font-family:Verdana, Arial, Helvetica, sans-serif;font-size:13px;'>" + HttpUtility.HtmlEncode(txtCustomerPassword.Text) + "</td>");
-            bodyContent.Append("</tr>");
-            bodyContent.Append("<tr style='font-family:Verdana, Arial, Helvetica, sans-serif;font-size:13px;'>");
             bodyContent.Append("<td style='font-family:Verdana, Arial, Helvetica, sans-serif;font-size:13px;'>City</td>");
             bodyContent.Append("<td style='font-family:Verdana, Arial, Helvetica, sans-serif;font-size:13px;'>:</td>");
             bodyContent.Append("<td style='font-family:Verdana, Arial, Helvetica, sans-serif;font-size:13px;'>" + HttpUtility.HtmlEncode(txtCustomerCity.Text) + "</td>");

@@ -62,7 +62,8 @@ public class MemberTests
         Assert.Contains("successfully registered", b.Text("ltrMsg") ?? b.Html);
         Assert.DoesNotContain("life partner", b.Html);
         Assert.Single(Mails(email));
-        Assert.Contains(Mails("admin@cylevio.test"), m => m.Contains("Registration Enquiry") && m.Contains(email));
+        var adminMail = Assert.Single(Mails("admin@cylevio.test"), m => m.Contains("Registration Enquiry") && m.Contains(email));
+        Assert.DoesNotContain("Secret1", adminMail); // the member's password is not mailed
         Assert.Equal("/", b.Get("/thank-you").Url.AbsolutePath); // the message shows once
     }
 
@@ -93,17 +94,22 @@ public class MemberTests
     }
 
     [Fact]
-    public void ForgotPasswordMailsTheStoredPassword()
+    public void ForgotPasswordMailsANewPasswordInsteadOfTheStoredOne()
     {
         var (email, mobile) = NewMember();
         SignUp(email, mobile, "Kept#42");
+        Activate(email);
         var b = new Browser().Get("/privacy-policy");
         Assert.Contains("Please fill all fieldset.", b.Click("btnForgotPassword").Html);
         Assert.Contains("couldn't find a DALTAVO account", b.Click("btnForgotPassword", new { txtUserPasswordForForgotPassword = "x" + email }).Html);
         b.Click("btnForgotPassword", new { txtUserPasswordForForgotPassword = email });
         Assert.Contains("Password sent to " + email, b.Html);
         Assert.Equal(email, b.Field("txtUserEmailIDForLogIN"));
-        Assert.Contains(Mails(email), m => m.Contains("account password") && m.Contains("Your login password is Kept#42."));
+        var mail = Assert.Single(Mails(email), m => m.Contains("account password"));
+        Assert.DoesNotContain("Kept#42", mail);
+        var password = Regex.Match(mail, @"Your new login password is (\w+)\.").Groups[1].Value;
+        Assert.Equal("/dashboard", SignIn(email, password).Url.AbsolutePath);
+        Assert.Contains("Invalid password.", SignIn(email, "Kept#42").Html);
     }
 
     [Fact]

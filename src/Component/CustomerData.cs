@@ -1,6 +1,8 @@
 using System;
 using System.Data;
 using System.Data.SqlClient;
+using System.Linq;
+using System.Security.Cryptography;
 using System.Web.UI.WebControls;
 using DataAccessLayer;
 
@@ -53,7 +55,7 @@ namespace Component
                 SqlHelper.Param("@CustomerType", type), SqlHelper.Param("@CustomerRegisterBy", type),
                 SqlHelper.Param("@CustomerName", CustomerName), SqlHelper.Param("@CustomerDesignation", CustomerDesignation),
                 SqlHelper.Param("@CustomerCompany", CustomerCompany), SqlHelper.Param("@CustomerMobileNo", CustomerMobileNo),
-                SqlHelper.Param("@CustomerEmailID", CustomerEmailID), SqlHelper.Param("@CustomerPassword", CustomerPassword),
+                SqlHelper.Param("@CustomerEmailID", CustomerEmailID), SqlHelper.Param("@CustomerPassword", HashPassword(CustomerPassword)),
                 SqlHelper.Param("@CustomerCity", CustomerCity), SqlHelper.Param("@CustomerModeOfCommunication", CustomerModeOfCommunication),
                 SqlHelper.Param("@ActiveStatus", ActiveStatus), SqlHelper.Param("@RegistrationDate", RegistrationDate == DateTime.MinValue ? DateTime.Now : RegistrationDate),
                 SqlHelper.Param("@UpdatedBy", UpdatedBy)));
@@ -89,11 +91,50 @@ namespace Component
                 SqlHelper.Param("@UpdatedOn", DateTime.Now), SqlHelper.Param("@CustomerID", CustomerID));
         }
 
-        /// <summary>Sign-in: the active customer with this e-mail and password.</summary>
+        /// <summary>Sign-in: the active customer with this e-mail and password (checked against the stored hash), or no row.</summary>
         public SqlDataReader SelectCustomerDataByCustomerEmailIDAndCustomerPassword()
         {
-            return SqlHelper.ExecuteReader("SELECT * FROM Customer WHERE CustomerEmailID = @CustomerEmailID AND CustomerPassword = @CustomerPassword AND ActiveStatus = 1",
-                SqlHelper.Param("@CustomerEmailID", CustomerEmailID), SqlHelper.Param("@CustomerPassword", CustomerPassword));
+            object stored = SqlHelper.ExecuteScalar("SELECT CustomerPassword FROM Customer WHERE CustomerEmailID = @CustomerEmailID AND ActiveStatus = 1",
+                SqlHelper.Param("@CustomerEmailID", CustomerEmailID));
+            return SqlHelper.ExecuteReader("SELECT * FROM Customer WHERE CustomerEmailID = @CustomerEmailID AND ActiveStatus = 1 AND @Match = 1",
+                SqlHelper.Param("@CustomerEmailID", CustomerEmailID), SqlHelper.Param("@Match", PasswordMatches(CustomerPassword, stored as string) ? 1 : 0));
+        }
+
+        /// <summary>Forgot password: gives the customer with this e-mail a new random password, stored hashed, and returns it.</summary>
+        public string ResetCustomerPasswordByCustomerEmailID()
+        {
+            const string chars = "ABCDEFGHJKLMNPQRSTUVWXYZ23456789"; // 32 signs, so every byte picks one evenly
+            byte[] random = new byte[12];
+            using (RandomNumberGenerator rng = RandomNumberGenerator.Create()) rng.GetBytes(random);
+            CustomerPassword = new string(random.Select(b => chars[b % chars.Length]).ToArray());
+            SqlHelper.ExecuteNonQuery("UPDATE Customer SET CustomerPassword = @CustomerPassword, UpdatedOn = @UpdatedOn WHERE CustomerEmailID = @CustomerEmailID",
+                SqlHelper.Param("@CustomerPassword", HashPassword(CustomerPassword)), SqlHelper.Param("@UpdatedOn", DateTime.Now),
+                SqlHelper.Param("@CustomerEmailID", CustomerEmailID));
+            return CustomerPassword;
+        }
+
+        /// <summary>A password as stored: "salt:hash" in base64, PBKDF2 (SHA-256) over a random salt of its own.</summary>
+        static string HashPassword(string password)
+        {
+            byte[] salt = new byte[16];
+            using (RandomNumberGenerator rng = RandomNumberGenerator.Create()) rng.GetBytes(salt);
+            return Convert.ToBase64String(salt) + ":" + Convert.ToBase64String(Pbkdf2(password, salt));
+        }
+
+        static byte[] Pbkdf2(string password, byte[] salt)
+        {
+            using (Rfc2898DeriveBytes kdf = new Rfc2898DeriveBytes(password, salt, 10000, HashAlgorithmName.SHA256)) return kdf.GetBytes(32);
+        }
+
+        /// <summary>Whether the password is the one whose "salt:hash" is stored.</summary>
+        static bool PasswordMatches(string password, string stored)
+        {
+            string[] parts = (stored ?? "").Split(':');
+            if (password == null || parts.Length != 2) return false;
+            byte[] hash = Pbkdf2(password, Convert.FromBase64String(parts[0])), expected = Convert.FromBase64String(parts[1]);
+            int diff = hash.Length ^ expected.Length;
+            for (int i = 0; i < hash.Length && i < expected.Length; i++) diff |= hash[i] ^ expected[i];
+            return diff == 0;
         }
 
         /// <summary>The customer's row, to sign a member back in when the payment gateway returns.</summary>
@@ -113,21 +154,21 @@ namespace Component
         public SqlDataReader SelectCustomerByCustomerID()
         {
             return SqlHelper.ExecuteReader(@"SELECT CustomerType, CustomerRegisterBy, GoogleID, FBID, CustomerName, CustomerCompany, CustomerCity, CustomerDesignation,
-                CustomerModeOfCommunication, CustomerEmailID, CustomerMobileNo, CustomerPassword, ActiveStatus FROM Customer WHERE CustomerID = @CustomerID",
+                CustomerModeOfCommunication, CustomerEmailID, CustomerMobileNo, ActiveStatus FROM Customer WHERE CustomerID = @CustomerID",
                 SqlHelper.Param("@CustomerID", CustomerID));
         }
 
-        /// <summary>1 saved, -1 another customer has the e-mail, -2 another has the mobile.</summary>
+        /// <summary>1 saved, -1 another customer has the e-mail, -2 another has the mobile. An empty CustomerPassword keeps the stored one.</summary>
         public int UpdateCustomerDataByCustomerIDAdmin()
         {
             if (Exists("CustomerEmailID = @CustomerEmailID")) return -1;
             if (Exists("CustomerMobileNo = @CustomerMobileNo")) return -2;
             SqlHelper.ExecuteNonQuery(@"UPDATE Customer SET CustomerName = @Name, CustomerCompany = @Company, CustomerCity = @City, CustomerDesignation = @Designation,
-                CustomerModeOfCommunication = @Mode, CustomerMobileNo = @Mobile, CustomerEmailID = @Email, CustomerPassword = @Password,
+                CustomerModeOfCommunication = @Mode, CustomerMobileNo = @Mobile, CustomerEmailID = @Email, CustomerPassword = COALESCE(@Password, CustomerPassword),
                 ActiveStatus = @ActiveStatus, UpdatedBy = @UpdatedBy, UpdatedOn = @UpdatedOn WHERE CustomerID = @CustomerID",
                 SqlHelper.Param("@Name", CustomerName), SqlHelper.Param("@Company", CustomerCompany), SqlHelper.Param("@City", CustomerCity),
                 SqlHelper.Param("@Designation", CustomerDesignation), SqlHelper.Param("@Mode", CustomerModeOfCommunication),
-                SqlHelper.Param("@Mobile", CustomerMobileNo), SqlHelper.Param("@Email", CustomerEmailID), SqlHelper.Param("@Password", CustomerPassword),
+                SqlHelper.Param("@Mobile", CustomerMobileNo), SqlHelper.Param("@Email", CustomerEmailID), SqlHelper.Param("@Password", string.IsNullOrEmpty(CustomerPassword) ? null : HashPassword(CustomerPassword)),
                 SqlHelper.Param("@ActiveStatus", ActiveStatus), SqlHelper.Param("@UpdatedBy", UpdatedBy), SqlHelper.Param("@UpdatedOn", UpdatedOn),
                 SqlHelper.Param("@CustomerID", CustomerID));
             return 1;

@@ -9,6 +9,7 @@
     <script type="text/javascript">
         function pagecheckAddUpdCustomerProfile() {
             var need = ['txtFullName', 'txtEmailID', 'txtMobileNo', 'txtCustomerPassword'];
+            if (document.getElementById('btnSave').value == 'Update') need.pop(); // an empty password keeps the current one
             for (var i = 0; i < need.length; i++)
                 if (document.getElementById(need[i]).value.trim() == '') { alert('Please fill in name, e-mail, mobile and password'); return false; }
             return true;

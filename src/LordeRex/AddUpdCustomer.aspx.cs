@@ -60,7 +60,6 @@ namespace CyleVio.LordeRex
                 txtCustomerModeOfCommunication.Text = SqlReader["CustomerModeOfCommunication"].ToString();
                 txtEmailID.Text = SqlReader["CustomerEmailID"].ToString();
                 txtMobileNo.Text = SqlReader["CustomerMobileNo"].ToString();
-                txtCustomerPassword.Text = SqlReader["CustomerPassword"].ToString();
                 if (Convert.ToInt32(SqlReader["ActiveStatus"]) == 1)
                 {
                     chkStatus.Checked = true;
@@ -105,7 +104,7 @@ namespace CyleVio.LordeRex
                 if (o > 0)
                 {
                     Session["msg"] = "Customer Added Successfully";
-                    Response.Redirect("/LordeRex/cutomer");
+                    Response.Redirect("/LordeRex/cutomer", false);
                 }
                 else if (o == -1 || o == -3)
                 {
@@ -154,7 +153,7 @@ namespace CyleVio.LordeRex
                         SendMailToUser(o.ToString(), txtCustomerPassword.Text);
                     }
                     Session["msg"] = "Customer Updated Successfully";
-                    Response.Redirect("/LordeRex/cutomer");
+                    Response.Redirect("/LordeRex/cutomer", false);
                 }
                 else if (o == -1)
                     lblError.Text = "Dupicate Record. Customer Email already exists!!";
@@ -247,7 +246,7 @@ namespace CyleVio.LordeRex
             sb.Append("</tr>");
             sb.Append("<tr>");
             if (chkStatus.Checked == true && hdnData.Value == "0")
-                sb.Append("<td valign='top' colspan='2' style='font: normal 16px arial; line-height: 19px; color: #51505d; text-align: left; word-wrap: nornal;'>Thank you for enrolling with the Delta Forum. Your account has been activated. Now you can login here with your registered email id is - " + HttpUtility.HtmlEncode(txtEmailID.Text.ToString()) + " and password is - " + HttpUtility.HtmlEncode(txtCustomerPassword.Text.ToString()) + ".</td>");
+                sb.Append("<td valign='top' colspan='2' style='font: normal 16px arial; line-height: 19px; color: #51505d; text-align: left; word-wrap: nornal;'>Thank you for enrolling with the Delta Forum. Your account has been activated. Now you can login here with your registered email id is - " + HttpUtility.HtmlEncode(txtEmailID.Text.ToString()) + (txtCustomerPassword.Text != "" ? " and password is - " + HttpUtility.HtmlEncode(txtCustomerPassword.Text.ToString()) : "") + ".</td>");
             else if (chkStatus.Checked == false && hdnData.Value == "1")
                 sb.Append("<td valign='top' colspan='2' style='font: normal 16px arial; line-height: 19px; color: #51505d; text-align: left; word-wrap: nornal;'>Your Delta Forum account has been deactivated. You can no longer login with your registered email id - " + HttpUtility.HtmlEncode(txtEmailID.Text.ToString()) + ".</td>");
             sb.Append("</tr>");
