@@ -36,10 +36,12 @@ public class CustomerAdminTests
             txtCustomerPassword = "Secret1", txtCustomerCity = "Pune", txtCustomerCompany = "Acme",
         });
 
-    /// <summary>Calls one of the customer list's page methods as its script does.</summary>
-    static string PageMethod(string method, object args)
+    static readonly Lazy<Browser> Admin = new(Browser.AdminLogin);
+
+    /// <summary>Calls one of the customer list's page methods as its script does, in the admin's session unless asAdmin is false.</summary>
+    static string PageMethod(string method, object args, bool asAdmin = true)
     {
-        using var http = new HttpClient { BaseAddress = new Uri(Browser.Site) };
+        using var http = new HttpClient(new HttpClientHandler { CookieContainer = asAdmin ? Admin.Value.Cookies : new System.Net.CookieContainer() }) { BaseAddress = new Uri(Browser.Site) };
         var response = http.PostAsJsonAsync("/LordeRex/ManageCutomer.aspx/" + method, args, new System.Text.Json.JsonSerializerOptions()).Result;
         return response.Content.ReadFromJsonAsync<Dictionary<string, string>>().Result["d"];
     }
@@ -168,14 +170,22 @@ public class CustomerAdminTests
 
         b.Get("/LordeRex/addupd-customer?CustomerID=" + id);
         Assert.Equal("Mia " + tag, b.Field("txtFullName"));
+        Assert.True(string.IsNullOrEmpty(b.Field("txtCustomerPassword"))); // the stored password stays out of the page
         b.Click("btnSave", new { chkStatus = "on", txtCustomerCity = "Goa" });
         Assert.Equal("Customer Updated Successfully", b.Text("lblMsg"));
-        Assert.Contains(MemberTests.Mails(email), m => m.Contains("Your account has been activated"));
+        Assert.DoesNotContain("password is", Assert.Single(MemberTests.Mails(email), m => m.Contains("Your account has been activated")));
+        Assert.Equal("/dashboard", MemberTests.SignIn(email, "Secret1").Url.AbsolutePath); // an empty box kept the password
         Assert.Equal("Goa", b.Get("/LordeRex/addupd-customer?CustomerID=" + id).Field("txtCustomerCity"));
 
         b.Click("btnSave", new { chkStatus = (string)null });
-        Assert.Contains(MemberTests.Mails(email), m => m.Contains("Your Delta Forum account has been deactivated"));
+        var deactivated = Assert.Single(MemberTests.Mails(email), m => m.Contains("Your Delta Forum account has been deactivated"));
+        Assert.DoesNotContain("has been activated", deactivated);
+        Assert.DoesNotContain("password is", deactivated);
         Assert.Equal("0", (string)Customers(email).Single().Element("ActiveStatus"));
+
+        b.Get("/LordeRex/addupd-customer?CustomerID=" + id).Click("btnSave", new { chkStatus = "on", txtCustomerPassword = "Fresh77" });
+        Assert.Contains(MemberTests.Mails(email), m => m.Contains("password is - Fresh77."));
+        Assert.Equal("/dashboard", MemberTests.SignIn(email, "Fresh77").Url.AbsolutePath);
 
         b.Get("/LordeRex/addupd-customer?CustomerID=" + id).Click("btnSave", new { txtEmailID = $"other{tag}@example.test" });
         Assert.Equal("Dupicate Record. Customer Email already exists!!", b.Text("lblError"));
@@ -205,6 +215,19 @@ public class CustomerAdminTests
         Assert.Equal("1", (string)Customers(tag).Single().Element("ActiveStatus"));
         Assert.Equal("Record Successfully Deleted", PageMethod("DeleteDataByAjaxType", new { WhereIDData = id }));
         Assert.Empty(Customers(tag));
+    }
+
+    [Fact]
+    public void TheCustomerListsPageMethodsRefuseACallerWithoutAnAdminSession()
+    {
+        var tag = Tag();
+        AddCustomer(Browser.AdminLogin(), "", $"r{tag}@example.test", tag);
+        var id = (string)Customers(tag).Single().Element("CustomerID");
+
+        Assert.Equal("", PageMethod("GetAllDataCustomerDataByAjax", new { SearchKeyword = tag, CustomerType = "", PageIndex = 1 }, asAdmin: false));
+        Assert.Equal("", PageMethod("UpdateDataStatusByAjaxType", new { WhereIDData = id, WhereActiveStatus = "1" }, asAdmin: false));
+        Assert.Equal("", PageMethod("DeleteDataByAjaxType", new { WhereIDData = id }, asAdmin: false));
+        Assert.Equal("0", (string)Customers(tag).Single().Element("ActiveStatus"));
     }
 
     [Fact]

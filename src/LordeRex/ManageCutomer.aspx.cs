@@ -119,9 +119,10 @@ namespace CyleVio.LordeRex
         }
         #endregion
         #region WebMethod GetAllDataCustomerDataByAjax(SearchKeyword, CustomerType, PageIndex)
-        [WebMethod]
+        [WebMethod(EnableSession = true)]
         public static string GetAllDataCustomerDataByAjax(string SearchKeyword, string CustomerType, int PageIndex)
         {
+            if (HttpContext.Current.Session["Admin"] == null) return ""; // page methods skip Page_Load's login check
             CustomerData ObjCustomerData = new CustomerData();
 
             DataSet Ds = new DataSet();
@@ -141,9 +142,10 @@ namespace CyleVio.LordeRex
         }
         #endregion
         #region WebMethod UpdateDataStatusByAjaxType(WhereIDData, WhereActiveStatus)
-        [WebMethod]
+        [WebMethod(EnableSession = true)]
         public static string UpdateDataStatusByAjaxType(string WhereIDData, string WhereActiveStatus)
         {
+            if (HttpContext.Current.Session["Admin"] == null) return ""; // page methods skip Page_Load's login check
             CustomerData ObjCustomerData = new CustomerData();
 
             int Result = 0;
@@ -161,9 +163,10 @@ namespace CyleVio.LordeRex
         }
         #endregion
         #region WebMethod DeleteDataByAjaxType(WhereIDData)
-        [WebMethod]
+        [WebMethod(EnableSession = true)]
         public static string DeleteDataByAjaxType(string WhereIDData)
         {
+            if (HttpContext.Current.Session["Admin"] == null) return ""; // page methods skip Page_Load's login check
             CustomerData ObjCustomerData = new CustomerData();
 
             int Result = 0;
