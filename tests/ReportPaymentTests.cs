@@ -212,12 +212,14 @@ public class ReportPaymentTests
         Assert.StartsWith("Page 1 of ", admin.Text("lblpage"));
         Assert.Contains("Order 30", admin.Html);
         Assert.Contains("No record found", admin.PostEvent("DdOrderStatus", "", new { DdOrderStatus = "TransactionStatus='Success'", txtSearchOrder = last }).Html);
+        Assert.Equal("", admin.Text("lblpage")); // no page label left from the list before
         admin.PostEvent("DdOrderStatus", "", new { DdOrderStatus = "" });
         Assert.Single(admin.Doc.QuerySelectorAll("tr.order"));
         admin.Click("btnDownload");
         Assert.Equal("application/vnd.ms-excel", admin.ContentType);
         Assert.Contains(email, admin.Html);
         Assert.DoesNotContain("sno", admin.Html);
+        Assert.Contains("No record found", admin.Get("/LordeRex/order").Click("btnSearch", new { txtSearchOrder = "abc" }).Html); // no order number, no order
     }
 
     /// <summary>src/ of the checkout these tests run from.</summary>

@@ -92,10 +92,11 @@ namespace CyleVio.LordeRex
         {
             DataSet ds = new DataSet();
             ObjCustomerOrder.TransactionStatus = DdOrderStatus.SelectedValue;
-            // An empty search box sends OrderNo 0 (no order filter). Any other text must parse as
-            // an Int32.
+            // An empty search box sends OrderNo 0 (no order filter). Text that is no Int32 sends
+            // -1, which no order has.
+            int OrderNo;
             if (txtSearchOrder.Text != "")
-                ObjCustomerOrder.OrderNo = Convert.ToInt32(txtSearchOrder.Text);
+                ObjCustomerOrder.OrderNo = int.TryParse(txtSearchOrder.Text, out OrderNo) ? OrderNo : -1;
             else
                 ObjCustomerOrder.OrderNo = 0;
             ObjCustomerOrder.UpdatedBy = DDCustomerData.SelectedValue;
@@ -134,7 +135,8 @@ namespace CyleVio.LordeRex
             {
                 btnDownload.Visible = false;
                 RpterAllOrderData.Visible = false;
-              
+                m_d_Content6_newslistShort_PanelNewsWrapSub.Visible = false;
+                lblpage.Text = "";
                 lblMsg.Text = "No record found";
             }
             ds.Dispose();
@@ -285,8 +287,9 @@ namespace CyleVio.LordeRex
         protected void btnDownload_Click(object sender, EventArgs e)
         {
             ObjCustomerOrder.TransactionStatus = DdOrderStatus.SelectedValue;
+            int OrderNo;
             if (txtSearchOrder.Text != "")
-                ObjCustomerOrder.OrderNo = Convert.ToInt32(txtSearchOrder.Text);
+                ObjCustomerOrder.OrderNo = int.TryParse(txtSearchOrder.Text, out OrderNo) ? OrderNo : -1;
             else
                 ObjCustomerOrder.OrderNo = 0;
             ObjCustomerOrder.UpdatedBy = DDCustomerData.SelectedValue;
