@@ -305,6 +305,8 @@ public class GeographyTests
 
         NewJob("Architect " + u);
         Assert.Equal("Duplicate Records", b.Text("lblError"));
+        Jobs().Click(Button(b, "GvJobCategory", "Architect " + u, "Edit")).Click("btnSave", new { txtJobNoOfOpening = "" });
+        Assert.Equal("Input string was not in a correct format.", b.Text("lblError"));
     }
 
     [Fact]

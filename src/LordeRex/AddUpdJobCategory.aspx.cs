@@ -101,7 +101,7 @@ namespace CyleVio.LordeRex
                 ObjJobCategory.JobLocation = txtJObLocation.Text;
                 ObjJobCategory.JobExperience = txtExperience.Text;
                 // Convert.ToInt32 throws on an empty or non-numeric openings box; the catch below
-                // logs it and no message is shown to the user.
+                // logs it and shows its message.
                 ObjJobCategory.JobNoOfOpening= Convert.ToInt32(txtJobNoOfOpening.Text);
                 ObjJobCategory.DisplayOrder = (int)Convert.ToInt16(txtDisplayOrder.Text);
                 
@@ -126,6 +126,7 @@ namespace CyleVio.LordeRex
             catch (Exception ex)
             {
                 ObjEx.PublishError("Error in procedure SaveJobCategory()", ex);
+                lblError.Text = ex.Message;
             }
         }
 
@@ -164,6 +165,7 @@ namespace CyleVio.LordeRex
             catch (Exception ex)
             {
                 ObjEx.PublishError("Error in procedure UpdateJobCategory()", ex);
+                lblError.Text = ex.Message;
             }
         }
 
