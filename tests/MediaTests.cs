@@ -56,6 +56,8 @@ public class MediaTests
         Assert.Equal("Podcast Name Updated Successfully", b.Text("lblMsg"));
         b.Get("/LordeRex/addupd-podcast").Click("btnSave", new { txtPodcast = "OPENED " + u, chkStatus = "on" });
         Assert.Equal("Duplicate Records", b.Text("lblError"));
+        b.Get("/LordeRex/addupd-podcast").Click("btnSave", new { txtPodcast = "Odd " + u, txtDisplayOrder = "x" });
+        Assert.Equal("Input string was not in a correct format.", b.Text("lblError"));
 
         var visitor = new Browser().Get("/podcasts").Html;
         Assert.Contains("Opened " + u, visitor);
@@ -68,6 +70,8 @@ public class MediaTests
         b.Get("/LordeRex/podcast").Click("btnSearch", new { txtSerachData = u });
         RowCommand(b, "GvPodcast", "Closed " + u, "lnkEdit");
         Assert.Equal("checked", b.Doc.QuerySelector($"[name='{TypeBox(b, type)}']").GetAttribute("checked"));
+        b.Click("btnSave", new { txtDisplayOrder = "x" });
+        Assert.Equal("Input string was not in a correct format.", b.Text("lblError"));
     }
 
     [Fact]

@@ -122,9 +122,8 @@ namespace CyleVio.LordeRex
                 ObjPodcast.PodcastName = txtPodcast.Text;
                 ObjPodcast.PodcastPunchLine = txtPodcastPunchLine.Text;
                 int intResult;
-                string strURL = System.Text.RegularExpressions.Regex.Replace(txtPodcast.Text.Trim(), "[^a-zA-Z0-9_]+", " ").Trim();
+                string strURL = System.Text.RegularExpressions.Regex.Replace(txtPodcast.Text.Trim().Replace("&", "and"), "[^a-zA-Z0-9_]+", " ").Trim();
                 strURL = strURL.ToLower();
-                strURL = strURL.Replace("&", "and");
                 strURL = strURL.Replace(" ", "-");
                 ObjPodcast.PodcastNameURL = strURL;
                 if (txtCategoryImage.Value != "")
@@ -179,6 +178,7 @@ namespace CyleVio.LordeRex
             catch (Exception ex)
             {
                 ObjEx.PublishError("Error in procedure SavePodcast()", ex);
+                lblError.Text = ex.Message;
             }
         }
 
@@ -193,9 +193,8 @@ namespace CyleVio.LordeRex
                 ObjPodcast.PodcastName = txtPodcast.Text;
                 ObjPodcast.PodcastPunchLine = txtPodcastPunchLine.Text;
                 int intResult;
-                string strURL = System.Text.RegularExpressions.Regex.Replace(txtPodcast.Text.Trim(), "[^a-zA-Z0-9_]+", " ").Trim();
+                string strURL = System.Text.RegularExpressions.Regex.Replace(txtPodcast.Text.Trim().Replace("&", "and"), "[^a-zA-Z0-9_]+", " ").Trim();
                 strURL = strURL.ToLower();
-                strURL = strURL.Replace("&", "and");
                 strURL = strURL.Replace(" ", "-");
                 ObjPodcast.PodcastNameURL = strURL;
                 if (txtCategoryImage.Value != "")
@@ -244,8 +243,8 @@ namespace CyleVio.LordeRex
                     {
                         ObjComm.fileUpLoad(txtCategoryImage, "../GalveNex/PodcastImage", FileName, Server);
                         // External image URLs are never deleted. Only a local file is removed
-                        // after the new upload.
-                        if (!CategoryImageThumb.ImageUrl.ToString().Contains("https:"))
+                        // after the new upload, and only when its name differs from the new one's.
+                        if (!CategoryImageThumb.ImageUrl.ToString().Contains("https:") && System.IO.Path.GetFileName(CategoryImageThumb.ImageUrl) != FileName)
                             DelImg(CategoryImageThumb.ImageUrl);
                     }
                     // The user-type links are replaced as a whole: all rows are deleted, then the
@@ -264,6 +263,7 @@ namespace CyleVio.LordeRex
             catch (Exception ex)
             {
                 ObjEx.PublishError("Error in procedure UpdatePodcast()", ex);
+                lblError.Text = ex.Message;
             }
         }
         #endregion
@@ -276,7 +276,8 @@ namespace CyleVio.LordeRex
         {
             try
             {
-                System.IO.File.Delete(Path);
+                if (System.IO.File.Exists(Server.MapPath(Path)))
+                    System.IO.File.Delete(Server.MapPath(Path));
             }
             catch (Exception ex)
             {
@@ -340,6 +341,7 @@ namespace CyleVio.LordeRex
 
                     }
                 }
+                SqlReaderOccasion.Close();
             }
             catch (Exception ex)
             {

@@ -108,10 +108,9 @@ namespace CyleVio.LordeRex
                 ObjVideo.VideoName = txtVideo.Text;
 
                 int res;
-                // Slug: "Intro & Tour" becomes "intro-tour"; the "&" replace never matches.
-                string str = Regex.Replace(txtVideo.Text, "[^a-zA-Z0-9_]+", " ").Trim();
+                // Slug: "Intro & Tour" becomes "intro-and-tour"; "&" is replaced before the regex.
+                string str = Regex.Replace(txtVideo.Text.Replace("&", "and"), "[^a-zA-Z0-9_]+", " ").Trim();
                 str = str.ToLower();
-                str = str.Replace("&", "and");
                 str = str.Replace(" ", "-");
                 ObjVideo.VideoNameURL = str;
                 ObjVideo.VideoLink = txtProductVideo.Text;
@@ -146,6 +145,7 @@ namespace CyleVio.LordeRex
             catch (Exception ex)
             {
                 ObjEx.PublishError("Error in procedure SaveVideo()", ex);
+                lblError.Text = ex.Message;
             }
         }
 
@@ -157,9 +157,8 @@ namespace CyleVio.LordeRex
                 ObjVideo.VideoName = txtVideo.Text;
 
                 int res;
-                string str = Regex.Replace(txtVideo.Text, "[^a-zA-Z0-9_]+", " ").Trim();
+                string str = Regex.Replace(txtVideo.Text.Replace("&", "and"), "[^a-zA-Z0-9_]+", " ").Trim();
                 str = str.ToLower();
-                str = str.Replace("&", "and");
                 str = str.Replace(" ", "-");
                 ObjVideo.VideoNameURL = str;
                 ObjVideo.VideoLink = txtProductVideo.Text;
@@ -193,6 +192,7 @@ namespace CyleVio.LordeRex
             catch (Exception ex)
             {
                 ObjEx.PublishError("Error in procedure UpdateVideo()", ex);
+                lblError.Text = ex.Message;
             }
         }
 
@@ -248,6 +248,7 @@ namespace CyleVio.LordeRex
                         }
                     }
                 }
+                SqlReaderOccasion.Close();
             }
             catch (Exception ex)
             {
