@@ -104,7 +104,7 @@ public class PaperTests
         var b = AddCategory(Browser.AdminLogin(), k, "Cat " + tag);
         var cat = CategoryId(b, k, "Cat " + tag);
         b.PostEvent($"txt{k.K}Title", "", new Dictionary<string, string> { [$"txt{k.K}Title"] = "Oil & Gas 2024!" });
-        Assert.Equal("oil-gas-2024", b.Field("txtTitleURL"));
+        Assert.Equal("oil-and-gas-2024", b.Field("txtTitleURL"));
         AddPaper(b, k, cat, "Solar " + tag, userType: gold, image: true);
         Assert.EndsWith($"/LordeRex/{k.Route}", b.Url.AbsolutePath);
         Assert.Equal("Record Added Successfully", b.Text("lblMsg"));

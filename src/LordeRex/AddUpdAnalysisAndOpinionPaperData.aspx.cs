@@ -181,11 +181,11 @@ namespace CyleVio.LordeRex
             // existing slug is left untouched so its URL does not change.
             if (btnSave.Text == "Save")
             {
-                // Each run of characters outside letters, digits and underscore becomes one space,
-                // then spaces become hyphens. For example, "Oil & Gas 2024!" gives "oil-gas-2024".
-                string TitleURL = Regex.Replace(txtAnalysisAndOpinionPaperTitle.Text, "[^a-zA-Z0-9_]+", " ").Trim();
+                // "&" becomes "and", each run of characters outside letters, digits and underscore
+                // becomes one space, then spaces become hyphens. For example, "Oil & Gas 2024!"
+                // gives "oil-and-gas-2024".
+                string TitleURL = Regex.Replace(txtAnalysisAndOpinionPaperTitle.Text.Replace("&", "and"), "[^a-zA-Z0-9_]+", " ").Trim();
                 TitleURL = TitleURL.ToLower();
-                TitleURL = TitleURL.Replace("&", "and");
                 TitleURL = TitleURL.Replace(" ", "-");
                 txtTitleURL.Text = TitleURL;
             }
@@ -221,9 +221,8 @@ namespace CyleVio.LordeRex
                 // This slug is used only for image file names. The category ID is appended to it
                 // so that equal titles in different categories get different files. For example,
                 // "Oil Gas" in category 3 gives "oil-gas3".
-                string TitleURL = Regex.Replace(txtAnalysisAndOpinionPaperTitle.Text + DdAnalysisAndOpinionPaperCategory.SelectedValue, "[^a-zA-Z0-9_]+", " ").Trim();
+                string TitleURL = Regex.Replace(txtAnalysisAndOpinionPaperTitle.Text.Replace("&", "and") + DdAnalysisAndOpinionPaperCategory.SelectedValue, "[^a-zA-Z0-9_]+", " ").Trim();
                 TitleURL = TitleURL.ToLower();
-                TitleURL = TitleURL.Replace("&", "and");
                 TitleURL = TitleURL.Replace(" ", "-");
 
                 // The stored URL slug is whatever is in the text box, not the value computed just
@@ -319,9 +318,8 @@ namespace CyleVio.LordeRex
                 ObjAnalysisAndOpinionPaperData.AnalysisAndOpinionPaperCategoryID = Convert.ToInt16(DdAnalysisAndOpinionPaperCategory.SelectedValue);
                 ObjAnalysisAndOpinionPaperData.AnalysisAndOpinionPaperTitle = txtAnalysisAndOpinionPaperTitle.Text;
 
-                string TitleURL = Regex.Replace(txtAnalysisAndOpinionPaperTitle.Text + DdAnalysisAndOpinionPaperCategory.SelectedValue, "[^a-zA-Z0-9_]+", " ").Trim();
+                string TitleURL = Regex.Replace(txtAnalysisAndOpinionPaperTitle.Text.Replace("&", "and") + DdAnalysisAndOpinionPaperCategory.SelectedValue, "[^a-zA-Z0-9_]+", " ").Trim();
                 TitleURL = TitleURL.ToLower();
-                TitleURL = TitleURL.Replace("&", "and");
                 TitleURL = TitleURL.Replace(" ", "-");
                 
                 ObjAnalysisAndOpinionPaperData.AnalysisAndOpinionPaperTitleURL = txtTitleURL.Text;
@@ -392,18 +390,19 @@ namespace CyleVio.LordeRex
                 ReturnVal = ObjAnalysisAndOpinionPaperData.UpdateAnalysisAndOpinionPaperDataByAnalysisAndOpinionPaperID();
                 if (ReturnVal == 1)
                 {
-                    // The old local file is removed only after the new one is uploaded. https
-                    // images are not local files and are never deleted.
+                    // The old local file is removed only after the new one is uploaded, and only
+                    // when its name differs from the new one's. https images are not local files
+                    // and are never deleted.
                     if (ThumbImg1.Value != "")
                     {
                         ObjComm.fileUpLoad(ThumbImg1, "../GalveNex/AnalysisAndOpinionPaperImage", SmallImgName, Server);
-                        if (!Image1.ImageUrl.ToString().Contains("https:"))
+                        if (!Image1.ImageUrl.ToString().Contains("https:") && System.IO.Path.GetFileName(Image1.ImageUrl) != SmallImgName)
                             DelImg(Image1.ImageUrl);
                     }
                     if (LargeImg1.Value != "")
                     {
                         ObjComm.fileUpLoad(LargeImg1, "../GalveNex/AnalysisAndOpinionPaperImage", LargeImgName, Server);
-                        if (!Image2.ImageUrl.ToString().Contains("https:"))
+                        if (!Image2.ImageUrl.ToString().Contains("https:") && System.IO.Path.GetFileName(Image2.ImageUrl) != LargeImgName)
                             DelImg(Image2.ImageUrl);
                     }
                   
@@ -457,14 +456,15 @@ namespace CyleVio.LordeRex
         }
      
         /// <summary>
-        /// File.Delete is handed the path exactly as given. A failure is shown in lblError and does
-        /// not stop the caller.
+        /// The site-relative image URL is mapped to disk with MapPath and the file deleted when it
+        /// exists there. A failure is shown in lblError and does not stop the caller.
         /// </summary>
         private void DelImg(string Path)
         {
             try
             {
-                System.IO.File.Delete(Path);
+                if (System.IO.File.Exists(Server.MapPath(Path)))
+                    System.IO.File.Delete(Server.MapPath(Path));
             }
             catch (Exception ex)
             {
@@ -515,6 +515,7 @@ namespace CyleVio.LordeRex
                         }
                     }
                 }
+                SqlReaderOccasion.Close();
               
             }
             catch (Exception ex)

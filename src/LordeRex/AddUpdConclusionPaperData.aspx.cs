@@ -174,12 +174,10 @@ namespace CyleVio.LordeRex
             // title change keeps the existing address.
             if (btnSave.Text == "Save")
             {
-                // Runs of non-alphanumeric characters become one space, and the result is then
-                // dashed. For example, "Q&A: 2020 Plan" gives "q-a-2020-plan". The "&" replace
-                // never matches here, because the regex has already removed "&".
-                string q = Regex.Replace(txtConclusionPaperTitle.Text, "[^a-zA-Z0-9_]+", " ").Trim();
+                // "&" becomes "and", runs of non-alphanumeric characters become one space, and the
+                // result is then dashed. For example, "Q&A: 2020 Plan" gives "qanda-2020-plan".
+                string q = Regex.Replace(txtConclusionPaperTitle.Text.Replace("&", "and"), "[^a-zA-Z0-9_]+", " ").Trim();
                 q = q.ToLower();
-                q = q.Replace("&", "and");
                 q = q.Replace(" ", "-");
                 txtTitleURL.Text = q;
             }
@@ -208,9 +206,8 @@ namespace CyleVio.LordeRex
                 int code;
                 // For example, title "Data Flow" in category 5 gives "data-flow5". The thumbnail
                 // is then "data-flow5.jpg" and the large image is "data-flow5-l.jpg".
-                string urlimg = Regex.Replace(txtConclusionPaperTitle.Text+ DdConclusionPaperCategory.SelectedValue, "[^a-zA-Z0-9_]+", " ").Trim();
+                string urlimg = Regex.Replace(txtConclusionPaperTitle.Text.Replace("&", "and")+ DdConclusionPaperCategory.SelectedValue, "[^a-zA-Z0-9_]+", " ").Trim();
                 urlimg = urlimg.ToLower();
-                urlimg = urlimg.Replace("&", "and");
                 urlimg = urlimg.Replace(" ", "-");
                 ObjConclusionPaperData.ConclusionPaperTitleURL = txtTitleURL.Text;
                 if (ThumbImg1.Value != "")
@@ -289,9 +286,8 @@ namespace CyleVio.LordeRex
                 ObjConclusionPaperData.ConclusionPaperCategoryID = Convert.ToInt16(DdConclusionPaperCategory.SelectedValue);
                 ObjConclusionPaperData.ConclusionPaperTitle = txtConclusionPaperTitle.Text;
 
-                string urlimg = Regex.Replace(txtConclusionPaperTitle.Text+ DdConclusionPaperCategory.SelectedValue, "[^a-zA-Z0-9_]+", " ").Trim();
+                string urlimg = Regex.Replace(txtConclusionPaperTitle.Text.Replace("&", "and")+ DdConclusionPaperCategory.SelectedValue, "[^a-zA-Z0-9_]+", " ").Trim();
                 urlimg = urlimg.ToLower();
-                urlimg = urlimg.Replace("&", "and");
                 urlimg = urlimg.Replace(" ", "-");
                 ObjConclusionPaperData.ConclusionPaperTitleURL = txtTitleURL.Text;
                 
@@ -353,17 +349,17 @@ namespace CyleVio.LordeRex
                 {
                     if (ThumbImg1.Value != "")
                     {
-                        // The old file is deleted before the new one is saved, so a new file of
-                        // the same name is kept.
-                        if (!Image1.ImageUrl.ToString().Contains("https:"))
-                            DelImg(Image1.ImageUrl);
+                        // The new file is saved first. The old one is deleted only when its name
+                        // differs, so a new file of the same name is kept.
                         ObjComm.fileUpLoad(ThumbImg1, "../GalveNex/ConclusionPaperImage", imagepath, Server);
+                        if (!Image1.ImageUrl.ToString().Contains("https:") && Path.GetFileName(Image1.ImageUrl) != imagepath)
+                            DelImg(Image1.ImageUrl);
                     }
                     if (LargeImg1.Value != "")
                     {
-                        if (!Image2.ImageUrl.ToString().Contains("https:"))
-                            DelImg(Image2.ImageUrl);
                         ObjComm.fileUpLoad(LargeImg1, "../GalveNex/ConclusionPaperImage", imagepath2, Server);
+                        if (!Image2.ImageUrl.ToString().Contains("https:") && Path.GetFileName(Image2.ImageUrl) != imagepath2)
+                            DelImg(Image2.ImageUrl);
                     }
 
                     // User types are replaced wholesale: delete all, then add back the ticked
@@ -412,14 +408,15 @@ namespace CyleVio.LordeRex
         }
 
         /// <summary>
-        /// Path is a site-relative image URL that is resolved to disk with MapPath. A failure is
-        /// shown on the page instead of stopping the update.
+        /// Path is a site-relative image URL that is resolved to disk with MapPath; the file is
+        /// deleted when it exists there. A failure is shown on the page instead of stopping the update.
         /// </summary>
         private void DelImg(string Path)
         {
             try
             {
-                System.IO.File.Delete(Server.MapPath(Path));
+                if (System.IO.File.Exists(Server.MapPath(Path)))
+                    System.IO.File.Delete(Server.MapPath(Path));
             }
             catch (Exception ex)
             {
@@ -461,6 +458,7 @@ namespace CyleVio.LordeRex
                         }
                     }
                 }
+                SqlReaderOccasion.Close();
             }
             catch (Exception ex)
             {
