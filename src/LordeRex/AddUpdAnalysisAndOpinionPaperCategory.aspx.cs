@@ -78,9 +78,8 @@ namespace CyleVio.LordeRex
             {
                 ObjAnalysisAndOpinionPaperCategory.AnalysisAndOpinionPaperCategoryName = txtAnalysisAndOpinionPaperCategory.Text;
 
-                string strTitle = Regex.Replace(txtAnalysisAndOpinionPaperCategory.Text, @"[^a-zA-Z0-9_]+", " ").Trim();
+                string strTitle = Regex.Replace(txtAnalysisAndOpinionPaperCategory.Text.Replace("&", "and"), @"[^a-zA-Z0-9_]+", " ").Trim();
                 strTitle = strTitle.ToLower();
-                strTitle = strTitle.Replace("&", "and");
                 strTitle = strTitle.Replace(" ", "-");
 
                 ObjAnalysisAndOpinionPaperCategory.AnalysisAndOpinionPaperCategoryNameURL = strTitle;
@@ -113,6 +112,7 @@ namespace CyleVio.LordeRex
             catch (Exception excep)
             {
                 ObjEx.PublishError("Error in procedure SaveAnalysisAndOpinionPaperCategory()", excep);
+                lblError.Text = excep.Message;
             }
         }
 
@@ -123,9 +123,8 @@ namespace CyleVio.LordeRex
                 ObjAnalysisAndOpinionPaperCategory.AnalysisAndOpinionPaperCategoryID = Convert.ToInt16(Request.QueryString["ID"]);
                 ObjAnalysisAndOpinionPaperCategory.AnalysisAndOpinionPaperCategoryName = txtAnalysisAndOpinionPaperCategory.Text;
 
-                string strTitle = Regex.Replace(txtAnalysisAndOpinionPaperCategory.Text, @"[^a-zA-Z0-9_]+", " ").Trim();
+                string strTitle = Regex.Replace(txtAnalysisAndOpinionPaperCategory.Text.Replace("&", "and"), @"[^a-zA-Z0-9_]+", " ").Trim();
                 strTitle = strTitle.ToLower();
-                strTitle = strTitle.Replace("&", "and");
                 strTitle = strTitle.Replace(" ", "-");
 
                 ObjAnalysisAndOpinionPaperCategory.AnalysisAndOpinionPaperCategoryNameURL = strTitle;
@@ -158,6 +157,7 @@ namespace CyleVio.LordeRex
             catch (Exception excep)
             {
                 ObjEx.PublishError("Error in procedure UpdateAnalysisAndOpinionPaperCategory()", excep);
+                lblError.Text = excep.Message;
             }
         }
 

@@ -106,13 +106,12 @@ namespace CyleVio.LordeRex
                 // Builds the URL slug from the name. Each run of characters other than letters,
                 // digits and underscore becomes one space, then spaces become hyphens. For
                 // example, "Top Reports, Asia" gives "top-reports-asia".
-                string strData = System.Text.RegularExpressions.Regex.Replace(txtBestSellingReportCategory.Text, @"[^a-zA-Z0-9_]+", " ").Trim();
+                string strData = System.Text.RegularExpressions.Regex.Replace(txtBestSellingReportCategory.Text.Replace("&", "and"), @"[^a-zA-Z0-9_]+", " ").Trim();
                 strData = strData.ToLower();
-                strData = strData.Replace("&", "and");
                 strData = strData.Replace(" ", "-");
                 ObjBestSellingReportCategory.BestSellingReportCategoryNameURL = strData;
                 // Display order must be numeric and fit in a short. Otherwise the conversion
-                // throws and the error is only published.
+                // throws and the error is published and shown.
                 ObjBestSellingReportCategory.DisplayOrder = Convert.ToInt16(txtDisplayOrder.Text);
                 if (chkStatus.Checked == true)
                     ObjBestSellingReportCategory.ActiveStatus = 1;
@@ -140,6 +139,7 @@ namespace CyleVio.LordeRex
             catch (Exception Ex)
             {
                 ObjEx.PublishError("Error in procedure SaveBestSellingReportCategory()", Ex);
+                lblError.Text = Ex.Message;
             }
             finally
             {
@@ -156,9 +156,8 @@ namespace CyleVio.LordeRex
                 // was opened with.
                 ObjBestSellingReportCategory.BestSellingReportCategoryID = Convert.ToInt16(Request.QueryString["ID"]);
                 ObjBestSellingReportCategory.BestSellingReportCategoryName = txtBestSellingReportCategory.Text;
-                string strData = System.Text.RegularExpressions.Regex.Replace(txtBestSellingReportCategory.Text, @"[^a-zA-Z0-9_]+", " ").Trim();
+                string strData = System.Text.RegularExpressions.Regex.Replace(txtBestSellingReportCategory.Text.Replace("&", "and"), @"[^a-zA-Z0-9_]+", " ").Trim();
                 strData = strData.ToLower();
-                strData = strData.Replace("&", "and");
                 strData = strData.Replace(" ", "-");
                 ObjBestSellingReportCategory.BestSellingReportCategoryNameURL = strData;
                 ObjBestSellingReportCategory.DisplayOrder = Convert.ToInt16(txtDisplayOrder.Text);
@@ -191,6 +190,7 @@ namespace CyleVio.LordeRex
             catch (Exception Ex)
             {
                 ObjEx.PublishError("Error in procedure UpdateBestSellingReportCategory()", Ex);
+                lblError.Text = Ex.Message;
             }
             finally
             {

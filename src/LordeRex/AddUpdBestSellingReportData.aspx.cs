@@ -153,9 +153,8 @@ namespace CyleVio.LordeRex
             // keeps its published URL.
             if (btnSave.Text == "Save")
             {
-                string strData = System.Text.RegularExpressions.Regex.Replace(txtBestSellingReportTitle.Text, @"[^a-zA-Z0-9_]+", " ").Trim();
+                string strData = System.Text.RegularExpressions.Regex.Replace(txtBestSellingReportTitle.Text.Replace("&", "and"), @"[^a-zA-Z0-9_]+", " ").Trim();
                 strData = strData.ToLower();
-                strData = strData.Replace("&", "and");
                 strData = strData.Replace(" ", "-");
 
                 txtTitleURL.Text = strData;
@@ -188,9 +187,8 @@ namespace CyleVio.LordeRex
                 // File names come from the title plus the category ID, so the same title in two
                 // categories gives different names. For example, "Solar Panels" in category 5
                 // gives "solar-panels5". The stored URL still comes from txtTitleURL.
-                string strData = System.Text.RegularExpressions.Regex.Replace(txtBestSellingReportTitle.Text + DdBestSellingReportCategory.SelectedValue, @"[^a-zA-Z0-9_]+", " ").Trim();
+                string strData = System.Text.RegularExpressions.Regex.Replace(txtBestSellingReportTitle.Text.Replace("&", "and") + DdBestSellingReportCategory.SelectedValue, @"[^a-zA-Z0-9_]+", " ").Trim();
                 strData = strData.ToLower();
-                strData = strData.Replace("&", "and");
                 strData = strData.Replace(" ", "-");
                 ObjBestSellingReportData.BestSellingReportTitleURL = txtTitleURL.Text; ;
                 if (ThumbImg1.Value != "")
@@ -238,7 +236,7 @@ namespace CyleVio.LordeRex
                 else
                     ObjBestSellingReportData.BestSellingReportCompanyDemographics = "";
                 // Both prices must be whole numbers. Empty or decimal text throws, and the error
-                // is only published, with no message on the page.
+                // is published and its message shown on the page.
                 ObjBestSellingReportData.BestSellingReportPrice = Convert.ToInt32(txtBestSellingReportPrice.Text);
                 ObjBestSellingReportData.BestSellingReportPriceForMember = Convert.ToInt32(txtBestSellingReportPriceForMember.Text);
                 ObjBestSellingReportData.SmallDescription = txtBestSellingReportSmallDesc.Text;
@@ -291,6 +289,7 @@ namespace CyleVio.LordeRex
             catch (Exception Ex)
             {
                 ObjEx.PublishError("Error in procedure SaveBestSellingReportData()", Ex);
+                lblError.Text = Ex.Message;
             }
             finally
             {
@@ -313,9 +312,8 @@ namespace CyleVio.LordeRex
                 ObjBestSellingReportData.BestSellingReportID = Convert.ToInt16(Request.QueryString["ID"].ToString());
                 ObjBestSellingReportData.BestSellingReportCategoryID = Convert.ToInt16(DdBestSellingReportCategory.SelectedValue);
                 ObjBestSellingReportData.BestSellingReportTitle = txtBestSellingReportTitle.Text;
-                string strData = System.Text.RegularExpressions.Regex.Replace(txtBestSellingReportTitle.Text + DdBestSellingReportCategory.SelectedValue, @"[^a-zA-Z0-9_]+", " ").Trim();
+                string strData = System.Text.RegularExpressions.Regex.Replace(txtBestSellingReportTitle.Text.Replace("&", "and") + DdBestSellingReportCategory.SelectedValue, @"[^a-zA-Z0-9_]+", " ").Trim();
                 strData = strData.ToLower();
-                strData = strData.Replace("&", "and");
                 strData = strData.Replace(" ", "-");
                 ObjBestSellingReportData.BestSellingReportTitleURL = txtTitleURL.Text; ;
                 if (ThumbImg1.Value != "")
@@ -422,32 +420,38 @@ namespace CyleVio.LordeRex
 
                 if (result == 1)
                 {
-                    // The new file is written first and the old one is removed afterwards. For
-                    // each document, both steps happen only when a new file was chosen.
+                    // The new file is written first and the old one is removed afterwards, when
+                    // its name differs. For each document, both steps happen only when a new file
+                    // was chosen.
                     if (Dodument.Value != "")
                     {
                         ObjComm.fileUpLoad(Dodument, "../GalveNex/BestSellingReportImage", filename3, Server);
-                        DelImg(lblDoc.Text);
+                        if (lblDoc.Text != filename3)
+                            DelImg("../GalveNex/BestSellingReportImage/" + lblDoc.Text);
                     }
                     if (Dodument1.Value != "")
                     {
                         ObjComm.fileUpLoad(Dodument1, "../GalveNex/BestSellingReportImage", filename4, Server);
-                        DelImg(lblDoc1.Text);
+                        if (lblDoc1.Text != filename4)
+                            DelImg("../GalveNex/BestSellingReportImage/" + lblDoc1.Text);
                     }
                     if (Dodument2.Value != "")
                     {
                         ObjComm.fileUpLoad(Dodument2, "../GalveNex/BestSellingReportImage", filename5, Server);
-                        DelImg(lblDoc2.Text);
+                        if (lblDoc2.Text != filename5)
+                            DelImg("../GalveNex/BestSellingReportImage/" + lblDoc2.Text);
                     }
                     if (ThumbImg1.Value != "")
                     {
                         ObjComm.fileUpLoad(ThumbImg1, "../GalveNex/BestSellingReportImage", filename1, Server);
-                        DelImg(Image1.ImageUrl);
+                        if (System.IO.Path.GetFileName(Image1.ImageUrl) != filename1)
+                            DelImg(Image1.ImageUrl);
                     }
                     if (LargeImg1.Value != "")
                     {
                         ObjComm.fileUpLoad(LargeImg1, "../GalveNex/BestSellingReportImage", filename2, Server);
-                        DelImg(Image2.ImageUrl);
+                        if (System.IO.Path.GetFileName(Image2.ImageUrl) != filename2)
+                            DelImg(Image2.ImageUrl);
                     }
                     Session["msg"] = "File updated Successfully";
                     Response.Redirect("/LordeRex/best-selling-report");
@@ -461,6 +465,7 @@ namespace CyleVio.LordeRex
             catch (Exception Ex)
             {
                 ObjEx.PublishError("Error in procedure UpdateBestSellingReportData()", Ex);
+                lblError.Text = Ex.Message;
             }
             finally
             {
@@ -508,14 +513,15 @@ namespace CyleVio.LordeRex
 
         #region " delete image "
         /// <summary>
-        /// File.Delete does nothing for a missing file. Any other failure is shown in lblError, but
-        /// a later redirect leaves the page before it is seen.
+        /// Deletes the file at the site-relative URL, mapped to disk, when it exists there. Any
+        /// failure is shown in lblError, but a later redirect leaves the page before it is seen.
         /// </summary>
         private void DelImg(string Path)
         {
             try
             {
-                System.IO.File.Delete(Path);
+                if (System.IO.File.Exists(Server.MapPath(Path)))
+                    System.IO.File.Delete(Server.MapPath(Path));
             }
             catch (Exception ex)
             {

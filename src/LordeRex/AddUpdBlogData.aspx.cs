@@ -114,9 +114,8 @@ namespace CyleVio.LordeRex
             {
                 // Builds the URL only in add mode. Example: "My First Post" becomes
                 // "my-first-post".
-                string URL = Regex.Replace(txtBlogTitle.Text, "[^a-zA-Z0-9_]+", " ").Trim();
+                string URL = Regex.Replace(txtBlogTitle.Text.Replace("&", "and"), "[^a-zA-Z0-9_]+", " ").Trim();
                 URL = URL.ToLower();
-                URL = URL.Replace("&", "and");
                 URL = URL.Replace(" ", "-");
                 txtTitleURL.Text = URL;
             }
@@ -145,9 +144,8 @@ namespace CyleVio.LordeRex
                 int result;
                 // This slug names the image files, not the post URL. The category ID is appended
                 // to the title. Example: title "My Post", category 3 gives "my-post3".
-                string BlogtitleURL = Regex.Replace(txtBlogTitle.Text + DdBlogCategory.SelectedValue, "[^a-zA-Z0-9_]+", " ").Trim();
+                string BlogtitleURL = Regex.Replace(txtBlogTitle.Text.Replace("&", "and") + DdBlogCategory.SelectedValue, "[^a-zA-Z0-9_]+", " ").Trim();
                 BlogtitleURL = BlogtitleURL.ToLower();
-                BlogtitleURL = BlogtitleURL.Replace("&", "and");
                 BlogtitleURL = BlogtitleURL.Replace(" ", "-");
                 ObjBlogData.BlogTitleURL = txtTitleURL.Text;
 
@@ -221,9 +219,8 @@ namespace CyleVio.LordeRex
                 ObjBlogData.BlogCategoryID = Convert.ToInt16(DdBlogCategory.SelectedValue);
                 ObjBlogData.BlogTitle = txtBlogTitle.Text;
                 int result;
-                string BlogtitleURL = Regex.Replace(txtBlogTitle.Text + DdBlogCategory.SelectedValue, "[^a-zA-Z0-9_]+", " ").Trim();
+                string BlogtitleURL = Regex.Replace(txtBlogTitle.Text.Replace("&", "and") + DdBlogCategory.SelectedValue, "[^a-zA-Z0-9_]+", " ").Trim();
                 BlogtitleURL = BlogtitleURL.ToLower();
-                BlogtitleURL = BlogtitleURL.Replace("&", "and");
                 BlogtitleURL = BlogtitleURL.Replace(" ", "-");
                 ObjBlogData.BlogTitleURL = txtTitleURL.Text;
 
@@ -271,12 +268,14 @@ namespace CyleVio.LordeRex
                     if (ThumbImg1.Value != "")
                     {
                         ObjComm.fileUpLoad(ThumbImg1, "../GalveNex/BlogImage", IfileName, Server);
-                        DelImg(Image1.ImageUrl);
+                        if (Path.GetFileName(Image1.ImageUrl) != IfileName)
+                            DelImg(Image1.ImageUrl);
                     }
                     if (LargeImg1.Value != "")
                     {
                         ObjComm.fileUpLoad(LargeImg1, "../GalveNex/BlogImage", Ifile1Name, Server);
-                        DelImg(Image2.ImageUrl);
+                        if (Path.GetFileName(Image2.ImageUrl) != Ifile1Name)
+                            DelImg(Image2.ImageUrl);
                     }
                     Session["msg"] = "File updated Successfully";
                     Response.Redirect("/LordeRex/blog-data");
@@ -321,13 +320,15 @@ namespace CyleVio.LordeRex
 
         #region DelImg
         /// <summary>
-        /// Deletes a file. Any failure is shown in the error label instead of being thrown.
+        /// Deletes the file at the site-relative URL, mapped to disk, when it exists there. Any
+        /// failure is shown in the error label instead of being thrown.
         /// </summary>
         private void DelImg(string Path)
         {
             try
             {
-                File.Delete(Path);
+                if (File.Exists(Server.MapPath(Path)))
+                    File.Delete(Server.MapPath(Path));
             }
             catch (Exception ex)
             {

@@ -110,9 +110,8 @@ namespace CyleVio.LordeRex
         {
             if (btnSave.Text == "Save")
             {
-                string strTitle = Regex.Replace(txtCMSTitle.Text, "[^a-zA-Z0-9_]+", " ").Trim();
+                string strTitle = Regex.Replace(txtCMSTitle.Text.Replace("&", "and"), "[^a-zA-Z0-9_]+", " ").Trim();
                 strTitle = strTitle.ToLower();
-                strTitle = strTitle.Replace("&", "and");
                 strTitle = strTitle.Replace(" ", "-");
                 txtTitleURL.Text = strTitle;
             }
@@ -137,9 +136,8 @@ namespace CyleVio.LordeRex
 
                 // The slug computed here names the image files only; the stored URL comes from
                 // txtTitleURL, which the user may have edited.
-                string strTitle = Regex.Replace(txtCMSTitle.Text, "[^a-zA-Z0-9_]+", " ").Trim();
+                string strTitle = Regex.Replace(txtCMSTitle.Text.Replace("&", "and"), "[^a-zA-Z0-9_]+", " ").Trim();
                 strTitle = strTitle.ToLower();
-                strTitle = strTitle.Replace("&", "and");
                 strTitle = strTitle.Replace(" ", "-");
                 ObjCMSData.CMSTitleURL = txtTitleURL.Text;
 
@@ -199,6 +197,7 @@ namespace CyleVio.LordeRex
             catch (Exception ex)
             {
                 ObjEx.PublishError("Error in procedure SaveCMSData()", ex);
+                lblError.Text = ex.Message;
             }
         }
 
@@ -214,9 +213,8 @@ namespace CyleVio.LordeRex
                 ObjCMSData.CMSID = Convert.ToInt32(Request.QueryString["ID"].ToString());
 
                 ObjCMSData.CMSTitle = txtCMSTitle.Text;
-                string strTitle = Regex.Replace(txtCMSTitle.Text, "[^a-zA-Z0-9_]+", " ").Trim();
+                string strTitle = Regex.Replace(txtCMSTitle.Text.Replace("&", "and"), "[^a-zA-Z0-9_]+", " ").Trim();
                 strTitle = strTitle.ToLower();
-                strTitle = strTitle.Replace("&", "and");
                 strTitle = strTitle.Replace(" ", "-");
                 ObjCMSData.CMSTitleURL = txtTitleURL.Text;
 
@@ -275,14 +273,16 @@ namespace CyleVio.LordeRex
                     if (ThumbImg1.Value != "") 
                     {
                         ObjComm.fileUpLoad(ThumbImg1, "../GalveNex/PageBannerImage", ImageName, Server);
-                          // The old thumbnail is deleted after the new upload; if the regenerated
-                          // name equals the old one, the file just written is deleted.
-                          DelImg(Image1.ImageUrl);
+                          // The old thumbnail is deleted after the new upload, and only when its
+                          // name differs, so a file just written under the same name is kept.
+                          if (Path.GetFileName(Image1.ImageUrl) != ImageName)
+                              DelImg(Image1.ImageUrl);
                     }
                     if (LargeImg1.Value != "") 
                     {
                         ObjComm.fileUpLoad(LargeImg1, "../GalveNex/PageBannerImage", ImageName1, Server);
-                        DelImg(Image2.ImageUrl);
+                        if (Path.GetFileName(Image2.ImageUrl) != ImageName1)
+                            DelImg(Image2.ImageUrl);
                     }
                     Session["msg"] = "File updated Successfully";
                     Response.Redirect("/LordeRex/page");
@@ -298,6 +298,7 @@ namespace CyleVio.LordeRex
             catch (Exception ex)
             {
                 ObjEx.PublishError("Error in procedure UpdateCMSData()", ex);
+                lblError.Text = ex.Message;
             }
         }
         private string getContentType(string strPath)
@@ -319,7 +320,8 @@ namespace CyleVio.LordeRex
         {
             try
             {
-                File.Delete(Path);
+                if (File.Exists(Server.MapPath(Path)))
+                    File.Delete(Server.MapPath(Path));
             }
             catch (Exception ex)
             {

@@ -82,14 +82,13 @@ namespace CyleVio.LordeRex
                 // Same slug rule as the other pages: non-alphanumeric runs become hyphens, so
                 // "Legal / Tax" becomes "legal-tax"; a name made only of symbols gives an empty
                 // slug.
-                string strTitle = Regex.Replace(txtConclusionPaperCategory.Text, "[^a-zA-Z0-9_]+", " ").Trim();
+                string strTitle = Regex.Replace(txtConclusionPaperCategory.Text.Replace("&", "and"), "[^a-zA-Z0-9_]+", " ").Trim();
                 strTitle = strTitle.ToLower();
-                strTitle = strTitle.Replace("&", "and");
                 strTitle = strTitle.Replace(" ", "-");
                 ObjConclusionPaperCategory.ConclusionPaperCategoryNameURL = strTitle;
 
                 // Convert.ToInt16 throws on empty, non-numeric or out-of-range input; the catch
-                // below publishes the error and the page stays without a message.
+                // below publishes the error and shows its message.
                 ObjConclusionPaperCategory.DisplayOrder = Convert.ToInt16(txtDisplayOrder.Text);
                 if (chkStatus.Checked) ObjConclusionPaperCategory.ActiveStatus = 1;
                 else ObjConclusionPaperCategory.ActiveStatus = 0;
@@ -113,6 +112,7 @@ namespace CyleVio.LordeRex
             catch (Exception ex)
             {
                 ObjEx.PublishError("Error in procedure SaveConclusionPaperCategory()", ex);
+                lblError.Text = ex.Message;
             }
         }
 
@@ -123,9 +123,8 @@ namespace CyleVio.LordeRex
                 ObjConclusionPaperCategory.ConclusionPaperCategoryID = Convert.ToInt16(Request.QueryString["ID"]);
                 ObjConclusionPaperCategory.ConclusionPaperCategoryName = txtConclusionPaperCategory.Text;
                 int ret;
-                string strTitle = Regex.Replace(txtConclusionPaperCategory.Text, "[^a-zA-Z0-9_]+", " ").Trim();
+                string strTitle = Regex.Replace(txtConclusionPaperCategory.Text.Replace("&", "and"), "[^a-zA-Z0-9_]+", " ").Trim();
                 strTitle = strTitle.ToLower();
-                strTitle = strTitle.Replace("&", "and");
                 strTitle = strTitle.Replace(" ", "-");
                 ObjConclusionPaperCategory.ConclusionPaperCategoryNameURL = strTitle;
                 ObjConclusionPaperCategory.DisplayOrder = Convert.ToInt16(txtDisplayOrder.Text);
@@ -155,6 +154,7 @@ namespace CyleVio.LordeRex
             catch (Exception ex)
             {
                 ObjEx.PublishError("Error in procedure UpdateConclusionPaperCategory()", ex);
+                lblError.Text = ex.Message;
             }
         }
 
