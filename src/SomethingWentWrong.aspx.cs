@@ -9,7 +9,7 @@ namespace CyleVio
             if (!IsPostBack)
             {
                 if (Request.QueryString["MSG"] != null)
-                    ltrMsg.Text = "Oops Sorry! Something Went Wrong , the " + Request.QueryString["MSG"].ToString();
+                    ltrMsg.Text = "Oops Sorry! Something Went Wrong , the " + System.Web.HttpUtility.HtmlEncode(Request.QueryString["MSG"].ToString());
 
                 AddMetaTags();
             }

@@ -47,13 +47,13 @@ namespace CyleVio
                     if (dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Type"].ToString() == "AnalysisAndOpinionPaper")
                     {
                         sb.Append("<li class='containerFluidNgScope'>");
-                        sb.Append("<a href='/analysis/" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["CategoryUrl"] + "/" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["TitleUrl"] + "' title='Click her to view details' target='_blank'>");
+                        sb.Append("<a href='/analysis/" + HttpUtility.HtmlAttributeEncode(dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["CategoryUrl"].ToString()) + "/" + HttpUtility.HtmlAttributeEncode(dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["TitleUrl"].ToString()) + "' title='Click her to view details' target='_blank'>");
                         sb.Append("<div class='form-inline clearfix'>");
                         if(dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Images"].ToString().Contains("https:"))
-                            sb.Append("<div class='ProductImgl'><img src='" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Images"].ToString() + "' alt='" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["TitleUrl"].ToString() + "' title='" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Title"].ToString() + "'></div>");
+                            sb.Append("<div class='ProductImgl'><img src='" + HttpUtility.HtmlAttributeEncode(dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Images"].ToString()) + "' alt='" + HttpUtility.HtmlAttributeEncode(dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["TitleUrl"].ToString()) + "' title='" + HttpUtility.HtmlAttributeEncode(dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Title"].ToString()) + "'></div>");
                         else
-                            sb.Append("<div class='ProductImgl'><img src='/GalveNex/AnalysisAndOpinionPaperImage/" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Images"].ToString() + "' alt='" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["TitleUrl"].ToString() + "' title='" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Title"].ToString() + "'></div>");
-                        sb.Append("<div class='ProductInfo'><span>" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Title"].ToString() + "</span><span>" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Category"].ToString() + "</span><span>Analysis & Opinion Paper</span></div>");
+                            sb.Append("<div class='ProductImgl'><img src='/GalveNex/AnalysisAndOpinionPaperImage/" + HttpUtility.HtmlAttributeEncode(dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Images"].ToString()) + "' alt='" + HttpUtility.HtmlAttributeEncode(dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["TitleUrl"].ToString()) + "' title='" + HttpUtility.HtmlAttributeEncode(dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Title"].ToString()) + "'></div>");
+                        sb.Append("<div class='ProductInfo'><span>" + HttpUtility.HtmlEncode(dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Title"].ToString()) + "</span><span>" + HttpUtility.HtmlEncode(dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Category"].ToString()) + "</span><span>Analysis & Opinion Paper</span></div>");
                         sb.Append("</div>");
                         sb.Append("</a>");
                         sb.Append("</li>");
@@ -61,13 +61,13 @@ namespace CyleVio
                     else if (dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Type"].ToString() == "ConclusionPaper")
                     {
                         sb.Append("<li class='containerFluidNgScope'>");
-                        sb.Append("<a href='/conclusion/" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["CategoryUrl"] + "/" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["TitleUrl"] + "' title='Click her to view details' target='_blank'>");
+                        sb.Append("<a href='/conclusion/" + HttpUtility.HtmlAttributeEncode(dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["CategoryUrl"].ToString()) + "/" + HttpUtility.HtmlAttributeEncode(dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["TitleUrl"].ToString()) + "' title='Click her to view details' target='_blank'>");
                         sb.Append("<div class='form-inline clearfix'>");
                         if (dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Images"].ToString().Contains("https:"))
-                            sb.Append("<div class='ProductImgl'><img src='" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Images"].ToString() + "' alt='" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["TitleUrl"].ToString() + "' title='" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Title"].ToString() + "'></div>");
+                            sb.Append("<div class='ProductImgl'><img src='" + HttpUtility.HtmlAttributeEncode(dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Images"].ToString()) + "' alt='" + HttpUtility.HtmlAttributeEncode(dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["TitleUrl"].ToString()) + "' title='" + HttpUtility.HtmlAttributeEncode(dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Title"].ToString()) + "'></div>");
                         else
-                            sb.Append("<div class='ProductImgl'><img src='/GalveNex/ConclusionPaperImage/" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Images"].ToString() + "' alt='" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["TitleUrl"].ToString() + "' title='" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Title"].ToString() + "'></div>");
-                        sb.Append("<div class='ProductInfo'><span>" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Title"].ToString() + "</span><span>" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Category"].ToString() + "</span><span>Conclusion Paper</span></div>");
+                            sb.Append("<div class='ProductImgl'><img src='/GalveNex/ConclusionPaperImage/" + HttpUtility.HtmlAttributeEncode(dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Images"].ToString()) + "' alt='" + HttpUtility.HtmlAttributeEncode(dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["TitleUrl"].ToString()) + "' title='" + HttpUtility.HtmlAttributeEncode(dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Title"].ToString()) + "'></div>");
+                        sb.Append("<div class='ProductInfo'><span>" + HttpUtility.HtmlEncode(dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Title"].ToString()) + "</span><span>" + HttpUtility.HtmlEncode(dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Category"].ToString()) + "</span><span>Conclusion Paper</span></div>");
                         sb.Append("</div>");
                         sb.Append("</a>");
                         sb.Append("</li>");
@@ -75,13 +75,13 @@ namespace CyleVio
                     else if (dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Type"].ToString() == "Conference")
                     {
                         sb.Append("<li class='containerFluidNgScope'>");
-                        sb.Append("<a href='" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["TitleUrl"] + "' title='Click her to view details' target='_blank'>");
+                        sb.Append("<a href='" + HttpUtility.HtmlAttributeEncode(dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["TitleUrl"].ToString()) + "' title='Click her to view details' target='_blank'>");
                         sb.Append("<div class='form-inline clearfix'>");
                         if (dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Images"].ToString().Contains("https:"))
-                            sb.Append("<div class='ProductImgl'><img src='" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Images"].ToString() + "' alt='" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["TitleUrl"].ToString() + "' title='" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Title"].ToString() + "'></div>");
+                            sb.Append("<div class='ProductImgl'><img src='" + HttpUtility.HtmlAttributeEncode(dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Images"].ToString()) + "' alt='" + HttpUtility.HtmlAttributeEncode(dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["TitleUrl"].ToString()) + "' title='" + HttpUtility.HtmlAttributeEncode(dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Title"].ToString()) + "'></div>");
                         else
-                            sb.Append("<div class='ProductImgl'><img src='/DALTAVOImages/ConferenceImage/" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Images"].ToString() + "' alt='" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["TitleUrl"].ToString() + "' title='" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Title"].ToString() + "'></div>");
-                        sb.Append("<div class='ProductInfo'><span>" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Title"].ToString() + "</span><span>" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Category"].ToString() + "</span><span>Conference</span></div>");
+                            sb.Append("<div class='ProductImgl'><img src='/DALTAVOImages/ConferenceImage/" + HttpUtility.HtmlAttributeEncode(dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Images"].ToString()) + "' alt='" + HttpUtility.HtmlAttributeEncode(dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["TitleUrl"].ToString()) + "' title='" + HttpUtility.HtmlAttributeEncode(dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Title"].ToString()) + "'></div>");
+                        sb.Append("<div class='ProductInfo'><span>" + HttpUtility.HtmlEncode(dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Title"].ToString()) + "</span><span>" + HttpUtility.HtmlEncode(dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Category"].ToString()) + "</span><span>Conference</span></div>");
                         sb.Append("</div>");
                         sb.Append("</a>");
                         sb.Append("</li>");
@@ -89,13 +89,13 @@ namespace CyleVio
                     else if (dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Type"].ToString() == "Workshop")
                     {
                         sb.Append("<li class='containerFluidNgScope'>");
-                        sb.Append("<a href='" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["TitleUrl"] + "' title='Click her to view details' target='_blank'>");
+                        sb.Append("<a href='" + HttpUtility.HtmlAttributeEncode(dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["TitleUrl"].ToString()) + "' title='Click her to view details' target='_blank'>");
                         sb.Append("<div class='form-inline clearfix'>");
                         if (dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Images"].ToString().Contains("https:"))
-                            sb.Append("<div class='ProductImgl'><img src='" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Images"].ToString() + "' alt='" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["TitleUrl"].ToString() + "' title='" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Title"].ToString() + "'></div>");
+                            sb.Append("<div class='ProductImgl'><img src='" + HttpUtility.HtmlAttributeEncode(dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Images"].ToString()) + "' alt='" + HttpUtility.HtmlAttributeEncode(dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["TitleUrl"].ToString()) + "' title='" + HttpUtility.HtmlAttributeEncode(dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Title"].ToString()) + "'></div>");
                         else
-                            sb.Append("<div class='ProductImgl'><img src='/GalveNex/WorkshopImage/" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Images"].ToString() + "' alt='" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["TitleUrl"].ToString() + "' title='" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Title"].ToString() + "'></div>");
-                        sb.Append("<div class='ProductInfo'><span>" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Title"].ToString() + "</span><span>" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Category"].ToString() + "</span><span>Workshop</span></div>");
+                            sb.Append("<div class='ProductImgl'><img src='/GalveNex/WorkshopImage/" + HttpUtility.HtmlAttributeEncode(dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Images"].ToString()) + "' alt='" + HttpUtility.HtmlAttributeEncode(dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["TitleUrl"].ToString()) + "' title='" + HttpUtility.HtmlAttributeEncode(dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Title"].ToString()) + "'></div>");
+                        sb.Append("<div class='ProductInfo'><span>" + HttpUtility.HtmlEncode(dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Title"].ToString()) + "</span><span>" + HttpUtility.HtmlEncode(dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Category"].ToString()) + "</span><span>Workshop</span></div>");
                         sb.Append("</div>");
                         sb.Append("</a>");
                         sb.Append("</li>");
@@ -106,10 +106,10 @@ namespace CyleVio
                         sb.Append("<a href='/best-selling-report' title='Click her to view details' target='_blank'>");
                         sb.Append("<div class='form-inline clearfix'>");
                         if (dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Images"].ToString().Contains("https:"))
-                            sb.Append("<div class='ProductImgl'><img src='" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Images"].ToString() + "' alt='" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["TitleUrl"].ToString() + "' title='" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Title"].ToString() + "'></div>");
+                            sb.Append("<div class='ProductImgl'><img src='" + HttpUtility.HtmlAttributeEncode(dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Images"].ToString()) + "' alt='" + HttpUtility.HtmlAttributeEncode(dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["TitleUrl"].ToString()) + "' title='" + HttpUtility.HtmlAttributeEncode(dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Title"].ToString()) + "'></div>");
                         else
-                            sb.Append("<div class='ProductImgl'><img src='/GalveNex/BestSellingReportImage/" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Images"].ToString() + "' alt='" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["TitleUrl"].ToString() + "' title='" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Title"].ToString() + "'></div>");
-                        sb.Append("<div class='ProductInfo'><span>" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Title"].ToString() + "</span><span>" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Category"].ToString() + "</span><span>Research Reports and Benchmarking</span></div>");
+                            sb.Append("<div class='ProductImgl'><img src='/GalveNex/BestSellingReportImage/" + HttpUtility.HtmlAttributeEncode(dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Images"].ToString()) + "' alt='" + HttpUtility.HtmlAttributeEncode(dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["TitleUrl"].ToString()) + "' title='" + HttpUtility.HtmlAttributeEncode(dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Title"].ToString()) + "'></div>");
+                        sb.Append("<div class='ProductInfo'><span>" + HttpUtility.HtmlEncode(dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Title"].ToString()) + "</span><span>" + HttpUtility.HtmlEncode(dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Category"].ToString()) + "</span><span>Research Reports and Benchmarking</span></div>");
                         sb.Append("</div>");
                         sb.Append("</a>");
                         sb.Append("</li>");
@@ -117,13 +117,13 @@ namespace CyleVio
                     else if (dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Type"].ToString() == "ForumSessions")
                     {
                         sb.Append("<li class='containerFluidNgScope'>");
-                        sb.Append("<a href='/" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["TitleUrl"] + "' title='Click her to view details' target='_blank'>");
+                        sb.Append("<a href='/" + HttpUtility.HtmlAttributeEncode(dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["TitleUrl"].ToString()) + "' title='Click her to view details' target='_blank'>");
                         sb.Append("<div class='form-inline clearfix'>");
                         if (dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Images"].ToString().Contains("https:"))
-                            sb.Append("<div class='ProductImgl'><img src='" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Images"].ToString() + "' alt='" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["TitleUrl"].ToString() + "' title='" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Title"].ToString() + "'></div>");
+                            sb.Append("<div class='ProductImgl'><img src='" + HttpUtility.HtmlAttributeEncode(dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Images"].ToString()) + "' alt='" + HttpUtility.HtmlAttributeEncode(dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["TitleUrl"].ToString()) + "' title='" + HttpUtility.HtmlAttributeEncode(dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Title"].ToString()) + "'></div>");
                         else
-                            sb.Append("<div class='ProductImgl'><img src='/GalveNex/ForumSessionssImage/" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Images"].ToString() + "' alt='" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["TitleUrl"].ToString() + "' title='" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Title"].ToString() + "'></div>");
-                        sb.Append("<div class='ProductInfo'><span>" + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Title"].ToString()+"<br/>On  "+Convert.ToDateTime(dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["CategoryUrl"]).ToString("dddd, dd MMMM yyyy") + "</span><span>Speaker By " + dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Category"].ToString() + "</span><span>Forum Sessions</span></div>");
+                            sb.Append("<div class='ProductImgl'><img src='/GalveNex/ForumSessionssImage/" + HttpUtility.HtmlAttributeEncode(dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Images"].ToString()) + "' alt='" + HttpUtility.HtmlAttributeEncode(dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["TitleUrl"].ToString()) + "' title='" + HttpUtility.HtmlAttributeEncode(dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Title"].ToString()) + "'></div>");
+                        sb.Append("<div class='ProductInfo'><span>" + HttpUtility.HtmlEncode(dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Title"].ToString())+"<br/>On  "+Convert.ToDateTime(dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["CategoryUrl"]).ToString("dddd, dd MMMM yyyy") + "</span><span>Speaker By " + HttpUtility.HtmlEncode(dsViewAllJOBPOSTDetails.Tables[0].Rows[i]["Category"].ToString()) + "</span><span>Forum Sessions</span></div>");
                         sb.Append("</div>");
                         sb.Append("</a>");
                         sb.Append("</li>");

@@ -290,6 +290,7 @@ public class PaperTests
         var gold = AddUserType("Gold " + tag);
         var b = AddCategory(Browser.AdminLogin(), Analysis, "Srch " + tag);
         AddPaper(b, Analysis, CategoryId(b, Analysis, "Srch " + tag), "Open Find " + tag, image: true);
+        AddPaper(b, Analysis, CategoryId(b, Analysis, "Srch " + tag), "<b>Bold</b> Find " + tag);
         AddCategory(b, Conclusion, "Srch " + tag);
         AddPaper(b, Conclusion, CategoryId(b, Conclusion, "Srch " + tag), "Closed Find " + tag, userType: gold);
 
@@ -297,6 +298,7 @@ public class PaperTests
         Assert.Contains($"href='/analysis/srch-{tag}/open-find-{tag}'", visitor);
         Assert.Contains("/GalveNex/AnalysisAndOpinionPaperImage/", visitor);
         Assert.DoesNotContain("Closed Find", visitor);
+        Assert.Contains($"<span>&lt;b&gt;Bold&lt;/b&gt; Find {tag}</span>", visitor); // a title's markup is shown as text
         var (member, _) = MemberTests.SignedInMember(gold);
         var found = Search(member, "Find " + tag, "0", gold);
         Assert.Contains($"href='/conclusion/srch-{tag}/closed-find-{tag}'", found);
