@@ -22,8 +22,8 @@ namespace CyleVio
             AnalysisAndOpinionPaperData ObjAnalysisAndOpinionPaperData = new AnalysisAndOpinionPaperData();
             ObjAnalysisAndOpinionPaperData.AnalysisAndOpinionPaperCategoryID = intAnalysisAndOpinionPaperCategoryID;
             // Signed-in users may match members-only papers. Anonymous requests match only public
-            // ones, so the route returns false for them.
-            if (HttpContext.Current.Session["CustomerID"] != null)
+            // ones, so the route returns false for them. While routing there is no session yet.
+            if (HttpContext.Current.Session != null && HttpContext.Current.Session["CustomerID"] != null)
                 ObjAnalysisAndOpinionPaperData.DisplayForUserOrPublic = 0;
             else
                 ObjAnalysisAndOpinionPaperData.DisplayForUserOrPublic = 1;

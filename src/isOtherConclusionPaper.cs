@@ -19,9 +19,9 @@ namespace CyleVio
 
             ConclusionPaperData ObjConclusionPaperData = new ConclusionPaperData();
             ObjConclusionPaperData.ConclusionPaperCategoryID = intConclusionPaperCategoryID;
-            // The session is read on every route match, so this constraint needs a request where
-            // the session is available.
-            if (HttpContext.Current.Session["CustomerID"] != null)
+            // The session is read on every route match; while routing there is none yet, and then
+            // only public papers match.
+            if (HttpContext.Current.Session != null && HttpContext.Current.Session["CustomerID"] != null)
                 ObjConclusionPaperData.DisplayForUserOrPublic = 0;
             else
                 ObjConclusionPaperData.DisplayForUserOrPublic = 1;
