@@ -200,10 +200,10 @@ namespace CyleVio
             }
             else { books = OrderNo.ToString() + "-daltavo-" + "0" + "-daltavo-" + Session["BestSellingReportID"].ToString().Replace(" ", "_") + "-daltavo-" + Session["BestSellingReportTitle"].ToString().Replace(" ", "_"); }
             string site = System.Configuration.ConfigurationManager.AppSettings["SiteURL"];
-         ht.Add("surl", site + "/transaction-succesfull?bookingdetails=" + books);
-         ht.Add("furl", site + "/transaction-failed?msg=Transaction failed&bookingdetails=" + books);
+         ht.Add("surl", site + "/transaction-succesfull?bookingdetails=" + HttpUtility.UrlEncode(books));
+         ht.Add("furl", site + "/transaction-failed?msg=Transaction failed&bookingdetails=" + HttpUtility.UrlEncode(books));
             ht.Add("lastname", "");
-            ht.Add("curl", site + "/transaction-failed?msg=Transaction Cancelled&bookingdetails=" + books);
+            ht.Add("curl", site + "/transaction-failed?msg=Transaction Cancelled&bookingdetails=" + HttpUtility.UrlEncode(books));
             ht.Add("address1","");
             ht.Add("address2","");
             ht.Add("city","");
@@ -211,7 +211,7 @@ namespace CyleVio
             ht.Add("country","");
             ht.Add("zipcode","");
             ht.Add("service_provider","payu_paisa");
-            ht.Add("udf1","");
+            ht.Add("udf1", hdnMemberNonMemeber.Value == "Memeber" ? HttpContext.Current.Session["CustomerID"].ToString() : "0"); // the customer of bookingdetails, signed by the gateway's answer
             ht.Add("udf2", "");
             ht.Add("udf3", "");
             ht.Add("udf4", "");
@@ -238,7 +238,7 @@ namespace CyleVio
             catch (Exception ex)
             {
                 Session["Frontmsg"] = "Thank you to have purchased Research Reports: " + Session["BestSellingReportTitle"].ToString() + " on DALTAVO India.";
-                Response.Redirect("/thank-you?mailerror=" + ex.Message.ToString());
+                Response.Redirect("/thank-you?mailerror=" + HttpUtility.UrlEncode(ex.Message.ToString()));
             }
         }
         private string GetBodyPaymentConfirmation(string TransactionID, string OrderNo, string CustomerInvoiceNo)
@@ -405,6 +405,7 @@ namespace CyleVio
                 TotalPayable = Convert.ToInt64(dr["OrderTotalPayable"]);
 
             }
+            dr.Close();
             sbBody.Append("</table>");
             sbBody.Append("</td>");
             sbBody.Append("</tr>");

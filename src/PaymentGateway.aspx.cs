@@ -44,5 +44,25 @@ namespace CyleVio
             form.Append("<script type='text/javascript'>document.getElementById('payuForm').submit();</script>");
             ltrForm.Text = form.ToString();
         }
+
+        /// <summary>
+        /// Whether the answer the gateway posted back (to surl, furl or curl) is its own, for this order and customer:
+        /// its hash sha512(salt|status||||||udf5|udf4|udf3|udf2|udf1|email|firstname|productinfo|amount|txnid|key)
+        /// matches, txnid is the order number and udf1 the customer ID that Payment sent.
+        /// </summary>
+        public static bool AnswerFor(HttpRequest request, string orderNo, string customerId)
+        {
+            string key = ConfigurationManager.AppSettings["PayUKey"], salt = ConfigurationManager.AppSettings["PayUSalt"];
+            string text = salt + "|" + request.Form["status"] + "||||||";
+            foreach (string name in new[] { "udf5", "udf4", "udf3", "udf2", "udf1", "email", "firstname", "productinfo", "amount", "txnid" })
+                text += Convert.ToString(request.Form[name]) + "|";
+            text += key;
+            StringBuilder hash = new StringBuilder();
+            using (SHA512 sha = SHA512.Create())
+                foreach (byte b in sha.ComputeHash(Encoding.UTF8.GetBytes(text)))
+                    hash.Append(b.ToString("x2"));
+            return string.Equals(hash.ToString(), request.Form["hash"], StringComparison.OrdinalIgnoreCase)
+                && request.Form["txnid"] == orderNo && request.Form["udf1"] == customerId;
+        }
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Data.SqlClient;
 using System.Text;
+using System.Web;
 
 namespace CyleVio
 {
@@ -59,7 +60,8 @@ namespace CyleVio
                     ObjCustomerOrder = null;
                 }
 
-                if (CustomerID.ToString() != "0" && CustomerID.ToString() != "")
+                ///Sign the buyer back in only on the gateway's own answer for this order and customer, not on bookingdetails alone
+                if (CustomerID.ToString() != "0" && CustomerID.ToString() != "" && PaymentGateway.AnswerFor(Request, orderno, CustomerID))
                 {
                     ObjCustomerData.CustomerID = (Int16)Convert.ToInt16(CustomerID.ToString());
                     SqlReaderStudentCookies = ObjCustomerData.SelectCustomerDataByCustomerIDForFront();
@@ -101,8 +103,7 @@ namespace CyleVio
             }
             catch (Exception ex)
             {
-                Session["Frontmsg"] = "Thank you to have purchased Research Reports: " + BestSellingReportTitle.ToString() + " on DALTAVO India.";
-                Response.Redirect("/thank-you?mailerror=" + ex.Message.ToString());
+                Response.Redirect("/something-went-wrong?MSG=" + HttpUtility.UrlEncode(Transaction + ": " + ex.Message.ToString()), false);
             }
         }
 

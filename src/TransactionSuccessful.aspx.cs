@@ -42,7 +42,7 @@ namespace CyleVio {
                 if (Convert.ToString(Request.Form["bank_ref_num"]) != "") BankRefID_T = Convert.ToString(Request.Form["bank_ref_num"]);
                 if (Convert.ToString(Request.Form["bankcodeOrPaymentMode"]) != "") bankcodeOrPaymentMode_T = Convert.ToString(Request.Form["bankcodeOrPaymentMode"]);
 
-                if (Convert.ToString(Request.Form["status"]) == "success") {
+                if (Convert.ToString(Request.Form["status"]) == "success" && PaymentGateway.AnswerFor(Request, OrderNo, CustomerId)) {
                     //Update Oreder Booking for online Payment Confirmed
                     ObjCustomerOrder.OrderNo = Convert.ToInt32(OrderNo);
                     string OrderNoN = string.Empty;
@@ -103,7 +103,7 @@ namespace CyleVio {
                     Response.Redirect("/something-went-wrong?status=" + status_T + "&txnid=" + txnid_T + "&bank_ref_num=" + BankRefID_T + "&bankcodeOrPaymentMode=" + bankcodeOrPaymentMode_T + "&orderID=" + OrderNo + "&MSG=PaymentFailed", false);
                 }
             } catch (Exception ex) {
-                Response.Redirect("/something-went-wrong?status=" + status_T + "&txnid=" + txnid_T + "&bank_ref_num=" + BankRefID_T + "&bankcodeOrPaymentMode=" + bankcodeOrPaymentMode_T + "&orderID=" + txnid_T + "&MSG=" + ex.Message.ToString(), false);
+                Response.Redirect("/something-went-wrong?status=" + status_T + "&txnid=" + txnid_T + "&bank_ref_num=" + BankRefID_T + "&bankcodeOrPaymentMode=" + bankcodeOrPaymentMode_T + "&orderID=" + txnid_T + "&MSG=" + HttpUtility.UrlEncode(ex.Message.ToString()), false);
             } finally {
                 Response.End();
             }            
@@ -274,7 +274,7 @@ namespace CyleVio {
                 ObjMail.SendMailInvoice(Server.MapPath(HttpContext.Current.Request.ApplicationPath + "/GalveNex/InvoicePDF/" + OrderNo + ".pdf"));
             } catch (Exception ex) {
                 Session["Frontmsg"] = "Thank you to have purchased Research Reports: " + BestSellingReportTitle.ToString() + " on Northwind Insight.";                
-                Response.Redirect("/thank-you?mailerror=" + ex.Message.ToString());
+                Response.Redirect("/thank-you?mailerror=" + HttpUtility.UrlEncode(ex.Message.ToString()), false);
             }
             
         }

@@ -13,12 +13,12 @@ public class ReportPaymentTests
     static string OptionValue(Browser b, string list, string text) =>
         b.Doc.QuerySelectorAll($"select[name$='{list}'] option").First(o => o.TextContent.Trim() == text).GetAttribute("value");
 
-    /// <summary>A new active report in a new category, priced 1000 (members 800); its title.</summary>
-    static string AddReport(Browser admin)
+    /// <summary>A new active report (of the title, or a new one) in a new category, priced 1000 (members 800); its title.</summary>
+    static string AddReport(Browser admin, string title = null)
     {
         var category = Unique("Cat");
         AddCategory(admin, category);
-        var title = Unique("Report ");
+        title ??= Unique("Report ");
         admin.Get("/LordeRex/addupd-best-selling-report");
         admin.Click("btnSave", new Dictionary<string, string>
         {
@@ -148,7 +148,12 @@ public class ReportPaymentTests
         Assert.Contains("Transaction<span> Failed</span>", b.Html);
         // a return to the success page that is not a success tells why on the error page
         Assert.Contains("Something Went Wrong , the PaymentFailed", new Browser().Get("/transaction-succesfull?bookingdetails=" + order + "-daltavo-0-daltavo-1").Html);
+        Assert.Contains("Something Went Wrong , the <b>PaymentFailed</b>", new Browser().Get("/something-went-wrong?MSG=" + Uri.EscapeDataString("<b>PaymentFailed</b>")).Doc.Body.TextContent); // shown as text
         Assert.Contains(MemberTests.Mails("digital@daltavo-india.example"), m => m.Contains("Order no. " + order + " Transaction failed"));
+        // when that mail cannot be sent, the buyer is still told the payment failed, not thanked for a purchase
+        var failed = WithoutMail(() => new Browser().Get("/transaction-failed?msg=Transaction failed&bookingdetails=" + order + "-daltavo-0-daltavo-1"));
+        Assert.Equal("/something-went-wrong", failed.Url.AbsolutePath);
+        Assert.Contains("Something Went Wrong , the Transaction failed: ", failed.Html);
         admin.Get("/LordeRex/order").Click("btnSearch", new { txtSearchOrder = order });
         Assert.Contains(email, admin.Html);
         Assert.Contains("Not paid", admin.Html);
@@ -164,6 +169,21 @@ public class ReportPaymentTests
         admin.Get("/LordeRex/order").Click("btnSearch", new { txtSearchOrder = paid });
         Assert.Contains("Success", admin.Html);
         Assert.Contains("I" + paid.PadLeft(6, '0'), admin.Html); // the invoice number
+        // paid with a mistyped e-mail the confirmation cannot go to: the buyer is still thanked
+        b = PayThroughGateway(BuyNow(b, title), buyer with { txtPaymentEmail = "ravi.buyer.test" }, approve: true);
+        Assert.Equal("/thank-you", b.Url.AbsolutePath);
+        Assert.Contains("Thank you to have purchased Research Reports: " + title, b.Html);
+    }
+
+    /// <summary>Runs the request while the site's mail pickup folder cannot be written (a file stands in its place).</summary>
+    static Browser WithoutMail(Func<Browser> request)
+    {
+        var dir = MemberTests.MailDir();
+        Directory.CreateDirectory(dir);
+        Directory.Move(dir, dir + ".off");
+        File.WriteAllText(dir, "");
+        try { return request(); }
+        finally { File.Delete(dir); Directory.Move(dir + ".off", dir); }
     }
 
     [Fact]
@@ -186,7 +206,9 @@ public class ReportPaymentTests
         Assert.Contains("944", b.Html);
         b = PayThroughGateway(b, null, approve: false, loseSession: true);
         Assert.Contains("Transaction<span> Failed</span>", b.Html);
+        var failedAt = b.Url.PathAndQuery;
         Assert.Equal(email, b.Get("/security").Field("txtUserEmailID"));
+        Assert.NotEqual(email, new Browser().Get(failedAt).Get("/security").Field("txtUserEmailID")); // the address alone signs no one in
         b = PayThroughGateway(BuyNow(b, title), null, approve: true, loseSession: true);
         Assert.Equal("/thank-you", b.Url.AbsolutePath);
         Assert.Equal(email, b.Get("/security").Field("txtUserEmailID"));
@@ -196,7 +218,8 @@ public class ReportPaymentTests
     public void TheAdminPagesFiltersSearchesAndExportsTheOrders()
     {
         var admin = Browser.AdminLogin();
-        var b = BuyNow(new Browser(), AddReport(admin));
+        var title = AddReport(admin, Unique("R&D "));
+        var b = BuyNow(new Browser(), title);
         var email = Unique("o") + "@buyer.test";
         for (int i = 0; i < 31; i++) // unpaid orders, enough for a second page
         {
@@ -204,6 +227,7 @@ public class ReportPaymentTests
             Assert.Equal("/pay-now", b.Url.AbsolutePath);
         }
         var last = Regex.Match(b.Field("surl"), @"bookingdetails=(\d+)-").Groups[1].Value;
+        Assert.EndsWith("-daltavo-" + title.Replace(" ", "_"), System.Web.HttpUtility.ParseQueryString(new Uri(b.Field("surl")).Query)["bookingdetails"]); // the & stays in the return address
         admin.Get("/LordeRex/order");
         Assert.StartsWith("Page 1 of ", admin.Text("lblpage"));
         admin.PostEvent("lbNext");
