@@ -195,6 +195,20 @@ public class EventTests
     }
 
     [Fact]
+    public void TheConferenceListStartsAtTheFirstPageWhenTheCategoryChanges()
+    {
+        string many = NewCategory("conference", "Many " + u), one = NewCategory("conference", "One " + u);
+        for (int i = 0; i < 21; i++) NewItem("conference", many, $"{u} C{i:00}");
+        NewItem("conference", one, "Lone " + u);
+        var v = new Browser().Get("/conferences");
+        v.PostEvent(v.Name("DDConferenceCategory"), "", new { DDConferenceCategory = many });
+        v.Follow(v.Doc.QuerySelector("a[id$=lbNext]"));
+        Assert.Single(Titles(v));
+        v.PostEvent(v.Name("DDConferenceCategory"), "", new { DDConferenceCategory = one });
+        Assert.Equal(new[] { "Lone " + u }, Titles(v));
+    }
+
+    [Fact]
     public void AWorkshopIsAddedWithItsSlugAndFilesAndItsListingPagesAndStartsAgainOnACategoryChange()
     {
         string many = NewCategory("workshop", "Many " + u), one = NewCategory("workshop", "One " + u), hidden = NewCategory("workshop", "Hidden " + u);
