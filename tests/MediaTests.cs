@@ -220,7 +220,7 @@ public class MediaTests
     public void BlogCategoriesAreAddedWithTheirUrlEditedOrderedAndKeptWhileTheyHavePosts()
     {
         b.Get("/LordeRex/addupd-blog-category").PostEvent("txtBlogCategory", "", new { txtBlogCategory = "Deep & Dive " + u });
-        Assert.Equal($"deep-dive-{u}", b.Field("txtTitleURL"));
+        Assert.Equal($"deep-and-dive-{u}", b.Field("txtTitleURL"));
         b.Click("btnSave", new { chkStatus = "on", txtMetaTitle = "Meta " + u });
         Assert.EndsWith("/LordeRex/blog-category", b.Url.AbsolutePath);
         Assert.Equal("Blog Category Added Successfully", b.Text("lblMsg"));

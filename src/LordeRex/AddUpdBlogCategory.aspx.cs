@@ -96,12 +96,11 @@ namespace CyleVio.LordeRex
         protected void txtTitle_TextChanged(object sender, EventArgs e)
         {
             // Only in add mode, so editing a name never rewrites an existing URL. Example: "Tea &
-            // Cake!" becomes "tea-cake".
+            // Cake!" becomes "tea-and-cake".
             if (btnSave.Text == "Save")
             {
-                string URL = Regex.Replace(txtBlogCategory.Text, "[^a-zA-Z0-9_]+", " ").Trim();
+                string URL = Regex.Replace(txtBlogCategory.Text.Replace("&", "and"), "[^a-zA-Z0-9_]+", " ").Trim();
                 URL = URL.ToLower();
-                URL = URL.Replace("&", "and");
                 URL = URL.Replace(" ", "-");
                 txtTitleURL.Text = URL;
             }

@@ -119,9 +119,8 @@ namespace CyleVio.LordeRex
                 ObjCity.StateID = Convert.ToInt32(DdState.SelectedValue);
                 ObjCity.CityName = txtCity.Text;
                 // Builds the city alias from the name. Example: "St. John's" becomes "st-john-s".
-                string cityURL = Regex.Replace(txtCity.Text, "[^a-zA-Z0-9_]+", " ").Trim();
+                string cityURL = Regex.Replace(txtCity.Text.Replace("&", "and"), "[^a-zA-Z0-9_]+", " ").Trim();
                 cityURL = cityURL.ToLower();
-                cityURL = cityURL.Replace("&", "and");
                 cityURL = cityURL.Replace(" ", "-");
                 ObjCity.CityAlias = cityURL.ToString();
 
@@ -166,9 +165,8 @@ namespace CyleVio.LordeRex
                 ObjCity.StateID = Convert.ToInt32(DdState.SelectedValue);
                 ObjCity.CityName = txtCity.Text;
                 int result;
-                string cityURL = Regex.Replace(txtCity.Text, "[^a-zA-Z0-9_]+", " ").Trim();
+                string cityURL = Regex.Replace(txtCity.Text.Replace("&", "and"), "[^a-zA-Z0-9_]+", " ").Trim();
                 cityURL = cityURL.ToLower();
-                cityURL = cityURL.Replace("&", "and");
                 cityURL = cityURL.Replace(" ", "-");
                 ObjCity.CityAlias = cityURL.ToString();
 

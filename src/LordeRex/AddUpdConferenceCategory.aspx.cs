@@ -112,9 +112,8 @@ namespace CyleVio.LordeRex
                 int cnt;
                 // The web address is rebuilt from the name on every save and on every update, so
                 // renaming a category changes its address.
-                string urlimg = Regex.Replace(txtConferenceCategory.Text, "[^a-zA-Z0-9_]+", " ").Trim();
+                string urlimg = Regex.Replace(txtConferenceCategory.Text.Replace("&", "and"), "[^a-zA-Z0-9_]+", " ").Trim();
                 urlimg = urlimg.ToLower();
-                urlimg = urlimg.Replace("&", "and");
                 urlimg = urlimg.Replace(" ", "-");
                 ObjConferenceCategory.ConferenceCategoryNameURL = urlimg;              
                 // Display order must parse as a 16-bit integer, or the exception is logged and the
@@ -157,9 +156,8 @@ namespace CyleVio.LordeRex
                 ObjConferenceCategory.ConferenceCategoryName = txtConferenceCategory.Text;  
                 
                 int cnt;
-                string urlimg = Regex.Replace(txtConferenceCategory.Text, "[^a-zA-Z0-9_]+", " ").Trim();
+                string urlimg = Regex.Replace(txtConferenceCategory.Text.Replace("&", "and"), "[^a-zA-Z0-9_]+", " ").Trim();
                 urlimg = urlimg.ToLower();
-                urlimg = urlimg.Replace("&", "and");
                 urlimg = urlimg.Replace(" ", "-");
                 ObjConferenceCategory.ConferenceCategoryNameURL = urlimg;                
                 ObjConferenceCategory.DisplayOrder = Convert.ToInt16(txtDisplayOrder.Text);                

@@ -89,9 +89,8 @@ namespace CyleVio.LordeRex
                 // Builds the URL alias: each run of characters outside letters, digits and
                 // underscore becomes one space, then the text is lowercased and spaces become
                 // hyphens. For example, "Tamil Nadu!" becomes "tamil-nadu".
-                string tempPage = Regex.Replace(txtState.Text, @"[^a-zA-Z0-9_]+", " ").Trim();
+                string tempPage = Regex.Replace(txtState.Text.Replace("&", "and"), @"[^a-zA-Z0-9_]+", " ").Trim();
                 tempPage = tempPage.ToLower();
-                tempPage = tempPage.Replace("&", "and");
                 tempPage = tempPage.Replace(" ", "-");
                 ObjStateData.StateAlias = tempPage.ToString();
                
@@ -134,9 +133,8 @@ namespace CyleVio.LordeRex
                 int retValue;
                 // Uses the same alias rule as SaveState, so an add and an update of the same name
                 // give the same alias.
-                string tempPage = Regex.Replace(txtState.Text, @"[^a-zA-Z0-9_]+", " ").Trim();
+                string tempPage = Regex.Replace(txtState.Text.Replace("&", "and"), @"[^a-zA-Z0-9_]+", " ").Trim();
                 tempPage = tempPage.ToLower();
-                tempPage = tempPage.Replace("&", "and");
                 tempPage = tempPage.Replace(" ", "-");
                 ObjStateData.StateAlias = tempPage.ToString();
                 ObjStateData.UpdatedOn = DateTime.UtcNow;

@@ -83,11 +83,9 @@ namespace CyleVio.LordeRex
                 ObjUserType.UserTypeName = txtUserType.Text;
 
                 int res;
-                // Slug rule: "Gold & Silver" becomes "gold-silver"; the "&" replace never matches
-                // because the regex already turned it into a space.
-                string str = Regex.Replace(txtUserType.Text, "[^a-zA-Z0-9_]+", " ").Trim();
+                // Slug rule: "Gold & Silver" becomes "gold-and-silver".
+                string str = Regex.Replace(txtUserType.Text.Replace("&", "and"), "[^a-zA-Z0-9_]+", " ").Trim();
                 str = str.ToLower();
-                str = str.Replace("&", "and");
                 str = str.Replace(" ", "-");
                 ObjUserType.UserTypeNameURL = str;
 
@@ -126,9 +124,8 @@ namespace CyleVio.LordeRex
                 ObjUserType.UserTypeName = txtUserType.Text;
 
                 int res;
-                string str = Regex.Replace(txtUserType.Text, "[^a-zA-Z0-9_]+", " ").Trim();
+                string str = Regex.Replace(txtUserType.Text.Replace("&", "and"), "[^a-zA-Z0-9_]+", " ").Trim();
                 str = str.ToLower();
-                str = str.Replace("&", "and");
                 str = str.Replace(" ", "-");
                 ObjUserType.UserTypeNameURL = str;
 
