@@ -68,6 +68,11 @@ public class CustomerAdminTests
         Assert.Equal("User Type Updated Successfully", b.Text("lblMsg"));
         SearchUserTypes(b, tag);
         Assert.Equal("Inactive", Row(b, "Platinum " + tag).Children[3].TextContent.Trim());
+
+        var box = Row(b, "Platinum " + tag).QuerySelector("input[name$=txtDisplayOrder]");
+        b.Click("btnUpdateOrder", new Dictionary<string, string> { [box.GetAttribute("name")] = "x" });
+        Assert.Equal("Input string was not in a correct format.", b.Text("lblError"));
+        Assert.Equal(box.GetAttribute("value"), Row(b, "Platinum " + tag).QuerySelector("input[name$=txtDisplayOrder]").GetAttribute("value"));
     }
 
     [Fact]

@@ -85,6 +85,10 @@ public class EventTests
         var order = Rows(b, "GvWorkshopCategory").ToDictionary(r => r.Children[1].TextContent.Trim(), r => r.QuerySelector("input[name$=txtDisplayOrder]").GetAttribute("name"));
         b.Click("btnUpdateOrder", new Dictionary<string, string> { [order[u + " A"]] = "9000", [order[u + " B"]] = "8000" });
         Assert.Equal(new[] { u + " B", u + " A" }, Rows(b, "GvWorkshopCategory").Select(r => r.Children[1].TextContent.Trim()));
+        string box = Row(b, "GvWorkshopCategory", u + " A").QuerySelector("input[name$=txtDisplayOrder]").GetAttribute("name");
+        b.Click("btnUpdateOrder", new Dictionary<string, string> { [box] = "x" });
+        Assert.Equal("Input string was not in a correct format.", b.Text("lblError"));
+        Assert.Equal("9000", Row(b, "GvWorkshopCategory", u + " A").QuerySelector("input[name$=txtDisplayOrder]").GetAttribute("value"));
 
         b.Click("btnActive", new { hdnIDData = a + "," + c });
         Assert.Equal("Record Successfully Active", b.Text("lblMsg"));

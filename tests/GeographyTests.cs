@@ -269,6 +269,10 @@ public class GeographyTests
         var order = Row(b, "GvStorelocator", "Store " + u).QuerySelector("input[name$='txtDisplayOrder']").GetAttribute("name");
         b.Click("btnUpdateOrder", new Dictionary<string, string> { [order] = "-7" });
         Assert.Equal("-7", Row(b, "GvStorelocator", "Store " + u).QuerySelector("input[name$='txtDisplayOrder']").GetAttribute("value"));
+        order = Row(b, "GvStorelocator", "Store " + u).QuerySelector("input[name$='txtDisplayOrder']").GetAttribute("name");
+        b.Click("btnUpdateOrder", new Dictionary<string, string> { [order] = "x" });
+        Assert.Equal("Input string was not in a correct format.", b.Text("lblError"));
+        Assert.Equal("-7", Row(b, "GvStorelocator", "Store " + u).QuerySelector("input[name$='txtDisplayOrder']").GetAttribute("value"));
 
         b.Get("/LordeRex/location").Click("btnSearch", new { txtSerachData = "Mall " + u }).Click(Button(b, "GvLocation", "Mall " + u, "Delete"));
         Assert.Equal("Related Record Exist", b.Text("lblMsg"));

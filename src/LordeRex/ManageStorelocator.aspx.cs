@@ -187,8 +187,8 @@ namespace CyleVio.LordeRex
 
         #region btnUpdateOrder_Click ======================================= 
         /// <summary>
-        /// Saves each visible row's display order from cell 5. A non-numeric value throws, stops
-        /// the loop and is only logged, so earlier rows stay updated and the grid is not rebound.
+        /// Saves each visible row's display order from cell 5. A non-numeric value throws and stops
+        /// the loop: the error is shown and the grid is rebound with what was saved.
         /// </summary>
         protected void btnUpdateOrder_Click(object sender, EventArgs e)
         {
@@ -210,6 +210,8 @@ namespace CyleVio.LordeRex
             catch (Exception ex)
             {
                 ObjEx.PublishError("Error in procedure UpdateDisplayOrder()", ex);
+                BindStorelocator(this.ViewState["sortExp"].ToString(), this.ViewState["sortOrder"].ToString());
+                lblError.Text = ex.Message;
             }
         }
         #endregion

@@ -215,7 +215,8 @@ public partial class ManageUserType : System.Web.UI.Page
                 CountUnit = txtCountUnits.Text;
                 ObjCategory.UserTypeID = Convert.ToInt32(HDID.Value);
                 // One bad entry in the display order boxes throws and stops the loop, so rows
-                // before it are saved and rows after it are not; the error is only logged.
+                // before it are saved and rows after it are not; the error is shown and the grid
+                // rebound.
                 ObjCategory.DisplayOrder = Convert.ToInt32(txtCountUnits.Text);
 
                 ObjCategory.UpdateUserTypeDisplayOrder();
@@ -225,6 +226,8 @@ public partial class ManageUserType : System.Web.UI.Page
         catch (Exception Ex)
         {
             ObjEx.PublishError("Error in procedure UpdateDisplayOrder()", Ex);
+            this.BindUserTypeGrid(this.ViewState["sortExp"].ToString(), this.ViewState["sortOrder"].ToString());
+            lblError.Text = Ex.Message;
         }
     }
     protected void GvUserType_Sorting(object sender, GridViewSortEventArgs e)

@@ -197,8 +197,8 @@ public partial class ManageWorkshopCategory : System.Web.UI.Page
             for (int i = 0; i < GvWorkshopCategory.Rows.Count; i++)
             {
                 // The hidden ID and the display order box must both sit in column 2 of each row.
-                // An entry that is not a number stops the loop partway through, and the exception
-                // is only logged.
+                // An entry that is not a number stops the loop partway through; the error is shown
+                // and the grid rebound.
                 HiddenField HDID = (HiddenField)GvWorkshopCategory.Rows[i].Cells[2].FindControl("HiddenField1");
                 TextBox txtCountUnits = (TextBox)GvWorkshopCategory.Rows[i].Cells[2].FindControl("txtDisplayOrder");
                 CountUnit = txtCountUnits.Text;
@@ -212,6 +212,8 @@ public partial class ManageWorkshopCategory : System.Web.UI.Page
         catch (Exception Ex)
         {
             ObjEx.PublishError("Error in procedure UpdateDisplayOrder()", Ex);
+            this.BindWorkshopCategoryGrid(this.ViewState["sortExp"].ToString(), this.ViewState["sortOrder"].ToString());
+            lblError.Text = Ex.Message;
         }
     }
 
