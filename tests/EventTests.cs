@@ -254,7 +254,8 @@ public class EventTests
         Assert.Equal("News Event Title Already Exists", b.Text("lblError"));
 
         Search("/LordeRex/forum-sessions", u).Click(Button(b, "GvForumSessions", "Talk " + u, "Edit"));
-        Assert.Equal(("talk-" + u, "Dr. Rao"), (b.Field("txtForumSessionssTitleUrl"), b.Field("txtForumSessionsSpeaker")));
+        Assert.Equal(("talk-" + u, "Dr. Rao", DateTime.Today.AddDays(30).ToString("MM/dd/yyyy", System.Globalization.CultureInfo.InvariantCulture)),
+            (b.Field("txtForumSessionssTitleUrl"), b.Field("txtForumSessionsSpeaker"), b.Field("txtForumSessionsDate")));
         b.Click("btnSave", new { txtForumSessionsSpeaker = "Prof. Sen" });
         Assert.Equal("Record Updated Successfully", b.Text("lblMsg"));
 
@@ -289,6 +290,8 @@ public class EventTests
         b.Click("btnAction", new { DDUpdateStatus = "DisplayOnHome=1", hdnIDData = IdOf(b, "GvForumSessions", "Soon " + u) + "," + IdOf(b, "GvForumSessions", "Past " + u) });
         Assert.Equal("Record Successfully Display On Home", b.Text("lblMsg"));
         Assert.Equal("2", Regex.Match(b.Html, @"On home: (\d+)").Groups[1].Value);
+        b.Click("btnAction", new { DDUpdateStatus = "DisplayForUserOrPublic=1", hdnIDData = IdOf(b, "GvForumSessions", "Soon " + u) }); // bulk "User": members only
+        Assert.Equal(("Record Successfully User", "Members"), (b.Text("lblMsg"), Row(b, "GvForumSessions", "Soon " + u).Children[6].TextContent.Trim()));
         b.Click(Button(b, "GvForumSessions", "Past " + u, "Delete"));
         Assert.Equal("Record Successfully Deleted", b.Text("lblMsg"));
         Assert.Equal(10, Rows(b, "GvForumSessions").Length);

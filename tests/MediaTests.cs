@@ -163,6 +163,10 @@ public class MediaTests
         b.Get("/LordeRex/addupd-gallery").Click("btnSave", new { DdGalleryCategory = cat, txtGallery = "Backstage " + u, chkStatus = "on" });
         b.Get("/LordeRex/addupd-gallery").Click("btnSave", new { DdGalleryCategory = cat, txtGallery = "STAGE " + u, chkStatus = "on" });
         Assert.Equal("Duplicate Records", b.Text("lblError"));
+        b.Get("/LordeRex/addupd-gallery").Click("btnSave", new { DdGalleryCategory = cat, txtGallery = "Wing " + u, txtDisplayOrder = "x" });
+        Assert.Equal("Input string was not in a correct format.", b.Text("lblError"));
+        b.Get("/LordeRex/addupd-gallery-category").Click("btnSave", new { txtGalleryCategory = "Odd " + u, txtDisplayOrder = "x" });
+        Assert.Equal("Input string was not in a correct format.", b.Text("lblError"));
 
         var visitor = new Browser().Get("/gallery");
         Assert.Equal("Events " + u, visitor.Doc.QuerySelectorAll("h2").Single(h => h.TextContent.Contains(u)).TextContent);

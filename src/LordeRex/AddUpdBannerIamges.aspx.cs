@@ -178,7 +178,7 @@ namespace CyleVio.LordeRex
                 ObjBannerData.BannerSmallDecription = txtBannerSmallDecription.Text;
                 ObjBannerData.BannerLink = txtBannerLink.Text;
                 // Display order must parse as Int16. Empty or non-numeric text throws, and the
-                // catch below logs it.
+                // catch below logs it and shows the message.
                 ObjBannerData.DisplayOrder = Convert.ToInt16(txtDisplayOrder.Text);
                 if (chkStatus.Checked)
                     ObjBannerData.ActiveStatus = 1;
@@ -198,7 +198,7 @@ namespace CyleVio.LordeRex
                         ObjComm.fileUpLoad(ThumbImg2, "../GalveNex/BannerImages", OriginalImgName2, Server);
 
                     Session["msg"] = "Record Added Successfully";
-                    Response.Redirect("/LordeRex/banner-images");
+                    Response.Redirect("/LordeRex/banner-images", false);
                 }
                 else if (ReturnVal != -1)
                     lblError.Text = "Banner title already exists in the data";
@@ -208,6 +208,7 @@ namespace CyleVio.LordeRex
             catch (Exception ex)
             {
                 ObjEx.PublishError("Error in procedure SaveGallery()", ex);
+                lblError.Text = ex.Message;
             }
         }
 
@@ -269,31 +270,34 @@ namespace CyleVio.LordeRex
                 ReturnVal = ObjBannerData.UpdateBannerByBannerID();
                 if (ReturnVal == 1)
                 {
-                    // The old file is deleted only after the new upload.
+                    // The old file is deleted only after the new upload, and only when its name
+                    // differs from the new one's.
                     if (ThumbImg1.Value != "")
                     {
                         ObjComm.fileUpLoad(ThumbImg1, "../GalveNex/BannerImages", OriginalImgName, Server);
-                        DelImg(Image1.ImageUrl);
+                        if (Path.GetFileName(Image1.ImageUrl) != OriginalImgName)
+                            DelImg(Image1.ImageUrl);
                     }
                     if (ThumbImg2.Value != "")
                     {
                         ObjComm.fileUpLoad(ThumbImg2, "../GalveNex/BannerImages", OriginalImgName2, Server);
-                        DelImg(Image2.ImageUrl);
+                        if (Path.GetFileName(Image2.ImageUrl) != OriginalImgName2)
+                            DelImg(Image2.ImageUrl);
                     }
 
                     Session["msg"] = "File updated Successfully";
-                    Response.Redirect("/LordeRex/banner-images");
+                    Response.Redirect("/LordeRex/banner-images", false);
                 }
                 else if (ReturnVal != -1)
                     lblError.Text = "Banner title already exists in the data";
                 else
                     lblError.Text = "An error occured !! Please try after some time.";
-                // Reached only on failure, because success redirects above.
                 ObjBannerData = null;
             }
             catch (Exception ex)
             {
                 ObjEx.PublishError("Error in procedure UpdateData()", ex);
+                lblError.Text = ex.Message;
             }
 
         }
@@ -325,7 +329,7 @@ namespace CyleVio.LordeRex
         {
             try
             {
-                System.IO.File.Delete(Path);
+                System.IO.File.Delete(Server.MapPath(Path));
             }
             catch (Exception ex)
             {

@@ -100,13 +100,11 @@ namespace CyleVio.LordeRex
             {
                 ObjClientLogo.ClientLogoName = txtClientLogo.Text;
                 int ret;
-                // Builds the URL slug: runs of characters outside letters, digits and underscore
-                // become one space, then the result is trimmed, lowercased and spaces become
-                // hyphens. For example "Acme & Co." becomes "acme-co". The "&" replacement never
-                // matches, because the regex has already removed every "&".
-                string strTitle = Regex.Replace(txtClientLogo.Text, "[^a-zA-Z0-9_]+", " ").Trim();
+                // Builds the URL slug: "&" becomes "and", then runs of characters outside letters,
+                // digits and underscore become one space, then the result is trimmed, lowercased
+                // and spaces become hyphens. For example "Acme & Co." becomes "acme-and-co".
+                string strTitle = Regex.Replace(txtClientLogo.Text.Replace("&", "and"), "[^a-zA-Z0-9_]+", " ").Trim();
                 strTitle = strTitle.ToLower();
-                strTitle = strTitle.Replace("&", "and");
                 strTitle = strTitle.Replace(" ", "-");
                 ObjClientLogo.ClientLogoNameURL = strTitle;
                 if (txtCategoryImage.Value != "")
@@ -137,7 +135,7 @@ namespace CyleVio.LordeRex
                         ObjComm.fileUpLoad(txtCategoryImage, "../GalveNex/ClientLogoImage", ImageName, Server);
                     }
                     Session["msg"] = "Client Added Successfully";
-                    Response.Redirect("/LordeRex/client");
+                    Response.Redirect("/LordeRex/client", false);
                 }
                 else
                 {
@@ -147,6 +145,7 @@ namespace CyleVio.LordeRex
             catch (Exception ex)
             {
                 ObjEx.PublishError("Error in procedure SaveClientLogo()", ex);
+                lblError.Text = ex.Message;
             }
         }
 
@@ -158,9 +157,8 @@ namespace CyleVio.LordeRex
                 ObjClientLogo.ClientLogoID = Convert.ToInt16(Request.QueryString["ID"]);
                 ObjClientLogo.ClientLogoName = txtClientLogo.Text;
                 int ret;
-                string strTitle = Regex.Replace(txtClientLogo.Text, "[^a-zA-Z0-9_]+", " ").Trim();
+                string strTitle = Regex.Replace(txtClientLogo.Text.Replace("&", "and"), "[^a-zA-Z0-9_]+", " ").Trim();
                 strTitle = strTitle.ToLower();
-                strTitle = strTitle.Replace("&", "and");
                 strTitle = strTitle.Replace(" ", "-");
                 ObjClientLogo.ClientLogoNameURL = strTitle;
                 if (txtCategoryImage.Value != "")
@@ -189,12 +187,13 @@ namespace CyleVio.LordeRex
                     if (txtCategoryImage.Value != "")
                     {
                         // The new file is saved before the old one is deleted. When the slug and
-                        // extension are unchanged both names are the same file.
+                        // extension are unchanged both names are the same file, which is kept.
                         ObjComm.fileUpLoad(txtCategoryImage, "../GalveNex/ClientLogoImage", ImageName, Server);
-                        DelImg(CategoryImageThumb.ImageUrl);
+                        if (Path.GetFileName(CategoryImageThumb.ImageUrl) != ImageName)
+                            DelImg(CategoryImageThumb.ImageUrl);
                     }
                     Session["msg"] = "Client Name Updated Successfully";
-                    Response.Redirect("/LordeRex/client");
+                    Response.Redirect("/LordeRex/client", false);
                 }
                 else
                 {
@@ -204,6 +203,7 @@ namespace CyleVio.LordeRex
             catch (Exception ex)
             {
                 ObjEx.PublishError("Error in procedure UpdateClientLogo()", ex);
+                lblError.Text = ex.Message;
             }
         }
 
@@ -215,9 +215,9 @@ namespace CyleVio.LordeRex
         {
             try
             {
-                // The path passed in is the relative image URL, so it is resolved against the
-                // process working directory; any failure is only shown in lblError.
-                File.Delete(Path);
+                // The path passed in is the relative image URL, mapped to the server path; any
+                // failure is only shown in lblError.
+                File.Delete(Server.MapPath(Path));
             }
             catch (Exception ex)
             {

@@ -153,14 +153,13 @@ namespace CyleVio.LordeRex
         protected void txtTitle_TextChanged(object sender, EventArgs e)
         {
             // The URL alias is suggested only while adding. When editing, the saved URL is left
-            // alone. For example, "Annual Meet & Expo 2024" becomes "annual-meet-expo-2024".
+            // alone. For example, "Annual Meet & Expo 2024" becomes "annual-meet-and-expo-2024".
             if (btnSave.Text == "Save")
             {
                 Regex re = new Regex(@"[^a-zA-Z0-9_]+");
-                String aliasTxt = re.Replace(txtConferenceTitle.Text, " ");
+                String aliasTxt = re.Replace(txtConferenceTitle.Text.Replace("&", "and"), " ");
                 aliasTxt = aliasTxt.Trim();
                 aliasTxt = aliasTxt.ToLower();
-                aliasTxt = aliasTxt.Replace("&", "and");
                 aliasTxt = aliasTxt.Replace(" ", "-");
                 txtTitleURL.Text = aliasTxt;
             }
@@ -231,8 +230,8 @@ namespace CyleVio.LordeRex
                 else ObjConferenceData.ConferenceBrochure = "";
 
                 ObjConferenceData.ThirdPartyLink = txtThirdPartyLink.Text;
-                // An empty or non-numeric price makes Convert.ToInt32 throw. The catch below only
-                // logs it, so the user sees no message.
+                // An empty or non-numeric price makes Convert.ToInt32 throw. The catch below logs
+                // it and shows the message.
                 ObjConferenceData.ConferencePrice = Convert.ToInt32(txtConferencePrice.Text);
                 ObjConferenceData.ConferencePriceForMember = Convert.ToInt32(txtConferencePriceForMember.Text);
                 ObjConferenceData.SmallDescription = txtConferenceSmallDesc.Text;
@@ -263,7 +262,7 @@ namespace CyleVio.LordeRex
                     if (LargeImg1.Value != "")
                         ObjComm.fileUpLoad(LargeImg1, "../DALTAVOImages/ConferenceImage", largefileName, Server);
                     Session["msg"] = "Record Added Successfully";
-                    Response.Redirect("/LordeRex/conference");
+                    Response.Redirect("/LordeRex/conference", false);
 
                 }
                 else if (X != -1)
@@ -274,6 +273,7 @@ namespace CyleVio.LordeRex
             catch (Exception ex)
             {
                 ObjEx.PublishError("Error in procedure SaveConferenceData()", ex);
+                lblError.Text = ex.Message;
             }
 
         }
@@ -388,29 +388,33 @@ namespace CyleVio.LordeRex
                 if (X == 1)
                 {
                     // The new file is uploaded before the old one is deleted, and only after the
-                    // database update has succeeded.
+                    // database update has succeeded; an old file of the new name is kept.
                     if (Dodument.Value != "")
                     {
                         ObjComm.fileUpLoad(Dodument, "../DALTAVOImages/ConferenceImage", dodfileName, Server);
-                        DelImg(lblDoc.Text);
+                        if (lblDoc.Text != dodfileName)
+                            DelImg(lblDoc.Text);
                     }
                     if (Dodument1.Value != "")
                     {
                         ObjComm.fileUpLoad(Dodument1, "../DALTAVOImages/ConferenceImage", dodfileName1, Server);
-                        DelImg(lblDoc1.Text);
+                        if (lblDoc1.Text != dodfileName1)
+                            DelImg(lblDoc1.Text);
                     }
                     if (ThumbImg1.Value != "")
                     {
                         ObjComm.fileUpLoad(ThumbImg1, "../DALTAVOImages/ConferenceImage", thumbfileName, Server);
-                        DelImg(Image1.ImageUrl);
+                        if (Path.GetFileName(Image1.ImageUrl) != thumbfileName)
+                            DelImg(Image1.ImageUrl);
                     }
                     if (LargeImg1.Value != "")
                     {
                         ObjComm.fileUpLoad(LargeImg1, "../DALTAVOImages/ConferenceImage", largefileName, Server);
-                        DelImg(Image2.ImageUrl);
+                        if (Path.GetFileName(Image2.ImageUrl) != largefileName)
+                            DelImg(Image2.ImageUrl);
                     }
                     Session["msg"] = "File updated Successfully";
-                    Response.Redirect("/LordeRex/conference");
+                    Response.Redirect("/LordeRex/conference", false);
                 }
 
                 else if (X != -1)
@@ -422,6 +426,7 @@ namespace CyleVio.LordeRex
             catch (Exception ex)
             {
                 ObjEx.PublishError("Error in procedure UpdateConferenceData()", ex);
+                lblError.Text = ex.Message;
             }
         }
         /// <summary>
@@ -451,13 +456,14 @@ namespace CyleVio.LordeRex
             Response.Redirect("/LordeRex/conference");
         }
         /// <summary>
-        /// A failed delete does not stop the update. Its message is only shown in lblError.
+        /// Deletes the named file (an image URL or a bare document name) from the conference
+        /// folder. A failed delete does not stop the update. Its message is only shown in lblError.
         /// </summary>
         private void DelImg(string Path)
         {
             try
             {
-                System.IO.File.Delete(Path);
+                System.IO.File.Delete(Server.MapPath("../DALTAVOImages/ConferenceImage/" + System.IO.Path.GetFileName(Path)));
             }
             catch (Exception Ex)
             {

@@ -108,14 +108,13 @@ namespace CyleVio.LordeRex
                 ObjCountryData.CountryName = txtCountry.Text;
                 int X;
                 Regex re = new Regex(@"[^a-zA-Z0-9_]+");
-                // Every run of characters other than letters, digits and underscores becomes one
-                // space, and the spaces then become hyphens. For example, "Trinidad & Tobago"
-                // becomes "trinidad-tobago".
-                String aliasTxt = re.Replace(txtCountry.Text, " ");
+                // "&" becomes "and", every run of characters other than letters, digits and
+                // underscores becomes one space, and the spaces then become hyphens. For example,
+                // "Trinidad & Tobago" becomes "trinidad-and-tobago".
+                String aliasTxt = re.Replace(txtCountry.Text.Replace("&", "and"), " ");
 
                 aliasTxt = aliasTxt.Trim();
                 aliasTxt = aliasTxt.ToLower();
-                aliasTxt = aliasTxt.Replace("&", "and");
                 aliasTxt = aliasTxt.Replace(" ", "-");
 
 
@@ -133,7 +132,7 @@ namespace CyleVio.LordeRex
                 if (X != -1)
                 {
                     Session["msg"] = "Country name added successfully";
-                    Response.Redirect("/LordeRex/country");
+                    Response.Redirect("/LordeRex/country", false);
                 }
                 else
                 {
@@ -143,6 +142,7 @@ namespace CyleVio.LordeRex
             catch (Exception ex)
             {
                 ObjEx.PublishError("Error in procedure SaveCountry()", ex);
+                lblError.Text = ex.Message;
             }
         }
 
@@ -162,11 +162,10 @@ namespace CyleVio.LordeRex
 
                 int X;
                 Regex re = new Regex(@"[^a-zA-Z0-9_]+");
-                String aliasTxt = re.Replace(txtCountry.Text, " ");
+                String aliasTxt = re.Replace(txtCountry.Text.Replace("&", "and"), " ");
 
                 aliasTxt = aliasTxt.Trim();
                 aliasTxt = aliasTxt.ToLower();
-                aliasTxt = aliasTxt.Replace("&", "and");
                 aliasTxt = aliasTxt.Replace(" ", "-");
 
                 ObjCountryData.CountryAlias = aliasTxt.ToString();
@@ -181,7 +180,7 @@ namespace CyleVio.LordeRex
                 if (X != -1)
                 {
                     Session["msg"] = "Country Name Updated Successfully";
-                    Response.Redirect("/LordeRex/country");
+                    Response.Redirect("/LordeRex/country", false);
                 }
                 else
                 {
@@ -192,6 +191,7 @@ namespace CyleVio.LordeRex
             catch (Exception ex)
             {
                 ObjEx.PublishError("Error in procedure UpdateCountry()", ex);
+                lblError.Text = ex.Message;
             }
 
 

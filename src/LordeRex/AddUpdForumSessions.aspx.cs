@@ -71,7 +71,7 @@ namespace CyleVio.LordeRex
                 txtForumSessionssTitleUrl.Text = SqlReader["ForumSessionsTitleUrl"].ToString();
                 txtSmallDescription.Text = SqlReader["ForumSessionsSmallDescription"].ToString();
                 textarea1.Value = SqlReader["ForumSessionsDescription"].ToString();
-                txtForumSessionsDate.Text = SqlReader["ForumSessionsDate"].ToString();
+                txtForumSessionsDate.Text = Convert.ToDateTime(SqlReader["ForumSessionsDate"]).ToString("MM/dd/yyyy", new System.Globalization.CultureInfo("en-US"));
                 txtForumSessionsTime.Text = SqlReader["ForumSessionsTime"].ToString();
                 txtDisplayOrder.Text = SqlReader["DisplayOrder"].ToString();
                 txtForumSessionsSpeaker.Text = SqlReader["ForumSessionsSpeaker"].ToString();
@@ -165,20 +165,18 @@ namespace CyleVio.LordeRex
                 DateTime dt = DateTime.Parse(txtForumSessionsDate.Text, cultures, System.Globalization.DateTimeStyles.NoCurrentDateDefault);
                 ForumSessions.ForumSessionsDate = dt;
 
-                // Slug: each run of characters other than letters, digits and underscore becomes
-                // one space, then the result is lowercased and spaces become hyphens. "Q&A: 2024
-                // Outlook" gives "q-a-2024-outlook". The "&" has already been removed by the
-                // regex, so the "and" replace never fires.
-                string strTitle = System.Text.RegularExpressions.Regex.Replace(txtForumSessionsTitle.Text, "[^a-zA-Z0-9_]+", " ").Trim();
+                // Slug: "&" becomes "and", then each run of characters other than letters, digits
+                // and underscore becomes one space, then the result is lowercased and spaces
+                // become hyphens. "Q&A: 2024 Outlook" gives "qanda-2024-outlook".
+                string strTitle = System.Text.RegularExpressions.Regex.Replace(txtForumSessionsTitle.Text.Replace("&", "and"), "[^a-zA-Z0-9_]+", " ").Trim();
                 strTitle = strTitle.ToLower();
-                strTitle = strTitle.Replace("&", "and");
                 strTitle = strTitle.Replace(" ", "-");
 
                 ForumSessions.ForumSessionsTitleUrl = strTitle;
                 ForumSessions.ForumSessionsSmallDescription = txtSmallDescription.Text;
                 ForumSessions.ForumSessionsDescription = textarea1.Value;
-                // An empty or non-numeric display order throws. The catch below logs it, and the
-                // page shows no message.
+                // An empty or non-numeric display order throws. The catch below logs it and shows
+                // the message.
                 ForumSessions.DisplayOrder = Convert.ToInt16(txtDisplayOrder.Text);
 
                 ForumSessions.ForumSessionsSpeaker = txtForumSessionsSpeaker.Text;
@@ -234,9 +232,7 @@ namespace CyleVio.LordeRex
                         ObjComm.fileUpLoad(LargeImg1, "../GalveNex/ForumSessionssImage", LargeImgName, Server);
 
                     Session["msg"] = "Record Added Successfully";
-                    // The redirect throws ThreadAbortException inside this try. The catch below
-                    // logs that as an error even though the save succeeded.
-                    Response.Redirect("/LordeRex/forum-sessions");
+                    Response.Redirect("/LordeRex/forum-sessions", false);
                 }
                 else if (intResult == -1)
                     lblError.Text = "News Event Title Already Exists ";
@@ -246,6 +242,7 @@ namespace CyleVio.LordeRex
             catch (Exception ex)
             {
                 ObjEx.PublishError("Error in procedure SaveEventNews()", ex);
+                lblError.Text = ex.Message;
             }
         }
         #endregion
@@ -272,9 +269,8 @@ namespace CyleVio.LordeRex
 
                 ForumSessions.ForumSessionsTime = txtForumSessionsTime.Text.Trim();
 
-                string strTitle = System.Text.RegularExpressions.Regex.Replace(txtForumSessionsTitle.Text, "[^a-zA-Z0-9_]+", " ").Trim();
+                string strTitle = System.Text.RegularExpressions.Regex.Replace(txtForumSessionsTitle.Text.Replace("&", "and"), "[^a-zA-Z0-9_]+", " ").Trim();
                 strTitle = strTitle.ToLower();
-                strTitle = strTitle.Replace("&", "and");
                 strTitle = strTitle.Replace(" ", "-");
 
                 ForumSessions.ForumSessionsTitleUrl = strTitle;
@@ -339,19 +335,20 @@ namespace CyleVio.LordeRex
                     if (ThumbImg1.Value != "")
                     {
                         ObjComm.fileUpLoad(ThumbImg1, "../GalveNex/ForumSessionssImage", FileName, Server);
-                        // The old file is deleted only after the new one is written. DelImg gets
-                        // the relative ImageUrl, not a mapped server path, so the delete works
-                        // only if that path resolves from the process working directory.
-                        DelImg(Image1.ImageUrl);
+                        // The old file is deleted only after the new one is written, and only when
+                        // its name differs; DelImg maps the relative ImageUrl to the server path.
+                        if (System.IO.Path.GetFileName(Image1.ImageUrl) != FileName)
+                            DelImg(Image1.ImageUrl);
                     }
                     if (LargeImg1.Value != "")
                     {
                         ObjComm.fileUpLoad(LargeImg1, "../GalveNex/ForumSessionssImage", LargeImgName, Server);
-                        DelImg(Image2.ImageUrl);
+                        if (System.IO.Path.GetFileName(Image2.ImageUrl) != LargeImgName)
+                            DelImg(Image2.ImageUrl);
                     }
 
                     Session["msg"] = "Record Updated Successfully";
-                    Response.Redirect("/LordeRex/forum-sessions");
+                    Response.Redirect("/LordeRex/forum-sessions", false);
                 }
                 else if (intResult == -1)
                     lblError.Text = "News Event Title Already Exists ";
@@ -363,6 +360,7 @@ namespace CyleVio.LordeRex
             catch (Exception ex)
             {
                 ObjEx.PublishError("Error in procedure UpdateEventNews()", ex);
+                lblError.Text = ex.Message;
             }
         }
 
@@ -397,7 +395,7 @@ namespace CyleVio.LordeRex
         {
             try
             {
-                System.IO.File.Delete(Path);
+                System.IO.File.Delete(Server.MapPath(Path));
             }
             catch (Exception ex)
             {
@@ -417,9 +415,8 @@ namespace CyleVio.LordeRex
         /// </summary>
         protected void txtForumSessionsTitle_TextChanged(object sender, EventArgs e)
         {
-            string strTitle = System.Text.RegularExpressions.Regex.Replace(txtForumSessionsTitle.Text, "[^a-zA-Z0-9_]+", " ").Trim();
+            string strTitle = System.Text.RegularExpressions.Regex.Replace(txtForumSessionsTitle.Text.Replace("&", "and"), "[^a-zA-Z0-9_]+", " ").Trim();
             strTitle = strTitle.ToLower();
-            strTitle = strTitle.Replace("&", "and");
             strTitle = strTitle.Replace(" ", "-");
 
             txtForumSessionssTitleUrl.Text = strTitle;

@@ -87,9 +87,8 @@ namespace CyleVio.LordeRex
                 ObjGallery.GalleryCategoryID = Convert.ToInt16(DdGalleryCategory.SelectedValue);
                 ObjGallery.GalleryName = txtGallery.Text;
                 string strGalleryNameURL;
-                strGalleryNameURL = System.Text.RegularExpressions.Regex.Replace(txtGallery.Text, "[^a-zA-Z0-9_]+", " ").Trim();
+                strGalleryNameURL = System.Text.RegularExpressions.Regex.Replace(txtGallery.Text.Replace("&", "and"), "[^a-zA-Z0-9_]+", " ").Trim();
                 strGalleryNameURL = strGalleryNameURL.ToLower();
-                strGalleryNameURL = strGalleryNameURL.Replace("&", "and");
                 strGalleryNameURL = strGalleryNameURL.Replace(" ", "-");
                 ObjGallery.GalleryNameURL = strGalleryNameURL;
                 if (txtCategoryImage.Value != "")
@@ -120,7 +119,7 @@ namespace CyleVio.LordeRex
                         ObjComm.fileUpLoad(txtCategoryImage, "../GalveNex/GalleryImage", strImage, Server);
                     }
                     Session["msg"] = "Gallery Added Successfully";
-                    Response.Redirect("/LordeRex/gallery");
+                    Response.Redirect("/LordeRex/gallery", false);
                 }
                 else
                 {
@@ -130,6 +129,7 @@ namespace CyleVio.LordeRex
             catch (Exception ex)
             {
                 ObjEx.PublishError("Error in procedure SaveGallery()", ex);
+                lblError.Text = ex.Message;
             }
         }
         private void UpdateGallery()
@@ -141,9 +141,8 @@ namespace CyleVio.LordeRex
                 ObjGallery.GalleryCategoryID = Convert.ToInt16(DdGalleryCategory.SelectedValue);
                 ObjGallery.GalleryName = txtGallery.Text;
                 string strGalleryNameURL;
-                strGalleryNameURL = System.Text.RegularExpressions.Regex.Replace(txtGallery.Text, "[^a-zA-Z0-9_]+", " ").Trim();
+                strGalleryNameURL = System.Text.RegularExpressions.Regex.Replace(txtGallery.Text.Replace("&", "and"), "[^a-zA-Z0-9_]+", " ").Trim();
                 strGalleryNameURL = strGalleryNameURL.ToLower();
-                strGalleryNameURL = strGalleryNameURL.Replace("&", "and");
                 strGalleryNameURL = strGalleryNameURL.Replace(" ", "-");
                 ObjGallery.GalleryNameURL = strGalleryNameURL;
                 if (txtCategoryImage.Value != "")
@@ -175,10 +174,11 @@ namespace CyleVio.LordeRex
                     if (txtCategoryImage.Value != "")
                     {
                         ObjComm.fileUpLoad(txtCategoryImage, "../GalveNex/GalleryImage", strImage, Server);
-                        DelImg(CategoryImageThumb.ImageUrl);
+                        if (System.IO.Path.GetFileName(CategoryImageThumb.ImageUrl) != strImage)
+                            DelImg(CategoryImageThumb.ImageUrl);
                     }
                     Session["msg"] = "Gallery Name Updated Successfully";
-                    Response.Redirect("/LordeRex/gallery");
+                    Response.Redirect("/LordeRex/gallery", false);
                 }
                 else
                 {
@@ -188,6 +188,7 @@ namespace CyleVio.LordeRex
             catch (Exception ex)
             {
                 ObjEx.PublishError("Error in procedure UpdateGallery()", ex);
+                lblError.Text = ex.Message;
             }
         }
 
@@ -199,7 +200,7 @@ namespace CyleVio.LordeRex
         {
             try
             {
-                System.IO.File.Delete(Path);
+                System.IO.File.Delete(Server.MapPath(Path));
             }
             catch (Exception ex)
             {

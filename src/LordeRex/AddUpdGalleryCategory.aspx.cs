@@ -115,10 +115,10 @@ namespace CyleVio.LordeRex
                 int Res;
 
                 ////CREATE SEF URL
-                string strEX = System.Text.RegularExpressions.Regex.Replace(txtGalleryCategory.Text, "[^a-zA-Z0-9_]+", " ").Trim();
-                // Slug example: "Weddings & Events!" becomes "weddings-events", because the regex
-                // already turned "&" into a space before the "&" replacement runs.
-                strEX = strEX.ToLower(); strEX = strEX.Replace("&", "and"); strEX = strEX.Replace(" ", "-");
+                string strEX = System.Text.RegularExpressions.Regex.Replace(txtGalleryCategory.Text.Replace("&", "and"), "[^a-zA-Z0-9_]+", " ").Trim();
+                // Slug example: "Weddings & Events!" becomes "weddings-and-events", because "&" is
+                // turned into "and" before the regex turns the other characters into spaces.
+                strEX = strEX.ToLower(); strEX = strEX.Replace(" ", "-");
                 ObjGalleryCategory.GalleryCategoryNameURL = strEX;
                 //END
 
@@ -157,7 +157,7 @@ namespace CyleVio.LordeRex
                         ObjComm.fileUpLoad(txtCategoryImage, "../GalveNex/GalleryCategoryImage", fileName, this.Server);
                     }
                     Session["msg"] = "Gallery Category Added Successfully";
-                    Response.Redirect("/LordeRex/gallery-category");
+                    Response.Redirect("/LordeRex/gallery-category", false);
                 }
                 else
                 {
@@ -167,6 +167,7 @@ namespace CyleVio.LordeRex
             catch (Exception ex)
             {
                 ObjEx.PublishError("Error in procedure SaveGalleryCategory()", ex);
+                lblError.Text = ex.Message;
             }
         }
 
@@ -180,8 +181,8 @@ namespace CyleVio.LordeRex
                 int Res;
 
                 ////CREATE SEF URL
-                string strEX = System.Text.RegularExpressions.Regex.Replace(txtGalleryCategory.Text, "[^a-zA-Z0-9_]+", " ").Trim();
-                strEX = strEX.ToLower(); strEX = strEX.Replace("&", "and"); strEX = strEX.Replace(" ", "-");
+                string strEX = System.Text.RegularExpressions.Regex.Replace(txtGalleryCategory.Text.Replace("&", "and"), "[^a-zA-Z0-9_]+", " ").Trim();
+                strEX = strEX.ToLower(); strEX = strEX.Replace(" ", "-");
                 ObjGalleryCategory.GalleryCategoryNameURL = strEX;
                 //END
 
@@ -212,13 +213,14 @@ namespace CyleVio.LordeRex
                     if (txtCategoryImage.Value != "")
                     {
                         ObjComm.fileUpLoad(txtCategoryImage, "../GalveNex/GalleryCategoryImage", fileName, this.Server);
-                        // The old image is deleted after the new file is written; if both names
-                        // are the same, the file just written is the one passed for deletion.
-                        DelImg(CategoryImageThumb.ImageUrl);
+                        // The old image is deleted after the new file is written, and only when its
+                        // name differs, so the file just written is kept.
+                        if (System.IO.Path.GetFileName(CategoryImageThumb.ImageUrl) != fileName)
+                            DelImg(CategoryImageThumb.ImageUrl);
                     }
                     
                     Session["msg"] = "Gallery Category Name Updated Successfully";
-                    Response.Redirect("/LordeRex/gallery-category");
+                    Response.Redirect("/LordeRex/gallery-category", false);
                 }
                 else
                 {
@@ -228,6 +230,7 @@ namespace CyleVio.LordeRex
             catch (Exception ex)
             {
                 ObjEx.PublishError("Error in procedure UpdateGalleryCategory()", ex);
+                lblError.Text = ex.Message;
             }
         }
         
@@ -244,7 +247,7 @@ namespace CyleVio.LordeRex
         {
             try
             {
-                File.Delete(Path);
+                File.Delete(Server.MapPath(Path));
             }
             catch (Exception ex)
             {

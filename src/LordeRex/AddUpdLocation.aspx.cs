@@ -78,12 +78,13 @@ namespace CyleVio.LordeRex
         }
 
         /// <summary>
-        /// Only the state list is refreshed here; the city list keeps its earlier items until the
-        /// state changes.
+        /// The state list is refreshed here, and the city list with it, so no city of the earlier
+        /// country and state is kept.
         /// </summary>
         protected void DdCountry_SelectedIndexChanged(object sender, EventArgs e)
         {
             BindDdState();
+            BindDdCity();
         }
 
         protected void DdState_SelectedIndexChanged(object sender, EventArgs e)
@@ -158,8 +159,8 @@ namespace CyleVio.LordeRex
                 ObjLocationData.LocationPinCode = txtPinCode.Text;
 
                 //CREATE SEF URL
-                string strEX = System.Text.RegularExpressions.Regex.Replace(txtLocation.Text, "[^a-zA-Z0-9_]+", " ").Trim();
-                strEX = strEX.ToLower(); strEX = strEX.Replace("&", "and"); strEX = strEX.Replace(" ", "-");
+                string strEX = System.Text.RegularExpressions.Regex.Replace(txtLocation.Text.Replace("&", "and"), "[^a-zA-Z0-9_]+", " ").Trim();
+                strEX = strEX.ToLower(); strEX = strEX.Replace(" ", "-");
                 ObjLocationData.LocationAlias = strEX.ToString();
                 //END
 
@@ -177,7 +178,7 @@ namespace CyleVio.LordeRex
                 if (Res == 1)
                 {
                     Session["msg"] = "Location Added Successfully";
-                    Response.Redirect("/LordeRex/location");
+                    Response.Redirect("/LordeRex/location", false);
                 }
                 else if(Res == -1)
                 {
@@ -191,6 +192,7 @@ namespace CyleVio.LordeRex
             catch (Exception ex)
             {
                 ObjEx.PublishError("Error in procedure SaveLocation()", ex);
+                lblError.Text = ex.Message;
             }
         }
 
@@ -207,8 +209,8 @@ namespace CyleVio.LordeRex
 
                 int Res;
                 //CREATE SEF URL
-                string strEX = System.Text.RegularExpressions.Regex.Replace(txtLocation.Text, "[^a-zA-Z0-9_]+", " ").Trim();
-                strEX = strEX.ToLower(); strEX = strEX.Replace("&", "and"); strEX = strEX.Replace(" ", "-");
+                string strEX = System.Text.RegularExpressions.Regex.Replace(txtLocation.Text.Replace("&", "and"), "[^a-zA-Z0-9_]+", " ").Trim();
+                strEX = strEX.ToLower(); strEX = strEX.Replace(" ", "-");
                 ObjLocationData.LocationAlias = strEX.ToString();
                 //END
 
@@ -225,7 +227,7 @@ namespace CyleVio.LordeRex
                 if (Res == 1)
                 {
                     Session["msg"] = "Location Updated Successfully";
-                    Response.Redirect("/LordeRex/location");
+                    Response.Redirect("/LordeRex/location", false);
                 }
                 else if (Res == -1)
                 {
@@ -239,6 +241,7 @@ namespace CyleVio.LordeRex
             catch (Exception ex)
             {
                 ObjEx.PublishError("Error in procedure UpdateLocation()", ex);
+                lblError.Text = ex.Message;
             }
         }
 

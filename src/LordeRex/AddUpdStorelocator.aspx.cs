@@ -118,8 +118,8 @@ namespace CyleVio.LordeRex
         }
         /// <summary>
         /// Each list is rebound right before its SelectedValue is set. The city list depends on the
-        /// state, and the location list on both. Setting a value that is not in the bound list
-        /// throws.
+        /// state, and the location list on both. A stored value that is no longer in the bound
+        /// list is not selected, so the list stays on its placeholder.
         /// </summary>
         private void filldata(SqlDataReader SqlReader)
         {
@@ -134,14 +134,17 @@ namespace CyleVio.LordeRex
                 txtlongitude.Text = SqlReader["longitude"].ToString();
                 txtlatitude.Text = SqlReader["latitude"].ToString();
                 BindDdStateData();
-                DdState.SelectedValue = SqlReader["StateID"].ToString();
+                if (DdState.Items.FindByValue(SqlReader["StateID"].ToString()) != null)
+                    DdState.SelectedValue = SqlReader["StateID"].ToString();
                 BindDdCityData();
-                DdCity.SelectedValue = SqlReader["CityID"].ToString();
+                if (DdCity.Items.FindByValue(SqlReader["CityID"].ToString()) != null)
+                    DdCity.SelectedValue = SqlReader["CityID"].ToString();
                 BindDdLOcationData();
                 // FSSAI is read between the list bindings. Only the LocationID selection depends
                 // on BindDdLOcationData having run.
                 txtFSSAI.Text = SqlReader["FSSAI"].ToString();
-                DdLocation.SelectedValue = SqlReader["LocationID"].ToString();
+                if (DdLocation.Items.FindByValue(SqlReader["LocationID"].ToString()) != null)
+                    DdLocation.SelectedValue = SqlReader["LocationID"].ToString();
                 txtDisplayOrder.Text = SqlReader["DisplayOrder"].ToString();
                 if (Convert.ToInt32(SqlReader["ActiveStatus"]) == 1)
                     chkStatus.Checked = true;
@@ -187,7 +190,7 @@ namespace CyleVio.LordeRex
                 if (retValue == 1)
                 {
                     Session["msg"] = "Store Location Added Successfully";
-                    Response.Redirect("/LordeRex/store-locator");
+                    Response.Redirect("/LordeRex/store-locator", false);
 
                 }
                 else if (retValue == -1)
@@ -204,6 +207,7 @@ namespace CyleVio.LordeRex
             catch (Exception ex)
             {
                 ObjEx.PublishError("Error in procedure SaveLocationData()", ex);
+                lblError.Text = ex.Message;
             }
         }
         private void UpdateLocationData()
@@ -237,7 +241,7 @@ namespace CyleVio.LordeRex
                 if (retValue == 1)
                 {
                     Session["msg"] = "Location Updated Successfully";
-                    Response.Redirect("/LordeRex/store-locator");
+                    Response.Redirect("/LordeRex/store-locator", false);
                 }
                 else if (retValue == -1)
                 {
@@ -251,6 +255,7 @@ namespace CyleVio.LordeRex
             catch (Exception ex)
             {
                 ObjEx.PublishError("Error in procedure UpdateLocationData()", ex);
+                lblError.Text = ex.Message;
             }
         }
         #endregion

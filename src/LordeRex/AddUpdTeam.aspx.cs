@@ -95,9 +95,8 @@ namespace CyleVio.LordeRex
                 ObjTeam.TeamName = txtTeam.Text;
                 // The slug is built the same way as the state alias. For example, "John Smith"
                 // becomes "john-smith". It also names the image file.
-                string tempSAN = Regex.Replace(txtTeam.Text, @"[^a-zA-Z0-9_]+", " ").Trim();
+                string tempSAN = Regex.Replace(txtTeam.Text.Replace("&", "and"), @"[^a-zA-Z0-9_]+", " ").Trim();
                 tempSAN = tempSAN.ToLower();
-                tempSAN = tempSAN.Replace("&", "and");
                 tempSAN = tempSAN.Replace(" ", "-");
                 ObjTeam.TeamNameURL = tempSAN;
                 if (txtCategoryImage.Value != "")
@@ -134,7 +133,7 @@ namespace CyleVio.LordeRex
                         ObjComm.fileUpLoad(txtCategoryImage, "../GalveNex/TeamImage", CImg, Server);
                     }
                     Session["msg"] = "Team Added Successfully";
-                    Response.Redirect("/LordeRex/team");
+                    Response.Redirect("/LordeRex/team", false);
 
                 }
                 else
@@ -146,6 +145,7 @@ namespace CyleVio.LordeRex
             catch (Exception ex)
             {
                 ObjEx.PublishError("Error in procedure SaveTeam()", ex);
+                lblError.Text = ex.Message;
             }
         }
         private void UpdateTeam()
@@ -155,9 +155,8 @@ namespace CyleVio.LordeRex
             {
                 ObjTeam.TeamID = Convert.ToInt16(Request.QueryString["ID"]);
                 ObjTeam.TeamName = txtTeam.Text;
-                string tempSAN = Regex.Replace(txtTeam.Text, @"[^a-zA-Z0-9_]+", " ").Trim();
+                string tempSAN = Regex.Replace(txtTeam.Text.Replace("&", "and"), @"[^a-zA-Z0-9_]+", " ").Trim();
                 tempSAN = tempSAN.ToLower();
-                tempSAN = tempSAN.Replace("&", "and");
                 tempSAN = tempSAN.Replace(" ", "-");
                 ObjTeam.TeamNameURL = tempSAN;
                 // With no new upload, the existing file name is taken from the thumbnail URL. If
@@ -197,13 +196,14 @@ namespace CyleVio.LordeRex
                     {
                         // The new file is uploaded before the previous one is removed. Because the
                         // name is derived from the slug, an unchanged name and extension targets
-                        // the same file name.
+                        // the same file name, which is then kept.
                         ObjComm.fileUpLoad(txtCategoryImage, "../GalveNex/TeamImage", CImg, Server);
 
-                        DelImg(CategoryImageThumb.ImageUrl);
+                        if (Path.GetFileName(CategoryImageThumb.ImageUrl) != CImg)
+                            DelImg(CategoryImageThumb.ImageUrl);
                     }
                     Session["msg"] = "Team Name Updated Successfully";
-                    Response.Redirect("/LordeRex/team");
+                    Response.Redirect("/LordeRex/team", false);
                 }
                 else
                 {
@@ -213,6 +213,7 @@ namespace CyleVio.LordeRex
             catch (Exception ex)
             {
                 ObjEx.PublishError("Error in procedure UpdateTeam()", ex);
+                lblError.Text = ex.Message;
             }
         }
 
@@ -237,13 +238,14 @@ namespace CyleVio.LordeRex
 
         /// <summary>
         /// A delete failure is shown in lblError and not rethrown. Since the success path redirects
-        /// straight after, the message is not seen there.
+        /// straight after, the message is not seen there. The relative image URL is mapped to the
+        /// server path.
         /// </summary>
         private void DelImg(string Path)
         {
             try
             {
-                System.IO.File.Delete(Path);
+                System.IO.File.Delete(Server.MapPath(Path));
             }
             catch (Exception ex)
             {

@@ -135,12 +135,11 @@ namespace CyleVio.LordeRex
                 ObjTestimonial.TestimonialName = txtTestimonial.Text;
 
                 int res;
-                // Slug: runs of other characters become one space, then trimmed, lowercased and
-                // spaced with hyphens. "Jane's Story!" becomes "jane-s-story". The "&" replace
-                // never matches, since the regex already removed it.
-                string str = Regex.Replace(txtTestimonial.Text, "[^a-zA-Z0-9_]+", " ").Trim();
+                // Slug: "&" becomes "and", runs of other characters become one space, then
+                // trimmed, lowercased and spaced with hyphens. "Jane's Story!" becomes
+                // "jane-s-story".
+                string str = Regex.Replace(txtTestimonial.Text.Replace("&", "and"), "[^a-zA-Z0-9_]+", " ").Trim();
                 str = str.ToLower();
-                str = str.Replace("&", "and");
                 str = str.Replace(" ", "-");
                 ObjTestimonial.TestimonialNameURL = str;
 
@@ -161,7 +160,7 @@ namespace CyleVio.LordeRex
                 ObjTestimonial.TestimonialVideo = txtTestimonialVideo.Text;
                 ObjTestimonial.TestimonialMessage = txtTestimonialMessage.Text;
                 // Convert.ToInt16 throws on empty or non-numeric order text; the catch logs it and
-                // the user sees no message.
+                // shows the message.
                 ObjTestimonial.DisplayOrder = Convert.ToInt16(txtDisplayOrder.Text);
                 if (chkStatus.Checked)
                     ObjTestimonial.ActiveStatus = 1;
@@ -189,9 +188,7 @@ namespace CyleVio.LordeRex
                         ObjComm.fileUpLoad(txtCategoryImage, "../GalveNex/TestimonialImage", CatNM, Server);
                     }
                     Session["msg"] = "Testimonial Added Successfully";
-                    // Response.Redirect throws ThreadAbortException here, which the catch below
-                    // also receives and logs.
-                    Response.Redirect("/LordeRex/testimonial");
+                    Response.Redirect("/LordeRex/testimonial", false);
                 }
                 else
                 {
@@ -201,6 +198,7 @@ namespace CyleVio.LordeRex
             catch (Exception ex)
             {
                 ObjEx.PublishError("Error in procedure SaveTestimonial()", ex);
+                lblError.Text = ex.Message;
             }
         }
 
@@ -213,9 +211,8 @@ namespace CyleVio.LordeRex
                 ObjTestimonial.TestimonialName = txtTestimonial.Text;
 
                 int res;
-                string str = Regex.Replace(txtTestimonial.Text, "[^a-zA-Z0-9_]+", " ").Trim();
+                string str = Regex.Replace(txtTestimonial.Text.Replace("&", "and"), "[^a-zA-Z0-9_]+", " ").Trim();
                 str = str.ToLower();
-                str = str.Replace("&", "and");
                 str = str.Replace(" ", "-");
                 ObjTestimonial.TestimonialNameURL = str;
 
@@ -258,13 +255,14 @@ namespace CyleVio.LordeRex
                     if (txtCategoryImage.Value != "")
                     {
                         ObjComm.fileUpLoad(txtCategoryImage, "../GalveNex/TestimonialImage", CatNM, Server);
-                        // The old image is removed only after the new one is uploaded. It is
-                        // passed the relative thumbnail URL, not a mapped server path.
-                        DelImg(CategoryImageThumb.ImageUrl);
+                        // The old image is removed only after the new one is uploaded, and only
+                        // when its name differs; DelImg maps the relative thumbnail URL.
+                        if (Path.GetFileName(CategoryImageThumb.ImageUrl) != CatNM)
+                            DelImg(CategoryImageThumb.ImageUrl);
                     }
 
                     Session["msg"] = "Testimonial Name Updated Successfully";
-                    Response.Redirect("/LordeRex/testimonial");
+                    Response.Redirect("/LordeRex/testimonial", false);
                 }
                 else
                 {
@@ -274,6 +272,7 @@ namespace CyleVio.LordeRex
             catch (Exception ex)
             {
                 ObjEx.PublishError("Error in procedure UpdateTestimonial()", ex);
+                lblError.Text = ex.Message;
             }
         }
         protected void btnBack_Click(object sender, EventArgs e)
@@ -288,7 +287,7 @@ namespace CyleVio.LordeRex
         {
             try
             {
-                System.IO.File.Delete(Path);
+                System.IO.File.Delete(Server.MapPath(Path));
             }
             catch (Exception ex)
             {

@@ -88,15 +88,15 @@ namespace CyleVio.LordeRex
                 ObjWorkshopCategory.WorkshopCategoryName = txtWorkshopCategory.Text;
 
                 int res;
-                // Slug: "Art & Craft Basics" becomes "art-craft-basics"; the "&" replace never
-                // matches.
-                string str = Regex.Replace(txtWorkshopCategory.Text, "[^a-zA-Z0-9_]+", " ").Trim();
+                // Slug: "Art & Craft Basics" becomes "art-and-craft-basics"; "&" is replaced
+                // before the regex strips it.
+                string str = Regex.Replace(txtWorkshopCategory.Text.Replace("&", "and"), "[^a-zA-Z0-9_]+", " ").Trim();
                 str = str.ToLower();
-                str = str.Replace("&", "and");
                 str = str.Replace(" ", "-");
                 ObjWorkshopCategory.WorkshopCategoryNameURL = str;
 
-                // Empty or non-numeric order text throws, and the catch only logs it.
+                // Empty or non-numeric order text throws, and the catch logs it and shows the
+                // message.
                 ObjWorkshopCategory.DisplayOrder = Convert.ToInt16(txtDisplayOrder.Text);
                 if (chkStatus.Checked)
                     ObjWorkshopCategory.ActiveStatus = 1;
@@ -114,9 +114,7 @@ namespace CyleVio.LordeRex
                 if (res != -1)
                 {
                     Session["msg"] = "Workshop Category Added Successfully";
-                    // The redirect's ThreadAbortException also lands in the catch below and is
-                    // logged.
-                    Response.Redirect("/LordeRex/workshop-category");
+                    Response.Redirect("/LordeRex/workshop-category", false);
                 }
                 else
                 {
@@ -126,6 +124,7 @@ namespace CyleVio.LordeRex
             catch (Exception ex)
             {
                 ObjEx.PublishError("Error in procedure SaveWorkshopCategory()", ex);
+                lblError.Text = ex.Message;
             }
         }
 
@@ -137,9 +136,8 @@ namespace CyleVio.LordeRex
                 ObjWorkshopCategory.WorkshopCategoryName = txtWorkshopCategory.Text;
 
                 int res;
-                string str = Regex.Replace(txtWorkshopCategory.Text, "[^a-zA-Z0-9_]+", " ").Trim();
+                string str = Regex.Replace(txtWorkshopCategory.Text.Replace("&", "and"), "[^a-zA-Z0-9_]+", " ").Trim();
                 str = str.ToLower();
-                str = str.Replace("&", "and");
                 str = str.Replace(" ", "-");
                 ObjWorkshopCategory.WorkshopCategoryNameURL = str;
 
@@ -161,7 +159,7 @@ namespace CyleVio.LordeRex
                 if (res != -1)
                 {
                     Session["msg"] = "Workshop Category Name Updated Successfully";
-                    Response.Redirect("/LordeRex/workshop-category");
+                    Response.Redirect("/LordeRex/workshop-category", false);
                 }
                 else
                 {
@@ -171,6 +169,7 @@ namespace CyleVio.LordeRex
             catch (Exception ex)
             {
                 ObjEx.PublishError("Error in procedure UpdateWorkshopCategory()", ex);
+                lblError.Text = ex.Message;
             }
         }
 

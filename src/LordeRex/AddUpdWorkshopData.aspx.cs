@@ -147,9 +147,8 @@ namespace CyleVio.LordeRex
         {
             if (btnSave.Text == "Save")
             {
-                string strName = Regex.Replace(txtWorkshopTitle.Text, "[^a-zA-Z0-9_]+", " ").Trim();
+                string strName = Regex.Replace(txtWorkshopTitle.Text.Replace("&", "and"), "[^a-zA-Z0-9_]+", " ").Trim();
                 strName = strName.ToLower();
-                strName = strName.Replace("&", "and");
                 strName = strName.Replace(" ", "-");
                 txtTitleURL.Text = strName;
              }
@@ -227,7 +226,7 @@ namespace CyleVio.LordeRex
                     ObjWorkshopData.WorkshopBrochure = "";
                 ObjWorkshopData.ThirdPartyLink = txtThirdPartyLink.Text;
                 // Both prices must be whole numbers. Empty or non-numeric text throws
-                // FormatException, which is logged below.
+                // FormatException, which is logged and shown below.
                 ObjWorkshopData.WorkshopPrice = Convert.ToInt32(txtWorkshopPrice.Text);
                 ObjWorkshopData.WorkshopPriceForMember = Convert.ToInt32(txtWorkshopPriceForMember.Text);
                 ObjWorkshopData.SmallDescription = txtWorkshopSmallDesc.Text;
@@ -266,7 +265,7 @@ namespace CyleVio.LordeRex
 
 
                     Session["msg"] = "Record Added Successfully";
-                    Response.Redirect("/LordeRex/workshop");
+                    Response.Redirect("/LordeRex/workshop", false);
                 }
                 else if (Status != -1)
                 { lblError.Text = "Title Already Exists in the same category"; }
@@ -276,6 +275,7 @@ namespace CyleVio.LordeRex
             catch (Exception ex)
             {
                 ObjEx.PublishError("Error in procedure SaveWorkshopData()", ex);
+                lblError.Text = ex.Message;
             }
         }
 
@@ -387,32 +387,36 @@ namespace CyleVio.LordeRex
                 if (Status == 1)
                 {
                     // The previous file is removed only after the row update succeeded and the new
-                    // file was written.
+                    // file was written, and only when its name differs from the new one's.
                     if (Dodument.Value != "")
                     {
                         ObjComm.fileUpLoad(Dodument, "../GalveNex/WorkshopImage", WorkshopTableOfContents, Server);
-                        DelImg(lblDoc.Text);
+                        if (lblDoc.Text != WorkshopTableOfContents)
+                            DelImg(lblDoc.Text);
                     }
 
                     if (Dodument1.Value != "")
                     {
                         ObjComm.fileUpLoad(Dodument1, "../GalveNex/WorkshopImage", WorkshopBrochure, Server);
-                        DelImg(lblDoc1.Text);
+                        if (lblDoc1.Text != WorkshopBrochure)
+                            DelImg(lblDoc1.Text);
                     }
 
                     if (ThumbImg1.Value != "")
                     {
                         ObjComm.fileUpLoad(ThumbImg1, "../GalveNex/WorkshopImage", SmallImg, Server);
-                        DelImg(Image1.ImageUrl);
+                        if (Path.GetFileName(Image1.ImageUrl) != SmallImg)
+                            DelImg(Image1.ImageUrl);
                     }
 
                     if (LargeImg1.Value != "")
                     {
                         ObjComm.fileUpLoad(LargeImg1, "../GalveNex/WorkshopImage", LargeImg, Server);
-                        DelImg(Image2.ImageUrl);
+                        if (Path.GetFileName(Image2.ImageUrl) != LargeImg)
+                            DelImg(Image2.ImageUrl);
                     }
                     Session["msg"] = "File updated Successfully";
-                    Response.Redirect("/LordeRex/workshop");
+                    Response.Redirect("/LordeRex/workshop", false);
                 }
                 else if (Status != -1)
                 { lblError.Text = "Workshop Title Already Exists in the same category"; }
@@ -424,6 +428,7 @@ namespace CyleVio.LordeRex
             catch (Exception ex)
             {
                 ObjEx.PublishError("Error in procedure UpdateWorkshopData()", ex);
+                lblError.Text = ex.Message;
             }
         }
         /// <summary>
@@ -451,6 +456,7 @@ namespace CyleVio.LordeRex
             Response.Redirect("/LordeRex/workshop");
         }
         /// <summary>
+        /// Deletes the named file (an image URL or a bare document name) from the workshop folder.
         /// File.Delete does not throw for a missing file. Other failures go to lblError instead of
         /// stopping the update.
         /// </summary>
@@ -458,7 +464,7 @@ namespace CyleVio.LordeRex
         {
             try
             {
-                File.Delete(Path);
+                File.Delete(Server.MapPath("../GalveNex/WorkshopImage/" + System.IO.Path.GetFileName(Path)));
             }
             catch (Exception ex)
             { lblError.Text = ex.Message; }
