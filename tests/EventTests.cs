@@ -85,6 +85,10 @@ public class EventTests
         var order = Rows(b, "GvWorkshopCategory").ToDictionary(r => r.Children[1].TextContent.Trim(), r => r.QuerySelector("input[name$=txtDisplayOrder]").GetAttribute("name"));
         b.Click("btnUpdateOrder", new Dictionary<string, string> { [order[u + " A"]] = "9000", [order[u + " B"]] = "8000" });
         Assert.Equal(new[] { u + " B", u + " A" }, Rows(b, "GvWorkshopCategory").Select(r => r.Children[1].TextContent.Trim()));
+        string box = Row(b, "GvWorkshopCategory", u + " A").QuerySelector("input[name$=txtDisplayOrder]").GetAttribute("name");
+        b.Click("btnUpdateOrder", new Dictionary<string, string> { [box] = "x" });
+        Assert.Equal("Input string was not in a correct format.", b.Text("lblError"));
+        Assert.Equal("9000", Row(b, "GvWorkshopCategory", u + " A").QuerySelector("input[name$=txtDisplayOrder]").GetAttribute("value"));
 
         b.Click("btnActive", new { hdnIDData = a + "," + c });
         Assert.Equal("Record Successfully Active", b.Text("lblMsg"));
@@ -264,7 +268,8 @@ public class EventTests
         Assert.Equal("News Event Title Already Exists", b.Text("lblError"));
 
         Search("/LordeRex/forum-sessions", u).Click(Button(b, "GvForumSessions", "Talk " + u, "Edit"));
-        Assert.Equal(("talk-" + u, "Dr. Rao"), (b.Field("txtForumSessionssTitleUrl"), b.Field("txtForumSessionsSpeaker")));
+        Assert.Equal(("talk-" + u, "Dr. Rao", DateTime.Today.AddDays(30).ToString("MM/dd/yyyy", System.Globalization.CultureInfo.InvariantCulture)),
+            (b.Field("txtForumSessionssTitleUrl"), b.Field("txtForumSessionsSpeaker"), b.Field("txtForumSessionsDate")));
         b.Click("btnSave", new { txtForumSessionsSpeaker = "Prof. Sen" });
         Assert.Equal("Record Updated Successfully", b.Text("lblMsg"));
 
@@ -299,6 +304,8 @@ public class EventTests
         b.Click("btnAction", new { DDUpdateStatus = "DisplayOnHome=1", hdnIDData = IdOf(b, "GvForumSessions", "Soon " + u) + "," + IdOf(b, "GvForumSessions", "Past " + u) });
         Assert.Equal("Record Successfully Display On Home", b.Text("lblMsg"));
         Assert.Equal("2", Regex.Match(b.Html, @"On home: (\d+)").Groups[1].Value);
+        b.Click("btnAction", new { DDUpdateStatus = "DisplayForUserOrPublic=1", hdnIDData = IdOf(b, "GvForumSessions", "Soon " + u) }); // bulk "User": members only
+        Assert.Equal(("Record Successfully User", "Members"), (b.Text("lblMsg"), Row(b, "GvForumSessions", "Soon " + u).Children[6].TextContent.Trim()));
         b.Click(Button(b, "GvForumSessions", "Past " + u, "Delete"));
         Assert.Equal("Record Successfully Deleted", b.Text("lblMsg"));
         Assert.Equal(10, Rows(b, "GvForumSessions").Length);
