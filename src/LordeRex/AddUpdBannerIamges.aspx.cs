@@ -151,9 +151,8 @@ namespace CyleVio.LordeRex
 
                 // The file-name slug comes from the title alone. For example, "Summer Sale!" gives
                 // "summer-sale".
-                string TitleURL = System.Text.RegularExpressions.Regex.Replace(txtBlogTitle.Text, "[^a-zA-Z0-9_]+", " ").Trim();
+                string TitleURL = System.Text.RegularExpressions.Regex.Replace(txtBlogTitle.Text.Replace("&", "and"), "[^a-zA-Z0-9_]+", " ").Trim();
                 TitleURL = TitleURL.ToLower();
-                TitleURL = TitleURL.Replace("&", "and");
                 TitleURL = TitleURL.Replace(" ", "-");
 
                 if (ThumbImg1.Value != "")
@@ -227,9 +226,8 @@ namespace CyleVio.LordeRex
                 ObjBannerData.BannerType = DdBannerType.SelectedValue;
                 ObjBannerData.BannerTitle = txtBlogTitle.Text;
 
-                string TitleURL = System.Text.RegularExpressions.Regex.Replace(txtBlogTitle.Text, "[^a-zA-Z0-9_]+", " ").Trim();
+                string TitleURL = System.Text.RegularExpressions.Regex.Replace(txtBlogTitle.Text.Replace("&", "and"), "[^a-zA-Z0-9_]+", " ").Trim();
                 TitleURL = TitleURL.ToLower();
-                TitleURL = TitleURL.Replace("&", "and");
                 TitleURL = TitleURL.Replace(" ", "-");
 
                 if (ThumbImg1.Value != "")

@@ -188,9 +188,8 @@ namespace CyleVio.LordeRex
                 // The file base name adds the category ID to the title with no separator, so the
                 // same title in another category gets different file names. For example, "Expo
                 // 2024" in category 3 gives "expo-20243".
-                string aliasTxt = Regex.Replace(txtConferenceTitle.Text + DdConferenceCategory.SelectedValue, @"[^a-zA-Z0-9_]+", " ").Trim();
+                string aliasTxt = Regex.Replace(txtConferenceTitle.Text.Replace("&", "and") + DdConferenceCategory.SelectedValue, @"[^a-zA-Z0-9_]+", " ").Trim();
                 aliasTxt = aliasTxt.ToLower();
-                aliasTxt = aliasTxt.Replace("&", "and");
                 aliasTxt = aliasTxt.Replace(" ", "-");
                 // The stored URL comes from the text box, not from the alias built just above.
                 ObjConferenceData.ConferenceTitleURL = txtTitleURL.Text;
@@ -296,9 +295,8 @@ namespace CyleVio.LordeRex
                 ObjConferenceData.ConferenceCategoryID = (int)Convert.ToInt32(DdConferenceCategory.SelectedValue);
                 ObjConferenceData.ConferenceTitle = txtConferenceTitle.Text;
 
-                string aliasTxt = Regex.Replace(txtConferenceTitle.Text + DdConferenceCategory.SelectedValue, @"[^a-zA-Z0-9_]+", " ").Trim();
+                string aliasTxt = Regex.Replace(txtConferenceTitle.Text.Replace("&", "and") + DdConferenceCategory.SelectedValue, @"[^a-zA-Z0-9_]+", " ").Trim();
                 aliasTxt = aliasTxt.ToLower();
-                aliasTxt = aliasTxt.Replace("&", "and");
                 aliasTxt = aliasTxt.Replace(" ", "-");
 
                 ObjConferenceData.ConferenceTitleURL = txtTitleURL.Text;

@@ -182,9 +182,8 @@ namespace CyleVio.LordeRex
                 // separator. Example: title "Data Science" with category 7 gives "data-science7",
                 // then "data-science7.jpg", "data-science7-l.png",
                 // "data-science7-table-of-contents.pdf".
-                string strName = Regex.Replace(txtWorkshopTitle.Text + DdWorkshopCategory.SelectedValue, "[^a-zA-Z0-9_]+", " ").Trim();
+                string strName = Regex.Replace(txtWorkshopTitle.Text.Replace("&", "and") + DdWorkshopCategory.SelectedValue, "[^a-zA-Z0-9_]+", " ").Trim();
                 strName = strName.ToLower();
-                strName = strName.Replace("&", "and");
                 strName = strName.Replace(" ", "-");
                 // The stored URL comes from the text box, not strName, so it can differ from the
                 // file base name.
@@ -297,9 +296,8 @@ namespace CyleVio.LordeRex
                 ObjWorkshopData.WorkshopID = Convert.ToInt32(Request.QueryString["ID"].ToString());
                 ObjWorkshopData.WorkshopCategoryID = Convert.ToInt32(DdWorkshopCategory.SelectedValue);
                 ObjWorkshopData.WorkshopTitle = txtWorkshopTitle.Text;
-                string strName = Regex.Replace(txtWorkshopTitle.Text + DdWorkshopCategory.SelectedValue, "[^a-zA-Z0-9_]+", " ").Trim();
+                string strName = Regex.Replace(txtWorkshopTitle.Text.Replace("&", "and") + DdWorkshopCategory.SelectedValue, "[^a-zA-Z0-9_]+", " ").Trim();
                 strName = strName.ToLower();
-                strName = strName.Replace("&", "and");
                 strName = strName.Replace(" ", "-");
                 ObjWorkshopData.WorkshopTitleURL = txtTitleURL.Text;
                 if (ThumbImg1.Value != "")
