@@ -101,7 +101,7 @@ namespace CyleVio.LordeRex
                 if (Id != -1)
                 {
                     Session["msg"] = "AnalysisAndOpinionPaper Category Added Successfully";
-                    Response.Redirect("/LordeRex/analysis-and-opinion-paper-category");
+                    Response.Redirect("/LordeRex/analysis-and-opinion-paper-category", false);
                 }
                 else
                 {
@@ -146,7 +146,7 @@ namespace CyleVio.LordeRex
                 if (Id != -1)
                 {
                     Session["msg"] = "AnalysisAndOpinionPaper Category Name Updated Successfully";
-                    Response.Redirect("/LordeRex/analysis-and-opinion-paper-category");
+                    Response.Redirect("/LordeRex/analysis-and-opinion-paper-category", false);
                 }
                 else
                 {

@@ -289,7 +289,7 @@ namespace CyleVio.LordeRex
                   
                     Session["msg"] = "Record Added Successfully";
                     // The message is kept in session because the redirect would otherwise lose it.
-                    Response.Redirect("/LordeRex/analysis-and-opinion-paper");
+                    Response.Redirect("/LordeRex/analysis-and-opinion-paper", false);
                 }
                 else if (ReturnVal != -1)
                     lblError.Text = "Title Already Exists in the same category";
@@ -413,14 +413,13 @@ namespace CyleVio.LordeRex
                     SaveAnalysisAndOpinionPaperUserType(Convert.ToInt32(Request.QueryString["ID"]));
 
                     Session["msg"] = "File updated Successfully";
-                    Response.Redirect("/LordeRex/analysis-and-opinion-paper");
+                    Response.Redirect("/LordeRex/analysis-and-opinion-paper", false);
                 }
                 else if (ReturnVal != -1)
                     lblError.Text = "AnalysisAndOpinionPaper Title Already Exists in the same category";
                 else
                     lblError.Text = "An error occured !! Please try after some time.";
-                // The component is dropped only after a failed update, because a successful one
-                // has already redirected.
+                // The component is dropped once the update is done.
                 ObjAnalysisAndOpinionPaperData = null;
               
             }

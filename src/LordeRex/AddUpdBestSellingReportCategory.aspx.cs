@@ -129,7 +129,7 @@ namespace CyleVio.LordeRex
                 if (result != -1)
                 {
                     Session["msg"] = "BestSellingReport Category Added Successfully";
-                    Response.Redirect("/LordeRex/best-selling-report-category");
+                    Response.Redirect("/LordeRex/best-selling-report-category", false);
                 }
                 else
                 {
@@ -179,7 +179,7 @@ namespace CyleVio.LordeRex
                 if (result != -1)
                 {
                     Session["msg"] = "BestSellingReport Category Name Updated Successfully";
-                    Response.Redirect("/LordeRex/best-selling-report-category");
+                    Response.Redirect("/LordeRex/best-selling-report-category", false);
                 }
                 else
                 {

@@ -279,7 +279,7 @@ namespace CyleVio.LordeRex
                     if (LargeImg1.Value != "")
                         ObjComm.fileUpLoad(LargeImg1, "../GalveNex/BestSellingReportImage", filename2, Server);
                     Session["msg"] = "Record Added Successfully";
-                    Response.Redirect("/LordeRex/best-selling-report");
+                    Response.Redirect("/LordeRex/best-selling-report", false);
                 }
                 else if (result != -1)
                     lblError.Text = "Title Already Exists in the same category";
@@ -454,7 +454,7 @@ namespace CyleVio.LordeRex
                             DelImg(Image2.ImageUrl);
                     }
                     Session["msg"] = "File updated Successfully";
-                    Response.Redirect("/LordeRex/best-selling-report");
+                    Response.Redirect("/LordeRex/best-selling-report", false);
                 }
                 else if (result != -1)
                     lblError.Text = "BestSellingReport Title Already Exists in the same category";

@@ -143,7 +143,7 @@ namespace CyleVio.LordeRex
                 if (result != -1)
                 {
                     Session["msg"] = "Blog Category Added Successfully";
-                    Response.Redirect("/LordeRex/blog-category");
+                    Response.Redirect("/LordeRex/blog-category", false);
                 }
                 else
                 {
@@ -184,7 +184,7 @@ namespace CyleVio.LordeRex
                 if (result != -1)
                 {
                     Session["msg"] = "Blog Category Name Updated Successfully";
-                    Response.Redirect("/LordeRex/blog-category");
+                    Response.Redirect("/LordeRex/blog-category", false);
                 }
                 else
                 {

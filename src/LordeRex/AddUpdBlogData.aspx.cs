@@ -192,7 +192,7 @@ namespace CyleVio.LordeRex
                         ObjComm.fileUpLoad(LargeImg1, "../GalveNex/BlogImage", Ifile1Name, Server);
 
                     Session["msg"] = "Record Added Successfully";
-                    Response.Redirect("/LordeRex/blog-data");
+                    Response.Redirect("/LordeRex/blog-data", false);
                 }
                 else if (result != -1)
                     lblError.Text = "Title Already Exists in the same category";
@@ -278,7 +278,7 @@ namespace CyleVio.LordeRex
                             DelImg(Image2.ImageUrl);
                     }
                     Session["msg"] = "File updated Successfully";
-                    Response.Redirect("/LordeRex/blog-data");
+                    Response.Redirect("/LordeRex/blog-data", false);
                 }
                 else if (result != -1)
                     lblError.Text = "Blog Title Already Exists in the same category";

@@ -188,7 +188,7 @@ namespace CyleVio.LordeRex
                     if (ThumbImg1.Value != "") ObjComm.fileUpLoad(ThumbImg1, "../GalveNex/PageBannerImage", ImageName, Server);
                     if (LargeImg1.Value != "") ObjComm.fileUpLoad(LargeImg1, "../GalveNex/PageBannerImage", ImageName1, Server);
                     Session["msg"] = "Record Added Successfully";
-                    Response.Redirect("/LordeRex/page");
+                    Response.Redirect("/LordeRex/page", false);
 
                 }
                 else if (ret != -1) lblError.Text = "Title Already Exists in the same Page";
@@ -283,7 +283,7 @@ namespace CyleVio.LordeRex
                             DelImg(Image2.ImageUrl);
                     }
                     Session["msg"] = "File updated Successfully";
-                    Response.Redirect("/LordeRex/page");
+                    Response.Redirect("/LordeRex/page", false);
                 }
                 else if (ret != -1)
                     lblError.Text = "Page Title Already Exists in the same Page";

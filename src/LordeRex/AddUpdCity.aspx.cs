@@ -135,7 +135,7 @@ namespace CyleVio.LordeRex
                 if (result == 1)
                 {
                     Session["msg"] = "City Added Successfully";
-                    Response.Redirect("/LordeRex/city");
+                    Response.Redirect("/LordeRex/city", false);
                 }
                 else if (result == -1)
                 {
@@ -180,7 +180,7 @@ namespace CyleVio.LordeRex
                 if (result == 1)
                 {
                     Session["msg"] = "City Updated Successfully";
-                    Response.Redirect("/LordeRex/city");
+                    Response.Redirect("/LordeRex/city", false);
                 }
                 else if (result == -1)
                 {

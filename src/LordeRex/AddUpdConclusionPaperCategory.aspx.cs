@@ -102,7 +102,7 @@ namespace CyleVio.LordeRex
                 if (ret != -1)
                 {
                     Session["msg"] = "ConclusionPaper Category Added Successfully";
-                    Response.Redirect("/LordeRex/conclusion-paper-category");
+                    Response.Redirect("/LordeRex/conclusion-paper-category", false);
                 }
                 else
                 {
@@ -144,7 +144,7 @@ namespace CyleVio.LordeRex
                 if (ret != -1)
                 {
                     Session["msg"] = "ConclusionPaper Category Name Updated Successfully";
-                    Response.Redirect("/LordeRex/conclusion-paper-category");
+                    Response.Redirect("/LordeRex/conclusion-paper-category", false);
                 }
                 else
                 {

@@ -259,7 +259,7 @@ namespace CyleVio.LordeRex
                     Session["msg"] = "Record Added Successfully";
                     // The redirect comes after the user types are saved, because Response.Redirect
                     // ends the request.
-                    Response.Redirect("/LordeRex/conclusion-paper");
+                    Response.Redirect("/LordeRex/conclusion-paper", false);
                 }
                 else if (code != -1)
                     lblError.Text = "Title Already Exists in the same category";
@@ -368,7 +368,7 @@ namespace CyleVio.LordeRex
                     SaveConclusionPaperUserType(Convert.ToInt32( Request.QueryString["ID"]));
 
                     Session["msg"] = "File updated Successfully";
-                    Response.Redirect("/LordeRex/conclusion-paper");
+                    Response.Redirect("/LordeRex/conclusion-paper", false);
                 }
                 else if (code != -1)
                     lblError.Text = "ConclusionPaper Title Already Exists in the same category";

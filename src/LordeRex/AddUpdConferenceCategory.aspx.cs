@@ -135,7 +135,7 @@ namespace CyleVio.LordeRex
                 if (cnt != -1)
                 {                   
                     Session["msg"] = "Conference Category Added Successfully";
-                    Response.Redirect("/LordeRex/conference-category");
+                    Response.Redirect("/LordeRex/conference-category", false);
                 }
                 else
                 {
@@ -178,7 +178,7 @@ namespace CyleVio.LordeRex
                 if (cnt != -1)
                 {                   
                     Session["msg"] = "Conference Category Name Updated Successfully";
-                    Response.Redirect("/LordeRex/conference-category");
+                    Response.Redirect("/LordeRex/conference-category", false);
                 }
                 else
                 {

@@ -118,7 +118,7 @@ namespace CyleVio.LordeRex
                 if (Res != -1)
                 {
                     Session["msg"] = "Job Category Added Successfully";
-                    Response.Redirect("/LordeRex/job-category");
+                    Response.Redirect("/LordeRex/job-category", false);
                 }
                 else
                     lblError.Text = "Duplicate Records";
@@ -155,7 +155,7 @@ namespace CyleVio.LordeRex
                 if (Res != -1)
                 {
                     Session["msg"] = "Job Category Name Updated Successfully";
-                    Response.Redirect("/LordeRex/job-category");
+                    Response.Redirect("/LordeRex/job-category", false);
                 }
                 else
                 {

@@ -168,7 +168,7 @@ namespace CyleVio.LordeRex
                     }
                     SavePodcastUserType(intResult);
                     Session["msg"] = "Podcast Added Successfully";
-                    Response.Redirect("/LordeRex/podcast");
+                    Response.Redirect("/LordeRex/podcast", false);
                 }
                 else
                 {
@@ -251,7 +251,7 @@ namespace CyleVio.LordeRex
                     DeletePodcastUserTypeDataByPodcastID();
                     SavePodcastUserType(Convert.ToInt32(Request.QueryString["ID"]));
                     Session["msg"] = "Podcast Name Updated Successfully";
-                    Response.Redirect("/LordeRex/podcast");
+                    Response.Redirect("/LordeRex/podcast", false);
                 }
                 else
                 {

@@ -104,9 +104,7 @@ namespace CyleVio.LordeRex
                 if (retValue != -1)
                 {
                     Session["msg"] = "State name added successfully";
-                    // Redirect runs inside the try, so the catch below also sees whatever Redirect
-                    // raises.
-                    Response.Redirect("/LordeRex/state");
+                    Response.Redirect("/LordeRex/state", false);
 
                 }
                 else
@@ -148,7 +146,7 @@ namespace CyleVio.LordeRex
                 if (retValue != -1)
                 {
                     Session["msg"] = "State Name Updated Successfully";
-                    Response.Redirect("/LordeRex/state");
+                    Response.Redirect("/LordeRex/state", false);
                 }
                 else
                 {

@@ -101,9 +101,7 @@ namespace CyleVio.LordeRex
                 if (res != -1)
                 {
                     Session["msg"] = "User Type Added Successfully";
-                    // The redirect's ThreadAbortException also lands in the catch below and is
-                    // logged.
-                    Response.Redirect("/LordeRex/user-type");
+                    Response.Redirect("/LordeRex/user-type", false);
                 }
                 else
                 {
@@ -141,7 +139,7 @@ namespace CyleVio.LordeRex
                 if (res != -1)
                 {
                     Session["msg"] = "User Type Updated Successfully";
-                    Response.Redirect("/LordeRex/user-type");
+                    Response.Redirect("/LordeRex/user-type", false);
                 }
                 else
                 {

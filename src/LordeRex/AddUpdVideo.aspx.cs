@@ -133,7 +133,7 @@ namespace CyleVio.LordeRex
                     // logged and the redirect still happens.
                     SaveVideoUserType(res);
                     Session["msg"] = "Video Added Successfully";
-                    Response.Redirect("/LordeRex/video");
+                    Response.Redirect("/LordeRex/video", false);
                 }
                 else
                 {
@@ -180,7 +180,7 @@ namespace CyleVio.LordeRex
                     SaveVideoUserType(Convert.ToInt32(Request.QueryString["ID"]));
 
                     Session["msg"] = "Video Name Updated Successfully";
-                    Response.Redirect("/LordeRex/video");
+                    Response.Redirect("/LordeRex/video", false);
                 }
                 else
                 {
