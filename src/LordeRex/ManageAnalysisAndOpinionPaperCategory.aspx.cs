@@ -160,6 +160,8 @@ namespace CyleVio.LordeRex
             catch (Exception Ex)
             {
                 ObjEx.PublishError("Error in procedure UpdateDisplayOrder()", Ex);
+                BindAnalysisAndOpinionPaperCategoryGrid(this.ViewState["sortExp"].ToString(), this.ViewState["sortOrder"].ToString());
+                lblError.Text = Ex.Message;
             }
         }
         public string sortOrder

@@ -134,6 +134,8 @@ namespace CyleVio.LordeRex
             catch (Exception Ex)
             {
                 ObjEx.PublishError("Error in procedure UpdateDisplayOrder()", Ex);
+                BindBlogCategoryGrid(this.ViewState["sortExp"].ToString(), this.ViewState["sortOrder"].ToString());
+                lblError.Text = Ex.Message;
             }
         }
         public string sortOrder

@@ -255,6 +255,8 @@ namespace CyleVio.LordeRex
             catch (Exception ex)
             {
                 ObjEx.PublishError("Error in procedure UpdateDisplayOrder()", ex);
+                BindBestSellingReportCategoryGrid(ViewState["sortExp"].ToString(), ViewState["sortOrder"].ToString());
+                lblError.Text = ex.Message;
             }
         }
         #endregion

@@ -222,6 +222,8 @@ namespace CyleVio.LordeRex
             catch (Exception ex)
             {
                 ObjEx.PublishError("Error in procedure UpdateDisplayOrder()", ex);
+                BindBlogCategoryGrid(ViewState["sortExp"].ToString(), ViewState["sortOrder"].ToString());
+                lblError.Text = ex.Message;
             }
         }
         #endregion

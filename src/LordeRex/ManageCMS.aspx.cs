@@ -145,6 +145,8 @@ namespace CyleVio.LordeRex
             catch (Exception ex)
             {
                 ObjEx.PublishError("Error in procedure UpdateDisplayOrder()", ex);
+                BindCMSGrid(ViewState["sortExp"].ToString(), ViewState["sortOrder"].ToString());
+                lblError.Text = ex.Message;
             }
         }
 

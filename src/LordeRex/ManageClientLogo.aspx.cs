@@ -130,6 +130,8 @@ namespace CyleVio.LordeRex
             catch (Exception ex)
             {
                 ObjEx.PublishError("Error in procedure UpdateDisplayOrder()", ex);
+                BindClientLogoGrid(ViewState["sortExp"].ToString(), ViewState["sortOrder"].ToString());
+                lblError.Text = ex.Message;
             }
         }
 

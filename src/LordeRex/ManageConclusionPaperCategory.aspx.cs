@@ -177,6 +177,8 @@ namespace CyleVio.LordeRex
             catch (Exception ex)
             {
                 ObjEx.PublishError("Error in procedure UpdateDisplayOrder()", ex);
+                BindConclusionPaperCategoryGrid(ViewState["sortExp"].ToString(), ViewState["sortOrder"].ToString());
+                lblError.Text = ex.Message;
             }
         }
 

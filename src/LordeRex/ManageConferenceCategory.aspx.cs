@@ -176,6 +176,8 @@ namespace CyleVio.LordeRex
             catch (Exception Ex)
             {
                 ObjEx.PublishError("Error in procedure UpdateDisplayOrder()", Ex);
+                BindConferenceCategoryGrid(ViewState["sortExp"].ToString(), ViewState["sortOrder"].ToString());
+                lblError.Text = Ex.Message;
             }
         }
 

@@ -183,7 +183,7 @@ namespace CyleVio.LordeRex
             {
                 string _result = string.Empty;
                 // The loop covers only the rows on the current grid page. A display order that is
-                // not a number makes Convert.ToInt32 throw. The error is published, the loop
+                // not a number makes Convert.ToInt32 throw. The error is published and shown, the loop
                 // stops, and rows already saved stay saved.
                 for (int i = 0; i < GvJobCategory.Rows.Count; i++)
                 {
@@ -199,6 +199,8 @@ namespace CyleVio.LordeRex
             catch (Exception sqlExc)
             {
                 ObjEx.PublishError("Error in procedure UpdateDisplayOrder()", sqlExc);
+                BindJobCategoryGrid(this.ViewState["sortExp"].ToString(), this.ViewState["sortOrder"].ToString());
+                lblError.Text = sqlExc.Message;
             }
         }
         #endregion

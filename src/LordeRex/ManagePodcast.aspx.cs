@@ -242,7 +242,7 @@ namespace CyleVio.LordeRex
         /// <summary>
         /// Saves the display order typed into each visible grid row, one update per row. The order
         /// comes from HiddenField1 and txtDisplayOrder in cell 2. A non-numeric order throws, stops
-        /// the loop and is only logged, so rows already saved stay saved.
+        /// the loop and is shown, so rows already saved stay saved.
         /// </summary>
         protected void btnUpdateOrder_Click(object sender, EventArgs e)
         {
@@ -265,6 +265,8 @@ namespace CyleVio.LordeRex
             catch (Exception ex)
             {
                 ObjEx.PublishError("Error in procedure UpdateDisplayOrder()", ex);
+                BindPodcastGrid(this.ViewState["sortExp"].ToString(), this.ViewState["sortOrder"].ToString());
+                lblError.Text = ex.Message;
             }
         }
         #endregion
