@@ -299,6 +299,7 @@ namespace CyleVio.LordeRex
             catch (Exception ex)
             {
                 ObjEx.PublishError("Error in procedure SaveAnalysisAndOpinionPaperData()", ex);
+                lblError.Text = ex.Message;
             }
         }
 
@@ -426,6 +427,7 @@ namespace CyleVio.LordeRex
             catch (Exception ex)
             {
                 ObjEx.PublishError("Error in procedure UpdateAnalysisAndOpinionPaperData()", ex);
+                lblError.Text = ex.Message;
             }
         }
 

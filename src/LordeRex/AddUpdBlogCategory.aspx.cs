@@ -118,7 +118,7 @@ namespace CyleVio.LordeRex
 
         /// <summary>
         /// Inserts a new category from the form. DisplayOrder must parse as a 16-bit integer,
-        /// otherwise the error is published and no message is shown.
+        /// otherwise the error is published and shown.
         /// </summary>
         private void SaveBlogCategory()
         {
@@ -153,6 +153,7 @@ namespace CyleVio.LordeRex
             catch (Exception ex)
             {
                 ObjEx.PublishError("Error in procedure SaveBlogCategory()", ex);
+                lblError.Text = ex.Message;
             }
         }
 
@@ -194,6 +195,7 @@ namespace CyleVio.LordeRex
             catch (Exception ex)
             {
                 ObjEx.PublishError("Error in procedure UpdateBlogCategory()", ex);
+                lblError.Text = ex.Message;
             }
         }
 

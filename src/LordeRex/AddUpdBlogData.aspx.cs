@@ -202,6 +202,7 @@ namespace CyleVio.LordeRex
             catch (Exception ex)
             {
                 ObjEx.PublishError("Error in procedure SaveBlogData()", ex);
+                lblError.Text = ex.Message;
             }
         }
 
@@ -289,6 +290,7 @@ namespace CyleVio.LordeRex
             catch (Exception ex)
             {
                 ObjEx.PublishError("Error in procedure UpdateBlogData()", ex);
+                lblError.Text = ex.Message;
             }
         }
 

@@ -149,6 +149,7 @@ namespace CyleVio.LordeRex
             catch (Exception ex)
             {
                 ObjEx.PublishError("Error in procedure SaveCity()", ex);
+                lblError.Text = ex.Message;
             }
         }
 
@@ -194,6 +195,7 @@ namespace CyleVio.LordeRex
             catch (Exception ex)
             {
                 ObjEx.PublishError("Error in procedure UpdateCity()", ex);
+                lblError.Text = ex.Message;
             }
         }
 

@@ -269,6 +269,7 @@ namespace CyleVio.LordeRex
             catch (Exception ex)
             {
                 ObjEx.PublishError("Error in procedure SaveConclusionPaperData()", ex);
+                lblError.Text = ex.Message;
             }
         }
 
@@ -380,6 +381,7 @@ namespace CyleVio.LordeRex
             catch (Exception ex)
             {
                 ObjEx.PublishError("Error in procedure UpdateConclusionPaperData()", ex);
+                lblError.Text = ex.Message;
             }
         }
 

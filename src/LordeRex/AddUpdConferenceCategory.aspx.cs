@@ -116,7 +116,7 @@ namespace CyleVio.LordeRex
                 urlimg = urlimg.ToLower();
                 urlimg = urlimg.Replace(" ", "-");
                 ObjConferenceCategory.ConferenceCategoryNameURL = urlimg;              
-                // Display order must parse as a 16-bit integer, or the exception is logged and the
+                // Display order must parse as a 16-bit integer, or the exception is logged, shown and the
                 // form stays on the page.
                 ObjConferenceCategory.DisplayOrder = Convert.ToInt16(txtDisplayOrder.Text);
                 if (chkStatus.Checked)
@@ -145,6 +145,7 @@ namespace CyleVio.LordeRex
             catch (Exception ex)
             {
                 ObjEx.PublishError("Error in procedure SaveConferenceCategory()", ex);
+                lblError.Text = ex.Message;
             }
         }
 
@@ -188,6 +189,7 @@ namespace CyleVio.LordeRex
             catch (Exception ex)
             {
                 ObjEx.PublishError("Error in procedure UpdateConferenceCategory()", ex);
+                lblError.Text = ex.Message;
             }
         }
         protected void btnBack_Click(object sender, EventArgs e)

@@ -120,6 +120,7 @@ namespace CyleVio.LordeRex
             catch (Exception ex)
             {
                 ObjEx.PublishError("Error in procedure SaveCustomer()", ex);
+                lblError.Text = ex.Message;
             }
         }
         private void UpdateCustomer()
@@ -165,6 +166,7 @@ namespace CyleVio.LordeRex
             catch (Exception ex)
             {
                 ObjEx.PublishError("Error in procedure UpdateCustomer()", ex);
+                lblError.Text = ex.Message;
             }
         }
 

@@ -116,6 +116,7 @@ namespace CyleVio.LordeRex
             catch (Exception ex)
             {
                 ObjEx.PublishError("Error in procedure SaveState()", ex);
+                lblError.Text = ex.Message;
             }
         }
 
@@ -156,6 +157,7 @@ namespace CyleVio.LordeRex
             catch (Exception ex)
             {
                 ObjEx.PublishError("Error in procedure UpdateState()", ex);
+                lblError.Text = ex.Message;
             }
         }
 

@@ -111,6 +111,7 @@ namespace CyleVio.LordeRex
             catch (Exception ex)
             {
                 ObjEx.PublishError("Error in procedure SaveUserType()", ex);
+                lblError.Text = ex.Message;
             }
         }
 
@@ -149,6 +150,7 @@ namespace CyleVio.LordeRex
             catch (Exception ex)
             {
                 ObjEx.PublishError("Error in procedure UpdateUserType()", ex);
+                lblError.Text = ex.Message;
             }
         }
 
