@@ -31,11 +31,7 @@ namespace CyleVio
             foreach (string name in new[] { "txnid", "amount", "productinfo", "firstname", "email", "udf1", "udf2", "udf3", "udf4", "udf5" })
                 text += "|" + Convert.ToString(fields[name]);
             text += "||||||" + salt;
-            StringBuilder hash = new StringBuilder();
-            using (SHA512 sha = SHA512.Create())
-                foreach (byte b in sha.ComputeHash(Encoding.UTF8.GetBytes(text)))
-                    hash.Append(b.ToString("x2"));
-            fields["hash"] = hash.ToString();
+            fields["hash"] = Sha512(text);
 
             StringBuilder form = new StringBuilder("<form id='payuForm' method='post' action='" + HttpUtility.HtmlAttributeEncode(ConfigurationManager.AppSettings["PayUURL"]) + "'>");
             foreach (DictionaryEntry field in fields)
@@ -57,12 +53,18 @@ namespace CyleVio
             foreach (string name in new[] { "udf5", "udf4", "udf3", "udf2", "udf1", "email", "firstname", "productinfo", "amount", "txnid" })
                 text += Convert.ToString(request.Form[name]) + "|";
             text += key;
+            return string.Equals(Sha512(text), request.Form["hash"], StringComparison.OrdinalIgnoreCase)
+                && request.Form["txnid"] == orderNo && request.Form["udf1"] == customerId;
+        }
+
+        /// <summary>The SHA-512 of the text's UTF-8 bytes, in lower-case hex, as the gateway's hashes are written.</summary>
+        static string Sha512(string text)
+        {
             StringBuilder hash = new StringBuilder();
             using (SHA512 sha = SHA512.Create())
                 foreach (byte b in sha.ComputeHash(Encoding.UTF8.GetBytes(text)))
                     hash.Append(b.ToString("x2"));
-            return string.Equals(hash.ToString(), request.Form["hash"], StringComparison.OrdinalIgnoreCase)
-                && request.Form["txnid"] == orderNo && request.Form["udf1"] == customerId;
+            return hash.ToString();
         }
     }
 }
