@@ -219,7 +219,7 @@ namespace CyleVio
                                     AllEnquiryType = "Limited Preview";
                                 }
                             }
-                            ObjContact.EnquiryType = AllEnquiryType.ToString();
+                            ObjContact.EnquiryType = AllEnquiryType;
                         }
 
                         // AbsoluteUri includes scheme, host, path and query string, so enquiries
@@ -243,7 +243,7 @@ namespace CyleVio
                         if (SaveStatus != -1)
                         {
                             // The two mails must go before the text boxes are cleared below.
-                            // GetBody and GetBody1 read the name, email, phone, company and
+                            // GetAdminMailBody and GetUserMailBody read the name, email, phone, company and
                             // message straight from the controls, so clearing them first would
                             // send empty mails.
                             SendMailToAdmin(AllEnquiryType);
@@ -284,7 +284,7 @@ namespace CyleVio
             {
                 ObjMail.Title = "DALTAVO";
                 ObjMail.Subject = "Contact us enquiry";
-                ObjMail.Body = GetBody(AllEnquiryType);
+                ObjMail.Body = GetAdminMailBody(AllEnquiryType);
                 ObjMail.SendMail();
             }
             catch (Exception ex)
@@ -297,7 +297,7 @@ namespace CyleVio
         /// they are placed into the table. The enquiry type comes from the fixed checkbox labels
         /// and is inserted as passed.
         /// </summary>
-        private string GetBody(string AllEnquiryType)
+        private string GetAdminMailBody(string AllEnquiryType)
         {
 
 
@@ -385,7 +385,7 @@ namespace CyleVio
                 ObjMail.MailTo = txtNormalEnquiryEmail.Text;
                 ObjMail.Title = "DALTAVO";
                 ObjMail.Subject = "Thank you for contacting us";
-                ObjMail.Body = GetBody1();
+                ObjMail.Body = GetUserMailBody();
                 ObjMail.SendMail();
             }
             catch (Exception ex)
@@ -398,7 +398,7 @@ namespace CyleVio
         /// Builds the visitor's confirmation mail. The only visitor data in it is the greeting
         /// name; everything else is fixed text and links.
         /// </summary>
-        private string GetBody1()
+        private string GetUserMailBody()
         {
 
 
@@ -550,25 +550,25 @@ namespace CyleVio
         {
             // The same MetaTitle feeds the page title, the OG title and the Twitter title.
             // MetaDescriptions feeds the description, OG description and Twitter description tags.
-            Page.Title = MetaTitle.ToString();
+            Page.Title = MetaTitle;
 
             HtmlMeta keyword = (HtmlMeta)Master.FindControl("keywords1");
             keyword.Content = MetaKeywords;
 
             HtmlMeta description = (HtmlMeta)Master.FindControl("description1");
-            description.Content = MetaDescriptions.ToString();
+            description.Content = MetaDescriptions;
 
             HtmlMeta ogtitle = (HtmlMeta)Master.FindControl("titleOG");
-            ogtitle.Content = MetaTitle.ToString();
+            ogtitle.Content = MetaTitle;
 
             HtmlMeta ogdescription = (HtmlMeta)Master.FindControl("descriptionOG");
-            ogdescription.Content = MetaDescriptions.ToString();
+            ogdescription.Content = MetaDescriptions;
 
             HtmlMeta twitterdescription = (HtmlMeta)Master.FindControl("descriptiontwitter");
-            twitterdescription.Content = MetaDescriptions.ToString();
+            twitterdescription.Content = MetaDescriptions;
 
             HtmlMeta twittertitle = (HtmlMeta)Master.FindControl("titleTwitter");
-            twittertitle.Content = MetaTitle.ToString();
+            twittertitle.Content = MetaTitle;
 
             HtmlLink canonicalurl = (HtmlLink)Master.FindControl("urlCanonical1");
             // The canonical link and both URL tags use the full request URI, query string

@@ -84,8 +84,7 @@ namespace CyleVio
                     if (Session["WishListID"] != null)
                     {
                         int rowInserted = 0;
-                        int WistListId = 0;
-                        WistListId = Convert.ToInt32(Session["WishListID"].ToString());
+                        int WistListId = Convert.ToInt32(Session["WishListID"].ToString());
                         ObjCustomerWishlist.CustomerID = Convert.ToInt32(Session["CustomerID"]);
                         ObjCustomerWishlist.WishListType = Session["WishListType"].ToString();
                         ObjCustomerWishlist.WishListID = WistListId;
@@ -96,7 +95,7 @@ namespace CyleVio
                         Session["WishListType"] = null;
                         Response.Redirect(Session["WishlistSection"].ToString());
                     }
-                    else if (Request.RawUrl.ToString().Contains("payment"))
+                    else if (Request.RawUrl.Contains("payment"))
                     {
                         Response.Redirect(Request.RawUrl);
                     }
@@ -170,7 +169,7 @@ namespace CyleVio
             }
             catch (Exception ex)
             {
-                ltrLgInMsgForgotPassword.Text = "<div class='TtlSwvrLngVr scsfll'><p style='color: red;'>" + ex.Message.ToString() + "</p></div>";
+                ltrLgInMsgForgotPassword.Text = "<div class='TtlSwvrLngVr scsfll'><p style='color: red;'>" + ex.Message + "</p></div>";
             }
         }
 
@@ -233,7 +232,7 @@ namespace CyleVio
             body.Append("<td valign='top' style='font: normal 16px arial; line-height: 19px; color: #51505d; text-align: left; padding-top: 40px; padding-bottom: 24px;'>Hi " + CustomerName + ",</td>");
             body.Append("</tr>");
             body.Append("<tr>");
-            body.Append("<td valign='top' colspan='2' style='font: normal 16px arial; line-height: 19px; color: #51505d; text-align: left; word-wrap: nornal;'>We received a request to reset the password for your DALTAVO account. Your new login password is " + CustomerPassword.ToString() + ".</td>");
+            body.Append("<td valign='top' colspan='2' style='font: normal 16px arial; line-height: 19px; color: #51505d; text-align: left; word-wrap: nornal;'>We received a request to reset the password for your DALTAVO account. Your new login password is " + CustomerPassword + ".</td>");
             body.Append("</tr>");
             body.Append("</tbody>");
             body.Append("</table>");
@@ -369,13 +368,13 @@ namespace CyleVio
                 ObjCustomerData.UpdatedBy = "Profile pic update by" + Session["CustomerName"].ToString() + "";
                 FileNameCustomerDP = FileNameCustomerDP + ObjCommanFunction.UniqueFileName(Session);
                 FileNameCustomerDP = FileNameCustomerDP + getContentType(ProfileUpload.FileName);
-                ObjCustomerData.CustomerDP = FileNameCustomerDP.ToString();
+                ObjCustomerData.CustomerDP = FileNameCustomerDP;
                 int UpdateCustomerProfileImage = ObjCustomerData.UpdateCustomerProfileImageByCustomerID();
                 if (UpdateCustomerProfileImage == 1)
                 {
                     if (ProfileUpload.FileName != "")
                     {
-                        Session["CustomerDP"] = FileNameCustomerDP.ToString();
+                        Session["CustomerDP"] = FileNameCustomerDP;
                         Directory.CreateDirectory(Server.MapPath("~/DALTAVOImages/CustomerProfile")); // upload folders are made on demand
                         ProfileUpload.SaveAs(Server.MapPath("~/DALTAVOImages/CustomerProfile/" + Path.GetFileName(FileNameCustomerDP)));
                     }
@@ -390,7 +389,7 @@ namespace CyleVio
 
         private string getContentType(string strPath)
         {
-            string fileExt = Path.GetExtension(strPath).ToString();
+            string fileExt = Path.GetExtension(strPath);
             string strContentType = "";
             if (fileExt.ToLower().Equals(".jpg"))
                 strContentType = ".jpg";

@@ -43,7 +43,7 @@ namespace CyleVio
                 ObjMail.MailTo = "jane.doe@mail.example";
                 ObjMail.Title = "Example Org";
                 ObjMail.Subject = "Thank you for signing up to our newsletter";
-                ObjMail.Body = GetBody1();
+                ObjMail.Body = GetThankYouMailBody();
                 ObjMail.SendMail();
             }
             catch (Exception ex)
@@ -57,7 +57,7 @@ namespace CyleVio
         /// Builds the email as nested tables with inline styles, since many mail clients ignore
         /// stylesheets. The outer table caps the width at 650px and centres the content.
         /// </summary>
-        private string GetBody1()
+        private string GetThankYouMailBody()
         {
             StringBuilder Sb = new StringBuilder();
 

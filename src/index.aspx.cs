@@ -71,8 +71,7 @@ namespace CyleVio
         /// </summary>
         private void BindAllActiveBannerForFrontEnd()
         {
-            DataSet ds = new DataSet();
-            ds = ObjBannerData.SelectAllActiveBannerForFrontEnd();
+            DataSet ds = ObjBannerData.SelectAllActiveBannerForFrontEnd();
 
             if (ds.Tables[0].Rows.Count > 0)
             {
@@ -96,8 +95,7 @@ namespace CyleVio
         /// </summary>
         private void BindTop5ActiveTestimonialByDisplayOnHome()
         {
-            DataSet ds = new DataSet();
-            ds = ObjTestimonialData.SelectTop5ActiveTestimonialByDisplayOnHome();
+            DataSet ds = ObjTestimonialData.SelectTop5ActiveTestimonialByDisplayOnHome();
 
             if (ds.Tables[0].Rows.Count > 0)
             {
@@ -117,8 +115,7 @@ namespace CyleVio
 
         private void BindTop25ActiveClientLogoByDisplayOnHome()
         {
-            DataSet ds = new DataSet();
-            ds = ObjClientLogo.SelectTop25ActiveClientLogoByDisplayOnHome();
+            DataSet ds = ObjClientLogo.SelectTop25ActiveClientLogoByDisplayOnHome();
 
             if (ds.Tables[0].Rows.Count > 0)
             {
@@ -143,7 +140,6 @@ namespace CyleVio
 
         private void BindTop3ActiveUpcomingForumSessionsByDisplayOnHome()
         {
-            DataSet ds = new DataSet();
             // Logged-in visitors are identified by a CustomerID in session. They send flag 0 plus
             // their CustomerType, carried in UpdatedBy. Anonymous visitors send flag 1 and an
             // empty UpdatedBy. CustomerType must also be in session whenever CustomerID is, or
@@ -161,7 +157,7 @@ namespace CyleVio
             // One call returns all the home-page lists as separate tables in this order: upcoming
             // sessions, analysis, podcasts, best-selling reports. Everything below indexes them by
             // that position.
-            ds = ObjForumSessions.SelectTop3ActiveUpcomingForumSessionsByDisplayOnHome();
+            DataSet ds = ObjForumSessions.SelectTop3ActiveUpcomingForumSessionsByDisplayOnHome();
             // Once any table is present, indexes 1 to 3 are read without further checks. The
             // result must therefore hold all four tables or none.
             if (ds.Tables.Count > 0)
@@ -348,7 +344,7 @@ namespace CyleVio
             }
             catch (Exception ex)
             {
-                litMsg.Text = "Error : " + ex.Message.ToString();
+                litMsg.Text = "Error : " + ex.Message;
             }
             ObjSubscribe = null;
         }
@@ -366,7 +362,7 @@ namespace CyleVio
                 ObjMail.MailTo = txtEmailIDSubscribeFooter.Text;
                 ObjMail.Title = "Contoso Forum";
                 ObjMail.Subject = "Thank you for signing up to our newsletter";
-                ObjMail.Body = GetBody1();
+                ObjMail.Body = GetWelcomeMailBody();
                 ObjMail.SendMail();
             }
             catch (Exception ex)
@@ -381,7 +377,7 @@ namespace CyleVio
         /// many mail clients drop style sheets. Each opening tag appended here has a matching close
         /// further down, so blocks must be added or removed in whole tr/td/table groups.
         /// </summary>
-        private string GetBody1()
+        private string GetWelcomeMailBody()
         {
             StringBuilder sbBudy = new StringBuilder();
 
