@@ -27,8 +27,7 @@ namespace CyleVio
         private void BindTop5ActiveTestimonialByDisplayOnHome()
         {
             Component.TestimonialData objTestimonial = new Component.TestimonialData();
-            DataSet Dataset = new DataSet();
-            Dataset = objTestimonial.SelectTop5ActiveTestimonialByDisplayOnHome();
+            DataSet Dataset = objTestimonial.SelectTop5ActiveTestimonialByDisplayOnHome();
             if (Dataset.Tables[0].Rows.Count > 0)
             {                  
                     RptrTestinomial.DataSource = Dataset.Tables[0];
@@ -54,8 +53,7 @@ namespace CyleVio
         private void BindTop25ActiveClientLogoByDisplayOnHome()
         {
             Component.ClientLogo ObjClientLogo = new Component.ClientLogo();
-            DataSet Dataset = new DataSet();
-            Dataset = ObjClientLogo.SelectTop25ActiveClientLogoByDisplayOnHome();
+            DataSet Dataset = ObjClientLogo.SelectTop25ActiveClientLogoByDisplayOnHome();
             if (Dataset.Tables[0].Rows.Count > 0)
             {
                 RptrClient.DataSource = Dataset.Tables[0];
@@ -94,12 +92,12 @@ namespace CyleVio
             Descriptiontwitter.Content = "Contoso provides diverse and innovative subscription services  to top management audiences in India through multiple channels.";
             HtmlMeta titleTwitter = (HtmlMeta)Master.FindControl("titleTwitter");
             titleTwitter.Content = "About Us | Contoso Research";
-            HtmlLink urlcanonical1 = (HtmlLink)Master.FindControl("urlCanonical1");
+            HtmlLink urlCanonical = (HtmlLink)Master.FindControl("urlCanonical1");
             // AbsoluteUri includes the query string, so the canonical and og URLs repeat the exact
             // address that was requested.
-            urlcanonical1.Href = Request.Url.AbsoluteUri;
-            HtmlMeta url1 = (HtmlMeta)Master.FindControl("url1");
-            url1.Content = Request.Url.AbsoluteUri;
+            urlCanonical.Href = Request.Url.AbsoluteUri;
+            HtmlMeta url = (HtmlMeta)Master.FindControl("url1");
+            url.Content = Request.Url.AbsoluteUri;
             HtmlMeta urlOG = (HtmlMeta)Master.FindControl("urlOG");
             urlOG.Content = Request.Url.AbsoluteUri;
         }

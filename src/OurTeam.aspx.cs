@@ -27,24 +27,23 @@ namespace CyleVio
         private void BindAllActiveTeamDataForFrontEndListing()
         {
             Component.TeamData objMD = new Component.TeamData();
-            DataSet ds = new DataSet();
             // Assumes the result always holds at least one table; an empty table hides both team
             // sections.
-            ds = objMD.SelectAllActiveTeamDataForFrontEndListing();
+            DataSet ds = objMD.SelectAllActiveTeamDataForFrontEndListing();
 
             #region CODE TO CONDITIONALLY BIND TEAM DATA BASED ON SPECIAL TYPE
             if (ds.Tables[0].Rows.Count > 0)
             {
-                DataView dv = ds.Tables[0].DefaultView;
+                DataView dvChairman = ds.Tables[0].DefaultView;
                 // Exact text match, so a row whose TeamType differs in spelling or spacing lands
                 // in the grouped section below, not the first section.
-                dv.RowFilter = "TeamType = 'Chairman and Editorial Director'";
+                dvChairman.RowFilter = "TeamType = 'Chairman and Editorial Director'";
                 // The filtered rows are copied out here, before the same view's filter is replaced
                 // below.
-                DataTable dt = dv.ToTable();
-                if (dt.Rows.Count > 0)
+                DataTable dtChairman = dvChairman.ToTable();
+                if (dtChairman.Rows.Count > 0)
                 {
-                    RptrOurTeamFristSection.DataSource = dt;
+                    RptrOurTeamFristSection.DataSource = dtChairman;
                     RptrOurTeamFristSection.DataBind();
                     RptrOurTeamFristSection.Visible = true;
                     PnlOurTeamFristSection.Visible = true;
@@ -54,30 +53,30 @@ namespace CyleVio
                     RptrOurTeamFristSection.Visible = false;
                     PnlOurTeamFristSection.Visible = false;
                 }
-                dt.Dispose();
-                dt.Clear();
+                dtChairman.Dispose();
+                dtChairman.Clear();
 
-                // DefaultView returns the same DataView as dv, so setting RowFilter here replaces
+                // DefaultView returns the same DataView as dvChairman, so setting RowFilter here replaces
                 // the chairman filter rather than combining with it.
-                DataView dv1 = ds.Tables[0].DefaultView;
-                dv1.RowFilter = "TeamType<>'Chairman and Editorial Director'";
-                DataTable dt1 = dv1.ToTable();
-                if (dt1.Rows.Count > 0)
+                DataView dvOtherTeam = ds.Tables[0].DefaultView;
+                dvOtherTeam.RowFilter = "TeamType<>'Chairman and Editorial Director'";
+                DataTable dtOtherTeam = dvOtherTeam.ToTable();
+                if (dtOtherTeam.Rows.Count > 0)
                 {
                     // A distinct copy of TeamType gives one row per role, in order of first
                     // appearance. For example, rows Editor, Analyst, Editor give two rows, Editor
                     // and Analyst.
-                    RptrTeamType.DataSource = dv1.ToTable(true, "TeamType");
+                    RptrTeamType.DataSource = dvOtherTeam.ToTable(true, "TeamType");
                     RptrTeamType.DataBind();
                     RptrTeamType.Visible = true;
                     PnlTeamType.Visible = true;
 
-                    RptrTeamType1.DataSource = dv1.ToTable(true, "TeamType");
+                    RptrTeamType1.DataSource = dvOtherTeam.ToTable(true, "TeamType");
                     RptrTeamType1.DataBind();
                     RptrTeamType1.Visible = true;
 
 
-                    RptrOurTeamData.DataSource = dt1;
+                    RptrOurTeamData.DataSource = dtOtherTeam;
                     RptrOurTeamData.DataBind();
                     RptrOurTeamData.Visible = true;
 
@@ -88,23 +87,23 @@ namespace CyleVio
                     foreach (System.Web.UI.WebControls.RepeaterItem ri in RptrTeamType1.Items)
                     {
                         System.Web.UI.WebControls.HiddenField hndTeamType = (System.Web.UI.WebControls.HiddenField)ri.FindControl("hndTeamType");
-                        System.Web.UI.WebControls.Repeater RptrOurTeamData1 = (System.Web.UI.WebControls.Repeater)ri.FindControl("RptrOurTeamData");
-                        // One view over dt1 is reused on every pass; each iteration overwrites the
+                        System.Web.UI.WebControls.Repeater RptrOurTeamDataOfType = (System.Web.UI.WebControls.Repeater)ri.FindControl("RptrOurTeamData");
+                        // One view over dtOtherTeam is reused on every pass; each iteration overwrites the
                         // previous filter.
-                        DataView dvOurTeamData = dt1.DefaultView;
+                        DataView dvOurTeamData = dtOtherTeam.DefaultView;
                         // Single quotes are doubled so the role text stays one string literal in
                         // the filter expression. For example, O'Brien becomes 'O''Brien'.
                         dvOurTeamData.RowFilter = "TeamType= '" + hndTeamType.Value.Replace("'", "''") + "'";
                         DataTable dtOurTeamData = dvOurTeamData.ToTable();
                         if (dtOurTeamData.Rows.Count > 0)
                         {
-                            RptrOurTeamData1.Visible = true;
-                            RptrOurTeamData1.DataSource = dtOurTeamData;
-                            RptrOurTeamData1.DataBind();
+                            RptrOurTeamDataOfType.Visible = true;
+                            RptrOurTeamDataOfType.DataSource = dtOurTeamData;
+                            RptrOurTeamDataOfType.DataBind();
                         }
                         else
                         {
-                            RptrOurTeamData1.Visible = false;
+                            RptrOurTeamDataOfType.Visible = false;
                         }
                         dtOurTeamData.Dispose();
                         dtOurTeamData.Clear();
@@ -118,8 +117,8 @@ namespace CyleVio
                     RptrOurTeamData.Visible = false;
                     PnlTeamType.Visible = false;
                 }
-                dt1.Dispose();
-                dt1.Clear();
+                dtOtherTeam.Dispose();
+                dtOtherTeam.Clear();
             }
             else
             {
@@ -163,12 +162,12 @@ namespace CyleVio
             HtmlMeta titleTwitter = (HtmlMeta)Master.FindControl("titleTwitter");
             titleTwitter.Content = "Our Team | DALTAVO India";
 
-            HtmlLink urlCanonical1 = (HtmlLink)Master.FindControl("urlCanonical1");
+            HtmlLink urlCanonical = (HtmlLink)Master.FindControl("urlCanonical1");
             // The canonical and page URLs echo the full requested URL, query string included.
-            urlCanonical1.Href = Request.Url.AbsoluteUri;
+            urlCanonical.Href = Request.Url.AbsoluteUri;
 
-            HtmlMeta url1 = (HtmlMeta)Master.FindControl("url1");
-            url1.Content = Request.Url.AbsoluteUri;
+            HtmlMeta url = (HtmlMeta)Master.FindControl("url1");
+            url.Content = Request.Url.AbsoluteUri;
 
             HtmlMeta urlOG = (HtmlMeta)Master.FindControl("urlOG");
             urlOG.Content = Request.Url.AbsoluteUri;

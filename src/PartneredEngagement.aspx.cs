@@ -26,9 +26,8 @@ namespace CyleVio
         private void BindAllActiveClientLogo()
         {
             Component.ClientLogo objCL = new Component.ClientLogo();
-            DataSet ds = new DataSet();
             // Assumes the result always holds at least one table.
-            ds = objCL.SelectAllActiveClientLogo();
+            DataSet ds = objCL.SelectAllActiveClientLogo();
 
             #region CODE TO CONDITIONALLY BIND CLIENT LOGO
             if (ds.Tables[0].Rows.Count > 0)
@@ -83,13 +82,13 @@ namespace CyleVio
             HtmlMeta titleTwitter = (HtmlMeta)Master.FindControl("titleTwitter");
             titleTwitter.Content = "Partnered Engagement | DALTAVO India";
 
-            HtmlLink urlCanonical1 = (HtmlLink)Master.FindControl("urlCanonical1");
+            HtmlLink urlCanonical = (HtmlLink)Master.FindControl("urlCanonical1");
             // The canonical and page URLs reflect the exact requested URL, including any query
             // string.
-            urlCanonical1.Href = Request.Url.AbsoluteUri;
+            urlCanonical.Href = Request.Url.AbsoluteUri;
 
-            HtmlMeta url1 = (HtmlMeta)Master.FindControl("url1");
-            url1.Content = Request.Url.AbsoluteUri;
+            HtmlMeta url = (HtmlMeta)Master.FindControl("url1");
+            url.Content = Request.Url.AbsoluteUri;
 
             HtmlMeta urlOG = (HtmlMeta)Master.FindControl("urlOG");
             urlOG.Content = Request.Url.AbsoluteUri;

@@ -42,11 +42,11 @@ namespace CyleVio
 
             // The tag with id descriptiontwitter gets the description text, and titleTwitter gets
             // the page title.
-            HtmlMeta pgOGTitle1 = (HtmlMeta)Master.FindControl("descriptiontwitter");
-            pgOGTitle1.Content = "DALTAVO provides diverse and innovative subscription services  to top management audiences in India through multiple channels.";
+            HtmlMeta pgTwitterDescription = (HtmlMeta)Master.FindControl("descriptiontwitter");
+            pgTwitterDescription.Content = "DALTAVO provides diverse and innovative subscription services  to top management audiences in India through multiple channels.";
 
-            HtmlMeta pgDescription1 = (HtmlMeta)Master.FindControl("titleTwitter");
-            pgDescription1.Content = "Peer Group Forums | DALTAVO India";
+            HtmlMeta pgTwitterTitle = (HtmlMeta)Master.FindControl("titleTwitter");
+            pgTwitterTitle.Content = "Peer Group Forums | DALTAVO India";
 
             // Canonical and sharing URLs take the full requested URL, query string included, so
             // each URL variant names itself.

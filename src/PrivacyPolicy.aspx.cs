@@ -44,11 +44,11 @@ namespace CyleVio
             pgOGDescription.Content = "DALTAVO provides diverse and innovative subscription services  to top management audiences in India through multiple channels.";
 
             // descriptiontwitter gets the description text and titleTwitter gets the page title.
-            HtmlMeta pgOGTitle1 = (HtmlMeta)Master.FindControl("descriptiontwitter");
-            pgOGTitle1.Content = "DALTAVO provides diverse and innovative subscription services  to top management audiences in India through multiple channels.";
+            HtmlMeta pgTwitterDescription = (HtmlMeta)Master.FindControl("descriptiontwitter");
+            pgTwitterDescription.Content = "DALTAVO provides diverse and innovative subscription services  to top management audiences in India through multiple channels.";
 
-            HtmlMeta pgDescription1 = (HtmlMeta)Master.FindControl("titleTwitter");
-            pgDescription1.Content = "Privacy Policy | DALTAVO India";
+            HtmlMeta pgTwitterTitle = (HtmlMeta)Master.FindControl("titleTwitter");
+            pgTwitterTitle.Content = "Privacy Policy | DALTAVO India";
 
             // Canonical and sharing URLs use the full request URL, query string included.
             HtmlLink pgUrlCanonical = (HtmlLink)Master.FindControl("urlCanonical1");

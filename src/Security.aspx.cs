@@ -35,11 +35,11 @@ namespace CyleVio
             titleTwitter.Content = "Security | DALTAVO India";
 
 
-            System.Web.UI.HtmlControls.HtmlLink Link_OG = (System.Web.UI.HtmlControls.HtmlLink)Master.FindControl("urlCanonical1");
-            Link_OG.Href = Request.Url.AbsoluteUri;
+            System.Web.UI.HtmlControls.HtmlLink Link_Canonical = (System.Web.UI.HtmlControls.HtmlLink)Master.FindControl("urlCanonical1");
+            Link_Canonical.Href = Request.Url.AbsoluteUri;
 
-            System.Web.UI.HtmlControls.HtmlMeta url1 = (System.Web.UI.HtmlControls.HtmlMeta)Master.FindControl("url1");
-            url1.Content = Request.Url.AbsoluteUri;
+            System.Web.UI.HtmlControls.HtmlMeta url = (System.Web.UI.HtmlControls.HtmlMeta)Master.FindControl("url1");
+            url.Content = Request.Url.AbsoluteUri;
 
             System.Web.UI.HtmlControls.HtmlMeta urlOG = (System.Web.UI.HtmlControls.HtmlMeta)Master.FindControl("urlOG");
             urlOG.Content = Request.Url.AbsoluteUri;

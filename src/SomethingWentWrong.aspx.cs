@@ -9,7 +9,7 @@ namespace CyleVio
             if (!IsPostBack)
             {
                 if (Request.QueryString["MSG"] != null)
-                    ltrMsg.Text = "Oops Sorry! Something Went Wrong , the " + System.Web.HttpUtility.HtmlEncode(Request.QueryString["MSG"].ToString());
+                    ltrMsg.Text = "Oops Sorry! Something Went Wrong , the " + System.Web.HttpUtility.HtmlEncode(Request.QueryString["MSG"]);
 
                 AddMetaTags();
             }
@@ -37,11 +37,11 @@ namespace CyleVio
             titleTwitter.Content = "Something Went Wrong | DALTAVO India";
 
 
-            System.Web.UI.HtmlControls.HtmlLink Link_OG = (System.Web.UI.HtmlControls.HtmlLink)Master.FindControl("urlCanonical1");
-            Link_OG.Href = Request.Url.AbsoluteUri;
+            System.Web.UI.HtmlControls.HtmlLink Link_Canonical = (System.Web.UI.HtmlControls.HtmlLink)Master.FindControl("urlCanonical1");
+            Link_Canonical.Href = Request.Url.AbsoluteUri;
 
-            System.Web.UI.HtmlControls.HtmlMeta url1 = (System.Web.UI.HtmlControls.HtmlMeta)Master.FindControl("url1");
-            url1.Content = Request.Url.AbsoluteUri;
+            System.Web.UI.HtmlControls.HtmlMeta url = (System.Web.UI.HtmlControls.HtmlMeta)Master.FindControl("url1");
+            url.Content = Request.Url.AbsoluteUri;
 
             System.Web.UI.HtmlControls.HtmlMeta urlOG = (System.Web.UI.HtmlControls.HtmlMeta)Master.FindControl("urlOG");
             urlOG.Content = Request.Url.AbsoluteUri;

@@ -16,9 +16,7 @@ namespace CyleVio
         private void BindAllActiveTestimonial()
         {
             Component.TestimonialData TestimonialData = new Component.TestimonialData();
-            System.Data.DataSet DsTestimonial = new System.Data.DataSet();
-
-            DsTestimonial = TestimonialData.SelectAllActiveTestimonial();
+            System.Data.DataSet DsTestimonial = TestimonialData.SelectAllActiveTestimonial();
 
             if (DsTestimonial.Tables[0].Rows.Count > 0)
             {
@@ -60,11 +58,11 @@ namespace CyleVio
             titleTwitter.Content = "Testimonial | DALTAVO India";
 
 
-            System.Web.UI.HtmlControls.HtmlLink Link_OG = (System.Web.UI.HtmlControls.HtmlLink)Master.FindControl("urlCanonical1");
-            Link_OG.Href = Request.Url.AbsoluteUri;
+            System.Web.UI.HtmlControls.HtmlLink Link_Canonical = (System.Web.UI.HtmlControls.HtmlLink)Master.FindControl("urlCanonical1");
+            Link_Canonical.Href = Request.Url.AbsoluteUri;
 
-            System.Web.UI.HtmlControls.HtmlMeta url1 = (System.Web.UI.HtmlControls.HtmlMeta)Master.FindControl("url1");
-            url1.Content = Request.Url.AbsoluteUri;
+            System.Web.UI.HtmlControls.HtmlMeta url = (System.Web.UI.HtmlControls.HtmlMeta)Master.FindControl("url1");
+            url.Content = Request.Url.AbsoluteUri;
 
             System.Web.UI.HtmlControls.HtmlMeta urlOG = (System.Web.UI.HtmlControls.HtmlMeta)Master.FindControl("urlOG");
             urlOG.Content = Request.Url.AbsoluteUri;
