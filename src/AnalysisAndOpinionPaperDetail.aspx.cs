@@ -8,7 +8,7 @@ namespace CyleVio
 {
     public partial class AnalysisAndOpinionPaperDetail : System.Web.UI.Page
     {
-        int AndOpinionPaperCategoryID;
+        int AnalysisAndOpinionPaperCategoryID;
         int AnalysisAndOpinionPaperID = 0;
         System.Data.SqlClient.SqlDataReader SqlReader;
         Component.AnalysisAndOpinionPaperCategory ObjAnalysisAndOpinionPaperCategory = new Component.AnalysisAndOpinionPaperCategory();
@@ -21,8 +21,8 @@ namespace CyleVio
                 // into an empty string, so a missing value also leads to the redirect.
                 if (Convert.ToString(Page.RouteData.Values["AnalysisAndOpinionPaperCategoryNameURL"]) != string.Empty && Convert.ToString(Page.RouteData.Values["AnalysisAndOpinionPaperTitleURL"]) != string.Empty)
                 {
-                    AndOpinionPaperCategoryID = Convert.ToInt32(ObjAnalysisAndOpinionPaperCategory.SelectAnalysisAndOpinionPaperCategoryIDbyCategoryNameURL(Convert.ToString(Page.RouteData.Values["AnalysisAndOpinionPaperCategoryNameURL"])));
-                    OBjAnalysisAndOpinionPaperData.AnalysisAndOpinionPaperCategoryID = AndOpinionPaperCategoryID;
+                    AnalysisAndOpinionPaperCategoryID = Convert.ToInt32(ObjAnalysisAndOpinionPaperCategory.SelectAnalysisAndOpinionPaperCategoryIDbyCategoryNameURL(Convert.ToString(Page.RouteData.Values["AnalysisAndOpinionPaperCategoryNameURL"])));
+                    OBjAnalysisAndOpinionPaperData.AnalysisAndOpinionPaperCategoryID = AnalysisAndOpinionPaperCategoryID;
                     // 0 selects content for signed-in members (a CustomerID is in session) and 1
                     // selects public content. It is set before the ID lookup so the lookup uses
                     // the visitor's audience.
@@ -39,7 +39,7 @@ namespace CyleVio
                             OBjAnalysisAndOpinionPaperData.DisplayForUserOrPublic = 0;
                         else
                             OBjAnalysisAndOpinionPaperData.DisplayForUserOrPublic = 1;
-                        OBjAnalysisAndOpinionPaperData.AnalysisAndOpinionPaperID = Convert.ToInt32(AnalysisAndOpinionPaperID);
+                        OBjAnalysisAndOpinionPaperData.AnalysisAndOpinionPaperID = AnalysisAndOpinionPaperID;
                         SqlReader = OBjAnalysisAndOpinionPaperData.SelectAnalysisAndOpinionPaperDataForFrontEndByAnalysisAndOpinionPaperID();
                         fillData(SqlReader);
                     }
@@ -79,26 +79,26 @@ namespace CyleVio
         private void AddMetaTags(string MetaTitle, string MetaKeywords, string MetaDescriptions,string MetaSchema)
         {
 
-            this.Page.Title = MetaTitle.ToString();
+            this.Page.Title = MetaTitle;
 
             HtmlMeta keyword = (HtmlMeta)Master.FindControl("keywords1");
             keyword.Content = MetaKeywords;
 
             HtmlMeta Description = (HtmlMeta)Master.FindControl("description1");
-            Description.Content = MetaDescriptions.ToString();
+            Description.Content = MetaDescriptions;
 
             HtmlMeta TitleOG = (HtmlMeta)Master.FindControl("titleOG");
-            TitleOG.Content = MetaTitle.ToString();
+            TitleOG.Content = MetaTitle;
 
             HtmlMeta DescriptionOG = (HtmlMeta)Master.FindControl("descriptionOG");
-            DescriptionOG.Content = MetaDescriptions.ToString();
+            DescriptionOG.Content = MetaDescriptions;
 
             HtmlMeta Descriptiontwitter = (HtmlMeta)Master.FindControl("descriptiontwitter");
 
-            Descriptiontwitter.Content = MetaDescriptions.ToString();
+            Descriptiontwitter.Content = MetaDescriptions;
 
             HtmlMeta titleTwitter = (HtmlMeta)Master.FindControl("titleTwitter");
-            titleTwitter.Content = MetaTitle.ToString();
+            titleTwitter.Content = MetaTitle;
 
             HtmlLink urlcanonical1 = (HtmlLink)Master.FindControl("urlCanonical1");
             urlcanonical1.Href = Request.Url.AbsoluteUri;

@@ -89,7 +89,6 @@ namespace CyleVio
         void BindAllActiveAnalysisAndOpinionPaperDataForFrontEndListing()
         {
             Component.AnalysisAndOpinionPaperData ObjAnalysisAndOpinionPaperData = new Component.AnalysisAndOpinionPaperData();
-            DataSet Dataset = new DataSet();
             if (Session["CustomerID"] != null)
             {
                 ObjAnalysisAndOpinionPaperData.DisplayForUserOrPublic = 0;
@@ -101,7 +100,7 @@ namespace CyleVio
                 ObjAnalysisAndOpinionPaperData.UpdatedBy = "";
             }
             ObjAnalysisAndOpinionPaperData.AnalysisAndOpinionPaperCategoryID = Convert.ToInt32(DDAnalysisAndOpinionPaperCategory.SelectedValue);
-            Dataset = ObjAnalysisAndOpinionPaperData.SelectAllActiveAnalysisAndOpinionPaperDataForFrontEndListing();
+            DataSet Dataset = ObjAnalysisAndOpinionPaperData.SelectAllActiveAnalysisAndOpinionPaperDataForFrontEndListing();
             if (Dataset.Tables[0].Rows.Count > 0)
             {
                 DataTable dt = Dataset.Tables[0];
@@ -121,9 +120,8 @@ namespace CyleVio
                 doPaging();
                 RptrAnalysisAndOpinionPaper.Visible = true;
                 PnlAnalysisAndOpinionPaperCategory.Visible = true;
-                // 30 matches _pageSize, so the pager appears only when there is more than one
-                // page.
-                if (Dataset.Tables[0].Rows.Count > 30)
+                // The pager appears only when the rows fill more than one page of _pageSize.
+                if (Dataset.Tables[0].Rows.Count > _pageSize)
                     PnlPaging.Visible = true;
                 else
                     PnlPaging.Visible = false;
@@ -283,26 +281,26 @@ namespace CyleVio
         }
         private void AddMetaTags(string MetaTitle, string MetaKeywords, string MetaDescriptions, string MetaSchema)
         {
-            this.Page.Title = MetaTitle.ToString();
+            this.Page.Title = MetaTitle;
 
             HtmlMeta keyword = (HtmlMeta)Master.FindControl("keywords1");
             keyword.Content = MetaKeywords;
 
             HtmlMeta Description = (HtmlMeta)Master.FindControl("description1");
-            Description.Content = MetaDescriptions.ToString();
+            Description.Content = MetaDescriptions;
 
             HtmlMeta TitleOG = (HtmlMeta)Master.FindControl("titleOG");
-            TitleOG.Content = MetaTitle.ToString();
+            TitleOG.Content = MetaTitle;
 
             HtmlMeta DescriptionOG = (HtmlMeta)Master.FindControl("descriptionOG");
-            DescriptionOG.Content = MetaDescriptions.ToString();
+            DescriptionOG.Content = MetaDescriptions;
 
             HtmlMeta Descriptiontwitter = (HtmlMeta)Master.FindControl("descriptiontwitter");
 
-            Descriptiontwitter.Content = MetaDescriptions.ToString();
+            Descriptiontwitter.Content = MetaDescriptions;
 
             HtmlMeta titleTwitter = (HtmlMeta)Master.FindControl("titleTwitter");
-            titleTwitter.Content = MetaTitle.ToString();
+            titleTwitter.Content = MetaTitle;
 
             HtmlLink urlcanonical1 = (HtmlLink)Master.FindControl("urlCanonical1");
             urlcanonical1.Href = Request.Url.AbsoluteUri;

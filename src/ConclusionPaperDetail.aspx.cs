@@ -12,7 +12,7 @@ namespace CyleVio
     /// </summary>
     public class ConclusionPaperDetail : System.Web.UI.Page
     {
-        int AndOpinionPaperCategoryID;
+        int ConclusionPaperCategoryID;
         Component.ConclusionPaperCategory ObjConclusionPaperCategory = new Component.ConclusionPaperCategory();
         Component.ConclusionPaperData OBjConclusionPaperData = new Component.ConclusionPaperData();
         int ConclusionPaperID = 0;
@@ -41,10 +41,10 @@ namespace CyleVio
                     // The category ID is looked up from its URL slug and stored on the data
                     // object. The paper ID lookup below reads it from there, so this step must
                     // come first.
-                    AndOpinionPaperCategoryID = Convert.ToInt32(ObjConclusionPaperCategory.SelectConclusionPaperCategoryIDbyCategoryNameURL(Convert.ToString(Page.RouteData.Values["ConclusionPaperCategoryNameURL"])));
+                    ConclusionPaperCategoryID = Convert.ToInt32(ObjConclusionPaperCategory.SelectConclusionPaperCategoryIDbyCategoryNameURL(Convert.ToString(Page.RouteData.Values["ConclusionPaperCategoryNameURL"])));
 
                     //binding the detail
-                    OBjConclusionPaperData.ConclusionPaperCategoryID = AndOpinionPaperCategoryID;
+                    OBjConclusionPaperData.ConclusionPaperCategoryID = ConclusionPaperCategoryID;
 
                     // 0 means a logged-in customer, who can see member items. 1 means the public.
                     // It is set before the ID lookup so that lookup respects visibility.
@@ -65,7 +65,7 @@ namespace CyleVio
                         else
                             OBjConclusionPaperData.DisplayForUserOrPublic = 1;
 
-                        OBjConclusionPaperData.ConclusionPaperID = Convert.ToInt32(ConclusionPaperID);
+                        OBjConclusionPaperData.ConclusionPaperID = ConclusionPaperID;
                         // The reader is handed to fillData, which closes it.
                         SqlReader = OBjConclusionPaperData.SelectConclusionPaperDataForFrontEndByConclusionPaperID();
                         fillData(SqlReader);
@@ -113,32 +113,32 @@ namespace CyleVio
         /// </summary>
         private void AddMetaTags(string MetaTitle, string MetaKeywords, string MetaDescriptions, string MetaSchema)
         {
-            Page.Title = MetaTitle.ToString();
-            System.Web.UI.HtmlControls.HtmlMeta objmeta = (System.Web.UI.HtmlControls.HtmlMeta)Master.FindControl("keywords1");
-            objmeta.Content = MetaKeywords;
-            System.Web.UI.HtmlControls.HtmlMeta objmeta1 = (System.Web.UI.HtmlControls.HtmlMeta)Master.FindControl("description1");
-            objmeta1.Content = MetaDescriptions.ToString();
+            Page.Title = MetaTitle;
+            System.Web.UI.HtmlControls.HtmlMeta keywords = (System.Web.UI.HtmlControls.HtmlMeta)Master.FindControl("keywords1");
+            keywords.Content = MetaKeywords;
+            System.Web.UI.HtmlControls.HtmlMeta description = (System.Web.UI.HtmlControls.HtmlMeta)Master.FindControl("description1");
+            description.Content = MetaDescriptions;
 
-            System.Web.UI.HtmlControls.HtmlMeta objmetat1 = (System.Web.UI.HtmlControls.HtmlMeta)Master.FindControl("titleOG");
-            objmetat1.Content = MetaTitle.ToString();
-            System.Web.UI.HtmlControls.HtmlMeta objmetat2 = (System.Web.UI.HtmlControls.HtmlMeta)Master.FindControl("descriptionOG");
-            objmetat2.Content = MetaDescriptions.ToString();
+            System.Web.UI.HtmlControls.HtmlMeta titleOG = (System.Web.UI.HtmlControls.HtmlMeta)Master.FindControl("titleOG");
+            titleOG.Content = MetaTitle;
+            System.Web.UI.HtmlControls.HtmlMeta descriptionOG = (System.Web.UI.HtmlControls.HtmlMeta)Master.FindControl("descriptionOG");
+            descriptionOG.Content = MetaDescriptions;
 
             System.Web.UI.HtmlControls.HtmlMeta descriptiontwitter = (System.Web.UI.HtmlControls.HtmlMeta)Master.FindControl("descriptiontwitter");
-            descriptiontwitter.Content = MetaDescriptions.ToString();
+            descriptiontwitter.Content = MetaDescriptions;
 
             System.Web.UI.HtmlControls.HtmlMeta titleTwitter = (System.Web.UI.HtmlControls.HtmlMeta)Master.FindControl("titleTwitter");
-            titleTwitter.Content = MetaTitle.ToString();
+            titleTwitter.Content = MetaTitle;
 
-            System.Web.UI.HtmlControls.HtmlLink objurl4 = (System.Web.UI.HtmlControls.HtmlLink)Master.FindControl("urlCanonical1");
+            System.Web.UI.HtmlControls.HtmlLink urlCanonical = (System.Web.UI.HtmlControls.HtmlLink)Master.FindControl("urlCanonical1");
             // The canonical and share URLs use the URL as requested, including any query string.
-            objurl4.Href = Request.Url.AbsoluteUri;
+            urlCanonical.Href = Request.Url.AbsoluteUri;
 
-            System.Web.UI.HtmlControls.HtmlMeta urlTwitter = (System.Web.UI.HtmlControls.HtmlMeta)Master.FindControl("url1");
-            urlTwitter.Content = Request.Url.AbsoluteUri;
+            System.Web.UI.HtmlControls.HtmlMeta url = (System.Web.UI.HtmlControls.HtmlMeta)Master.FindControl("url1");
+            url.Content = Request.Url.AbsoluteUri;
 
-            System.Web.UI.HtmlControls.HtmlMeta objmetaurl2 = (System.Web.UI.HtmlControls.HtmlMeta)Master.FindControl("urlOG");
-            objmetaurl2.Content = Request.Url.AbsoluteUri;
+            System.Web.UI.HtmlControls.HtmlMeta urlOG = (System.Web.UI.HtmlControls.HtmlMeta)Master.FindControl("urlOG");
+            urlOG.Content = Request.Url.AbsoluteUri;
 
 
 

@@ -19,7 +19,7 @@ namespace CyleVio
         PagedDataSource _PagedDataSource = new PagedDataSource();
         private int _firstIndex, _lastIndex;
         /// <summary>
-        /// Must stay in step with the hard-coded 20 in the pager visibility check below.
+        /// The pager visibility check below also reads it.
         /// </summary>
         int _pageSize = 20;
 
@@ -127,7 +127,6 @@ namespace CyleVio
         private void BindAllActiveConclusionPaperDataForFrontEndListing()
         {
             Component.ConclusionPaperData ObjConclusionPaperData = new Component.ConclusionPaperData();
-            DataSet DS = new DataSet();
             if (Session["CustomerID"] != null)
             {
                 ObjConclusionPaperData.DisplayForUserOrPublic = 0;
@@ -139,7 +138,7 @@ namespace CyleVio
                 ObjConclusionPaperData.UpdatedBy = "";
             }
             ObjConclusionPaperData.ConclusionPaperCategoryID = Convert.ToInt32(DDConclusionPaperCategory.SelectedValue);
-            DS = ObjConclusionPaperData.SelectAllActiveConclusionPaperDataForFrontEndListing();
+            DataSet DS = ObjConclusionPaperData.SelectAllActiveConclusionPaperDataForFrontEndListing();
             if (DS.Tables[0].Rows.Count > 0)
             {
                 DataTable dt = DS.Tables[0];
@@ -159,7 +158,7 @@ namespace CyleVio
                 PnlConclusionPaperCategory.Visible = true;
                 // With a page size of 20, the pager shows only when there is more than one page.
                 // For example, 21 rows give 2 pages and the pager appears.
-                if (DS.Tables[0].Rows.Count > 20)
+                if (DS.Tables[0].Rows.Count > _pageSize)
                     PnlPaging.Visible = true;
                 else
                     PnlPaging.Visible = false;
@@ -318,32 +317,32 @@ namespace CyleVio
         /// </summary>
         private void AddMetaTags(string MetaTitle, string MetaKeywords, string MetaDescriptions, string MetaSchema)
         {
-            Page.Title = MetaTitle.ToString();
-            System.Web.UI.HtmlControls.HtmlMeta objmeta = (System.Web.UI.HtmlControls.HtmlMeta)Master.FindControl("keywords1");
-            objmeta.Content = MetaKeywords;
-            System.Web.UI.HtmlControls.HtmlMeta objmeta1 = (System.Web.UI.HtmlControls.HtmlMeta)Master.FindControl("description1");
-            objmeta1.Content = MetaDescriptions.ToString();
+            Page.Title = MetaTitle;
+            System.Web.UI.HtmlControls.HtmlMeta keywords = (System.Web.UI.HtmlControls.HtmlMeta)Master.FindControl("keywords1");
+            keywords.Content = MetaKeywords;
+            System.Web.UI.HtmlControls.HtmlMeta description = (System.Web.UI.HtmlControls.HtmlMeta)Master.FindControl("description1");
+            description.Content = MetaDescriptions;
 
 
-            System.Web.UI.HtmlControls.HtmlMeta objmetat1 = (System.Web.UI.HtmlControls.HtmlMeta)Master.FindControl("titleOG");
-            objmetat1.Content = MetaTitle.ToString();
-            System.Web.UI.HtmlControls.HtmlMeta objmetat2 = (System.Web.UI.HtmlControls.HtmlMeta)Master.FindControl("descriptionOG");
-            objmetat2.Content = MetaDescriptions.ToString();
+            System.Web.UI.HtmlControls.HtmlMeta titleOG = (System.Web.UI.HtmlControls.HtmlMeta)Master.FindControl("titleOG");
+            titleOG.Content = MetaTitle;
+            System.Web.UI.HtmlControls.HtmlMeta descriptionOG = (System.Web.UI.HtmlControls.HtmlMeta)Master.FindControl("descriptionOG");
+            descriptionOG.Content = MetaDescriptions;
 
             System.Web.UI.HtmlControls.HtmlMeta descriptiontwitter = (System.Web.UI.HtmlControls.HtmlMeta)Master.FindControl("descriptiontwitter");
-            descriptiontwitter.Content = MetaDescriptions.ToString();
+            descriptiontwitter.Content = MetaDescriptions;
 
             System.Web.UI.HtmlControls.HtmlMeta titleTwitter = (System.Web.UI.HtmlControls.HtmlMeta)Master.FindControl("titleTwitter");
-            titleTwitter.Content = MetaTitle.ToString();
+            titleTwitter.Content = MetaTitle;
 
-            System.Web.UI.HtmlControls.HtmlLink objurl4 = (System.Web.UI.HtmlControls.HtmlLink)Master.FindControl("urlCanonical1");
-            objurl4.Href = Request.Url.AbsoluteUri;
+            System.Web.UI.HtmlControls.HtmlLink urlCanonical = (System.Web.UI.HtmlControls.HtmlLink)Master.FindControl("urlCanonical1");
+            urlCanonical.Href = Request.Url.AbsoluteUri;
 
-            System.Web.UI.HtmlControls.HtmlMeta urlTwitter = (System.Web.UI.HtmlControls.HtmlMeta)Master.FindControl("url1");
-            urlTwitter.Content = Request.Url.AbsoluteUri;
+            System.Web.UI.HtmlControls.HtmlMeta url = (System.Web.UI.HtmlControls.HtmlMeta)Master.FindControl("url1");
+            url.Content = Request.Url.AbsoluteUri;
 
-            System.Web.UI.HtmlControls.HtmlMeta objmetaurl2 = (System.Web.UI.HtmlControls.HtmlMeta)Master.FindControl("urlOG");
-            objmetaurl2.Content = Request.Url.AbsoluteUri;
+            System.Web.UI.HtmlControls.HtmlMeta urlOG = (System.Web.UI.HtmlControls.HtmlMeta)Master.FindControl("urlOG");
+            urlOG.Content = Request.Url.AbsoluteUri;
 
 
 

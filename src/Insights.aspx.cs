@@ -102,7 +102,6 @@ namespace CyleVio
         private void BindTop5ActiveAnalysisAndOpinionPaperDataForInsight()
         {
             AnalysisAndOpinionPaperData ObjAnalysisOpinionPaperData = new AnalysisAndOpinionPaperData();
-            DataSet DsActiveAnalysisAndOpinionPaperData = new DataSet();
 
             // Signed-in visitors get DisplayForUserOrPublic 0 plus their customer type, and
             // anonymous visitors get 1. This selects which papers the query may return.
@@ -119,7 +118,7 @@ namespace CyleVio
                 ObjAnalysisOpinionPaperData.UpdatedBy = "";
             }
 
-            DsActiveAnalysisAndOpinionPaperData = ObjAnalysisOpinionPaperData.SelectTop5ActiveAnalysisAndOpinionPaperDataForInsight();
+            DataSet DsActiveAnalysisAndOpinionPaperData = ObjAnalysisOpinionPaperData.SelectTop5ActiveAnalysisAndOpinionPaperDataForInsight();
 
             if (DsActiveAnalysisAndOpinionPaperData.Tables.Count > 0)
             {
@@ -183,14 +182,14 @@ namespace CyleVio
             argument = ltrItemlnk.CommandArgument;
             // The command argument is parsed before the sign-in check, so a non-numeric argument
             // throws even for anonymous users.
-            Int32 attrs = Convert.ToInt32(argument);
+            Int32 paperID = Convert.ToInt32(argument);
             if (Session["CustomerID"] != null)
             {
                 if (lnkResult == "WishList")
                 {
                     ObjCustomerWishList.CustomerID = Convert.ToInt32(Session["CustomerID"]);
                     ObjCustomerWishList.WishListType = "Analysis Paper";
-                    ObjCustomerWishList.WishListID = attrs;
+                    ObjCustomerWishList.WishListID = paperID;
                     intResult = ObjCustomerWishList.SaveNewProductOfWishlistCustomerIDWise();
                     if (intResult == 1)
                     {
@@ -205,7 +204,7 @@ namespace CyleVio
                     {
                         ObjCustomerWishList.CustomerID = Convert.ToInt32(Session["CustomerID"]);
                         ObjCustomerWishList.WishListType = "Analysis Paper";
-                        ObjCustomerWishList.WishListID = attrs;
+                        ObjCustomerWishList.WishListID = paperID;
                         intResultDelete = ObjCustomerWishList.DeleteCustomerWishlistByWishListIDAndCustomerID();
                         if (intResultDelete == 1)
                         {
@@ -243,22 +242,21 @@ namespace CyleVio
                 // data items are handled.
                 if (e.Item.ItemType == ListItemType.Item || e.Item.ItemType == ListItemType.AlternatingItem)
                 {
-                    DataSet objds = new DataSet();
                     HiddenField hdnProduct = e.Item.FindControl("hdnProduct") as HiddenField;
-                    LinkButton mlbt1 = e.Item.FindControl("btnWishList") as LinkButton;
+                    LinkButton btnWishList = e.Item.FindControl("btnWishList") as LinkButton;
                     ObjCustomerWishList.WishListType = "Analysis Paper";
                     ObjCustomerWishList.WishListID = Convert.ToInt32(hdnProduct.Value);
                     ObjCustomerWishList.CustomerID = Convert.ToInt32(System.Web.HttpContext.Current.Session["CustomerID"]);
-                    objds = ObjCustomerWishList.SelectCustomerWishlistByCustomerIDAndWishListID();
+                    DataSet objds = ObjCustomerWishList.SelectCustomerWishlistByCustomerIDAndWishListID();
                     if (objds.Tables[0].Rows.Count > 0)
                     {
                         if (Convert.ToInt32(objds.Tables[0].Rows[0]["WishListID"]) == Convert.ToInt32(hdnProduct.Value))
-                            mlbt1.Text = "<img src='/asset/icon/whislitfill.png' />";
+                            btnWishList.Text = "<img src='/asset/icon/whislitfill.png' />";
                         else
-                            mlbt1.Text = "<img src='/asset/icon/hart.png' />";
+                            btnWishList.Text = "<img src='/asset/icon/hart.png' />";
                     }
                     else
-                        mlbt1.Text = "<img src='/asset/icon/hart.png' />";
+                        btnWishList.Text = "<img src='/asset/icon/hart.png' />";
                 }
                 ObjCustomerWishList = null;
             }
@@ -278,14 +276,14 @@ namespace CyleVio
             LinkButton ltrItemlnk = e.CommandSource as LinkButton;
             lnkResult = ltrItemlnk.CommandName;
             argument = ltrItemlnk.CommandArgument;
-            Int32 attrs = Convert.ToInt32(argument);
+            Int32 paperID = Convert.ToInt32(argument);
             if (Session["CustomerID"] != null)
             {
                 if (lnkResult == "WishList")
                 {
                     ObjCustomerWishList.CustomerID = Convert.ToInt32(Session["CustomerID"]);
                     ObjCustomerWishList.WishListType = "Conclusion Paper";
-                    ObjCustomerWishList.WishListID = attrs;
+                    ObjCustomerWishList.WishListID = paperID;
                     intResult = ObjCustomerWishList.SaveNewProductOfWishlistCustomerIDWise();
                     if (intResult == 1)
                     {
@@ -296,7 +294,7 @@ namespace CyleVio
                     {
                         ObjCustomerWishList.CustomerID = Convert.ToInt32(Session["CustomerID"]);
                         ObjCustomerWishList.WishListType = "Conclusion Paper";
-                        ObjCustomerWishList.WishListID = attrs;
+                        ObjCustomerWishList.WishListID = paperID;
                         intResultDelete = ObjCustomerWishList.DeleteCustomerWishlistByWishListIDAndCustomerID();
                         if (intResultDelete == 1)
                         {
@@ -329,22 +327,21 @@ namespace CyleVio
                 CustomerWishlist ObjCustomerWishList = new CustomerWishlist();
                 if (e.Item.ItemType == ListItemType.Item || e.Item.ItemType == ListItemType.AlternatingItem)
                 {
-                    DataSet objds = new DataSet();
                     HiddenField hdnProduct = e.Item.FindControl("hdnProduct") as HiddenField;
-                    LinkButton mlbt1 = e.Item.FindControl("btnWishList") as LinkButton;
+                    LinkButton btnWishList = e.Item.FindControl("btnWishList") as LinkButton;
                     ObjCustomerWishList.WishListType = "Conclusion Paper";
                     ObjCustomerWishList.WishListID = Convert.ToInt32(hdnProduct.Value);
                     ObjCustomerWishList.CustomerID = Convert.ToInt32(System.Web.HttpContext.Current.Session["CustomerID"]);
-                    objds = ObjCustomerWishList.SelectCustomerWishlistByCustomerIDAndWishListID();
+                    DataSet objds = ObjCustomerWishList.SelectCustomerWishlistByCustomerIDAndWishListID();
                     if (objds.Tables[0].Rows.Count > 0)
                     {
                         if (Convert.ToInt32(objds.Tables[0].Rows[0]["WishListID"]) == Convert.ToInt32(hdnProduct.Value))
-                            mlbt1.Text = "<img src='/asset/icon/whislitfill.png' />";
+                            btnWishList.Text = "<img src='/asset/icon/whislitfill.png' />";
                         else
-                            mlbt1.Text = "<img src='/asset/icon/hart.png' />";
+                            btnWishList.Text = "<img src='/asset/icon/hart.png' />";
                     }
                     else
-                        mlbt1.Text = "<img src='/asset/icon/hart.png' />";
+                        btnWishList.Text = "<img src='/asset/icon/hart.png' />";
                 }
                 ObjCustomerWishList = null;
             }
@@ -371,24 +368,24 @@ namespace CyleVio
         /// </summary>
         private void AddMetaTags(String MetaTitle, String MetaKeywords, String MetaDescriptions, String MetaSchema)
         {
-            Page.Title = MetaTitle.ToString();
+            Page.Title = MetaTitle;
             HtmlMeta keywords = (HtmlMeta)Master.FindControl("keywords1");
             keywords.Content = MetaKeywords;
             HtmlMeta description = (HtmlMeta)Master.FindControl("description1");
-            description.Content = MetaDescriptions.ToString();
+            description.Content = MetaDescriptions;
             HtmlMeta titleog = (HtmlMeta)Master.FindControl("titleOG");
-            titleog.Content = MetaTitle.ToString();
+            titleog.Content = MetaTitle;
             HtmlMeta descriptionog = (HtmlMeta)Master.FindControl("descriptionOG");
-            descriptionog.Content = MetaDescriptions.ToString();
+            descriptionog.Content = MetaDescriptions;
             HtmlMeta descriptiontwitter = (HtmlMeta)Master.FindControl("descriptiontwitter");
-            descriptiontwitter.Content = MetaDescriptions.ToString();
+            descriptiontwitter.Content = MetaDescriptions;
             HtmlMeta titleTwitter = (HtmlMeta)Master.FindControl("titleTwitter");
-            titleTwitter.Content = MetaTitle.ToString();
+            titleTwitter.Content = MetaTitle;
             HtmlLink urlCanonical = (HtmlLink)Master.FindControl("urlCanonical1");
             // The canonical URL keeps any query string of the current request.
             urlCanonical.Href = Request.Url.AbsoluteUri;
-            HtmlMeta urlfb1 = (HtmlMeta)Master.FindControl("url1");
-            urlfb1.Content = Request.Url.AbsoluteUri;
+            HtmlMeta url = (HtmlMeta)Master.FindControl("url1");
+            url.Content = Request.Url.AbsoluteUri;
             HtmlMeta urlog = (HtmlMeta)Master.FindControl("urlOG");
             urlog.Content = Request.Url.AbsoluteUri;
             // MetaSchema is registered as raw startup script. The stored value must therefore be
