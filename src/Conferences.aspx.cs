@@ -51,7 +51,7 @@ namespace CyleVio
                 SqlReader = ObjCMSData.SelectCMSDataByCMSID();
                 filldata(SqlReader);
                 //will bind all the conference category in the dd
-                BindAllAllActiveConclusionPaperCategoryForDD();
+                BindAllActiveConferenceCategoryForDD();
                 //will bind all the conferences
                 BindAllActiveConferenceDataForFrontEndListing();
                 // Testimonials do not depend on the category filter, so they are bound only on
@@ -90,7 +90,7 @@ namespace CyleVio
         /// Fills the conference category dropdown. Logged-in users send ActiveStatus 0 and the
         /// public send 1. "0" is inserted as the no-filter entry.
         /// </summary>
-        private void BindAllAllActiveConclusionPaperCategoryForDD()
+        private void BindAllActiveConferenceCategoryForDD()
         {
             Component.ConferenceCategory ObjConferenceCategory = new Component.ConferenceCategory();
             if (Session["CustomerID"] != null)
@@ -114,13 +114,12 @@ namespace CyleVio
         private void BindAllActiveConferenceDataForFrontEndListing()
         {
             Component.ConferenceData ObjConferenceData = new Component.ConferenceData();
-            DataSet DS = new DataSet();
             if (Session["CustomerID"] != null)
                 ObjConferenceData.DisplayForUserOrPublic = 0;
             else
                 ObjConferenceData.DisplayForUserOrPublic = 1;
             ObjConferenceData.ConferenceCategoryID = Convert.ToInt32(DDConferenceCategory.SelectedValue);
-            DS = ObjConferenceData.SelectAllActiveConferenceDataForFrontEndListing();
+            DataSet DS = ObjConferenceData.SelectAllActiveConferenceDataForFrontEndListing();
             if (DS.Tables[0].Rows.Count > 0)
             {
                 pnlConferenceCategory.Visible = true;
@@ -139,7 +138,7 @@ namespace CyleVio
                 PnlConference.Visible = true;
                 // Paired with a page size of 20, the pager shows only when there are more than 20
                 // rows.
-                if (DS.Tables[0].Rows.Count > 20)
+                if (DS.Tables[0].Rows.Count > _pageSize)
                     PnlPaging.Visible = true;
                 else
                     PnlPaging.Visible = false;
@@ -286,8 +285,7 @@ namespace CyleVio
         private void BindTop6ActiveTestimonialByDisplayOnConferences()
         {
             Component.TestimonialData ObjTestimonialData = new Component.TestimonialData();
-            DataSet DS = new DataSet();
-            DS = ObjTestimonialData.SelectTop6ActiveTestimonialByDisplayOnConferences();
+            DataSet DS = ObjTestimonialData.SelectTop6ActiveTestimonialByDisplayOnConferences();
             if (DS.Tables[0].Rows.Count > 0)
             {
                 RptrTestinomial.DataSource = DS.Tables[0];
@@ -310,31 +308,31 @@ namespace CyleVio
         /// </summary>
         private void AddMetaTags(string MetaTitle, string MetaKeywords, string MetaDescriptions, string MetaSchema)
         {
-            Page.Title = MetaTitle.ToString();
-            System.Web.UI.HtmlControls.HtmlMeta objmeta = (System.Web.UI.HtmlControls.HtmlMeta)Master.FindControl("keywords1");
-            objmeta.Content = MetaKeywords;
-            System.Web.UI.HtmlControls.HtmlMeta objmeta1 = (System.Web.UI.HtmlControls.HtmlMeta)Master.FindControl("description1");
-            objmeta1.Content = MetaDescriptions.ToString();
+            Page.Title = MetaTitle;
+            System.Web.UI.HtmlControls.HtmlMeta keywords = (System.Web.UI.HtmlControls.HtmlMeta)Master.FindControl("keywords1");
+            keywords.Content = MetaKeywords;
+            System.Web.UI.HtmlControls.HtmlMeta description = (System.Web.UI.HtmlControls.HtmlMeta)Master.FindControl("description1");
+            description.Content = MetaDescriptions;
 
-            System.Web.UI.HtmlControls.HtmlMeta objmetat1 = (System.Web.UI.HtmlControls.HtmlMeta)Master.FindControl("titleOG");
-            objmetat1.Content = MetaTitle.ToString();
-            System.Web.UI.HtmlControls.HtmlMeta objmetat2 = (System.Web.UI.HtmlControls.HtmlMeta)Master.FindControl("descriptionOG");
-            objmetat2.Content = MetaDescriptions.ToString();
+            System.Web.UI.HtmlControls.HtmlMeta titleOG = (System.Web.UI.HtmlControls.HtmlMeta)Master.FindControl("titleOG");
+            titleOG.Content = MetaTitle;
+            System.Web.UI.HtmlControls.HtmlMeta descriptionOG = (System.Web.UI.HtmlControls.HtmlMeta)Master.FindControl("descriptionOG");
+            descriptionOG.Content = MetaDescriptions;
 
             System.Web.UI.HtmlControls.HtmlMeta descriptiontwitter = (System.Web.UI.HtmlControls.HtmlMeta)Master.FindControl("descriptiontwitter");
-            descriptiontwitter.Content = MetaDescriptions.ToString();
+            descriptiontwitter.Content = MetaDescriptions;
 
             System.Web.UI.HtmlControls.HtmlMeta titleTwitter = (System.Web.UI.HtmlControls.HtmlMeta)Master.FindControl("titleTwitter");
-            titleTwitter.Content = MetaTitle.ToString();
+            titleTwitter.Content = MetaTitle;
 
-            System.Web.UI.HtmlControls.HtmlLink objurl4 = (System.Web.UI.HtmlControls.HtmlLink)Master.FindControl("urlCanonical1");
-            objurl4.Href = Request.Url.AbsoluteUri;
+            System.Web.UI.HtmlControls.HtmlLink urlCanonical = (System.Web.UI.HtmlControls.HtmlLink)Master.FindControl("urlCanonical1");
+            urlCanonical.Href = Request.Url.AbsoluteUri;
 
-            System.Web.UI.HtmlControls.HtmlMeta urlTwitter = (System.Web.UI.HtmlControls.HtmlMeta)Master.FindControl("url1");
-            urlTwitter.Content = Request.Url.AbsoluteUri;
+            System.Web.UI.HtmlControls.HtmlMeta url = (System.Web.UI.HtmlControls.HtmlMeta)Master.FindControl("url1");
+            url.Content = Request.Url.AbsoluteUri;
 
-            System.Web.UI.HtmlControls.HtmlMeta objmetaurl2 = (System.Web.UI.HtmlControls.HtmlMeta)Master.FindControl("urlOG");
-            objmetaurl2.Content = Request.Url.AbsoluteUri;
+            System.Web.UI.HtmlControls.HtmlMeta urlOG = (System.Web.UI.HtmlControls.HtmlMeta)Master.FindControl("urlOG");
+            urlOG.Content = Request.Url.AbsoluteUri;
             // A non-empty MetaSchema is output as raw startup script under the key "callfn".
             if (MetaSchema != "")
                 System.Web.UI.ScriptManager.RegisterStartupScript(this, typeof(System.Web.UI.Page), "callfn", MetaSchema, false);

@@ -45,7 +45,7 @@ namespace CyleVio
                         else
                             OBjForumSessions.DisplayForUserOrPublic = 1;
 
-                        OBjForumSessions.ForumSessionsID = Convert.ToInt32(ForumSessionsID);
+                        OBjForumSessions.ForumSessionsID = ForumSessionsID;
                         SqlReader = OBjForumSessions.SelectForumSessionsDataForFrontEndByForumSessionsID();
                         fillData(SqlReader);
                     }
@@ -93,22 +93,22 @@ namespace CyleVio
         }
         private void AddMetaTags(string MetaTitle, string Metakeywords, string MetaDescription, string MetaSchemaRssFeed)
         {
-            this.Page.Title = MetaTitle.ToString();
+            this.Page.Title = MetaTitle;
             HtmlMeta MetaKeywords = (HtmlMeta)Master.FindControl("keywords1");
-            MetaKeywords.Content = Metakeywords.ToString();
+            MetaKeywords.Content = Metakeywords;
 
             HtmlMeta MetaDescriptions = (HtmlMeta)Master.FindControl("description1");
-            MetaDescriptions.Content = MetaDescription.ToString();
+            MetaDescriptions.Content = MetaDescription;
 
             HtmlMeta OGtitle = (HtmlMeta)Master.FindControl("titleOG");
-            OGtitle.Content = MetaTitle.ToString();
+            OGtitle.Content = MetaTitle;
             HtmlMeta OGDescription = (HtmlMeta)Master.FindControl("descriptionOG");
-            OGDescription.Content = MetaDescription.ToString();
+            OGDescription.Content = MetaDescription;
 
             HtmlMeta TwitterDescription = (HtmlMeta)Master.FindControl("descriptiontwitter");
-            TwitterDescription.Content = MetaDescription.ToString();
+            TwitterDescription.Content = MetaDescription;
             HtmlMeta Twittertitle = (HtmlMeta)Master.FindControl("titleTwitter");
-            Twittertitle.Content = MetaTitle.ToString();
+            Twittertitle.Content = MetaTitle;
 
             HtmlLink CanonicalUrlLink = (HtmlLink)Master.FindControl("urlCanonical1");
             CanonicalUrlLink.Href = this.Request.Url.AbsoluteUri;

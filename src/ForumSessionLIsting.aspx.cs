@@ -62,16 +62,15 @@ namespace CyleVio
 
         private void BindAllActiveUpcomingForumSessionsForListing()
         {
-            Component.ForumSessions guest = new Component.ForumSessions();            
-            DataSet ds = new DataSet();
+            Component.ForumSessions ObjForumSessions = new Component.ForumSessions();            
             // Zero asks for the member set, one for the public set, so signed-in and anonymous
             // visitors page through different lists.
             if (Session["CustomerID"] != null)
-                guest.DisplayForUserOrPublic = 0;
+                ObjForumSessions.DisplayForUserOrPublic = 0;
             else
-                guest.DisplayForUserOrPublic = 1;
+                ObjForumSessions.DisplayForUserOrPublic = 1;
 
-            ds = guest.SelectAllActiveUpcomingForumSessionsForListing();
+            DataSet ds = ObjForumSessions.SelectAllActiveUpcomingForumSessionsForListing();
 
             if (ds.Tables[0].Rows.Count > 0)
             {
@@ -93,9 +92,8 @@ namespace CyleVio
                 RptrForumSessions.Visible = true;
                 PnlForumSessions.Visible = true;
 
-                // This must match _pageSize: paging shows only when the rows exceed one page of
-                // 20.
-                if (ds.Tables[0].Rows.Count > 20)
+                // Paging shows only when the rows exceed one page of _pageSize.
+                if (ds.Tables[0].Rows.Count > _pageSize)
                     PnlPaging.Visible = true;
                 else
                     PnlPaging.Visible = false;
@@ -108,7 +106,7 @@ namespace CyleVio
             }
             ds.Dispose();
             ds.Clear();
-            guest = null;
+            ObjForumSessions = null;
         }
         /// <summary>
         /// Builds a window of up to ten page links around the current page. With current page 12 of
@@ -248,20 +246,20 @@ namespace CyleVio
         }
         private void AddMetaTags(string MetaTitle, string MetaKeywords, string MetaDescriptions, string MetaSchemaRssFeed)
         {
-            this.Page.Title = MetaTitle.ToString();
+            this.Page.Title = MetaTitle;
             HtmlMeta MetaKeywordss = (HtmlMeta)Master.FindControl("keywords1");
             MetaKeywordss.Content = MetaKeywords;
 
             HtmlMeta MetaDescriptionss = (HtmlMeta)Master.FindControl("description1");
-            MetaDescriptionss.Content = MetaDescriptions.ToString();
+            MetaDescriptionss.Content = MetaDescriptions;
             HtmlMeta OGtitle = (HtmlMeta)Master.FindControl("titleOG");
-            OGtitle.Content = MetaTitle.ToString();
+            OGtitle.Content = MetaTitle;
             HtmlMeta OGDescription = (HtmlMeta)Master.FindControl("descriptionOG");
-            OGDescription.Content = MetaDescriptions.ToString();
+            OGDescription.Content = MetaDescriptions;
             HtmlMeta TwitterDescription = (HtmlMeta)Master.FindControl("descriptiontwitter");
-            TwitterDescription.Content = MetaDescriptions.ToString();
+            TwitterDescription.Content = MetaDescriptions;
             HtmlMeta Twittertitle = (HtmlMeta)Master.FindControl("titleTwitter");
-            Twittertitle.Content = MetaTitle.ToString();
+            Twittertitle.Content = MetaTitle;
             HtmlLink CanonicalUrlLink = (HtmlLink)Master.FindControl("urlCanonical1");
             CanonicalUrlLink.Href = this.Request.Url.AbsoluteUri;
             HtmlMeta urlLoc = (HtmlMeta)Master.FindControl("url1");

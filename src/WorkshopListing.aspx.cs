@@ -27,7 +27,7 @@ namespace CyleVio
                 SqlReader = ObjCMSData.SelectCMSDataByCMSID();
                 filldata(SqlReader);
 
-                BindAllAllActiveConclusionPaperCategoryForDD();
+                BindAllWorkshopCategoryForDD();
                 BindAllActiveWorkshopDataForFrontEndListing();
             }
         }
@@ -56,7 +56,7 @@ namespace CyleVio
             SqlReader.Close();
         }
 
-        private void BindAllAllActiveConclusionPaperCategoryForDD()
+        private void BindAllWorkshopCategoryForDD()
         {
             Component.WorkshopCategory ObjWorkshopCategory = new Component.WorkshopCategory();
             if (Session["CustomerID"] != null)
@@ -76,13 +76,12 @@ namespace CyleVio
         private void BindAllActiveWorkshopDataForFrontEndListing()
         {
             Component.WorkshopData ObjWorkshopData = new Component.WorkshopData();
-            DataSet ds = new DataSet();
             if (Session["CustomerID"] != null)
                 ObjWorkshopData.DisplayForUserOrPublic = 0;
             else
                 ObjWorkshopData.DisplayForUserOrPublic =  1;
             ObjWorkshopData.WorkshopCategoryID = Convert.ToInt32(DDWorkshopCategory.SelectedValue);
-            ds = ObjWorkshopData.SelectAllActiveWorkshopDataForFrontEndListing();
+            DataSet ds = ObjWorkshopData.SelectAllActiveWorkshopDataForFrontEndListing();
             if (ds.Tables[0].Rows.Count > 0)
             {
                 pnlWorkshopCategory.Visible = true;
@@ -99,7 +98,7 @@ namespace CyleVio
                 doPaging();
                 RptrWorkshop.Visible = true;
                 PnlWorkshop.Visible = true;
-                if (ds.Tables[0].Rows.Count > 20)
+                if (ds.Tables[0].Rows.Count > _pageSize)
                     PnlPaging.Visible = true;
                 else
                     PnlPaging.Visible = false;
@@ -248,33 +247,33 @@ namespace CyleVio
 
         private void AddMetaTags(string MetaTitle, string MetaKeywords, string MetaDescriptions, string MetaSchema)
         {
-            this.Page.Title = MetaTitle.ToString();
-            HtmlMeta meta = (HtmlMeta)Master.FindControl("keywords1");
-            meta.Content = MetaKeywords;
+            this.Page.Title = MetaTitle;
+            HtmlMeta keywords = (HtmlMeta)Master.FindControl("keywords1");
+            keywords.Content = MetaKeywords;
 
-            HtmlMeta meta1 = (HtmlMeta)Master.FindControl("description1");
-            meta1.Content = MetaDescriptions.ToString();
+            HtmlMeta description = (HtmlMeta)Master.FindControl("description1");
+            description.Content = MetaDescriptions;
 
-            HtmlMeta meta2 = (HtmlMeta)Master.FindControl("titleOG");
-            meta2.Content = MetaTitle.ToString();
+            HtmlMeta titleOG = (HtmlMeta)Master.FindControl("titleOG");
+            titleOG.Content = MetaTitle;
 
-            HtmlMeta meta3 = (HtmlMeta)Master.FindControl("descriptionOG");
-            meta3.Content = MetaDescriptions.ToString();
+            HtmlMeta descriptionOG = (HtmlMeta)Master.FindControl("descriptionOG");
+            descriptionOG.Content = MetaDescriptions;
 
-            HtmlMeta meta5 = (HtmlMeta)Master.FindControl("descriptiontwitter");
-            meta5.Content = MetaDescriptions.ToString();
+            HtmlMeta descriptionTwitter = (HtmlMeta)Master.FindControl("descriptiontwitter");
+            descriptionTwitter.Content = MetaDescriptions;
 
-            HtmlMeta meta4 = (HtmlMeta)Master.FindControl("titleTwitter");
-            meta4.Content = MetaTitle.ToString();
+            HtmlMeta titleTwitter = (HtmlMeta)Master.FindControl("titleTwitter");
+            titleTwitter.Content = MetaTitle;
 
-            HtmlLink meta6 = (HtmlLink)Master.FindControl("urlCanonical1");
-            meta6.Href = Request.Url.AbsoluteUri;
+            HtmlLink urlCanonical = (HtmlLink)Master.FindControl("urlCanonical1");
+            urlCanonical.Href = Request.Url.AbsoluteUri;
 
-            HtmlMeta meta7 = (HtmlMeta)Master.FindControl("url1");
-            meta7.Content = Request.Url.AbsoluteUri;
+            HtmlMeta url = (HtmlMeta)Master.FindControl("url1");
+            url.Content = Request.Url.AbsoluteUri;
 
-            HtmlMeta meta8 = (HtmlMeta)Master.FindControl("urlOG");
-            meta8.Content = Request.Url.AbsoluteUri;
+            HtmlMeta urlOG = (HtmlMeta)Master.FindControl("urlOG");
+            urlOG.Content = Request.Url.AbsoluteUri;
 
             if (MetaSchema != "")
                 ScriptManager.RegisterStartupScript(this, typeof(Page), "callfn", MetaSchema, false);
