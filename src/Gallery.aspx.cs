@@ -23,14 +23,13 @@ namespace CyleVio
         private void BindAllActiveGalleryDataForFrontEndListing()
         {
             Component.GalleryData OBJ = new Component.GalleryData();
-            DataSet ds = new DataSet();
-            ds = OBJ.SelectAllActiveGalleryDataForFrontEndListing();
+            DataSet ds = OBJ.SelectAllActiveGalleryDataForFrontEndListing();
             if (ds.Tables[0].Rows.Count > 0)
             {
                 // The distinct rows on these four columns give one entry per category from the
                 // flat gallery data.
-                var result = ds.Tables[0].DefaultView.ToTable(true, "GalleryCategoryID", "GalleryCategoryName","GalleryCategoryNameURL", "GalleryCategoryImages");
-                RptrGalleryCatgeory.DataSource = result;
+                var dtCategories = ds.Tables[0].DefaultView.ToTable(true, "GalleryCategoryID", "GalleryCategoryName","GalleryCategoryNameURL", "GalleryCategoryImages");
+                RptrGalleryCatgeory.DataSource = dtCategories;
                 RptrGalleryCatgeory.DataBind();
                 RptrGalleryCatgeory.Visible = true;
                 foreach (RepeaterItem rptItem in RptrGalleryCatgeory.Items)
@@ -44,13 +43,13 @@ namespace CyleVio
                     // The filter is built from the hidden field's value, so it must hold a plain
                     // numeric category ID or the expression fails.
                     dv.RowFilter = "GalleryCategoryID=" + hdngalleryCategoryID.Value;
-                    DataTable result1 = dv.ToTable();
+                    DataTable dtCategoryGallery = dv.ToTable();
 
                     // A category with no matching rows hides its panel as well as its inner
                     // repeater.
-                    if (result1.Rows.Count > 0)
+                    if (dtCategoryGallery.Rows.Count > 0)
                     {
-                        rptrGallery.DataSource = result1;                        
+                        rptrGallery.DataSource = dtCategoryGallery;                        
                         rptrGallery.DataBind();
                         rptrGallery.Visible = true;
                         PnlGallerydata.Visible = true;
@@ -60,12 +59,12 @@ namespace CyleVio
                         rptrGallery.Visible = false;
                         PnlGallerydata.Visible = false;
                     }
-                    result1.Dispose();
-                    result1.Clear();
+                    dtCategoryGallery.Dispose();
+                    dtCategoryGallery.Clear();
                     
                 }
-                result.Dispose();
-                result.Clear();
+                dtCategories.Dispose();
+                dtCategories.Clear();
                 
             }
             else

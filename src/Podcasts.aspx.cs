@@ -33,7 +33,7 @@ namespace CyleVio
         PodcastData ObjPodcastData = new PodcastData();
         PagedDataSource _PagedDataSource = new PagedDataSource();
         /// <summary>
-        /// The row-count check that shows the pager also uses 20, so the two must change together.
+        /// The row-count check that shows the pager also reads it.
         /// </summary>
         int _pageSize = 20;
         #endregion 
@@ -133,7 +133,6 @@ namespace CyleVio
         /// </summary>
         private void BindAllActivePodcastFroFrontEndListing()
         {
-            DataSet ObjDataSet = new DataSet();
             if (Session["CustomerID"] != null)
             {
                 ObjPodcastData.DisplayForUserOrPublic = 0;
@@ -144,14 +143,14 @@ namespace CyleVio
                 ObjPodcastData.DisplayForUserOrPublic = 1;
                 ObjPodcastData.UpdatedBy = "";
             }
-            ObjDataSet = ObjPodcastData.SelectAllActivePodcastFroFrontEndListing();
+            DataSet ObjDataSet = ObjPodcastData.SelectAllActivePodcastFroFrontEndListing();
             // With no rows, the list and pager are hidden and the not-found message is shown
             // instead.
             if (ObjDataSet.Tables[0].Rows.Count > 0)
             {
-                DataTable dtStudy = ObjDataSet.Tables[0];
+                DataTable dtPodcast = ObjDataSet.Tables[0];
 
-                _PagedDataSource.DataSource = dtStudy.DefaultView;
+                _PagedDataSource.DataSource = dtPodcast.DefaultView;
                 _PagedDataSource.AllowPaging = true;
                 _PagedDataSource.PageSize = _pageSize;
                 // The index must be set before IsFirstPage and IsLastPage are read. TotalPages
@@ -171,7 +170,7 @@ namespace CyleVio
                 PnlPodcast.Visible = true;
                 // The pager shows only when there is more than one page: 20 rows keeps it hidden,
                 // 21 shows it.
-                if (ObjDataSet.Tables[0].Rows.Count > 20)
+                if (ObjDataSet.Tables[0].Rows.Count > _pageSize)
                     PnlPaging.Visible = true;
                 else
                     PnlPaging.Visible = false;
@@ -291,11 +290,11 @@ namespace CyleVio
             HtmlMeta pgOGDescription = (HtmlMeta)Master.FindControl("descriptionOG");
             pgOGDescription.Content = "DALTAVO provides diverse and innovative subscription services  to top management audiences in India through multiple channels.";
 
-            HtmlMeta pgOGTitle1 = (HtmlMeta)Master.FindControl("descriptiontwitter");
-            pgOGTitle1.Content = "DALTAVO provides diverse and innovative subscription services  to top management audiences in India through multiple channels.";
+            HtmlMeta pgTwitterDescription = (HtmlMeta)Master.FindControl("descriptiontwitter");
+            pgTwitterDescription.Content = "DALTAVO provides diverse and innovative subscription services  to top management audiences in India through multiple channels.";
 
-            HtmlMeta pgDescription1 = (HtmlMeta)Master.FindControl("titleTwitter");
-            pgDescription1.Content = "Podcasts | DALTAVO India";
+            HtmlMeta pgTwitterTitle = (HtmlMeta)Master.FindControl("titleTwitter");
+            pgTwitterTitle.Content = "Podcasts | DALTAVO India";
 
             HtmlLink pgUrlCanonical = (HtmlLink)Master.FindControl("urlCanonical1");
             pgUrlCanonical.Href = Request.Url.AbsoluteUri;

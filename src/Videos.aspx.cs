@@ -37,7 +37,6 @@ namespace CyleVio
         void BindAllActiveideos()
         {
             VideoData objvideos = new VideoData();
-            DataSet ds = new DataSet();
             // For signed-in members, Session["CustomerType"] must also be set, or ToString throws.
             // UpdatedBy carries the customer type, with 0 selecting member videos; anonymous
             // visitors get 1 and an empty type.
@@ -51,7 +50,7 @@ namespace CyleVio
                 objvideos.DisplayForUserOrPublic = 1;
                 objvideos.UpdatedBy = "";
             }
-            ds = objvideos.SelectAllActiveideos();
+            DataSet ds = objvideos.SelectAllActiveideos();
             if (ds.Tables[0].Rows.Count > 0)
             {
                 DataTable dt = ds.Tables[0];
@@ -71,7 +70,7 @@ namespace CyleVio
                 PnlVideos.Visible = true;
                 PnlPaging.Visible = true;
                 // Paging links appear only when there are more rows than one page of 20.
-                if (ds.Tables[0].Rows.Count > 20)
+                if (ds.Tables[0].Rows.Count > _pageSize)
                     PnlPaging.Visible = true;
                 else
                     PnlPaging.Visible = false;
@@ -228,9 +227,9 @@ namespace CyleVio
             HtmlMeta metaTitleTwitter = (HtmlMeta)Master.FindControl("titleTwitter");
             metaTitleTwitter.Content = "Videos | DALTAVO India";
             //Canonical link
-            HtmlLink schemaUrl = (HtmlLink)Master.FindControl("urlCanonical1");
+            HtmlLink canonicalLink = (HtmlLink)Master.FindControl("urlCanonical1");
             // AbsoluteUri includes any query string.
-            schemaUrl.Href = Request.Url.AbsoluteUri;
+            canonicalLink.Href = Request.Url.AbsoluteUri;
             //meta tags
             HtmlMeta metaUrl = (HtmlMeta)Master.FindControl("url1");
             metaUrl.Content = Request.Url.AbsoluteUri;
