@@ -45,8 +45,8 @@ namespace CyleVio
                     {
                         hdnMemberNonMemeber.Value = "Non Memeber";
                         TotalPayablewithCoupon = Convert.ToInt64(Session["BestSellingReportPrice"].ToString());
-                        TotalTaxAmount = Convert.ToInt32(Convert.ToInt64(TotalPayablewithCoupon) * 0.18);
-                        TotalPayableAmount = Convert.ToInt64(TotalPayablewithCoupon) + TotalTaxAmount;
+                        TotalTaxAmount = Convert.ToInt32(TotalPayablewithCoupon * 0.18);
+                        TotalPayableAmount = TotalPayablewithCoupon + TotalTaxAmount;
                         ltrMRP.Text = TotalPayablewithCoupon.ToString();
                         ltrGSTCharges.Text = TotalTaxAmount.ToString();
                         ltrTotalPrice.Text =ltrTotalPayable.Text= TotalPayableAmount.ToString();
@@ -56,8 +56,8 @@ namespace CyleVio
                     {
                         hdnMemberNonMemeber.Value = "Memeber";
                         TotalPayablewithCoupon = Convert.ToInt64(Session["BestSellingReportPriceForMember"].ToString());
-                        TotalTaxAmount = Convert.ToInt32(Convert.ToInt64(TotalPayablewithCoupon) * 0.18);
-                        TotalPayableAmount = Convert.ToInt64(TotalPayablewithCoupon) + TotalTaxAmount;
+                        TotalTaxAmount = Convert.ToInt32(TotalPayablewithCoupon * 0.18);
+                        TotalPayableAmount = TotalPayablewithCoupon + TotalTaxAmount;
                         ltrMRP.Text = TotalPayablewithCoupon.ToString();
                         ltrGSTCharges.Text = TotalTaxAmount.ToString();
                         ltrTotalPrice.Text = ltrTotalPayable.Text = TotalPayableAmount.ToString();
@@ -65,8 +65,8 @@ namespace CyleVio
                     else
                     {
                         TotalPayablewithCoupon = Convert.ToInt64(Session["BestSellingReportPrice"].ToString());
-                        TotalTaxAmount = Convert.ToInt32(Convert.ToInt64(TotalPayablewithCoupon) * 0.18);
-                        TotalPayableAmount = Convert.ToInt64(TotalPayablewithCoupon) + TotalTaxAmount;
+                        TotalTaxAmount = Convert.ToInt32(TotalPayablewithCoupon * 0.18);
+                        TotalPayableAmount = TotalPayablewithCoupon + TotalTaxAmount;
                         rdoBtnMemeber.Checked = true;
                         rdoBtnNonMemeber.Checked = false;
                         ltrMRP.Text = TotalPayablewithCoupon.ToString();
@@ -90,8 +90,8 @@ namespace CyleVio
             if (rdoBtnMemeber.Checked == true)
             {
                 TotalPayablewithCoupon = Convert.ToInt64(Session["BestSellingReportPriceForMember"].ToString());
-                TotalTaxAmount = Convert.ToInt32(Convert.ToInt64(TotalPayablewithCoupon) * 0.18);
-                TotalPayableAmount = Convert.ToInt64(TotalPayablewithCoupon) + TotalTaxAmount;
+                TotalTaxAmount = Convert.ToInt32(TotalPayablewithCoupon * 0.18);
+                TotalPayableAmount = TotalPayablewithCoupon + TotalTaxAmount;
                 ltrMRP.Text = TotalPayablewithCoupon.ToString();
                 ltrGSTCharges.Text = TotalTaxAmount.ToString();
                 ltrTotalPrice.Text = ltrTotalPayable.Text = TotalPayableAmount.ToString();
@@ -116,8 +116,8 @@ namespace CyleVio
             if (rdoBtnNonMemeber.Checked == true)
             {
                 TotalPayablewithCoupon = Convert.ToInt64(Session["BestSellingReportPrice"].ToString());
-                TotalTaxAmount = Convert.ToInt32(Convert.ToInt64(TotalPayablewithCoupon) * 0.18);
-                TotalPayableAmount = Convert.ToInt64(TotalPayablewithCoupon) + TotalTaxAmount;
+                TotalTaxAmount = Convert.ToInt32(TotalPayablewithCoupon * 0.18);
+                TotalPayableAmount = TotalPayablewithCoupon + TotalTaxAmount;
                 ltrMRP.Text = TotalPayablewithCoupon.ToString();
                 ltrGSTCharges.Text = TotalTaxAmount.ToString();
                 ltrTotalPrice.Text = ltrTotalPayable.Text = TotalPayableAmount.ToString();
@@ -140,7 +140,7 @@ namespace CyleVio
 
                 CustomerOrder _CustomerOrder = new CustomerOrder();
                 //To Generate Order No
-                HttpContext.Current.Session["TOrderNo"] = Convert.ToInt32(_CustomerOrder.GetLatestOrderNo());
+                HttpContext.Current.Session["TOrderNo"] = _CustomerOrder.GetLatestOrderNo();
                 TOrderNoValue = HttpContext.Current.Session["TOrderNo"].ToString();
 
                 _CustomerOrder.OrderNo = Convert.ToInt32(Session["TOrderNo"].ToString());
@@ -149,8 +149,8 @@ namespace CyleVio
                 bool isMember = rdoBtnMemeber.Checked && HttpContext.Current.Session["CustomerID"] != null;
                 hdnMemberNonMemeber.Value = isMember ? "Memeber" : "Non Memeber";
                 TotalPayablewithCoupon = Convert.ToInt64(Session[isMember ? "BestSellingReportPriceForMember" : "BestSellingReportPrice"].ToString());
-                TotalTaxAmount = Convert.ToInt32(Convert.ToInt64(TotalPayablewithCoupon) * 0.18);
-                TotalPayableAmount = Convert.ToInt64(TotalPayablewithCoupon) + TotalTaxAmount;
+                TotalTaxAmount = Convert.ToInt32(TotalPayablewithCoupon * 0.18);
+                TotalPayableAmount = TotalPayablewithCoupon + TotalTaxAmount;
                 ltrMRP.Text = TotalPayablewithCoupon.ToString();
                 ltrGSTCharges.Text = TotalTaxAmount.ToString();
                 ltrTotalPrice.Text = ltrTotalPayable.Text = TotalPayableAmount.ToString();
@@ -169,7 +169,7 @@ namespace CyleVio
                 _CustomerOrder.BestSellingReportID = Convert.ToInt32(Session["BestSellingReportID"]);
                 _CustomerOrder.BestSellingReportTitle = Session["BestSellingReportTitle"].ToString();
                 _CustomerOrder.OrderTotalMRP = Convert.ToInt32(TotalPayablewithCoupon);
-                _CustomerOrder.OrderTotalGST = Convert.ToInt32(TotalTaxAmount);
+                _CustomerOrder.OrderTotalGST = TotalTaxAmount;
                 _CustomerOrder.OrderTotalPayable = Convert.ToInt32(TotalPayableAmount);
                 _CustomerOrder.PaymentOption = "Online";
                 
@@ -178,7 +178,7 @@ namespace CyleVio
 
                     if (result > 0)
                 { 
-                        Recordholder("Normal", TOrderNoValue.ToString(), txtPaymentName.Text, txtPaymentPhone.Text, txtPaymentEmail.Text);
+                        Recordholder("Normal", TOrderNoValue, txtPaymentName.Text, txtPaymentPhone.Text, txtPaymentEmail.Text);
                 }
             }
 
@@ -187,18 +187,18 @@ namespace CyleVio
         public void Recordholder(string OrderType, string OrderNo, string ShippingName, string ShippingMObile, string ShippingEmailID)
         {
             Hashtable ht = new Hashtable();
-            ht.Add("txnid", OrderNo.ToString().Trim());
+            ht.Add("txnid", OrderNo.Trim());
             ht.Add("amount", TotalPayableAmount.ToString());
-            ht.Add("firstname", ShippingName.ToString().Trim());
-            ht.Add("email", ShippingEmailID.ToString().Trim());
-            ht.Add("phone", ShippingMObile.ToString().Trim());
-            ht.Add("productinfo", "Payment for " + OrderType + " Order No " + OrderNo.ToString().Trim() + "");
+            ht.Add("firstname", ShippingName.Trim());
+            ht.Add("email", ShippingEmailID.Trim());
+            ht.Add("phone", ShippingMObile.Trim());
+            ht.Add("productinfo", "Payment for " + OrderType + " Order No " + OrderNo.Trim() + "");
             string books="";
             if(hdnMemberNonMemeber.Value=="Memeber")
             {
-                books = OrderNo.ToString() + "-daltavo-" + HttpContext.Current.Session["CustomerID"].ToString().ToString()+ "-daltavo-" + Session["BestSellingReportID"].ToString().Replace(" ", "_") + "-daltavo-" + Session["BestSellingReportTitle"].ToString().Replace(" ", "_");
+                books = OrderNo + "-daltavo-" + HttpContext.Current.Session["CustomerID"].ToString()+ "-daltavo-" + Session["BestSellingReportID"].ToString().Replace(" ", "_") + "-daltavo-" + Session["BestSellingReportTitle"].ToString().Replace(" ", "_");
             }
-            else { books = OrderNo.ToString() + "-daltavo-" + "0" + "-daltavo-" + Session["BestSellingReportID"].ToString().Replace(" ", "_") + "-daltavo-" + Session["BestSellingReportTitle"].ToString().Replace(" ", "_"); }
+            else { books = OrderNo + "-daltavo-" + "0" + "-daltavo-" + Session["BestSellingReportID"].ToString().Replace(" ", "_") + "-daltavo-" + Session["BestSellingReportTitle"].ToString().Replace(" ", "_"); }
             string site = System.Configuration.ConfigurationManager.AppSettings["SiteURL"];
          ht.Add("surl", site + "/transaction-succesfull?bookingdetails=" + HttpUtility.UrlEncode(books));
          ht.Add("furl", site + "/transaction-failed?msg=Transaction failed&bookingdetails=" + HttpUtility.UrlEncode(books));
@@ -238,7 +238,7 @@ namespace CyleVio
             catch (Exception ex)
             {
                 Session["Frontmsg"] = "Thank you to have purchased Research Reports: " + Session["BestSellingReportTitle"].ToString() + " on DALTAVO India.";
-                Response.Redirect("/thank-you?mailerror=" + HttpUtility.UrlEncode(ex.Message.ToString()));
+                Response.Redirect("/thank-you?mailerror=" + HttpUtility.UrlEncode(ex.Message));
             }
         }
         private string GetBodyPaymentConfirmation(string TransactionID, string OrderNo, string CustomerInvoiceNo)
@@ -357,7 +357,7 @@ namespace CyleVio
             sbBody.Append("<tr>");
             sbBody.Append("<td width='50%'>"
                              + "<strong style='width: 100%; font-size:10px;'>Name: </strong>" + txtPaymentName.Text + "<br>Tel: " + txtPaymentPhone.Text + "<br>Email: " + txtPaymentEmail.Text + "" +
-                             "<br><br><strong> Invoice Number : </strong>" + CustomerInvoiceNo.ToString() + "" +
+                             "<br><br><strong> Invoice Number : </strong>" + CustomerInvoiceNo + "" +
                              "<br><strong> Invoice Date</strong> : " + DateTime.Now.ToString("dddd, dd MMMM yyyy") + "" +
                              "<br><strong>Mode of Payment</strong>Online" +
                              "</td>");
@@ -462,7 +462,7 @@ namespace CyleVio
             sbBody.Append("<tr>");
             sbBody.Append("<td align='left' valign='top' style='width:50%;font-size:8px;'>"
                         + "<strong>Order Status Details :</strong>"
-                        + "<br>Transaction ID : " + TransactionID.ToString() + "" +
+                        + "<br>Transaction ID : " + TransactionID + "" +
                         "<br>Transaction Status  : Sccess" +
                         "<br>Order Status  : Confirmed" +
                         "</td>");
@@ -490,9 +490,9 @@ namespace CyleVio
                 String fileName = OrderNo + ".pdf";
 
                 string RelativePathIMAURL = HttpContext.Current.Request.ApplicationPath;
-                string PhotoSaveFolder = Server.MapPath(RelativePathIMAURL + "/DALTAVOImages/InvoicePDF/" + fileName);
-                FileStream fs = new FileStream(PhotoSaveFolder, FileMode.Create);
-                StringReader srTet = new StringReader(HTMLCODE.ToString());
+                string InvoicePdfPath = Server.MapPath(RelativePathIMAURL + "/DALTAVOImages/InvoicePDF/" + fileName);
+                FileStream fs = new FileStream(InvoicePdfPath, FileMode.Create);
+                StringReader srTet = new StringReader(HTMLCODE);
 
                 Document document = new Document(PageSize.A4, 10f, 10f, 10f, 10f);
 
@@ -535,8 +535,8 @@ namespace CyleVio
             HtmlMeta MetaTitleTwitter = (HtmlMeta)Master.FindControl("titleTwitter");
             MetaTitleTwitter.Content = "Payment | DALTAVO India";
 
-            HtmlLink MetaimageURl1 = (HtmlLink)Master.FindControl("urlCanonical1");
-            MetaimageURl1.Href = Request.Url.AbsoluteUri;
+            HtmlLink LinkCanonicalURL = (HtmlLink)Master.FindControl("urlCanonical1");
+            LinkCanonicalURL.Href = Request.Url.AbsoluteUri;
 
             HtmlMeta MetauRL1 = (HtmlMeta)Master.FindControl("url1");
             MetauRL1.Content = Request.Url.AbsoluteUri;
