@@ -7,7 +7,7 @@ namespace CyleVio
 {
     public partial class TransactionFailure : System.Web.UI.Page
     {
-        SqlDataReader SqlReaderStudentCookies;
+        SqlDataReader SqlReaderCustomer;
         Component.CustomerData ObjCustomerData = new Component.CustomerData();
 
         protected void Page_Load(object sender, EventArgs e)
@@ -20,19 +20,19 @@ namespace CyleVio
 
                 if (Request.QueryString["bookingdetails"] != null && Request.QueryString["bookingdetails"] != "")
                 {
-                    string Values = Request.QueryString["bookingdetails"].ToString();
+                    string Values = Request.QueryString["bookingdetails"];
                     string[] strValues = Values.Split(new[] { "-daltavo-" }, StringSplitOptions.RemoveEmptyEntries);
 
-                    if (strValues.Length > 2 && strValues[0].ToString() != "" && strValues[1].ToString() != "" && strValues[2].ToString() != "")
+                    if (strValues.Length > 2 && strValues[0] != "" && strValues[1] != "" && strValues[2] != "")
                     {
-                        orderno = strValues[0].ToString();
-                        CustomerID = strValues[1].ToString();
+                        orderno = strValues[0];
+                        CustomerID = strValues[1];
                     }
                 }
 
                 if (Request.QueryString["msg"] != null && Request.QueryString["msg"] != "")
                 {
-                    messagestatus = Request.QueryString["msg"].ToString();
+                    messagestatus = Request.QueryString["msg"];
 
                     if (Request.QueryString["msg"] == "Transaction failed")
                     {
@@ -53,7 +53,7 @@ namespace CyleVio
                     SqlDataReader SqlReaderOrderDetails = ObjCustomerOrder.SelectOrderDetailsByOrderNo();
                     while (SqlReaderOrderDetails.Read())
                     {
-                        SendMailToUser(messagestatus, orderno.ToString(), SqlReaderOrderDetails["CustomerName"].ToString(), SqlReaderOrderDetails["CustomerEmailID"].ToString(), SqlReaderOrderDetails["BestSellingReportTitle"].ToString());
+                        SendMailToUser(messagestatus, orderno, SqlReaderOrderDetails["CustomerName"].ToString(), SqlReaderOrderDetails["CustomerEmailID"].ToString(), SqlReaderOrderDetails["BestSellingReportTitle"].ToString());
                     }
                     SqlReaderOrderDetails.Dispose();
                     SqlReaderOrderDetails.Close();
@@ -61,30 +61,30 @@ namespace CyleVio
                 }
 
                 ///Sign the buyer back in only on the gateway's own answer for this order and customer, not on bookingdetails alone
-                if (CustomerID.ToString() != "0" && CustomerID.ToString() != "" && PaymentGateway.AnswerFor(Request, orderno, CustomerID))
+                if (CustomerID != "0" && CustomerID != "" && PaymentGateway.AnswerFor(Request, orderno, CustomerID))
                 {
-                    ObjCustomerData.CustomerID = Convert.ToInt32(CustomerID.ToString());
-                    SqlReaderStudentCookies = ObjCustomerData.SelectCustomerDataByCustomerIDForFront();
-                    while (SqlReaderStudentCookies.Read())
+                    ObjCustomerData.CustomerID = Convert.ToInt32(CustomerID);
+                    SqlReaderCustomer = ObjCustomerData.SelectCustomerDataByCustomerIDForFront();
+                    while (SqlReaderCustomer.Read())
                     {
-                        Session["CustomerID"] = SqlReaderStudentCookies["CustomerID"].ToString();
-                        Session["CustomerName"] = SqlReaderStudentCookies["CustomerName"].ToString();
-                        Session["CustomerCompany"] = SqlReaderStudentCookies["CustomerCompany"].ToString();
-                        Session["CustomerPhone"] = SqlReaderStudentCookies["CustomerMobileNo"].ToString();
-                        Session["CustomerEmailID"] = SqlReaderStudentCookies["CustomerEmailID"].ToString();
-                        Session["CustomerType"] = SqlReaderStudentCookies["CustomerType"].ToString();
-                        Session["CustomerDP"] = SqlReaderStudentCookies["CustomerDP"].ToString();
-                        Session["CustomerDesignation"] = SqlReaderStudentCookies["CustomerDesignation"].ToString();
-                        Session["CustomerCity"] = SqlReaderStudentCookies["CustomerCity"].ToString();
-                        Session["CustomerModeOfCommunication"] = SqlReaderStudentCookies["CustomerModeOfCommunication"].ToString();
+                        Session["CustomerID"] = SqlReaderCustomer["CustomerID"].ToString();
+                        Session["CustomerName"] = SqlReaderCustomer["CustomerName"].ToString();
+                        Session["CustomerCompany"] = SqlReaderCustomer["CustomerCompany"].ToString();
+                        Session["CustomerPhone"] = SqlReaderCustomer["CustomerMobileNo"].ToString();
+                        Session["CustomerEmailID"] = SqlReaderCustomer["CustomerEmailID"].ToString();
+                        Session["CustomerType"] = SqlReaderCustomer["CustomerType"].ToString();
+                        Session["CustomerDP"] = SqlReaderCustomer["CustomerDP"].ToString();
+                        Session["CustomerDesignation"] = SqlReaderCustomer["CustomerDesignation"].ToString();
+                        Session["CustomerCity"] = SqlReaderCustomer["CustomerCity"].ToString();
+                        Session["CustomerModeOfCommunication"] = SqlReaderCustomer["CustomerModeOfCommunication"].ToString();
                         Session["CustomerEarned1"] = "10 Points Earned";
                         Session["CustomerEarned2"] = "15 Points Earned";
                         Session["CustomerEarned3"] = "20 Points Earned";
                         Session["CustomerEarned4"] = "25 Points Earned";
 
                     }
-                    SqlReaderStudentCookies.Dispose();
-                    SqlReaderStudentCookies.Close();
+                    SqlReaderCustomer.Dispose();
+                    SqlReaderCustomer.Close();
                 }
             }
         }
@@ -103,7 +103,7 @@ namespace CyleVio
             }
             catch (Exception ex)
             {
-                Response.Redirect("/something-went-wrong?MSG=" + HttpUtility.UrlEncode(Transaction + ": " + ex.Message.ToString()), false);
+                Response.Redirect("/something-went-wrong?MSG=" + HttpUtility.UrlEncode(Transaction + ": " + ex.Message), false);
             }
         }
 

@@ -16,7 +16,7 @@ namespace CyleVio {
         string mode_T = string.Empty;
 
         SqlDataReader SqlReaderMsgAndEmail;
-        SqlDataReader SqlReaderStudentCookies;
+        SqlDataReader SqlReaderCustomer;
         Utility.ManageException ObjEx = new Utility.ManageException();
         Component.CustomerData ObjCustomerData = new Component.CustomerData();
         Component.CustomerOrder ObjCustomerOrder = new Component.CustomerOrder();
@@ -30,28 +30,28 @@ namespace CyleVio {
             try {
                 string OrderNo = "";
                 string CustomerId = "";
-                string BookingData = Request.QueryString["bookingdetails"].ToString();
+                string BookingData = Request.QueryString["bookingdetails"];
                 string[] Data = BookingData.Split(new[] { "-daltavo-" }, StringSplitOptions.RemoveEmptyEntries);
-                if (Data[0].ToString() != "" && Data[1].ToString() != "" && Data[2].ToString() != "") {
-                    OrderNo = Data[0].ToString();
-                    CustomerId = Data[1].ToString();
+                if (Data[0] != "" && Data[1] != "" && Data[2] != "") {
+                    OrderNo = Data[0];
+                    CustomerId = Data[1];
                 }
 
-                if (Convert.ToString(Request.Form["status"]) != "") status_T = Convert.ToString(Request.Form["status"]);
-                if (Convert.ToString(Request.Form["txnid"]) != "") txnid_T = Convert.ToString(Request.Form["txnid"]);
-                if (Convert.ToString(Request.Form["bank_ref_num"]) != "") BankRefID_T = Convert.ToString(Request.Form["bank_ref_num"]);
-                if (Convert.ToString(Request.Form["bankcodeOrPaymentMode"]) != "") bankcodeOrPaymentMode_T = Convert.ToString(Request.Form["bankcodeOrPaymentMode"]);
+                if (Request.Form["status"] != "") status_T = Request.Form["status"];
+                if (Request.Form["txnid"] != "") txnid_T = Request.Form["txnid"];
+                if (Request.Form["bank_ref_num"] != "") BankRefID_T = Request.Form["bank_ref_num"];
+                if (Request.Form["bankcodeOrPaymentMode"] != "") bankcodeOrPaymentMode_T = Request.Form["bankcodeOrPaymentMode"];
 
-                if (Convert.ToString(Request.Form["status"]) == "success" && PaymentGateway.AnswerFor(Request, OrderNo, CustomerId)) {
+                if (Request.Form["status"] == "success" && PaymentGateway.AnswerFor(Request, OrderNo, CustomerId)) {
                     //Update Oreder Booking for online Payment Confirmed
                     ObjCustomerOrder.OrderNo = Convert.ToInt32(OrderNo);
                     string OrderNoN = string.Empty;
-                    if (Convert.ToInt32(OrderNo) < 10) OrderNoN = "I00000" + OrderNo.ToString();
-                    else if ((Convert.ToInt32(OrderNo) < 100 && Convert.ToInt32(OrderNo) >= 10)) OrderNoN = "I0000" + OrderNo.ToString();
-                    else if ((Convert.ToInt32(OrderNo) < 1000 && Convert.ToInt32(OrderNo) >= 100)) OrderNoN = "I000" + OrderNo.ToString();
-                    else if ((Convert.ToInt32(OrderNo) < 10000 && Convert.ToInt32(OrderNo) >= 1000)) OrderNoN = "I00" + OrderNo.ToString();
-                    else if ((Convert.ToInt32(OrderNo) < 100000 && Convert.ToInt32(OrderNo) >= 10000)) OrderNoN = "I0" + OrderNo.ToString();
-                    else if (Convert.ToInt32(OrderNo) < 1000000) OrderNoN = "I" + OrderNo.ToString();
+                    if (Convert.ToInt32(OrderNo) < 10) OrderNoN = "I00000" + OrderNo;
+                    else if ((Convert.ToInt32(OrderNo) < 100 && Convert.ToInt32(OrderNo) >= 10)) OrderNoN = "I0000" + OrderNo;
+                    else if ((Convert.ToInt32(OrderNo) < 1000 && Convert.ToInt32(OrderNo) >= 100)) OrderNoN = "I000" + OrderNo;
+                    else if ((Convert.ToInt32(OrderNo) < 10000 && Convert.ToInt32(OrderNo) >= 1000)) OrderNoN = "I00" + OrderNo;
+                    else if ((Convert.ToInt32(OrderNo) < 100000 && Convert.ToInt32(OrderNo) >= 10000)) OrderNoN = "I0" + OrderNo;
+                    else if (Convert.ToInt32(OrderNo) < 1000000) OrderNoN = "I" + OrderNo;
 
                     int status = 0;
                     ObjCustomerOrder.OrderNo = Convert.ToInt32(OrderNo);
@@ -65,34 +65,34 @@ namespace CyleVio {
 
                     if (status != -1) {
                         //********************Get Customer Login Details on Thank you Page*******************************
-                        if (CustomerId.ToString() != "0" && CustomerId.ToString() != "") {
-                            ObjCustomerData.CustomerID = (int)Convert.ToInt32(CustomerId.ToString());
-                            SqlReaderStudentCookies = ObjCustomerData.SelectCustomerDataByCustomerIDForFront();
-                            while (SqlReaderStudentCookies.Read()) {
-                                Session["CustomerID"] = SqlReaderStudentCookies["CustomerID"].ToString();
-                                Session["CustomerCompany"] = SqlReaderStudentCookies["CustomerCompany"].ToString();
-                                Session["CustomerName"] = SqlReaderStudentCookies["CustomerName"].ToString();
-                                Session["CustomerPhone"] = SqlReaderStudentCookies["CustomerMobileNo"].ToString();
-                                Session["CustomerEmailID"] = SqlReaderStudentCookies["CustomerEmailID"].ToString();
-                                Session["CustomerType"] = SqlReaderStudentCookies["CustomerType"].ToString();
-                                Session["CustomerDP"] = SqlReaderStudentCookies["CustomerDP"].ToString();
-                                Session["CustomerDesignation"] = SqlReaderStudentCookies["CustomerDesignation"].ToString();
-                                Session["CustomerCity"] = SqlReaderStudentCookies["CustomerCity"].ToString();
-                                Session["CustomerModeOfCommunication"] = SqlReaderStudentCookies["CustomerModeOfCommunication"].ToString();
+                        if (CustomerId != "0" && CustomerId != "") {
+                            ObjCustomerData.CustomerID = Convert.ToInt32(CustomerId);
+                            SqlReaderCustomer = ObjCustomerData.SelectCustomerDataByCustomerIDForFront();
+                            while (SqlReaderCustomer.Read()) {
+                                Session["CustomerID"] = SqlReaderCustomer["CustomerID"].ToString();
+                                Session["CustomerCompany"] = SqlReaderCustomer["CustomerCompany"].ToString();
+                                Session["CustomerName"] = SqlReaderCustomer["CustomerName"].ToString();
+                                Session["CustomerPhone"] = SqlReaderCustomer["CustomerMobileNo"].ToString();
+                                Session["CustomerEmailID"] = SqlReaderCustomer["CustomerEmailID"].ToString();
+                                Session["CustomerType"] = SqlReaderCustomer["CustomerType"].ToString();
+                                Session["CustomerDP"] = SqlReaderCustomer["CustomerDP"].ToString();
+                                Session["CustomerDesignation"] = SqlReaderCustomer["CustomerDesignation"].ToString();
+                                Session["CustomerCity"] = SqlReaderCustomer["CustomerCity"].ToString();
+                                Session["CustomerModeOfCommunication"] = SqlReaderCustomer["CustomerModeOfCommunication"].ToString();
                                 Session["CustomerEarned1"] = "10 Points Earned";
                                 Session["CustomerEarned2"] = "15 Points Earned";
                                 Session["CustomerEarned3"] = "20 Points Earned";
                                 Session["CustomerEarned4"] = "25 Points Earned";
                             }
-                            SqlReaderStudentCookies.Dispose();
-                            SqlReaderStudentCookies.Close();
+                            SqlReaderCustomer.Dispose();
+                            SqlReaderCustomer.Close();
                         }
                         //********************Get Customer Login Details on Thank you Page*******************************
                         ObjCustomerOrder.OrderNo = Convert.ToInt32(OrderNo);
                         SqlReaderMsgAndEmail = ObjCustomerOrder.SelectOrderDetailsByOrderNo();
                         while (SqlReaderMsgAndEmail.Read()) {
-                            GenerateInvoice(txnid_T, OrderNo.ToString(), OrderNoN);
-                            SendMailToUser(txnid_T.ToString(), OrderNo.ToString(), OrderNoN, SqlReaderMsgAndEmail["CustomerName"].ToString(), SqlReaderMsgAndEmail["CustomerEmailID"].ToString(), SqlReaderMsgAndEmail["BestSellingReportTitle"].ToString());
+                            GenerateInvoice(txnid_T, OrderNo, OrderNoN);
+                            SendMailToUser(txnid_T, OrderNo, OrderNoN, SqlReaderMsgAndEmail["CustomerName"].ToString(), SqlReaderMsgAndEmail["CustomerEmailID"].ToString(), SqlReaderMsgAndEmail["BestSellingReportTitle"].ToString());
                             Session["Frontmsg"] = "Thank you to have purchased Research Reports: " + SqlReaderMsgAndEmail["BestSellingReportTitle"].ToString() + " on Northwind Insight.";
                             Response.Redirect("/thank-you", false);
                         }
@@ -103,7 +103,7 @@ namespace CyleVio {
                     Response.Redirect("/something-went-wrong?status=" + status_T + "&txnid=" + txnid_T + "&bank_ref_num=" + BankRefID_T + "&bankcodeOrPaymentMode=" + bankcodeOrPaymentMode_T + "&orderID=" + OrderNo + "&MSG=PaymentFailed", false);
                 }
             } catch (Exception ex) {
-                Response.Redirect("/something-went-wrong?status=" + status_T + "&txnid=" + txnid_T + "&bank_ref_num=" + BankRefID_T + "&bankcodeOrPaymentMode=" + bankcodeOrPaymentMode_T + "&orderID=" + txnid_T + "&MSG=" + HttpUtility.UrlEncode(ex.Message.ToString()), false);
+                Response.Redirect("/something-went-wrong?status=" + status_T + "&txnid=" + txnid_T + "&bank_ref_num=" + BankRefID_T + "&bankcodeOrPaymentMode=" + bankcodeOrPaymentMode_T + "&orderID=" + txnid_T + "&MSG=" + HttpUtility.UrlEncode(ex.Message), false);
             } finally {
                 Response.End();
             }            
@@ -140,7 +140,7 @@ namespace CyleVio {
                 EmailBody.Append("<td colspan='2' style='width:50%;font-size: 8px;'>");
                     EmailBody.Append("<table border='0' cellspacing='0' cellpadding='10' width='100%' align='left'>");
                     EmailBody.Append("<tr>");
-                    EmailBody.Append("<td width='50%'><strong style='width: 100%; font-size:10px;'>Name: </strong>" + SqlReaderOrder["CustomerName"].ToString() + "<br>Tel: " + SqlReaderOrder["CustomerMobileNo"].ToString() + "<br>Email: " + SqlReaderOrder["CustomerEmailID"].ToString() + "<br><br><strong> Invoice Number : </strong>" + CustomerInvoiceNo.ToString() + "<br><strong> Invoice Date</strong> : " + DateTime.Now.ToString("dddd, dd MMMM yyyy") + "<br><strong>Mode of Payment</strong> : Online</td>");
+                    EmailBody.Append("<td width='50%'><strong style='width: 100%; font-size:10px;'>Name: </strong>" + SqlReaderOrder["CustomerName"].ToString() + "<br>Tel: " + SqlReaderOrder["CustomerMobileNo"].ToString() + "<br>Email: " + SqlReaderOrder["CustomerEmailID"].ToString() + "<br><br><strong> Invoice Number : </strong>" + CustomerInvoiceNo + "<br><strong> Invoice Date</strong> : " + DateTime.Now.ToString("dddd, dd MMMM yyyy") + "<br><strong>Mode of Payment</strong> : Online</td>");
                     EmailBody.Append("<td width='50%'><strong style='width: 100%; font-size:10px;'>Address billing questions and correspondence to:</strong><br>12, Example Tower,<br/>Sample Road, Sector 1, <br/>Sample City, Sample State<br/>000000<br><strong>GSTIN </strong> : XXXXXXXXXXXXXXXX<br><strong>Contact</strong> : <a href='tel:+910000000000'>+91-000-000-0000</a>, <br><strong>Email</strong> : <a href='mailto:digital@northwind.example'>digital@northwind.example</ a></td>");
                     EmailBody.Append("</tr>");
                     EmailBody.Append("</table>");
@@ -216,7 +216,7 @@ namespace CyleVio {
                     EmailBody.Append("</td>");
                 EmailBody.Append("</tr>");
                 EmailBody.Append("<tr>");
-                EmailBody.Append("<td align='left' valign='top' style='width:50%;font-size:8px;'><strong>Order Status Details :</strong><br>Transaction ID : " + TransactionID.ToString() + "<br>Transaction Status  : Sccess<br>Order Status  : Confirmed</td>");
+                EmailBody.Append("<td align='left' valign='top' style='width:50%;font-size:8px;'><strong>Order Status Details :</strong><br>Transaction ID : " + TransactionID + "<br>Transaction Status  : Sccess<br>Order Status  : Confirmed</td>");
                 EmailBody.Append("<td align='right' valign='top' style='width:50%;font-size:8px;'>&nbsp;</td>");
                 EmailBody.Append("</tr>");
                 EmailBody.Append("<tr>");
@@ -243,17 +243,17 @@ namespace CyleVio {
                 string path = Server.MapPath(applicationPath + "/GalveNex/InvoicePDF/" + SaveAs);
                 Directory.CreateDirectory(Path.GetDirectoryName(path));
                 var output = new FileStream(path, FileMode.Create);
-                var reader = new StringReader(HTMLContent.ToString());
+                var reader = new StringReader(HTMLContent);
                 var pdfDoc = new iTextSharp.text.Document(iTextSharp.text.PageSize.A4, 10, 10, 10, 10);
                 var htmlparser = new iTextSharp.text.html.simpleparser.HTMLWorker(pdfDoc);
                 PdfWriter.GetInstance(pdfDoc, output);
                 pdfDoc.Open();
 
                 string ImageUrl = Server.MapPath(".") + "/asset/images/footerpdf.png";
-                iTextSharp.text.Image gif = iTextSharp.text.Image.GetInstance(ImageUrl);
-                gif.ScalePercent(70f);
-                gif.SetAbsolutePosition(0, 0);
-                pdfDoc.Add(gif);
+                iTextSharp.text.Image footerImage = iTextSharp.text.Image.GetInstance(ImageUrl);
+                footerImage.ScalePercent(70f);
+                footerImage.SetAbsolutePosition(0, 0);
+                pdfDoc.Add(footerImage);
 
                 htmlparser.Parse(reader);
                 pdfDoc.Close();
@@ -265,7 +265,7 @@ namespace CyleVio {
         private void SendMailToUser(string TransactionID, string OrderNo, string CustomerInvoiceNo, string CustomerName, string CustomerEmailID, string BestSellingReportTitle) {
             Component.Mail ObjMail = new Component.Mail();
             try {
-                ObjMail.MailTo = CustomerEmailID.ToString();
+                ObjMail.MailTo = CustomerEmailID;
                 ObjMail.MailCc = "digital@northwind.example";
                 ObjMail.Title = "Northwind Insight";
                 ObjMail.Subject = "Research Reports Payment Confirmation";
@@ -273,8 +273,8 @@ namespace CyleVio {
 
                 ObjMail.SendMailInvoice(Server.MapPath(HttpContext.Current.Request.ApplicationPath + "/GalveNex/InvoicePDF/" + OrderNo + ".pdf"));
             } catch (Exception ex) {
-                Session["Frontmsg"] = "Thank you to have purchased Research Reports: " + BestSellingReportTitle.ToString() + " on Northwind Insight.";                
-                Response.Redirect("/thank-you?mailerror=" + HttpUtility.UrlEncode(ex.Message.ToString()), false);
+                Session["Frontmsg"] = "Thank you to have purchased Research Reports: " + BestSellingReportTitle + " on Northwind Insight.";                
+                Response.Redirect("/thank-you?mailerror=" + HttpUtility.UrlEncode(ex.Message), false);
             }
             
         }
@@ -329,10 +329,10 @@ namespace CyleVio {
             sb.Append("<table width='100%' cellspacing='0' cellpadding='0' border='0'>");
             sb.Append("<tbody>");
             sb.Append("<tr>");
-            sb.Append("<td valign='top' style='font: normal 16px arial; line-height: 19px; color: #51505d; text-align: left; padding-top: 40px; padding-bottom: 24px;'>Hi " + CustomerName.ToString() + ",</td>");
+            sb.Append("<td valign='top' style='font: normal 16px arial; line-height: 19px; color: #51505d; text-align: left; padding-top: 40px; padding-bottom: 24px;'>Hi " + CustomerName + ",</td>");
             sb.Append("</tr>");
             sb.Append("<tr>");
-            sb.Append("<td valign='top' colspan='2' style='font: normal 16px arial; line-height: 19px; color: #51505d; text-align: left; word-wrap: nornal;'>Thank you to have purchased Research Reports: " + BestSellingReportTitle.ToString() + " on Northwind Insight. Please find below the details of your order.<br/><br/>In addition, we have received your payment. Your Transaction ID is " + TransactionID + "<br/> and invoice No " + CustomerInvoiceNo + ".<br/><br/><br>Wish you a great journey with Northwind Insight, Please free to contact us at <a href='mailto:digital@northwind.example' style='color:#000;'>digital@northwind.example</a> or +91 000 000 0000. We are here to serve you, 24-hours a day, 7 days a week!</td>");
+            sb.Append("<td valign='top' colspan='2' style='font: normal 16px arial; line-height: 19px; color: #51505d; text-align: left; word-wrap: nornal;'>Thank you to have purchased Research Reports: " + BestSellingReportTitle + " on Northwind Insight. Please find below the details of your order.<br/><br/>In addition, we have received your payment. Your Transaction ID is " + TransactionID + "<br/> and invoice No " + CustomerInvoiceNo + ".<br/><br/><br>Wish you a great journey with Northwind Insight, Please free to contact us at <a href='mailto:digital@northwind.example' style='color:#000;'>digital@northwind.example</a> or +91 000 000 0000. We are here to serve you, 24-hours a day, 7 days a week!</td>");
             sb.Append("</tr>");
             sb.Append("</tbody>");
             sb.Append("</table>");
