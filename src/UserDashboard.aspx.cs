@@ -49,11 +49,10 @@ namespace CyleVio
         private void BindActiveAnalysisAndOpinionPaperDataForDashboard()
         {
             AnalysisAndOpinionPaperData ObjAnalysisAndOpinionPaperData = new AnalysisAndOpinionPaperData();
-            DataSet ds = new DataSet();
 
             ObjAnalysisAndOpinionPaperData.DisplayForUserOrPublic = 0;                  //Use 0 for UserWise
             ObjAnalysisAndOpinionPaperData.UpdatedBy = Session["CustomerType"].ToString();
-            ds = ObjAnalysisAndOpinionPaperData.SelectTop5ActiveAnalysisAndOpinionPaperDataForDashboard();
+            DataSet ds = ObjAnalysisAndOpinionPaperData.SelectTop5ActiveAnalysisAndOpinionPaperDataForDashboard();
             if (ds.Tables.Count>0)
             {
                 if (ds.Tables[0].Rows.Count > 0)                //If record Found
@@ -179,19 +178,19 @@ namespace CyleVio
         {
             BestSellingReportData ObjBestSellingReportData = new BestSellingReportData();
 
-            string id; string strAnalysisAndOpinionPaperLink;
+            string id; string strCommandName;
 
             LinkButton lb = e.CommandSource as LinkButton;
-            strAnalysisAndOpinionPaperLink = lb.CommandName;
+            strCommandName = lb.CommandName;
             id = lb.CommandArgument;
             int ID = System.Convert.ToInt32(id);
 
-            if (strAnalysisAndOpinionPaperLink == "Buy now")
+            if (strCommandName == "Buy now")
             {
                 SqlDataReader dr;
 
-                int intVideoID = System.Convert.ToInt32(e.CommandArgument);
-                ObjBestSellingReportData.BestSellingReportID = intVideoID;
+                int intBestSellingReportID = System.Convert.ToInt32(e.CommandArgument);
+                ObjBestSellingReportData.BestSellingReportID = intBestSellingReportID;
                 dr = ObjBestSellingReportData.SelectBestSellingReportDataByBestSellingReportID();
                 while (dr.Read())
                 {

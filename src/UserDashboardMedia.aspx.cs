@@ -50,10 +50,9 @@ namespace CyleVio
         private void BindTopActiveDataForDashboard()
         {
             VideoData ObjVideoData = new VideoData();
-            DataSet ds = new DataSet();
 
             if (Session["CustomerID"] != null) ObjVideoData.UpdatedBy = Session["CustomerType"].ToString();
-            ds = ObjVideoData.SelectTopActiveDataForDashboard();
+            DataSet ds = ObjVideoData.SelectTopActiveDataForDashboard();
             if (ds.Tables.Count>0)
             {
                 if (ds.Tables[0].Rows.Count > 0)                //If record Found
@@ -101,7 +100,6 @@ namespace CyleVio
         private void BindTop5ActiveAnalysisAndOpinionPaperDataForInsight()
         {
             AnalysisAndOpinionPaperData ObjAnalysisAndOpinionPaperData = new AnalysisAndOpinionPaperData();
-            DataSet ds = new DataSet();
 
             if (Session["CustomerID"] != null)
             {
@@ -114,7 +112,7 @@ namespace CyleVio
                 ObjAnalysisAndOpinionPaperData.UpdatedBy = "";                           // No need to send “CustomerType” column
             }
 
-            ds = ObjAnalysisAndOpinionPaperData.SelectTop5ActiveAnalysisAndOpinionPaperDataForInsight();
+            DataSet ds = ObjAnalysisAndOpinionPaperData.SelectTop5ActiveAnalysisAndOpinionPaperDataForInsight();
             if (ds.Tables.Count>0)
             {
                 if (ds.Tables[0].Rows.Count > 0)                //If record Found

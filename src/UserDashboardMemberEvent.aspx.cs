@@ -47,9 +47,8 @@ namespace CyleVio
         private void BindTopActiveDataForUserDashboard()
         {
             ForumSessions ObjForumSessions = new ForumSessions();
-            DataSet ds = new DataSet();
 
-            ds = ObjForumSessions.SelectTopActiveDataForUserDashboard();
+            DataSet ds = ObjForumSessions.SelectTopActiveDataForUserDashboard();
             if (ds.Tables.Count > 0)
             {
                 if (ds.Tables[0].Rows.Count > 0)                //If record Found

@@ -57,10 +57,8 @@ namespace CyleVio
         ///----------------------------------------- FUNCTION TO BIND ALL Wishlist DATA BY CustomerID(CALLED FROM FUNCTION "Page_Load" ) -------------------------------------
         private void BindAllWishlistDataByCustomerID()
         {
-            DataSet ds = new DataSet();
-
             ObjCustomerWishlist.CustomerID = Convert.ToInt32(Session["CustomerID"]);
-            ds = ObjCustomerWishlist.SelectAllWishlistDataByCustomerID();
+            DataSet ds = ObjCustomerWishlist.SelectAllWishlistDataByCustomerID();
             if (ds.Tables.Count>0)
             {
                 if (ds.Tables[0].Rows.Count > 0)                //If record Found

@@ -33,9 +33,8 @@ namespace CyleVio
         private void BindAllActiveUserTypeForAdmin()
         {
             Component.UserType objUserType = new Component.UserType();
-            DataSet ds = new DataSet();
 
-            ds = objUserType.SelectAllActiveUserTypeForAdmin();
+            DataSet ds = objUserType.SelectAllActiveUserTypeForAdmin();
             if (ds.Tables[0].Rows.Count > 0)
             {
                 RtptUserTypeData.DataSource = ds.Tables[0];
@@ -123,7 +122,7 @@ namespace CyleVio
             {
                 objSend.Title = "Meridian Forum";
                 objSend.Subject = "Registration Enquiry";
-                objSend.Body = GetBody();
+                objSend.Body = GetBodyRegistrationEnquiry();
 
                 objSend.SendMail();
             }
@@ -136,7 +135,7 @@ namespace CyleVio
 
         }
 
-        private string GetBody()
+        private string GetBodyRegistrationEnquiry()
         {
             StringBuilder bodyContent = new StringBuilder();
 
@@ -255,7 +254,7 @@ namespace CyleVio
                 objSend.MailTo = txtCustomerEmailID.Text;
                 objSend.Title = "Meridian Forum";
                 objSend.Subject = "Your Meridian Forum Registration Form Submit";
-                objSend.Body = GetBody1();
+                objSend.Body = GetBodyRegistrationConfirmation();
 
                 objSend.SendMail();
             }
@@ -268,7 +267,7 @@ namespace CyleVio
 
         }
 
-        private string GetBody1()
+        private string GetBodyRegistrationConfirmation()
         {
             StringBuilder bodyContent = new StringBuilder();
 
