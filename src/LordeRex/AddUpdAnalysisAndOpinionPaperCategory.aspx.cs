@@ -36,9 +36,9 @@ namespace CyleVio.LordeRex
                 }
                 else
                 {
-                    int i = ObjAnalysisAndOpinionPaperCategory.SelectMaxDisplayOrder();
-                    if (i > 0)
-                        txtDisplayOrder.Text = (i + 1).ToString();
+                    int maxDisplayOrder = ObjAnalysisAndOpinionPaperCategory.SelectMaxDisplayOrder();
+                    if (maxDisplayOrder > 0)
+                        txtDisplayOrder.Text = (maxDisplayOrder + 1).ToString();
                     else
                         txtDisplayOrder.Text = "1";
                 }

@@ -23,7 +23,7 @@ namespace CyleVio.LordeRex
         Component.AnalysisAndOpinionPaperData ObjAnalysisAndOpinionPaperData = new Component.AnalysisAndOpinionPaperData();
         Component.AnalysisAndOpinionPaperUserType ObjAnalysisAndOpinionPaperUserType = new Component.AnalysisAndOpinionPaperUserType();
         SqlDataReader SqlReader;
-        SqlDataReader SqlReaderOccasion;
+        SqlDataReader SqlReaderUserType;
 
         protected System.Web.UI.HtmlControls.HtmlHead Head1;
         protected System.Web.UI.HtmlControls.HtmlForm form1;
@@ -234,7 +234,7 @@ namespace CyleVio.LordeRex
                     // getContentType returns "" for unlisted extensions, so such a file is saved
                     // with no extension.
                     SmallImgName += getContentType(ThumbImg1.Value);
-                    ObjAnalysisAndOpinionPaperData.SmallImg = SmallImgName.ToString();
+                    ObjAnalysisAndOpinionPaperData.SmallImg = SmallImgName;
                 }
                 else
                     ObjAnalysisAndOpinionPaperData.SmallImg = "";
@@ -245,7 +245,7 @@ namespace CyleVio.LordeRex
                     // same paper.
                     LargeImgName = TitleURL + "-l";
                     LargeImgName += getContentType(LargeImg1.Value);
-                    ObjAnalysisAndOpinionPaperData.LargeImg = LargeImgName.ToString();
+                    ObjAnalysisAndOpinionPaperData.LargeImg = LargeImgName;
                 }
                 else
                     ObjAnalysisAndOpinionPaperData.LargeImg = "";
@@ -328,7 +328,7 @@ namespace CyleVio.LordeRex
                 {
                     SmallImgName = TitleURL;
                     SmallImgName += getContentType(ThumbImg1.Value);
-                    ObjAnalysisAndOpinionPaperData.SmallImg = SmallImgName.ToString();
+                    ObjAnalysisAndOpinionPaperData.SmallImg = SmallImgName;
                 }
                 else
                 {
@@ -336,12 +336,12 @@ namespace CyleVio.LordeRex
                     // filldata is stripped again here. For example,
                     // "../GalveNex/AnalysisAndOpinionPaperImage/x.jpg" becomes "x.jpg". Absolute
                     // https URLs are kept whole.
-                    if (!Image1.ImageUrl.ToString().Contains("https:"))
+                    if (!Image1.ImageUrl.Contains("https:"))
                     {
                         // If no image was loaded, ImageUrl is empty, so GetFileName gives "" and
                         // the column stays empty.
                         SmallImgName = System.IO.Path.GetFileName(Image1.ImageUrl);
-                        ObjAnalysisAndOpinionPaperData.SmallImg = SmallImgName.ToString();
+                        ObjAnalysisAndOpinionPaperData.SmallImg = SmallImgName;
                     }
                     else
                         ObjAnalysisAndOpinionPaperData.SmallImg = Image1.ImageUrl;
@@ -351,14 +351,14 @@ namespace CyleVio.LordeRex
                 {
                     LargeImgName = TitleURL + "-l";
                     LargeImgName += getContentType(LargeImg1.Value);
-                    ObjAnalysisAndOpinionPaperData.LargeImg = LargeImgName.ToString();
+                    ObjAnalysisAndOpinionPaperData.LargeImg = LargeImgName;
                 }
                 else
                 {
-                    if (!Image2.ImageUrl.ToString().Contains("https:"))
+                    if (!Image2.ImageUrl.Contains("https:"))
                     {
                         LargeImgName = System.IO.Path.GetFileName(Image2.ImageUrl);
-                        ObjAnalysisAndOpinionPaperData.LargeImg = LargeImgName.ToString();
+                        ObjAnalysisAndOpinionPaperData.LargeImg = LargeImgName;
                     }
                     else
                         ObjAnalysisAndOpinionPaperData.LargeImg = Image2.ImageUrl;
@@ -396,13 +396,13 @@ namespace CyleVio.LordeRex
                     if (ThumbImg1.Value != "")
                     {
                         ObjComm.fileUpLoad(ThumbImg1, "../GalveNex/AnalysisAndOpinionPaperImage", SmallImgName, Server);
-                        if (!Image1.ImageUrl.ToString().Contains("https:") && System.IO.Path.GetFileName(Image1.ImageUrl) != SmallImgName)
+                        if (!Image1.ImageUrl.Contains("https:") && System.IO.Path.GetFileName(Image1.ImageUrl) != SmallImgName)
                             DelImg(Image1.ImageUrl);
                     }
                     if (LargeImg1.Value != "")
                     {
                         ObjComm.fileUpLoad(LargeImg1, "../GalveNex/AnalysisAndOpinionPaperImage", LargeImgName, Server);
-                        if (!Image2.ImageUrl.ToString().Contains("https:") && System.IO.Path.GetFileName(Image2.ImageUrl) != LargeImgName)
+                        if (!Image2.ImageUrl.Contains("https:") && System.IO.Path.GetFileName(Image2.ImageUrl) != LargeImgName)
                             DelImg(Image2.ImageUrl);
                     }
                   
@@ -437,7 +437,7 @@ namespace CyleVio.LordeRex
         /// </summary>
         private string getContentType(string strPath)
         {
-            string Extent = Path.GetExtension(strPath).ToString();
+            string Extent = Path.GetExtension(strPath);
             string PhotoType = "";
             if (Extent.ToLower().Equals(".jpg"))
                 PhotoType = ".jpg";
@@ -479,8 +479,7 @@ namespace CyleVio.LordeRex
         private void BindAllUserTypeForAdmin()
         {
             Component.UserType clobj = new Component.UserType();
-            DataSet ds = new DataSet();
-            ds = clobj.SelectAllUserTypeForAdmin();
+            DataSet ds = clobj.SelectAllUserTypeForAdmin();
             if (ds.Tables[0].Rows.Count > 0)
             {
                 RptrFlightclass.DataSource = ds.Tables[0];
@@ -498,15 +497,15 @@ namespace CyleVio.LordeRex
             try
             {              
                 ObjAnalysisAndOpinionPaperUserType.AnalysisAndOpinionPaperID = Convert.ToInt32(Request.QueryString["ID"]);
-                SqlReaderOccasion = ObjAnalysisAndOpinionPaperUserType.SelectAnalysisAndOpinionPaperUserTypeDataByAnalysisAndOpinionPaperID();
-                while (SqlReaderOccasion.Read())
+                SqlReaderUserType = ObjAnalysisAndOpinionPaperUserType.SelectAnalysisAndOpinionPaperUserTypeDataByAnalysisAndOpinionPaperID();
+                while (SqlReaderUserType.Read())
                 {
                     foreach (RepeaterItem lib in RptrFlightclass.Items)
                     {
                         HiddenField hdnFlightclassID = (HiddenField)lib.FindControl("hdnFlightclassID");
                         CheckBox CheckBoxFlightclass = (CheckBox)lib.FindControl("CheckBoxFlightclass");
                      
-                        if (Convert.ToInt32(hdnFlightclassID.Value) == Convert.ToInt32(SqlReaderOccasion["UserTypeID"].ToString()))
+                        if (Convert.ToInt32(hdnFlightclassID.Value) == Convert.ToInt32(SqlReaderUserType["UserTypeID"].ToString()))
                         {
                             // hdnSelectSize is set to "1" once at least one stored user type
                             // matches a checkbox.
@@ -515,7 +514,7 @@ namespace CyleVio.LordeRex
                         }
                     }
                 }
-                SqlReaderOccasion.Close();
+                SqlReaderUserType.Close();
               
             }
             catch (Exception ex)
@@ -535,8 +534,8 @@ namespace CyleVio.LordeRex
                 foreach (RepeaterItem lib in RptrFlightclass.Items)
                 {
                     HiddenField hdnFlightclassID = (HiddenField)lib.FindControl("hdnFlightclassID");
-                    CheckBox chkAppoitmentUnavailability = (CheckBox)lib.FindControl("CheckBoxFlightclass");
-                    if (chkAppoitmentUnavailability.Checked)
+                    CheckBox CheckBoxFlightclass = (CheckBox)lib.FindControl("CheckBoxFlightclass");
+                    if (CheckBoxFlightclass.Checked)
                     {                      
                         ObjAnalysisAndOpinionPaperUserType.AnalysisAndOpinionPaperID = AnalysisAndOpinionPaperID;
                         ObjAnalysisAndOpinionPaperUserType.UserTypeID = Convert.ToInt32(hdnFlightclassID.Value);                      
