@@ -140,8 +140,8 @@ namespace CyleVio.LordeRex
         /// </summary>
         private void SaveNewBanner()
         {
-            string OriginalImgName = "";
-            string OriginalImgName2 = "";
+            string BannerImgName = "";
+            string MobileBannerImgName = "";
 
             try
             {
@@ -159,18 +159,18 @@ namespace CyleVio.LordeRex
                 {
                     // The "-banner" and "-banner-M" suffixes keep the two images of one banner
                     // from overwriting each other.
-                    OriginalImgName = TitleURL + "-banner";
-                    OriginalImgName += getContentType(ThumbImg1.Value);
-                    ObjBannerData.BannerImage = OriginalImgName.ToString();
+                    BannerImgName = TitleURL + "-banner";
+                    BannerImgName += getContentType(ThumbImg1.Value);
+                    ObjBannerData.BannerImage = BannerImgName;
                 }
                 else
                     ObjBannerData.BannerImage = "";
 
                 if (ThumbImg2.Value != "")
                 {
-                    OriginalImgName2 = TitleURL + "-banner-M";
-                    OriginalImgName2 += getContentType(ThumbImg2.Value);
-                    ObjBannerData.BannerImage1 = OriginalImgName2.ToString();
+                    MobileBannerImgName = TitleURL + "-banner-M";
+                    MobileBannerImgName += getContentType(ThumbImg2.Value);
+                    ObjBannerData.BannerImage1 = MobileBannerImgName;
                 }
                 else
                     ObjBannerData.BannerImage1 = "";
@@ -192,9 +192,9 @@ namespace CyleVio.LordeRex
                 if (ReturnVal == 1)
                 {
                     if (ThumbImg1.Value != "")
-                        ObjComm.fileUpLoad(ThumbImg1, "../GalveNex/BannerImages", OriginalImgName, Server);
+                        ObjComm.fileUpLoad(ThumbImg1, "../GalveNex/BannerImages", BannerImgName, Server);
                     if (ThumbImg2.Value != "")
-                        ObjComm.fileUpLoad(ThumbImg2, "../GalveNex/BannerImages", OriginalImgName2, Server);
+                        ObjComm.fileUpLoad(ThumbImg2, "../GalveNex/BannerImages", MobileBannerImgName, Server);
 
                     Session["msg"] = "Record Added Successfully";
                     Response.Redirect("/LordeRex/banner-images", false);
@@ -218,8 +218,8 @@ namespace CyleVio.LordeRex
         private void UpdateBannerByBannerID()
         {
             int ReturnVal;
-            string OriginalImgName = "";
-            string OriginalImgName2 = "";
+            string BannerImgName = "";
+            string MobileBannerImgName = "";
             try
             {
                 ObjBannerData.BannerID = Convert.ToInt32(Request.QueryString["BannerID"].ToString());
@@ -232,28 +232,28 @@ namespace CyleVio.LordeRex
 
                 if (ThumbImg1.Value != "")
                 {
-                    OriginalImgName = TitleURL + "-banner";
-                    OriginalImgName += getContentType(ThumbImg1.Value);
-                    ObjBannerData.BannerImage = OriginalImgName.ToString();
+                    BannerImgName = TitleURL + "-banner";
+                    BannerImgName += getContentType(ThumbImg1.Value);
+                    ObjBannerData.BannerImage = BannerImgName;
                 }
                 else
                 {
                     // Strips the "../GalveNex/BannerImages/" prefix added by filldata, so only the
                     // file name is stored again.
-                    OriginalImgName = System.IO.Path.GetFileName(Image1.ImageUrl);
-                    ObjBannerData.BannerImage = OriginalImgName.ToString();
+                    BannerImgName = System.IO.Path.GetFileName(Image1.ImageUrl);
+                    ObjBannerData.BannerImage = BannerImgName;
                 }
 
                 if (ThumbImg2.Value != "")
                 {
-                    OriginalImgName2 = TitleURL + "-banner-M";
-                    OriginalImgName2 += getContentType(ThumbImg2.Value);
-                    ObjBannerData.BannerImage1 = OriginalImgName2.ToString();
+                    MobileBannerImgName = TitleURL + "-banner-M";
+                    MobileBannerImgName += getContentType(ThumbImg2.Value);
+                    ObjBannerData.BannerImage1 = MobileBannerImgName;
                 }
                 else
                 {
-                    OriginalImgName2 = System.IO.Path.GetFileName(Image2.ImageUrl);
-                    ObjBannerData.BannerImage1 = OriginalImgName2.ToString();
+                    MobileBannerImgName = System.IO.Path.GetFileName(Image2.ImageUrl);
+                    ObjBannerData.BannerImage1 = MobileBannerImgName;
                 }
 
                 ObjBannerData.BannerSmallDecription = txtBannerSmallDecription.Text;
@@ -272,14 +272,14 @@ namespace CyleVio.LordeRex
                     // differs from the new one's.
                     if (ThumbImg1.Value != "")
                     {
-                        ObjComm.fileUpLoad(ThumbImg1, "../GalveNex/BannerImages", OriginalImgName, Server);
-                        if (Path.GetFileName(Image1.ImageUrl) != OriginalImgName)
+                        ObjComm.fileUpLoad(ThumbImg1, "../GalveNex/BannerImages", BannerImgName, Server);
+                        if (Path.GetFileName(Image1.ImageUrl) != BannerImgName)
                             DelImg(Image1.ImageUrl);
                     }
                     if (ThumbImg2.Value != "")
                     {
-                        ObjComm.fileUpLoad(ThumbImg2, "../GalveNex/BannerImages", OriginalImgName2, Server);
-                        if (Path.GetFileName(Image2.ImageUrl) != OriginalImgName2)
+                        ObjComm.fileUpLoad(ThumbImg2, "../GalveNex/BannerImages", MobileBannerImgName, Server);
+                        if (Path.GetFileName(Image2.ImageUrl) != MobileBannerImgName)
                             DelImg(Image2.ImageUrl);
                     }
 
@@ -306,7 +306,7 @@ namespace CyleVio.LordeRex
         /// </summary>
         private string getContentType(string strPath)
         {
-            string Extent = Path.GetExtension(strPath).ToString();
+            string Extent = Path.GetExtension(strPath);
             string PhotoType = "";
             if (Extent.ToLower().Equals(".jpg"))
                 PhotoType = ".jpg";

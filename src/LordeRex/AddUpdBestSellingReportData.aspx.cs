@@ -175,11 +175,11 @@ namespace CyleVio.LordeRex
         #region " Save Procedure "
         private void SaveBestSellingReportData()
         {
-            string filename1 = "";
-            string filename2 = "";
-            string filename3 = "";
-            string filename4 = "";
-            string filename5 = "";
+            string smallImgFileName = "";
+            string largeImgFileName = "";
+            string tableOfContentsFileName = "";
+            string brochureFileName = "";
+            string companyDemographicsFileName = "";
             try
             {
                 ObjBestSellingReportData.BestSellingReportCategoryID = Convert.ToInt32(DdBestSellingReportCategory.SelectedValue);
@@ -196,42 +196,42 @@ namespace CyleVio.LordeRex
                     // The suffix separates the files of one report. For example, "solar-panels5"
                     // becomes "solar-panels5.jpg", "solar-panels5-l.png" and
                     // "solar-panels5-brochure.pdf".
-                    filename1 = strData;
-                    filename1 = filename1 + getContentType(ThumbImg1.Value.ToString());
-                    ObjBestSellingReportData.SmallImg = filename1.ToString();
+                    smallImgFileName = strData;
+                    smallImgFileName = smallImgFileName + getContentType(ThumbImg1.Value);
+                    ObjBestSellingReportData.SmallImg = smallImgFileName;
                 }
 
                 else
                     ObjBestSellingReportData.SmallImg = "";
                 if (LargeImg1.Value != "")
                 {
-                    filename2 = strData + "-l";
-                    filename2 = filename2 + getContentType(LargeImg1.Value.ToString());
-                    ObjBestSellingReportData.LargeImg = filename2.ToString();
+                    largeImgFileName = strData + "-l";
+                    largeImgFileName = largeImgFileName + getContentType(LargeImg1.Value);
+                    ObjBestSellingReportData.LargeImg = largeImgFileName;
                 }
                 else
                     ObjBestSellingReportData.LargeImg = "";
                 if (Dodument.Value != "")
                 {
-                    filename3 = strData + "-table-of-contents";
-                    filename3 = filename3 + getContentType(Dodument.Value.ToString());
-                    ObjBestSellingReportData.BestSellingReportTableOfContents = filename3.ToString();
+                    tableOfContentsFileName = strData + "-table-of-contents";
+                    tableOfContentsFileName = tableOfContentsFileName + getContentType(Dodument.Value);
+                    ObjBestSellingReportData.BestSellingReportTableOfContents = tableOfContentsFileName;
                 }
                 else
                     ObjBestSellingReportData.BestSellingReportTableOfContents = "";
                 if (Dodument1.Value != "")
                 {
-                    filename4 = strData + "-brochure";
-                    filename4 = filename4 + getContentType(Dodument1.Value.ToString());
-                    ObjBestSellingReportData.BestSellingReportBrochure = filename4.ToString();
+                    brochureFileName = strData + "-brochure";
+                    brochureFileName = brochureFileName + getContentType(Dodument1.Value);
+                    ObjBestSellingReportData.BestSellingReportBrochure = brochureFileName;
                 }
                 else
                     ObjBestSellingReportData.BestSellingReportBrochure = "";
                 if (Dodument2.Value != "")
                 {
-                    filename5 = strData + "-company-demographics";
-                    filename5 = filename5 + getContentType(Dodument2.Value.ToString());
-                    ObjBestSellingReportData.BestSellingReportCompanyDemographics = filename5.ToString();
+                    companyDemographicsFileName = strData + "-company-demographics";
+                    companyDemographicsFileName = companyDemographicsFileName + getContentType(Dodument2.Value);
+                    ObjBestSellingReportData.BestSellingReportCompanyDemographics = companyDemographicsFileName;
                 }
                 else
                     ObjBestSellingReportData.BestSellingReportCompanyDemographics = "";
@@ -269,15 +269,15 @@ namespace CyleVio.LordeRex
                 if (result == 1)
                 {
                     if (Dodument.Value != "")
-                        ObjComm.fileUpLoad(Dodument, "../GalveNex/BestSellingReportImage", filename3, Server);
+                        ObjComm.fileUpLoad(Dodument, "../GalveNex/BestSellingReportImage", tableOfContentsFileName, Server);
                     if (Dodument1.Value != "")
-                        ObjComm.fileUpLoad(Dodument1, "../GalveNex/BestSellingReportImage", filename4, Server);
+                        ObjComm.fileUpLoad(Dodument1, "../GalveNex/BestSellingReportImage", brochureFileName, Server);
                     if (Dodument2.Value != "")
-                        ObjComm.fileUpLoad(Dodument2, "../GalveNex/BestSellingReportImage", filename5, Server);
+                        ObjComm.fileUpLoad(Dodument2, "../GalveNex/BestSellingReportImage", companyDemographicsFileName, Server);
                     if (ThumbImg1.Value != "")
-                        ObjComm.fileUpLoad(ThumbImg1, "../GalveNex/BestSellingReportImage", filename1, Server);
+                        ObjComm.fileUpLoad(ThumbImg1, "../GalveNex/BestSellingReportImage", smallImgFileName, Server);
                     if (LargeImg1.Value != "")
-                        ObjComm.fileUpLoad(LargeImg1, "../GalveNex/BestSellingReportImage", filename2, Server);
+                        ObjComm.fileUpLoad(LargeImg1, "../GalveNex/BestSellingReportImage", largeImgFileName, Server);
                     Session["msg"] = "Record Added Successfully";
                     Response.Redirect("/LordeRex/best-selling-report", false);
                 }
@@ -301,11 +301,11 @@ namespace CyleVio.LordeRex
         private void UpdateBestSellingReportData()
         {
             int result;
-            string filename1 = "";
-            string filename2 = "";
-            string filename3 = "";
-            string filename4 = "";
-            string filename5 = "";
+            string smallImgFileName = "";
+            string largeImgFileName = "";
+            string tableOfContentsFileName = "";
+            string brochureFileName = "";
+            string companyDemographicsFileName = "";
             try
             {
                 // The ID is read again from the query string. ToString throws when it is absent.
@@ -318,33 +318,33 @@ namespace CyleVio.LordeRex
                 ObjBestSellingReportData.BestSellingReportTitleURL = txtTitleURL.Text; ;
                 if (ThumbImg1.Value != "")
                 {
-                    filename1 = strData;
-                    filename1 = filename1 + getContentType(ThumbImg1.Value.ToString());
-                    ObjBestSellingReportData.SmallImg = filename1.ToString();
+                    smallImgFileName = strData;
+                    smallImgFileName = smallImgFileName + getContentType(ThumbImg1.Value);
+                    ObjBestSellingReportData.SmallImg = smallImgFileName;
                 }
                 else
                 {
                     // With no new upload, the current name is taken from the preview URL. If no
                     // preview was set, the stored value becomes empty.
-                    filename1 = System.IO.Path.GetFileName(Image1.ImageUrl);
-                    ObjBestSellingReportData.SmallImg = filename1.ToString();
+                    smallImgFileName = System.IO.Path.GetFileName(Image1.ImageUrl);
+                    ObjBestSellingReportData.SmallImg = smallImgFileName;
                 }
                 if (LargeImg1.Value != "")
                 {
-                    filename2 = strData + "-l";
-                    filename2 = filename2 + getContentType(LargeImg1.Value.ToString());
-                    ObjBestSellingReportData.LargeImg = filename2.ToString();
+                    largeImgFileName = strData + "-l";
+                    largeImgFileName = largeImgFileName + getContentType(LargeImg1.Value);
+                    ObjBestSellingReportData.LargeImg = largeImgFileName;
                 }
                 else
                 {
-                    filename2 = System.IO.Path.GetFileName(Image2.ImageUrl);
-                    ObjBestSellingReportData.LargeImg = filename2.ToString();
+                    largeImgFileName = System.IO.Path.GetFileName(Image2.ImageUrl);
+                    ObjBestSellingReportData.LargeImg = largeImgFileName;
                 }
                 if (Dodument.Value != "")
                 {
-                    filename3 = strData + "-table-of-contents";
-                    filename3 = filename3 + getContentType(Dodument.Value.ToString());
-                    ObjBestSellingReportData.BestSellingReportTableOfContents = filename3.ToString();
+                    tableOfContentsFileName = strData + "-table-of-contents";
+                    tableOfContentsFileName = tableOfContentsFileName + getContentType(Dodument.Value);
+                    ObjBestSellingReportData.BestSellingReportTableOfContents = tableOfContentsFileName;
                 }
                 else
                 {
@@ -352,8 +352,8 @@ namespace CyleVio.LordeRex
                     // the column, which the page uses to remove an attachment.
                     if (hndImage10.Value == "0")
                     {
-                        filename3 = lblDoc.Text;
-                        ObjBestSellingReportData.BestSellingReportTableOfContents = filename3.ToString();
+                        tableOfContentsFileName = lblDoc.Text;
+                        ObjBestSellingReportData.BestSellingReportTableOfContents = tableOfContentsFileName;
                     }
                     else
                         ObjBestSellingReportData.BestSellingReportTableOfContents = "";
@@ -361,16 +361,16 @@ namespace CyleVio.LordeRex
                 }
                 if (Dodument1.Value != "")
                 {
-                    filename4 = strData + "-brochure";
-                    filename4 = filename4 + getContentType(Dodument1.Value.ToString());
-                    ObjBestSellingReportData.BestSellingReportBrochure = filename4.ToString();
+                    brochureFileName = strData + "-brochure";
+                    brochureFileName = brochureFileName + getContentType(Dodument1.Value);
+                    ObjBestSellingReportData.BestSellingReportBrochure = brochureFileName;
                 }
                 else
                 {
                     if (hndImage101.Value == "0")
                     {
-                        filename4 = lblDoc1.Text;
-                        ObjBestSellingReportData.BestSellingReportBrochure = filename4.ToString();
+                        brochureFileName = lblDoc1.Text;
+                        ObjBestSellingReportData.BestSellingReportBrochure = brochureFileName;
                     }
                     else
                         ObjBestSellingReportData.BestSellingReportBrochure = "";
@@ -378,16 +378,16 @@ namespace CyleVio.LordeRex
                 }
                 if (Dodument2.Value != "")
                 {
-                    filename5 = strData + "-company-demographics";
-                    filename5 = filename5 + getContentType(Dodument2.Value.ToString());
-                    ObjBestSellingReportData.BestSellingReportCompanyDemographics = filename5.ToString();
+                    companyDemographicsFileName = strData + "-company-demographics";
+                    companyDemographicsFileName = companyDemographicsFileName + getContentType(Dodument2.Value);
+                    ObjBestSellingReportData.BestSellingReportCompanyDemographics = companyDemographicsFileName;
                 }
                 else
                 {
                     if (hndImage102.Value == "0")
                     {
-                        filename5 = lblDoc2.Text;
-                        ObjBestSellingReportData.BestSellingReportCompanyDemographics = filename5.ToString();
+                        companyDemographicsFileName = lblDoc2.Text;
+                        ObjBestSellingReportData.BestSellingReportCompanyDemographics = companyDemographicsFileName;
                     }
                     else
                         ObjBestSellingReportData.BestSellingReportCompanyDemographics = "";
@@ -425,32 +425,32 @@ namespace CyleVio.LordeRex
                     // was chosen.
                     if (Dodument.Value != "")
                     {
-                        ObjComm.fileUpLoad(Dodument, "../GalveNex/BestSellingReportImage", filename3, Server);
-                        if (lblDoc.Text != filename3)
+                        ObjComm.fileUpLoad(Dodument, "../GalveNex/BestSellingReportImage", tableOfContentsFileName, Server);
+                        if (lblDoc.Text != tableOfContentsFileName)
                             DelImg("../GalveNex/BestSellingReportImage/" + lblDoc.Text);
                     }
                     if (Dodument1.Value != "")
                     {
-                        ObjComm.fileUpLoad(Dodument1, "../GalveNex/BestSellingReportImage", filename4, Server);
-                        if (lblDoc1.Text != filename4)
+                        ObjComm.fileUpLoad(Dodument1, "../GalveNex/BestSellingReportImage", brochureFileName, Server);
+                        if (lblDoc1.Text != brochureFileName)
                             DelImg("../GalveNex/BestSellingReportImage/" + lblDoc1.Text);
                     }
                     if (Dodument2.Value != "")
                     {
-                        ObjComm.fileUpLoad(Dodument2, "../GalveNex/BestSellingReportImage", filename5, Server);
-                        if (lblDoc2.Text != filename5)
+                        ObjComm.fileUpLoad(Dodument2, "../GalveNex/BestSellingReportImage", companyDemographicsFileName, Server);
+                        if (lblDoc2.Text != companyDemographicsFileName)
                             DelImg("../GalveNex/BestSellingReportImage/" + lblDoc2.Text);
                     }
                     if (ThumbImg1.Value != "")
                     {
-                        ObjComm.fileUpLoad(ThumbImg1, "../GalveNex/BestSellingReportImage", filename1, Server);
-                        if (System.IO.Path.GetFileName(Image1.ImageUrl) != filename1)
+                        ObjComm.fileUpLoad(ThumbImg1, "../GalveNex/BestSellingReportImage", smallImgFileName, Server);
+                        if (System.IO.Path.GetFileName(Image1.ImageUrl) != smallImgFileName)
                             DelImg(Image1.ImageUrl);
                     }
                     if (LargeImg1.Value != "")
                     {
-                        ObjComm.fileUpLoad(LargeImg1, "../GalveNex/BestSellingReportImage", filename2, Server);
-                        if (System.IO.Path.GetFileName(Image2.ImageUrl) != filename2)
+                        ObjComm.fileUpLoad(LargeImg1, "../GalveNex/BestSellingReportImage", largeImgFileName, Server);
+                        if (System.IO.Path.GetFileName(Image2.ImageUrl) != largeImgFileName)
                             DelImg(Image2.ImageUrl);
                     }
                     Session["msg"] = "File updated Successfully";
@@ -481,7 +481,7 @@ namespace CyleVio.LordeRex
         /// </summary>
         private string getContentType(string strPath)
         {
-            string strExtension = System.IO.Path.GetExtension(strPath).ToString();
+            string strExtension = System.IO.Path.GetExtension(strPath);
 
             string strContentType = "";
 

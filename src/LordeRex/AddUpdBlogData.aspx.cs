@@ -135,8 +135,8 @@ namespace CyleVio.LordeRex
         /// </summary>
         private void SaveBlogData()
         {
-            string IfileName = "";
-            string Ifile1Name = "";
+            string SmallImgName = "";
+            string LargeImgName = "";
             try
             {
                 ObjBlogData.BlogCategoryID = Convert.ToInt32(DdBlogCategory.SelectedValue);
@@ -153,18 +153,18 @@ namespace CyleVio.LordeRex
                 {
                     // Continuing that example, the thumbnail becomes "my-post3.jpg" and the large
                     // image "my-post3-l.jpg".
-                    IfileName = BlogtitleURL;
-                    IfileName = IfileName + getContentType(ThumbImg1.Value);
-                    ObjBlogData.SmallImg = IfileName.ToString();
+                    SmallImgName = BlogtitleURL;
+                    SmallImgName = SmallImgName + getContentType(ThumbImg1.Value);
+                    ObjBlogData.SmallImg = SmallImgName;
                 }
                 else
                     ObjBlogData.SmallImg = "";
 
                 if (LargeImg1.Value != "")
                 {
-                    Ifile1Name = BlogtitleURL + "-l";
-                    Ifile1Name = Ifile1Name + getContentType(LargeImg1.Value);
-                    ObjBlogData.LargeImg = Ifile1Name.ToString();
+                    LargeImgName = BlogtitleURL + "-l";
+                    LargeImgName = LargeImgName + getContentType(LargeImg1.Value);
+                    ObjBlogData.LargeImg = LargeImgName;
                 }
                 else
                     ObjBlogData.LargeImg = "";
@@ -187,9 +187,9 @@ namespace CyleVio.LordeRex
                 if (result == 1)
                 {
                     if (ThumbImg1.Value != "")
-                        ObjComm.fileUpLoad(ThumbImg1, "../GalveNex/BlogImage", IfileName, Server);
+                        ObjComm.fileUpLoad(ThumbImg1, "../GalveNex/BlogImage", SmallImgName, Server);
                     if (LargeImg1.Value != "")
-                        ObjComm.fileUpLoad(LargeImg1, "../GalveNex/BlogImage", Ifile1Name, Server);
+                        ObjComm.fileUpLoad(LargeImg1, "../GalveNex/BlogImage", LargeImgName, Server);
 
                     Session["msg"] = "Record Added Successfully";
                     Response.Redirect("/LordeRex/blog-data", false);
@@ -212,8 +212,8 @@ namespace CyleVio.LordeRex
         /// </summary>
         private void UpdateBlogData()
         {
-            string IfileName;
-            string Ifile1Name;
+            string SmallImgName;
+            string LargeImgName;
             try
             {
                 ObjBlogData.BlogID = Convert.ToInt32(Request.QueryString["ID"].ToString());
@@ -227,27 +227,27 @@ namespace CyleVio.LordeRex
 
                 if (ThumbImg1.Value != "")
                 {
-                    IfileName = BlogtitleURL;
-                    IfileName = IfileName + getContentType(ThumbImg1.Value);
-                    ObjBlogData.SmallImg = IfileName.ToString();
+                    SmallImgName = BlogtitleURL;
+                    SmallImgName = SmallImgName + getContentType(ThumbImg1.Value);
+                    ObjBlogData.SmallImg = SmallImgName;
                 }
                 else
                 {
                     // With no preview URL set, GetFileName returns an empty string and the image
                     // name is saved empty.
-                    IfileName = Path.GetFileName(Image1.ImageUrl);
-                    ObjBlogData.SmallImg = IfileName.ToString();
+                    SmallImgName = Path.GetFileName(Image1.ImageUrl);
+                    ObjBlogData.SmallImg = SmallImgName;
                 }
                 if (LargeImg1.Value != "")
                 {
-                    Ifile1Name = BlogtitleURL + "-l";
-                    Ifile1Name = Ifile1Name + getContentType(LargeImg1.Value);
-                    ObjBlogData.LargeImg = Ifile1Name.ToString();
+                    LargeImgName = BlogtitleURL + "-l";
+                    LargeImgName = LargeImgName + getContentType(LargeImg1.Value);
+                    ObjBlogData.LargeImg = LargeImgName;
                 }
                 else
                 {
-                    Ifile1Name = Path.GetFileName(Image2.ImageUrl);
-                    ObjBlogData.LargeImg = Ifile1Name.ToString();
+                    LargeImgName = Path.GetFileName(Image2.ImageUrl);
+                    ObjBlogData.LargeImg = LargeImgName;
                 }
                 ObjBlogData.SmallDescription = txtBlogSmallDesc.Text;
                 ObjBlogData.Descriptions = textarea1.Value;
@@ -268,14 +268,14 @@ namespace CyleVio.LordeRex
                 {
                     if (ThumbImg1.Value != "")
                     {
-                        ObjComm.fileUpLoad(ThumbImg1, "../GalveNex/BlogImage", IfileName, Server);
-                        if (Path.GetFileName(Image1.ImageUrl) != IfileName)
+                        ObjComm.fileUpLoad(ThumbImg1, "../GalveNex/BlogImage", SmallImgName, Server);
+                        if (Path.GetFileName(Image1.ImageUrl) != SmallImgName)
                             DelImg(Image1.ImageUrl);
                     }
                     if (LargeImg1.Value != "")
                     {
-                        ObjComm.fileUpLoad(LargeImg1, "../GalveNex/BlogImage", Ifile1Name, Server);
-                        if (Path.GetFileName(Image2.ImageUrl) != Ifile1Name)
+                        ObjComm.fileUpLoad(LargeImg1, "../GalveNex/BlogImage", LargeImgName, Server);
+                        if (Path.GetFileName(Image2.ImageUrl) != LargeImgName)
                             DelImg(Image2.ImageUrl);
                     }
                     Session["msg"] = "File updated Successfully";
@@ -301,7 +301,7 @@ namespace CyleVio.LordeRex
         /// </summary>
         private string getContentType(string strPath)
         {
-            string Extn = Path.GetExtension(strPath).ToString();
+            string Extn = Path.GetExtension(strPath);
             string ExtnApnd = "";
             if (Extn.ToLower().Equals(".jpg"))
                 ExtnApnd = ".jpg";
