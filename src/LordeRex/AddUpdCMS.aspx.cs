@@ -45,8 +45,8 @@ namespace CyleVio.LordeRex
                 }
                 else
                 {
-                    int id = ObjCMSData.SelectMaxDisplayOrder();
-                    if (id > 0) txtDisplayOrder.Text = ((id) + 1).ToString();
+                    int maxDisplayOrder = ObjCMSData.SelectMaxDisplayOrder();
+                    if (maxDisplayOrder > 0) txtDisplayOrder.Text = ((maxDisplayOrder) + 1).ToString();
                     else txtDisplayOrder.Text = "1";
                     btnSave.Attributes.Add("OnClick", "return pagecheck();");
                 }
@@ -127,8 +127,8 @@ namespace CyleVio.LordeRex
         }
         private void SaveCMSData()
         {
-            string ImageName = "";
-            string ImageName1 = "";
+            string SmallImgName = "";
+            string LargeImgName = "";
             try
             {
                 ObjCMSData.CMSTitle = txtCMSTitle.Text;
@@ -145,17 +145,17 @@ namespace CyleVio.LordeRex
                 {
                     // The thumbnail uses the bare slug and the large image adds "-l", so the two
                     // never share a name within the same folder.
-                    ImageName = strTitle;
-                    ImageName += getContentType(ThumbImg1.Value);
-                    ObjCMSData.SmallImg = ImageName.ToString();
+                    SmallImgName = strTitle;
+                    SmallImgName += getContentType(ThumbImg1.Value);
+                    ObjCMSData.SmallImg = SmallImgName;
                 }
                 else ObjCMSData.SmallImg = "";
 
                 if (LargeImg1.Value != "")
                 {
-                    ImageName1 = strTitle + "-l";
-                    ImageName1 += getContentType(LargeImg1.Value);
-                    ObjCMSData.LargeImg = ImageName1.ToString();
+                    LargeImgName = strTitle + "-l";
+                    LargeImgName += getContentType(LargeImg1.Value);
+                    ObjCMSData.LargeImg = LargeImgName;
                 }
                 else ObjCMSData.LargeImg = "";
 
@@ -185,8 +185,8 @@ namespace CyleVio.LordeRex
                 // and anything else (zero or below, but not -1) for a duplicate title.
                 if (ret > 0)
                 {
-                    if (ThumbImg1.Value != "") ObjComm.fileUpLoad(ThumbImg1, "../GalveNex/PageBannerImage", ImageName, Server);
-                    if (LargeImg1.Value != "") ObjComm.fileUpLoad(LargeImg1, "../GalveNex/PageBannerImage", ImageName1, Server);
+                    if (ThumbImg1.Value != "") ObjComm.fileUpLoad(ThumbImg1, "../GalveNex/PageBannerImage", SmallImgName, Server);
+                    if (LargeImg1.Value != "") ObjComm.fileUpLoad(LargeImg1, "../GalveNex/PageBannerImage", LargeImgName, Server);
                     Session["msg"] = "Record Added Successfully";
                     Response.Redirect("/LordeRex/page", false);
 
@@ -204,8 +204,8 @@ namespace CyleVio.LordeRex
         private void UpdateCMSData()
         {
             int ret;
-            string ImageName = "";
-            string ImageName1 = "";
+            string SmallImgName = "";
+            string LargeImgName = "";
             try
             {
                 ObjCMSData.CMSID = Convert.ToInt32(Request.QueryString["ID"].ToString());
@@ -218,27 +218,27 @@ namespace CyleVio.LordeRex
 
                 if (ThumbImg1.Value != "")
                 {
-                    ImageName = strTitle;
-                    ImageName += getContentType(ThumbImg1.Value);
-                    ObjCMSData.SmallImg = ImageName.ToString();
+                    SmallImgName = strTitle;
+                    SmallImgName += getContentType(ThumbImg1.Value);
+                    ObjCMSData.SmallImg = SmallImgName;
                 }
                 else
                 {
-                    ImageName = Path.GetFileName(Image1.ImageUrl);
-                    ObjCMSData.SmallImg = ImageName.ToString();
+                    SmallImgName = Path.GetFileName(Image1.ImageUrl);
+                    ObjCMSData.SmallImg = SmallImgName;
                 }
 
                 if (LargeImg1.Value != "")
                 {
-                    ImageName1 = strTitle + "-l";
-                    ImageName1 += getContentType(LargeImg1.Value);
-                    ObjCMSData.LargeImg = ImageName1.ToString();
+                    LargeImgName = strTitle + "-l";
+                    LargeImgName += getContentType(LargeImg1.Value);
+                    ObjCMSData.LargeImg = LargeImgName;
                    
                 }
                 else
                 {
-                    ImageName1 = Path.GetFileName(Image2.ImageUrl);
-                    ObjCMSData.LargeImg = ImageName1.ToString();
+                    LargeImgName = Path.GetFileName(Image2.ImageUrl);
+                    ObjCMSData.LargeImg = LargeImgName;
                 }
 
                 ObjCMSData.Banner1Heading = txtBanner1Heading.Text;
@@ -270,16 +270,16 @@ namespace CyleVio.LordeRex
                 {
                     if (ThumbImg1.Value != "") 
                     {
-                        ObjComm.fileUpLoad(ThumbImg1, "../GalveNex/PageBannerImage", ImageName, Server);
+                        ObjComm.fileUpLoad(ThumbImg1, "../GalveNex/PageBannerImage", SmallImgName, Server);
                           // The old thumbnail is deleted after the new upload, and only when its
                           // name differs, so a file just written under the same name is kept.
-                          if (Path.GetFileName(Image1.ImageUrl) != ImageName)
+                          if (Path.GetFileName(Image1.ImageUrl) != SmallImgName)
                               DelImg(Image1.ImageUrl);
                     }
                     if (LargeImg1.Value != "") 
                     {
-                        ObjComm.fileUpLoad(LargeImg1, "../GalveNex/PageBannerImage", ImageName1, Server);
-                        if (Path.GetFileName(Image2.ImageUrl) != ImageName1)
+                        ObjComm.fileUpLoad(LargeImg1, "../GalveNex/PageBannerImage", LargeImgName, Server);
+                        if (Path.GetFileName(Image2.ImageUrl) != LargeImgName)
                             DelImg(Image2.ImageUrl);
                     }
                     Session["msg"] = "File updated Successfully";
@@ -301,13 +301,13 @@ namespace CyleVio.LordeRex
         }
         private string getContentType(string strPath)
         {
-            string fileExt = Path.GetExtension(strPath).ToString();
-            string FileName = "";
-            if (fileExt.ToLower().Equals(".jpg")) FileName = ".jpg";
-            else if (fileExt.ToLower().Equals(".jpeg")) FileName = ".jpg";
-            else if (fileExt.ToLower().Equals(".gif")) FileName = ".gif";
-            else if (fileExt.ToLower().Equals(".png")) FileName = ".png";
-            return FileName;
+            string fileExt = Path.GetExtension(strPath);
+            string normalizedExt = "";
+            if (fileExt.ToLower().Equals(".jpg")) normalizedExt = ".jpg";
+            else if (fileExt.ToLower().Equals(".jpeg")) normalizedExt = ".jpg";
+            else if (fileExt.ToLower().Equals(".gif")) normalizedExt = ".gif";
+            else if (fileExt.ToLower().Equals(".png")) normalizedExt = ".png";
+            return normalizedExt;
         }
         protected void btnBack_Click(object sender, EventArgs e)
         {

@@ -122,7 +122,7 @@ namespace CyleVio.LordeRex
                 string cityURL = Regex.Replace(txtCity.Text.Replace("&", "and"), "[^a-zA-Z0-9_]+", " ").Trim();
                 cityURL = cityURL.ToLower();
                 cityURL = cityURL.Replace(" ", "-");
-                ObjCity.CityAlias = cityURL.ToString();
+                ObjCity.CityAlias = cityURL;
 
                 if (chkStatus.Checked)
                     ObjCity.ActiveStatus = 1;
@@ -169,7 +169,7 @@ namespace CyleVio.LordeRex
                 string cityURL = Regex.Replace(txtCity.Text.Replace("&", "and"), "[^a-zA-Z0-9_]+", " ").Trim();
                 cityURL = cityURL.ToLower();
                 cityURL = cityURL.Replace(" ", "-");
-                ObjCity.CityAlias = cityURL.ToString();
+                ObjCity.CityAlias = cityURL;
 
                 if (chkStatus.Checked)
                     ObjCity.ActiveStatus = 1;

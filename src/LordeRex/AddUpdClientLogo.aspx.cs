@@ -51,8 +51,8 @@ namespace CyleVio.LordeRex
                 {
                     // New logos default to one past the current highest display order, or 1 when
                     // the max comes back as zero or less.
-                    int id = ObjClientLogo.SelectMaxDisplayOrder();
-                    if (id > 0) txtDisplayOrder.Text = ((id) + 1).ToString();
+                    int maxDisplayOrder = ObjClientLogo.SelectMaxDisplayOrder();
+                    if (maxDisplayOrder > 0) txtDisplayOrder.Text = ((maxDisplayOrder) + 1).ToString();
                     else txtDisplayOrder.Text = "1";
                     btnSave.Attributes.Add("OnClick", "javascript:return pagecheck();");
                 }
@@ -114,7 +114,7 @@ namespace CyleVio.LordeRex
                     // "acme-co-JalreTra.jpg".
                     ImageName = strTitle + "-JalreTra";
                     ImageName += getContentType(txtCategoryImage.Value);
-                    ObjClientLogo.ClientLogoImages = ImageName.ToString();
+                    ObjClientLogo.ClientLogoImages = ImageName;
                 }
                 else ObjClientLogo.ClientLogoImages = "";
                 ObjClientLogo.ClientDescriptions = textarea1.Value;
@@ -165,7 +165,7 @@ namespace CyleVio.LordeRex
                 {
                     ImageName = strTitle + "-JalreTra";
                     ImageName += getContentType(txtCategoryImage.Value);
-                    ObjClientLogo.ClientLogoImages = ImageName.ToString();
+                    ObjClientLogo.ClientLogoImages = ImageName;
                 }
                 else
                 {
@@ -173,7 +173,7 @@ namespace CyleVio.LordeRex
                     // URL so the update keeps it; with no thumbnail this is the file name of an
                     // empty URL.
                     ImageName = Path.GetFileName(CategoryImageThumb.ImageUrl);
-                    ObjClientLogo.ClientLogoImages = ImageName.ToString();
+                    ObjClientLogo.ClientLogoImages = ImageName;
                 }
                 ObjClientLogo.ClientDescriptions = textarea1.Value;
                 ObjClientLogo.DisplayOrder = Convert.ToInt16(txtDisplayOrder.Text);
@@ -230,13 +230,13 @@ namespace CyleVio.LordeRex
         /// </summary>
         private string getContentType(string strPath)
         {
-            string fileExt = Path.GetExtension(strPath).ToString();
-            string FileName = "";
-            if (fileExt.ToLower().Equals(".jpg")) FileName = ".jpg";
-            else if (fileExt.ToLower().Equals(".jpeg")) FileName = ".jpg";
-            else if (fileExt.ToLower().Equals(".gif")) FileName = ".gif";
-            else if (fileExt.ToLower().Equals(".png")) FileName = ".png";
-            return FileName;
+            string fileExt = Path.GetExtension(strPath);
+            string normalizedExt = "";
+            if (fileExt.ToLower().Equals(".jpg")) normalizedExt = ".jpg";
+            else if (fileExt.ToLower().Equals(".jpeg")) normalizedExt = ".jpg";
+            else if (fileExt.ToLower().Equals(".gif")) normalizedExt = ".gif";
+            else if (fileExt.ToLower().Equals(".png")) normalizedExt = ".png";
+            return normalizedExt;
         }
     }
 }
