@@ -38,8 +38,8 @@ namespace CyleVio.LordeRex
                 }
                 else
                 {
-                    int id = ObjConclusionPaperCategory.SelectMaxDisplayOrder();
-                    if (id > 0) txtDisplayOrder.Text = ((id) + 1).ToString();
+                    int maxOrder = ObjConclusionPaperCategory.SelectMaxDisplayOrder();
+                    if (maxOrder > 0) txtDisplayOrder.Text = ((maxOrder) + 1).ToString();
                     else txtDisplayOrder.Text = "1";
                 }
             }

@@ -62,9 +62,9 @@ namespace CyleVio.LordeRex
                 {
                     // A new category is placed after the current largest display order. For
                     // example, a maximum of 4 suggests 5, and with no rows it suggests 1.
-                    int cnt = ObjConferenceCategory.SelectMaxDisplayOrder(); 
-                    if(cnt>0)
-                        txtDisplayOrder.Text=(cnt+1).ToString();
+                    int maxOrder = ObjConferenceCategory.SelectMaxDisplayOrder(); 
+                    if(maxOrder>0)
+                        txtDisplayOrder.Text=(maxOrder+1).ToString();
                     else
                         txtDisplayOrder.Text="1";
                 }
@@ -112,10 +112,10 @@ namespace CyleVio.LordeRex
                 int cnt;
                 // The web address is rebuilt from the name on every save and on every update, so
                 // renaming a category changes its address.
-                string urlimg = Regex.Replace(txtConferenceCategory.Text.Replace("&", "and"), "[^a-zA-Z0-9_]+", " ").Trim();
-                urlimg = urlimg.ToLower();
-                urlimg = urlimg.Replace(" ", "-");
-                ObjConferenceCategory.ConferenceCategoryNameURL = urlimg;              
+                string categoryNameURL = Regex.Replace(txtConferenceCategory.Text.Replace("&", "and"), "[^a-zA-Z0-9_]+", " ").Trim();
+                categoryNameURL = categoryNameURL.ToLower();
+                categoryNameURL = categoryNameURL.Replace(" ", "-");
+                ObjConferenceCategory.ConferenceCategoryNameURL = categoryNameURL;              
                 // Display order must parse as a 16-bit integer, or the exception is logged, shown and the
                 // form stays on the page.
                 ObjConferenceCategory.DisplayOrder = Convert.ToInt16(txtDisplayOrder.Text);
@@ -157,10 +157,10 @@ namespace CyleVio.LordeRex
                 ObjConferenceCategory.ConferenceCategoryName = txtConferenceCategory.Text;  
                 
                 int cnt;
-                string urlimg = Regex.Replace(txtConferenceCategory.Text.Replace("&", "and"), "[^a-zA-Z0-9_]+", " ").Trim();
-                urlimg = urlimg.ToLower();
-                urlimg = urlimg.Replace(" ", "-");
-                ObjConferenceCategory.ConferenceCategoryNameURL = urlimg;                
+                string categoryNameURL = Regex.Replace(txtConferenceCategory.Text.Replace("&", "and"), "[^a-zA-Z0-9_]+", " ").Trim();
+                categoryNameURL = categoryNameURL.ToLower();
+                categoryNameURL = categoryNameURL.Replace(" ", "-");
+                ObjConferenceCategory.ConferenceCategoryNameURL = categoryNameURL;                
                 ObjConferenceCategory.DisplayOrder = Convert.ToInt16(txtDisplayOrder.Text);                
                 if (chkStatus.Checked)
                     ObjConferenceCategory.ActiveStatus = 1;

@@ -32,9 +32,9 @@ namespace CyleVio.LordeRex
                 }
                 else
                 {
-                    int motid = ObjGallery.SelectMaxDisplayOrder();
-                    if (motid > 0)
-                        txtDisplayOrder.Text = (motid + 1).ToString();
+                    int maxOrder = ObjGallery.SelectMaxDisplayOrder();
+                    if (maxOrder > 0)
+                        txtDisplayOrder.Text = (maxOrder + 1).ToString();
                     else
                         txtDisplayOrder.Text = "1";
                     btnSave.Attributes.Add("OnClick", "javascript:return pagecheck();");
@@ -95,7 +95,7 @@ namespace CyleVio.LordeRex
                 {
                     strImage = strGalleryNameURL + "-c" + DdGalleryCategory.SelectedValue + "-Delta-Forum";
                     strImage += getContentType(txtCategoryImage.Value);
-                    ObjGallery.GalleryImage = strImage.ToString();
+                    ObjGallery.GalleryImage = strImage;
                 }
                 else
                     ObjGallery.GalleryImage = "";
@@ -149,12 +149,12 @@ namespace CyleVio.LordeRex
                 {
                     strImage = strGalleryNameURL + "-c" + DdGalleryCategory.SelectedValue + "-Delta-Forum";
                     strImage += getContentType(txtCategoryImage.Value);
-                    ObjGallery.GalleryImage = strImage.ToString();
+                    ObjGallery.GalleryImage = strImage;
                 }
                 else
                 {
                     strImage = System.IO.Path.GetFileName(CategoryImageThumb.ImageUrl);
-                    ObjGallery.GalleryImage = strImage.ToString();
+                    ObjGallery.GalleryImage = strImage;
                 }
                 ObjGallery.DisplayOrder = Convert.ToInt16(txtDisplayOrder.Text);
                 if (chkStatus.Checked)
@@ -209,7 +209,7 @@ namespace CyleVio.LordeRex
         }
         private string getContentType(string strPath)
         {
-            string strExt = System.IO.Path.GetExtension(strPath).ToString();
+            string strExt = System.IO.Path.GetExtension(strPath);
             string strFileType = "";
             if (strExt.ToLower().Equals(".jpg"))
                 strFileType = ".jpg";
