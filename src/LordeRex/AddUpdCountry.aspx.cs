@@ -45,7 +45,7 @@ namespace CyleVio.LordeRex
                     lblHeader.Text = "Update Country";
                     btnSave.Text = "Update";
                     // Convert.ToInt32 throws for a non-numeric CountryID.
-                    ObjCountryData.CountryID = (int)Convert.ToInt32(Request.QueryString["CountryID"]);
+                    ObjCountryData.CountryID = Convert.ToInt32(Request.QueryString["CountryID"]);
                     SqlReader = ObjCountryData.SelectCountryByCountryID();
                     filldata(SqlReader);
                 }
@@ -119,7 +119,7 @@ namespace CyleVio.LordeRex
 
 
 
-                ObjCountryData.CountryAlias = aliasTxt.ToString();
+                ObjCountryData.CountryAlias = aliasTxt;
 
                 if (chkStatus.Checked) ObjCountryData.ActiveStatus = 1;
                 else ObjCountryData.ActiveStatus = 0;
@@ -156,7 +156,7 @@ namespace CyleVio.LordeRex
             {
                 // The ID is read again from the query string because this object does not carry
                 // over from the first load.
-                ObjCountryData.CountryID = (int)Convert.ToInt32(Request.QueryString["CountryID"]);
+                ObjCountryData.CountryID = Convert.ToInt32(Request.QueryString["CountryID"]);
                 ObjCountryData.CountryName = txtCountry.Text;
 
 
@@ -168,7 +168,7 @@ namespace CyleVio.LordeRex
                 aliasTxt = aliasTxt.ToLower();
                 aliasTxt = aliasTxt.Replace(" ", "-");
 
-                ObjCountryData.CountryAlias = aliasTxt.ToString();
+                ObjCountryData.CountryAlias = aliasTxt;
 
                 ObjCountryData.UpdatedBy = Convert.ToString(Session["Admin"]);
                 // UpdatedOn is set only on update, and it is stored in UTC.

@@ -189,7 +189,7 @@ namespace CyleVio.LordeRex
                 cMail.Body = GetBodyUserDetailsConfirmation(CustID, CustPassword);
                 cMail.SendMail();
             }
-            catch (Exception em) { lblError.Text = "Error - " + em.Message.ToString(); }
+            catch (Exception em) { lblError.Text = "Error - " + em.Message; }
         }
         private string GetBodyUserDetailsConfirmation(string CustID, string CustPassword)
         {
@@ -248,9 +248,9 @@ namespace CyleVio.LordeRex
             sb.Append("</tr>");
             sb.Append("<tr>");
             if (chkStatus.Checked == true && hdnData.Value == "0")
-                sb.Append("<td valign='top' colspan='2' style='font: normal 16px arial; line-height: 19px; color: #51505d; text-align: left; word-wrap: nornal;'>Thank you for enrolling with the Delta Forum. Your account has been activated. Now you can login here with your registered email id is - " + HttpUtility.HtmlEncode(txtEmailID.Text.ToString()) + (txtCustomerPassword.Text != "" ? " and password is - " + HttpUtility.HtmlEncode(txtCustomerPassword.Text.ToString()) : "") + ".</td>");
+                sb.Append("<td valign='top' colspan='2' style='font: normal 16px arial; line-height: 19px; color: #51505d; text-align: left; word-wrap: nornal;'>Thank you for enrolling with the Delta Forum. Your account has been activated. Now you can login here with your registered email id is - " + HttpUtility.HtmlEncode(txtEmailID.Text) + (txtCustomerPassword.Text != "" ? " and password is - " + HttpUtility.HtmlEncode(txtCustomerPassword.Text) : "") + ".</td>");
             else if (chkStatus.Checked == false && hdnData.Value == "1")
-                sb.Append("<td valign='top' colspan='2' style='font: normal 16px arial; line-height: 19px; color: #51505d; text-align: left; word-wrap: nornal;'>Your Delta Forum account has been deactivated. You can no longer login with your registered email id - " + HttpUtility.HtmlEncode(txtEmailID.Text.ToString()) + ".</td>");
+                sb.Append("<td valign='top' colspan='2' style='font: normal 16px arial; line-height: 19px; color: #51505d; text-align: left; word-wrap: nornal;'>Your Delta Forum account has been deactivated. You can no longer login with your registered email id - " + HttpUtility.HtmlEncode(txtEmailID.Text) + ".</td>");
             sb.Append("</tr>");
             sb.Append("</tbody>");
             sb.Append("</table>");

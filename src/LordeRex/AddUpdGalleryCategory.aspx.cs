@@ -45,7 +45,7 @@ namespace CyleVio.LordeRex
                     btnSave.Text = "Update";
                     // Convert.ToInt32 throws for non-numeric text, and a
                     // missing ID is handled by the else branch instead.
-                    ObjGalleryCategory.GalleryCategoryID = (int)Convert.ToInt32(Request.QueryString["ID"]);
+                    ObjGalleryCategory.GalleryCategoryID = Convert.ToInt32(Request.QueryString["ID"]);
                     SqlReader = ObjGalleryCategory.SelectGalleryCategoryByID();
                     filldata(SqlReader);
                     btnSave.Attributes.Add("OnClick", "return pagecheck1();");
@@ -132,12 +132,12 @@ namespace CyleVio.LordeRex
                     fileName += getContentType(txtCategoryImage.Value);
                     
                     //Data to be save in DB
-                    ObjGalleryCategory.GalleryCategoryImages = fileName.ToString();
+                    ObjGalleryCategory.GalleryCategoryImages = fileName;
                 }
                 else
                     ObjGalleryCategory.GalleryCategoryImages = "";
                 
-                ObjGalleryCategory.DisplayOrder = (int)Convert.ToInt16(txtDisplayOrder.Text);
+                ObjGalleryCategory.DisplayOrder = Convert.ToInt16(txtDisplayOrder.Text);
                 if (chkStatus.Checked)
                     ObjGalleryCategory.ActiveStatus = 1;
                 else
@@ -176,7 +176,7 @@ namespace CyleVio.LordeRex
             string fileName = "";
             try
             {
-                ObjGalleryCategory.GalleryCategoryID = (int)Convert.ToInt32(Request.QueryString["ID"]);
+                ObjGalleryCategory.GalleryCategoryID = Convert.ToInt32(Request.QueryString["ID"]);
                 ObjGalleryCategory.GalleryCategoryName = txtGalleryCategory.Text;
                 int Res;
 
@@ -190,17 +190,17 @@ namespace CyleVio.LordeRex
                 {
                     fileName = strEX + "-JalreTra";
                     fileName += getContentType(txtCategoryImage.Value);
-                    ObjGalleryCategory.GalleryCategoryImages = fileName.ToString();
+                    ObjGalleryCategory.GalleryCategoryImages = fileName;
                 }
                 else
                 {
                     // With no new upload, the existing file name is recovered from the thumbnail
                     // URL so the update keeps the current image.
                     fileName = System.IO.Path.GetFileName(CategoryImageThumb.ImageUrl);
-                    ObjGalleryCategory.GalleryCategoryImages = fileName.ToString();
+                    ObjGalleryCategory.GalleryCategoryImages = fileName;
                 }
 
-                ObjGalleryCategory.DisplayOrder = (int)Convert.ToInt16(txtDisplayOrder.Text);
+                ObjGalleryCategory.DisplayOrder = Convert.ToInt16(txtDisplayOrder.Text);
                 if (chkStatus.Checked)
                     ObjGalleryCategory.ActiveStatus = 1;
                 else
@@ -261,7 +261,7 @@ namespace CyleVio.LordeRex
         /// </summary>
         private string getContentType(string strPath)
         {
-            string ext = System.IO.Path.GetExtension(strPath).ToString();
+            string ext = System.IO.Path.GetExtension(strPath);
             string ContentType = "";
             if (ext.ToLower().Equals(".jpg")) ContentType = ".jpg";
             else if (ext.ToLower().Equals(".jpeg")) ContentType = ".jpg";

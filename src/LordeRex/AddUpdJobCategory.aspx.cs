@@ -36,7 +36,7 @@ namespace CyleVio.LordeRex
                 if (Request.QueryString["JobCategoryID"] != null)
                 {
                     btnSave.Text = "Update";
-                    ObjJobCategory.JobCategoryID = (int)Convert.ToInt32(Request.QueryString["JobCategoryID"]);
+                    ObjJobCategory.JobCategoryID = Convert.ToInt32(Request.QueryString["JobCategoryID"]);
                     SqlReader = ObjJobCategory.GetJobCategoryData();
                     filldata(SqlReader);
                 }
@@ -103,7 +103,7 @@ namespace CyleVio.LordeRex
                 // Convert.ToInt32 throws on an empty or non-numeric openings box; the catch below
                 // logs it and shows its message.
                 ObjJobCategory.JobNoOfOpening= Convert.ToInt32(txtJobNoOfOpening.Text);
-                ObjJobCategory.DisplayOrder = (int)Convert.ToInt16(txtDisplayOrder.Text);
+                ObjJobCategory.DisplayOrder = Convert.ToInt16(txtDisplayOrder.Text);
                 
                 if (chkStatus.Checked)
                     ObjJobCategory.ActiveStatus = 1;
@@ -134,13 +134,13 @@ namespace CyleVio.LordeRex
         {
             try
             {
-                ObjJobCategory.JobCategoryID = (int)Convert.ToInt32(Request.QueryString["JobCategoryID"]);
+                ObjJobCategory.JobCategoryID = Convert.ToInt32(Request.QueryString["JobCategoryID"]);
                 ObjJobCategory.JobCategoryName = txtJobPositions.Text;
                 ObjJobCategory.JobLocation = txtJObLocation.Text;
                 ObjJobCategory.JobExperience = txtExperience.Text;
                 ObjJobCategory.JobCategoryDescription = textarea1.Value;
                 ObjJobCategory.JobNoOfOpening = Convert.ToInt32(txtJobNoOfOpening.Text);
-                ObjJobCategory.DisplayOrder = (int)Convert.ToInt16(txtDisplayOrder.Text);
+                ObjJobCategory.DisplayOrder = Convert.ToInt16(txtDisplayOrder.Text);
                
                 if (chkStatus.Checked)
                     ObjJobCategory.ActiveStatus = 1;

@@ -69,7 +69,7 @@ namespace CyleVio.LordeRex
         private void BindDdState()
         {
             Component.StateData objState = new Component.StateData();
-            objState.CountryID = (int)Convert.ToInt32(DdCountry.SelectedValue);
+            objState.CountryID = Convert.ToInt32(DdCountry.SelectedValue);
             objState.BindDdState(DdState, "StateName", "StateID");
             DdState.Items.Insert(0, new ListItem("Select State", "0"));
             objState = null;
@@ -99,12 +99,12 @@ namespace CyleVio.LordeRex
             if (Convert.ToInt32(DdCountry.SelectedValue) == 0)
                 objCity.CountryID = 0;
             else
-                objCity.CountryID = (int)Convert.ToInt32(DdCountry.SelectedValue);
+                objCity.CountryID = Convert.ToInt32(DdCountry.SelectedValue);
 
             if (Convert.ToInt32(DdState.SelectedValue) == 0)
                 objCity.StateID = 0;
             else
-                objCity.StateID = (int)Convert.ToInt32(DdState.SelectedValue);
+                objCity.StateID = Convert.ToInt32(DdState.SelectedValue);
 
             objCity.BindDdCity(DdCity, "CityName", "CityID");
             DdCity.Items.Insert(0, new ListItem("Select City", "0"));
@@ -159,7 +159,7 @@ namespace CyleVio.LordeRex
                 //CREATE SEF URL
                 string strEX = System.Text.RegularExpressions.Regex.Replace(txtLocation.Text.Replace("&", "and"), "[^a-zA-Z0-9_]+", " ").Trim();
                 strEX = strEX.ToLower(); strEX = strEX.Replace(" ", "-");
-                ObjLocationData.LocationAlias = strEX.ToString();
+                ObjLocationData.LocationAlias = strEX;
                 //END
 
                 if (chkStatus.Checked)
@@ -209,7 +209,7 @@ namespace CyleVio.LordeRex
                 //CREATE SEF URL
                 string strEX = System.Text.RegularExpressions.Regex.Replace(txtLocation.Text.Replace("&", "and"), "[^a-zA-Z0-9_]+", " ").Trim();
                 strEX = strEX.ToLower(); strEX = strEX.Replace(" ", "-");
-                ObjLocationData.LocationAlias = strEX.ToString();
+                ObjLocationData.LocationAlias = strEX;
                 //END
 
                 if (chkStatus.Checked)
