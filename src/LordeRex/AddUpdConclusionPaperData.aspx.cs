@@ -55,7 +55,7 @@ namespace CyleVio.LordeRex
         ConclusionPaperUserType ObjConclusionPaperUserType = new ConclusionPaperUserType();
 
         SqlDataReader SqlReader = null;
-        SqlDataReader SqlReaderOccasion = null;
+        SqlDataReader SqlReaderUserType = null;
 
         /// <summary>
         /// The session check must run before anything else. Response.Redirect(string) ends the
@@ -197,8 +197,8 @@ namespace CyleVio.LordeRex
         /// </summary>
         private void SaveConclusionPaperData()
         {
-            string imagepath = "";
-            string imagepath2 = "";
+            string thumbFileName = "";
+            string largeFileName = "";
             try
             {
                 ObjConclusionPaperData.ConclusionPaperCategoryID = Convert.ToInt32(DdConclusionPaperCategory.SelectedValue);
@@ -212,19 +212,19 @@ namespace CyleVio.LordeRex
                 ObjConclusionPaperData.ConclusionPaperTitleURL = txtTitleURL.Text;
                 if (ThumbImg1.Value != "")
                 {
-                    imagepath = urlimg;
+                    thumbFileName = urlimg;
                     // An extension outside jpg, jpeg, gif and png gives an empty suffix, so the
                     // file would be saved with no extension.
-                    imagepath += getContentType(ThumbImg1.Value);
-                    ObjConclusionPaperData.SmallImg = imagepath.ToString();
+                    thumbFileName += getContentType(ThumbImg1.Value);
+                    ObjConclusionPaperData.SmallImg = thumbFileName;
                 }
                 else
                     ObjConclusionPaperData.SmallImg = "";
                 if (LargeImg1.Value != "")
                 {
-                    imagepath2 = urlimg + "-l";
-                    imagepath2 += getContentType(LargeImg1.Value);
-                    ObjConclusionPaperData.LargeImg = imagepath2.ToString();
+                    largeFileName = urlimg + "-l";
+                    largeFileName += getContentType(LargeImg1.Value);
+                    ObjConclusionPaperData.LargeImg = largeFileName;
                 }
                 else
                     ObjConclusionPaperData.LargeImg = "";
@@ -249,9 +249,9 @@ namespace CyleVio.LordeRex
                 if (code == 1)
                 {
                     if (ThumbImg1.Value != "")
-                        ObjComm.fileUpLoad(ThumbImg1, "../GalveNex/ConclusionPaperImage", imagepath, Server);
+                        ObjComm.fileUpLoad(ThumbImg1, "../GalveNex/ConclusionPaperImage", thumbFileName, Server);
                     if (LargeImg1.Value != "")
-                        ObjComm.fileUpLoad(LargeImg1, "../GalveNex/ConclusionPaperImage", imagepath2, Server);
+                        ObjComm.fileUpLoad(LargeImg1, "../GalveNex/ConclusionPaperImage", largeFileName, Server);
 
                     // The user types are linked to the new paper's ID, which the insert sets.
                     SaveConclusionPaperUserType(ObjConclusionPaperData.ConclusionPaperID);
@@ -276,8 +276,8 @@ namespace CyleVio.LordeRex
         private void UpdateConclusionPaperData()
         {
             int code;
-            string imagepath = "";
-            string imagepath2 = "";
+            string thumbFileName = "";
+            string largeFileName = "";
 
             try
             {
@@ -294,19 +294,19 @@ namespace CyleVio.LordeRex
                 
                 if (ThumbImg1.Value != "")
                 {
-                    imagepath = urlimg;
-                    imagepath += getContentType(ThumbImg1.Value);
-                    ObjConclusionPaperData.SmallImg = imagepath.ToString();
+                    thumbFileName = urlimg;
+                    thumbFileName += getContentType(ThumbImg1.Value);
+                    ObjConclusionPaperData.SmallImg = thumbFileName;
                 }
                 else
                 {
                     // With no new upload, the current file name is taken from the displayed image
                     // URL, which filldata set. A path is cut down to its file name, and an
                     // absolute https address is kept whole.
-                    if (!Image1.ImageUrl.ToString().Contains("https:"))
+                    if (!Image1.ImageUrl.Contains("https:"))
                     {
-                        imagepath = Path.GetFileName(Image1.ImageUrl);
-                        ObjConclusionPaperData.SmallImg = imagepath.ToString();
+                        thumbFileName = Path.GetFileName(Image1.ImageUrl);
+                        ObjConclusionPaperData.SmallImg = thumbFileName;
                     }
                     else
                         ObjConclusionPaperData.SmallImg = Image1.ImageUrl;
@@ -314,16 +314,16 @@ namespace CyleVio.LordeRex
                 }
                 if (LargeImg1.Value != "")
                 {
-                    imagepath2 = urlimg + "-l";
-                    imagepath2 += getContentType(LargeImg1.Value);
-                    ObjConclusionPaperData.LargeImg = imagepath2.ToString();
+                    largeFileName = urlimg + "-l";
+                    largeFileName += getContentType(LargeImg1.Value);
+                    ObjConclusionPaperData.LargeImg = largeFileName;
                 }
                 else
                 {
-                    if (!Image2.ImageUrl.ToString().Contains("https:"))
+                    if (!Image2.ImageUrl.Contains("https:"))
                     {
-                        imagepath2 = Path.GetFileName(Image2.ImageUrl);
-                        ObjConclusionPaperData.LargeImg = imagepath2.ToString();
+                        largeFileName = Path.GetFileName(Image2.ImageUrl);
+                        ObjConclusionPaperData.LargeImg = largeFileName;
                     }
                     else
                         ObjConclusionPaperData.LargeImg = Image2.ImageUrl;
@@ -352,14 +352,14 @@ namespace CyleVio.LordeRex
                     {
                         // The new file is saved first. The old one is deleted only when its name
                         // differs, so a new file of the same name is kept.
-                        ObjComm.fileUpLoad(ThumbImg1, "../GalveNex/ConclusionPaperImage", imagepath, Server);
-                        if (!Image1.ImageUrl.ToString().Contains("https:") && Path.GetFileName(Image1.ImageUrl) != imagepath)
+                        ObjComm.fileUpLoad(ThumbImg1, "../GalveNex/ConclusionPaperImage", thumbFileName, Server);
+                        if (!Image1.ImageUrl.Contains("https:") && Path.GetFileName(Image1.ImageUrl) != thumbFileName)
                             DelImg(Image1.ImageUrl);
                     }
                     if (LargeImg1.Value != "")
                     {
-                        ObjComm.fileUpLoad(LargeImg1, "../GalveNex/ConclusionPaperImage", imagepath2, Server);
-                        if (!Image2.ImageUrl.ToString().Contains("https:") && Path.GetFileName(Image2.ImageUrl) != imagepath2)
+                        ObjComm.fileUpLoad(LargeImg1, "../GalveNex/ConclusionPaperImage", largeFileName, Server);
+                        if (!Image2.ImageUrl.Contains("https:") && Path.GetFileName(Image2.ImageUrl) != largeFileName)
                             DelImg(Image2.ImageUrl);
                     }
 
@@ -391,7 +391,7 @@ namespace CyleVio.LordeRex
         /// </summary>
         private string getContentType(string strPath)
         {
-            string extension = System.IO.Path.GetExtension(strPath).ToString();
+            string extension = System.IO.Path.GetExtension(strPath);
             string ext = "";
             if (extension.ToLower().Equals(".jpg"))
                 ext = ".jpg";
@@ -428,8 +428,7 @@ namespace CyleVio.LordeRex
         private void BindAllUserTypeForAdmin()
         {
             UserType ObjUType = new UserType();
-            DataSet ds = new DataSet();
-            ds = ObjUType.SelectAllUserTypeForAdmin();
+            DataSet ds = ObjUType.SelectAllUserTypeForAdmin();
             if (ds.Tables[0].Rows.Count > 0)
             {
                 RptrFlightclass.DataSource = ds.Tables[0];
@@ -443,15 +442,15 @@ namespace CyleVio.LordeRex
             {
                 // The saved user types are matched to the repeater by the hidden ID in each item.
                 ObjConclusionPaperUserType.ConclusionPaperID = Convert.ToInt32( Request.QueryString["ID"]);
-                SqlReaderOccasion = ObjConclusionPaperUserType.SelectConclusionPaperUserTypeDataByConclusionPaperID();
-                while (SqlReaderOccasion.Read())
+                SqlReaderUserType = ObjConclusionPaperUserType.SelectConclusionPaperUserTypeDataByConclusionPaperID();
+                while (SqlReaderUserType.Read())
                 {
                     foreach (RepeaterItem rptitem in RptrFlightclass.Items)
                     {
                         HiddenField hdnFlightclassID = (HiddenField)rptitem.FindControl("hdnFlightclassID");
                         CheckBox chkFlightclass = (CheckBox)rptitem.FindControl("CheckBoxFlightclass");
 
-                        if (Convert.ToInt32(hdnFlightclassID.Value) == Convert.ToInt32(SqlReaderOccasion["UserTypeID"].ToString()))
+                        if (Convert.ToInt32(hdnFlightclassID.Value) == Convert.ToInt32(SqlReaderUserType["UserTypeID"].ToString()))
                         {
                             // The hidden value tells the page script that at least one user type
                             // was saved as ticked.
@@ -460,7 +459,7 @@ namespace CyleVio.LordeRex
                         }
                     }
                 }
-                SqlReaderOccasion.Close();
+                SqlReaderUserType.Close();
             }
             catch (Exception ex)
             {

@@ -56,7 +56,7 @@ namespace CyleVio.LordeRex
 
                     btnSave.Text = "Update";
                     // Convert.ToInt32 throws for a non-numeric ID.
-                    ObjConferenceData.ConferenceID = (int)Convert.ToInt32(Request.QueryString["ID"]);
+                    ObjConferenceData.ConferenceID = Convert.ToInt32(Request.QueryString["ID"]);
                     SqlReader = ObjConferenceData.SelectConferenceDataByConferenceID();
                     filldata(SqlReader);
                     // The button text also chooses the path in btnSave_Click. "Update" sends the
@@ -178,12 +178,12 @@ namespace CyleVio.LordeRex
         {
             string thumbfileName = "";
             string largefileName = "";
-            string dodfileName = "";
-            string dodfileName1 = "";
+            string tocFileName = "";
+            string brochureFileName = "";
             try
             {
                 // If the placeholder is still selected, this reads "0" as the category.
-                ObjConferenceData.ConferenceCategoryID = (int)Convert.ToInt32(DdConferenceCategory.SelectedValue);
+                ObjConferenceData.ConferenceCategoryID = Convert.ToInt32(DdConferenceCategory.SelectedValue);
                 ObjConferenceData.ConferenceTitle = txtConferenceTitle.Text;
                 // The file base name adds the category ID to the title with no separator, so the
                 // same title in another category gets different file names. For example, "Expo
@@ -199,7 +199,7 @@ namespace CyleVio.LordeRex
                     // getContentType returns "" for any extension it does not list, and the saved
                     // name then has no extension.
                     thumbfileName += getContentType(ThumbImg1.Value);
-                    ObjConferenceData.SmallImg = thumbfileName.ToString();
+                    ObjConferenceData.SmallImg = thumbfileName;
                 }
                 else ObjConferenceData.SmallImg = "";
 
@@ -207,23 +207,23 @@ namespace CyleVio.LordeRex
                 {
                     largefileName = aliasTxt + "-l";
                     largefileName += getContentType(LargeImg1.Value);
-                    ObjConferenceData.LargeImg = largefileName.ToString();
+                    ObjConferenceData.LargeImg = largefileName;
                 }
                 else ObjConferenceData.LargeImg = "";
 
                 if (Dodument.Value != "")
                 {
-                    dodfileName = aliasTxt + "-table-of-contents";
-                    dodfileName += getContentType(Dodument.Value);
-                    ObjConferenceData.ConferenceTableOfContents = dodfileName.ToString();
+                    tocFileName = aliasTxt + "-table-of-contents";
+                    tocFileName += getContentType(Dodument.Value);
+                    ObjConferenceData.ConferenceTableOfContents = tocFileName;
                 }
                 else ObjConferenceData.ConferenceTableOfContents = "";
 
                 if (Dodument1.Value != "")
                 {
-                    dodfileName1 = aliasTxt + "-brochure";
-                    dodfileName1 += getContentType(Dodument1.Value);
-                    ObjConferenceData.ConferenceBrochure = dodfileName1.ToString();
+                    brochureFileName = aliasTxt + "-brochure";
+                    brochureFileName += getContentType(Dodument1.Value);
+                    ObjConferenceData.ConferenceBrochure = brochureFileName;
                 }
                 else ObjConferenceData.ConferenceBrochure = "";
 
@@ -253,8 +253,8 @@ namespace CyleVio.LordeRex
                 {
                     // Files are written only after the insert succeeds, so a rejected or failed
                     // save leaves no files on disk.
-                    if (Dodument.Value != "") ObjComm.fileUpLoad(Dodument, "../DALTAVOImages/ConferenceImage", dodfileName, Server);
-                    if (Dodument1.Value != "") ObjComm.fileUpLoad(Dodument1, "../DALTAVOImages/ConferenceImage", dodfileName1, Server);
+                    if (Dodument.Value != "") ObjComm.fileUpLoad(Dodument, "../DALTAVOImages/ConferenceImage", tocFileName, Server);
+                    if (Dodument1.Value != "") ObjComm.fileUpLoad(Dodument1, "../DALTAVOImages/ConferenceImage", brochureFileName, Server);
                     if (ThumbImg1.Value != "")
                         ObjComm.fileUpLoad(ThumbImg1, "../DALTAVOImages/ConferenceImage", thumbfileName, Server);
                     if (LargeImg1.Value != "")
@@ -285,14 +285,14 @@ namespace CyleVio.LordeRex
             int X;
             string thumbfileName = "";
             string largefileName = "";
-            string dodfileName = "";
-            string dodfileName1 = "";
+            string tocFileName = "";
+            string brochureFileName = "";
             try
             {
                 // The ID is read again from the query string because the object from Page_Load
                 // does not survive the postback.
-                ObjConferenceData.ConferenceID = (int)Convert.ToInt32(Request.QueryString["ID"].ToString());
-                ObjConferenceData.ConferenceCategoryID = (int)Convert.ToInt32(DdConferenceCategory.SelectedValue);
+                ObjConferenceData.ConferenceID = Convert.ToInt32(Request.QueryString["ID"].ToString());
+                ObjConferenceData.ConferenceCategoryID = Convert.ToInt32(DdConferenceCategory.SelectedValue);
                 ObjConferenceData.ConferenceTitle = txtConferenceTitle.Text;
 
                 string aliasTxt = Regex.Replace(txtConferenceTitle.Text.Replace("&", "and") + DdConferenceCategory.SelectedValue, @"[^a-zA-Z0-9_]+", " ").Trim();
@@ -305,32 +305,32 @@ namespace CyleVio.LordeRex
                 {
                     thumbfileName = aliasTxt;
                     thumbfileName += getContentType(ThumbImg1.Value);
-                    ObjConferenceData.SmallImg = thumbfileName.ToString();
+                    ObjConferenceData.SmallImg = thumbfileName;
                 }
                 else
                 {
                     // With no new thumbnail, the existing file name is taken from the image URL
                     // set by filldata.
                     thumbfileName = Path.GetFileName(Image1.ImageUrl);
-                    ObjConferenceData.SmallImg = thumbfileName.ToString();
+                    ObjConferenceData.SmallImg = thumbfileName;
                 }
 
                 if (LargeImg1.Value != "")
                 {
                     largefileName = aliasTxt + "-l";
                     largefileName += getContentType(LargeImg1.Value);
-                    ObjConferenceData.LargeImg = largefileName.ToString();
+                    ObjConferenceData.LargeImg = largefileName;
                 }
                 else
                 {
                     largefileName = Path.GetFileName(Image2.ImageUrl);
-                    ObjConferenceData.LargeImg = largefileName.ToString();
+                    ObjConferenceData.LargeImg = largefileName;
                 }
                 if (Dodument.Value != "")
                 {
-                    dodfileName = aliasTxt + "-table-of-contents";
-                    dodfileName += getContentType(Dodument.Value);
-                    ObjConferenceData.ConferenceTableOfContents = dodfileName.ToString();
+                    tocFileName = aliasTxt + "-table-of-contents";
+                    tocFileName += getContentType(Dodument.Value);
+                    ObjConferenceData.ConferenceTableOfContents = tocFileName;
                 }
                 else
                 {
@@ -338,8 +338,8 @@ namespace CyleVio.LordeRex
                     // clears the reference to it.
                     if (hndImage10.Value == "0")
                     {
-                        dodfileName = lblDoc.Text;
-                        ObjConferenceData.ConferenceTableOfContents = dodfileName.ToString();
+                        tocFileName = lblDoc.Text;
+                        ObjConferenceData.ConferenceTableOfContents = tocFileName;
                     }
                     else
                         ObjConferenceData.ConferenceTableOfContents = "";
@@ -347,16 +347,16 @@ namespace CyleVio.LordeRex
 
                 if (Dodument1.Value != "")
                 {
-                    dodfileName1 = aliasTxt + "-brochure";
-                    dodfileName1 += getContentType(Dodument1.Value);
-                    ObjConferenceData.ConferenceBrochure = dodfileName1.ToString();
+                    brochureFileName = aliasTxt + "-brochure";
+                    brochureFileName += getContentType(Dodument1.Value);
+                    ObjConferenceData.ConferenceBrochure = brochureFileName;
                 }
                 else
                 {
                     if (hndImage101.Value == "0")
                     {
-                        dodfileName1 = lblDoc1.Text;
-                        ObjConferenceData.ConferenceBrochure = dodfileName1.ToString();
+                        brochureFileName = lblDoc1.Text;
+                        ObjConferenceData.ConferenceBrochure = brochureFileName;
 
                     }
                     else
@@ -388,14 +388,14 @@ namespace CyleVio.LordeRex
                     // database update has succeeded; an old file of the new name is kept.
                     if (Dodument.Value != "")
                     {
-                        ObjComm.fileUpLoad(Dodument, "../DALTAVOImages/ConferenceImage", dodfileName, Server);
-                        if (lblDoc.Text != dodfileName)
+                        ObjComm.fileUpLoad(Dodument, "../DALTAVOImages/ConferenceImage", tocFileName, Server);
+                        if (lblDoc.Text != tocFileName)
                             DelImg(lblDoc.Text);
                     }
                     if (Dodument1.Value != "")
                     {
-                        ObjComm.fileUpLoad(Dodument1, "../DALTAVOImages/ConferenceImage", dodfileName1, Server);
-                        if (lblDoc1.Text != dodfileName1)
+                        ObjComm.fileUpLoad(Dodument1, "../DALTAVOImages/ConferenceImage", brochureFileName, Server);
+                        if (lblDoc1.Text != brochureFileName)
                             DelImg(lblDoc1.Text);
                     }
                     if (ThumbImg1.Value != "")
@@ -434,7 +434,7 @@ namespace CyleVio.LordeRex
         private string getContentType(string strPath)
         {
 
-            var strExt = Path.GetExtension(strPath).ToString();
+            var strExt = Path.GetExtension(strPath);
             string contType = "";
             if (strExt.ToLower().Equals(".jpg"))
                 contType = ".jpg";

@@ -140,19 +140,19 @@ namespace CyleVio.LordeRex
             // The button caption decides the mode: "Save" adds a record and "Update" edits one.
             // Changing the captions in Page_Load changes which branch runs.
             if (btnSave.Text == "Save")
-                SaveEventNews();
+                SaveForumSessions();
 
             if (btnSave.Text == "Update")
-                UpdateEventNews();
+                UpdateForumSessions();
         }
 
         #region SaveData 
-        private void SaveEventNews()
+        private void SaveForumSessions()
         {
             string FileName = "", LargeImgName = "";
             try
             {
-                ForumSessions.ForumSessionsType = DdForumSessionss.SelectedValue.ToString();
+                ForumSessions.ForumSessionsType = DdForumSessionss.SelectedValue;
                 ForumSessions.ForumSessionsTitle = txtForumSessionsTitle.Text.Trim();
                 ForumSessions.ForumSessionsTime = txtForumSessionsTime.Text.Trim();
                 
@@ -162,8 +162,7 @@ namespace CyleVio.LordeRex
                 // The date is parsed with en-US rules no matter what the server culture is, so
                 // 03/04/2024 is March 4. NoCurrentDateDefault stops today's date being filled in
                 // when only a time is entered.
-                DateTime dt = DateTime.Parse(txtForumSessionsDate.Text, cultures, System.Globalization.DateTimeStyles.NoCurrentDateDefault);
-                ForumSessions.ForumSessionsDate = dt;
+                ForumSessions.ForumSessionsDate = DateTime.Parse(txtForumSessionsDate.Text, cultures, System.Globalization.DateTimeStyles.NoCurrentDateDefault);
 
                 // Slug: "&" becomes "and", then each run of characters other than letters, digits
                 // and underscore becomes one space, then the result is lowercased and spaces
@@ -188,7 +187,7 @@ namespace CyleVio.LordeRex
                     // other than jpg, jpeg, gif or png leaves the name without an extension.
                     FileName = ObjComm.UniqueFileName(Session);
                     FileName = FileName + getContentType(ThumbImg1.Value);
-                    ForumSessions.SmallImg = FileName.ToString();
+                    ForumSessions.SmallImg = FileName;
                 }
                 else
                     ForumSessions.SmallImg = "";
@@ -197,7 +196,7 @@ namespace CyleVio.LordeRex
                 {
                     LargeImgName = ObjComm.UniqueFileName(Session);
                     LargeImgName = LargeImgName + getContentType(LargeImg1.Value);
-                    ForumSessions.LargeImage = LargeImgName.ToString();
+                    ForumSessions.LargeImage = LargeImgName;
                 }
                 else
                     ForumSessions.LargeImage = "";
@@ -248,7 +247,7 @@ namespace CyleVio.LordeRex
         #endregion
 
         #region UpdateData
-        private void UpdateEventNews()
+        private void UpdateForumSessions()
         {
             string FileName = "", LargeImgName = "";
             try
@@ -256,7 +255,7 @@ namespace CyleVio.LordeRex
                 // The id comes from the query string again, not from the loaded record, so the
                 // page URL decides which row is overwritten.
                 ForumSessions.ForumSessionsID = Convert.ToInt32(Request.QueryString["ForumSessionsID"].ToString());
-                ForumSessions.ForumSessionsType = DdForumSessionss.SelectedValue.ToString();
+                ForumSessions.ForumSessionsType = DdForumSessionss.SelectedValue;
                 ForumSessions.ForumSessionsTitle = txtForumSessionsTitle.Text.Trim();
 
                 ForumSessions.ForumSessionsSmallDescription = txtSmallDescription.Text;
@@ -264,8 +263,7 @@ namespace CyleVio.LordeRex
 
                 int intResult;
                 System.Globalization.CultureInfo cultures = new System.Globalization.CultureInfo("en-US");
-                DateTime dt = DateTime.Parse(txtForumSessionsDate.Text, cultures, System.Globalization.DateTimeStyles.NoCurrentDateDefault);
-                ForumSessions.ForumSessionsDate = dt;
+                ForumSessions.ForumSessionsDate = DateTime.Parse(txtForumSessionsDate.Text, cultures, System.Globalization.DateTimeStyles.NoCurrentDateDefault);
 
                 ForumSessions.ForumSessionsTime = txtForumSessionsTime.Text.Trim();
 
@@ -280,26 +278,26 @@ namespace CyleVio.LordeRex
                 {
                     FileName = ObjComm.UniqueFileName(Session);
                     FileName = FileName + getContentType(ThumbImg1.Value);
-                    ForumSessions.SmallImg = FileName.ToString();
+                    ForumSessions.SmallImg = FileName;
                 }
                 else
                 {
                     // No new upload keeps the current file by reading its name back from the
                     // preview URL. With no image, ImageUrl is empty and an empty name is stored.
                     FileName = System.IO.Path.GetFileName(Image1.ImageUrl);
-                    ForumSessions.SmallImg = FileName.ToString();
+                    ForumSessions.SmallImg = FileName;
                 }
 
                 if (LargeImg1.Value != "")
                 {
                     LargeImgName = ObjComm.UniqueFileName(Session);
                     LargeImgName = LargeImgName + getContentType(LargeImg1.Value);
-                    ForumSessions.LargeImage = LargeImgName.ToString();
+                    ForumSessions.LargeImage = LargeImgName;
                 }
                 else
                 {
                     LargeImgName = System.IO.Path.GetFileName(Image2.ImageUrl);
-                    ForumSessions.LargeImage = LargeImgName.ToString();
+                    ForumSessions.LargeImage = LargeImgName;
                 }
 
                 if (chkStatus.Checked)
@@ -374,7 +372,7 @@ namespace CyleVio.LordeRex
         /// </summary>
         private string getContentType(string strPath)
         {
-            string ext = System.IO.Path.GetExtension(strPath).ToString();
+            string ext = System.IO.Path.GetExtension(strPath);
             string strConverter = "";
             if (ext.ToLower().Equals(".jpg"))
                 strConverter = ".jpg";

@@ -19,7 +19,7 @@ namespace CyleVio.LordeRex
         PodcastData ObjPodcast = new PodcastData();
         PodcastUserType ObjPodcastUserType = new PodcastUserType();
         SqlDataReader SqlReader;
-        SqlDataReader SqlReaderOccasion;
+        SqlDataReader SqlReaderUserType;
 
         #region Events
 
@@ -133,7 +133,7 @@ namespace CyleVio.LordeRex
                     // name.
                     FileName = strURL + "-JalreTra";
                     FileName = FileName + getContentType(txtCategoryImage.Value);
-                    ObjPodcast.PodcastImages = FileName.ToString();
+                    ObjPodcast.PodcastImages = FileName;
                 }
                 else
                     ObjPodcast.PodcastImages = "";
@@ -199,20 +199,20 @@ namespace CyleVio.LordeRex
                 {
                     FileName = strURL + "-JalreTra";
                     FileName = FileName + getContentType(txtCategoryImage.Value);
-                    ObjPodcast.PodcastImages = FileName.ToString();
+                    ObjPodcast.PodcastImages = FileName;
                 }
                 else
                 {
                     // With no new upload, an external URL is kept in full and a local image is
                     // reduced back to its file name, so the stored form matches what was read.
-                    if (!CategoryImageThumb.ImageUrl.ToString().Contains("https:"))
+                    if (!CategoryImageThumb.ImageUrl.Contains("https:"))
                     {
                         FileName = System.IO.Path.GetFileName(CategoryImageThumb.ImageUrl);
-                        ObjPodcast.PodcastImages = FileName.ToString();
+                        ObjPodcast.PodcastImages = FileName;
                     }
                     else
                     {
-                        ObjPodcast.PodcastImages = CategoryImageThumb.ImageUrl.ToString();
+                        ObjPodcast.PodcastImages = CategoryImageThumb.ImageUrl;
                     }
                 }
                 
@@ -242,7 +242,7 @@ namespace CyleVio.LordeRex
                         ObjComm.fileUpLoad(txtCategoryImage, "../GalveNex/PodcastImage", FileName, Server);
                         // External image URLs are never deleted. Only a local file is removed
                         // after the new upload, and only when its name differs from the new one's.
-                        if (!CategoryImageThumb.ImageUrl.ToString().Contains("https:") && System.IO.Path.GetFileName(CategoryImageThumb.ImageUrl) != FileName)
+                        if (!CategoryImageThumb.ImageUrl.Contains("https:") && System.IO.Path.GetFileName(CategoryImageThumb.ImageUrl) != FileName)
                             DelImg(CategoryImageThumb.ImageUrl);
                     }
                     // The user-type links are replaced as a whole: all rows are deleted, then the
@@ -284,7 +284,7 @@ namespace CyleVio.LordeRex
         }
         private string getContentType(string strPath)
         {
-            string ext = System.IO.Path.GetExtension(strPath).ToString();
+            string ext = System.IO.Path.GetExtension(strPath);
             string strConverter = "";
 
             if (ext.ToLower().Equals(".jpg"))
@@ -301,12 +301,11 @@ namespace CyleVio.LordeRex
         private void BindAllUserTypeForAdmin()
         {
             UserType ObjUserType = new UserType();
-            DataSet dslala = new DataSet();
-            dslala = ObjUserType.SelectAllUserTypeForAdmin();
+            DataSet dsUserType = ObjUserType.SelectAllUserTypeForAdmin();
             // With no user types the repeater stays unbound. Save and update then store no links.
-            if (dslala.Tables[0].Rows.Count > 0)
+            if (dsUserType.Tables[0].Rows.Count > 0)
             {
-                RptrFlightclass.DataSource = dslala.Tables[0];
+                RptrFlightclass.DataSource = dsUserType.Tables[0];
                 RptrFlightclass.DataBind();
                 RptrFlightclass.Visible = true;
             }
@@ -322,8 +321,8 @@ namespace CyleVio.LordeRex
             {
 
                 ObjPodcastUserType.PodcastID = Convert.ToInt32(Request.QueryString["ID"]);
-                SqlReaderOccasion = ObjPodcastUserType.SelectPodcastUserTypeDataByPodcastID();
-                while (SqlReaderOccasion.Read())
+                SqlReaderUserType = ObjPodcastUserType.SelectPodcastUserTypeDataByPodcastID();
+                while (SqlReaderUserType.Read())
                 {
                     foreach (RepeaterItem i in RptrFlightclass.Items)
                     {
@@ -331,7 +330,7 @@ namespace CyleVio.LordeRex
                         CheckBox chkBoxFlightclass = (CheckBox)i.FindControl("CheckBoxFlightclass");
                         // A non-numeric hidden id throws and ends the whole loop. The catch logs
                         // it, so later rows stay unticked.
-                        if (Convert.ToInt32(hdnFlightclassID.Value) == Convert.ToInt32(SqlReaderOccasion["UserTypeID"].ToString()))
+                        if (Convert.ToInt32(hdnFlightclassID.Value) == Convert.ToInt32(SqlReaderUserType["UserTypeID"].ToString()))
                         {
                             hdnSelectSize.Value = "1";
                             chkBoxFlightclass.Checked = true;
@@ -339,7 +338,7 @@ namespace CyleVio.LordeRex
 
                     }
                 }
-                SqlReaderOccasion.Close();
+                SqlReaderUserType.Close();
             }
             catch (Exception ex)
             {
