@@ -92,7 +92,7 @@ namespace CyleVio.LordeRex
                 string tempPage = Regex.Replace(txtState.Text.Replace("&", "and"), @"[^a-zA-Z0-9_]+", " ").Trim();
                 tempPage = tempPage.ToLower();
                 tempPage = tempPage.Replace(" ", "-");
-                ObjStateData.StateAlias = tempPage.ToString();
+                ObjStateData.StateAlias = tempPage;
                
                 if (chkStatus.Checked)
                     ObjStateData.ActiveStatus = 1;
@@ -135,7 +135,7 @@ namespace CyleVio.LordeRex
                 string tempPage = Regex.Replace(txtState.Text.Replace("&", "and"), @"[^a-zA-Z0-9_]+", " ").Trim();
                 tempPage = tempPage.ToLower();
                 tempPage = tempPage.Replace(" ", "-");
-                ObjStateData.StateAlias = tempPage.ToString();
+                ObjStateData.StateAlias = tempPage;
                 ObjStateData.UpdatedOn = DateTime.UtcNow;
               
                 if (chkStatus.Checked)

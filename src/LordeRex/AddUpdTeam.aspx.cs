@@ -105,7 +105,7 @@ namespace CyleVio.LordeRex
                     // For example, "a.JPEG" for "john-smith" gives "john-smith-Sample-Org.jpg".
                     CImg = tempSAN + "-Sample-Org";
                     CImg = CImg + getContentType(txtCategoryImage.Value);
-                    ObjTeam.TeamImages = CImg.ToString();
+                    ObjTeam.TeamImages = CImg;
                 }
                 else
                     ObjTeam.TeamImages = "";
@@ -165,14 +165,14 @@ namespace CyleVio.LordeRex
                 {
                     CImg = tempSAN + "-Sample-Org";
                     CImg = CImg + getContentType(txtCategoryImage.Value);
-                    ObjTeam.TeamImages = CImg.ToString();
+                    ObjTeam.TeamImages = CImg;
                 }
                 else
                 {
                     // Path.GetFileName keeps only the last segment, so
                     // "../GalveNex/TeamImage/x.png" becomes "x.png".
                     CImg = Path.GetFileName(CategoryImageThumb.ImageUrl);
-                    ObjTeam.TeamImages = CImg.ToString();
+                    ObjTeam.TeamImages = CImg;
                 }
 
                 ObjTeam.TeamType = DdTeamType.SelectedValue;
@@ -264,7 +264,7 @@ namespace CyleVio.LordeRex
         /// </summary>
         private string getContentType(string strPath)
         {
-            string strType = System.IO.Path.GetExtension(strPath).ToString();
+            string strType = System.IO.Path.GetExtension(strPath);
             string imgType = "";
             if (strType.ToLower().Equals(".jpg"))
                 imgType = ".jpg";

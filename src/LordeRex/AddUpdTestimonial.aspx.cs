@@ -151,7 +151,7 @@ namespace CyleVio.LordeRex
                     // An extension other than jpg, jpeg, gif or png maps to "", giving a file name
                     // with no extension.
                     CatNM = CatNM + getContentType(txtCategoryImage.Value);
-                    ObjTestimonial.TestimonialImages = CatNM.ToString();
+                    ObjTestimonial.TestimonialImages = CatNM;
                 }
                 else
                     ObjTestimonial.TestimonialImages = "";
@@ -220,14 +220,14 @@ namespace CyleVio.LordeRex
                 {
                     CatNM = str + "-JalreTra";
                     CatNM = CatNM + getContentType(txtCategoryImage.Value);
-                    ObjTestimonial.TestimonialImages = CatNM.ToString();
+                    ObjTestimonial.TestimonialImages = CatNM;
                 }
                 else
                 {
                     // With no new upload the current file name is taken from the thumbnail URL, so
                     // the stored image is kept. An empty URL gives "".
                     CatNM = Path.GetFileName(CategoryImageThumb.ImageUrl);
-                    ObjTestimonial.TestimonialImages = CatNM.ToString();
+                    ObjTestimonial.TestimonialImages = CatNM;
                 }
 
                 ObjTestimonial.TestimonialPunchline = txtTestimonialPunchline.Text;
@@ -307,7 +307,7 @@ namespace CyleVio.LordeRex
         /// </summary>
         private string getContentType(string strPath)
         {
-            string fileExt = Path.GetExtension(strPath).ToString();
+            string fileExt = Path.GetExtension(strPath);
             string fileType = "";
 
             if (fileExt.ToLower().Equals(".jpg"))

@@ -194,7 +194,7 @@ namespace CyleVio.LordeRex
                     // getContentType returns "" for unlisted extensions, which leaves the stored
                     // name without an extension.
                     SmallImg = SmallImg + getContentType(ThumbImg1.Value);
-                    ObjWorkshopData.SmallImg = SmallImg.ToString();
+                    ObjWorkshopData.SmallImg = SmallImg;
                 }
                 else
                     ObjWorkshopData.SmallImg = "";
@@ -202,7 +202,7 @@ namespace CyleVio.LordeRex
                 {
                     LargeImg = strName + "-l";
                     LargeImg = LargeImg + getContentType(LargeImg1.Value);
-                    ObjWorkshopData.LargeImg = LargeImg.ToString();
+                    ObjWorkshopData.LargeImg = LargeImg;
                 }
                 else
                     ObjWorkshopData.LargeImg = "";
@@ -211,7 +211,7 @@ namespace CyleVio.LordeRex
                 {
                     WorkshopTableOfContents = strName + "-table-of-contents";
                     WorkshopTableOfContents = WorkshopTableOfContents + getContentType(Dodument.Value);
-                    ObjWorkshopData.WorkshopTableOfContents = WorkshopTableOfContents.ToString();
+                    ObjWorkshopData.WorkshopTableOfContents = WorkshopTableOfContents;
                 }
                 else
                     ObjWorkshopData.WorkshopTableOfContents = "";
@@ -219,7 +219,7 @@ namespace CyleVio.LordeRex
                 {
                     WorkshopBrochure = strName + "-brochure";
                     WorkshopBrochure = WorkshopBrochure + getContentType(Dodument1.Value);
-                    ObjWorkshopData.WorkshopBrochure = WorkshopBrochure.ToString();
+                    ObjWorkshopData.WorkshopBrochure = WorkshopBrochure;
                 }
                 else
                     ObjWorkshopData.WorkshopBrochure = "";
@@ -304,7 +304,7 @@ namespace CyleVio.LordeRex
                 {
                     SmallImg = strName;
                     SmallImg = SmallImg + getContentType(ThumbImg1.Value);
-                    ObjWorkshopData.SmallImg = SmallImg.ToString();
+                    ObjWorkshopData.SmallImg = SmallImg;
                 }
                 else
                 {
@@ -312,25 +312,25 @@ namespace CyleVio.LordeRex
                     // "../GalveNex/WorkshopImage/x.jpg" to "x.jpg". An entry with no image gives
                     // "".
                     SmallImg = Path.GetFileName(Image1.ImageUrl);
-                    ObjWorkshopData.SmallImg = SmallImg.ToString();
+                    ObjWorkshopData.SmallImg = SmallImg;
                 }
                 if (LargeImg1.Value != "")
                 {
                     LargeImg = strName + "-l";
                     LargeImg = LargeImg + getContentType(LargeImg1.Value);
-                    ObjWorkshopData.LargeImg = LargeImg.ToString();
+                    ObjWorkshopData.LargeImg = LargeImg;
                 }
                 else
                 {
                     LargeImg = Path.GetFileName(Image2.ImageUrl);
-                    ObjWorkshopData.LargeImg = LargeImg.ToString();
+                    ObjWorkshopData.LargeImg = LargeImg;
                 }                
 
                 if (Dodument.Value != "")
                 {
                     WorkshopTableOfContents = strName + "-table-of-contents";
                     WorkshopTableOfContents = WorkshopTableOfContents + getContentType(Dodument.Value);
-                    ObjWorkshopData.WorkshopTableOfContents = WorkshopTableOfContents.ToString();
+                    ObjWorkshopData.WorkshopTableOfContents = WorkshopTableOfContents;
                 }
                 else
                 {
@@ -339,7 +339,7 @@ namespace CyleVio.LordeRex
                     if (hndImage10.Value == "0")
                     {
                         WorkshopTableOfContents = lblDoc.Text;
-                        ObjWorkshopData.WorkshopTableOfContents = WorkshopTableOfContents.ToString();
+                        ObjWorkshopData.WorkshopTableOfContents = WorkshopTableOfContents;
                     }
                     else
                         ObjWorkshopData.WorkshopTableOfContents = "";
@@ -349,7 +349,7 @@ namespace CyleVio.LordeRex
                 {
                     WorkshopBrochure = strName + "-brochure";
                     WorkshopBrochure = WorkshopBrochure + getContentType(Dodument1.Value);
-                    ObjWorkshopData.WorkshopBrochure = WorkshopBrochure.ToString();
+                    ObjWorkshopData.WorkshopBrochure = WorkshopBrochure;
                 }
                 else
                 {
@@ -357,7 +357,7 @@ namespace CyleVio.LordeRex
                     if (hndImage101.Value == "0")
                     {
                         WorkshopBrochure = lblDoc1.Text;
-                        ObjWorkshopData.WorkshopBrochure = WorkshopBrochure.ToString();
+                        ObjWorkshopData.WorkshopBrochure = WorkshopBrochure;
                     }
                     else
                         ObjWorkshopData.WorkshopBrochure = "";
@@ -435,7 +435,7 @@ namespace CyleVio.LordeRex
         /// </summary>
         private string getContentType(string strPath)
         {
-            string FileExt = System.IO.Path.GetExtension(strPath).ToString();
+            string FileExt = System.IO.Path.GetExtension(strPath);
             string ObjFileExt = "";
             if (FileExt.ToLower().Equals(".jpg"))
                 ObjFileExt = ".jpg";
