@@ -20,7 +20,7 @@ namespace CyleVio.LordeRex
         VideoUserType ObjVideoUserType = new VideoUserType();
         ManageException ObjEx = new ManageException();
         SqlDataReader SqlReader;
-        SqlDataReader SqlReaderOccasion;
+        SqlDataReader SqlReaderUserType;
 
         protected void Page_Load(object sender, EventArgs e)
         {
@@ -209,15 +209,14 @@ namespace CyleVio.LordeRex
         private void BindAllUserTypeForAdmin()
         {
             // Fill UserType data            
-            UserType Objplc = new UserType();
-            DataSet ds1 = new DataSet();
-            ds1 = Objplc.SelectAllUserTypeForAdmin();
+            UserType ObjUserType = new UserType();
+            DataSet dsUserType = ObjUserType.SelectAllUserTypeForAdmin();
 
             // With no user types the repeater keeps its default visibility and no checkboxes exist
             // to save.
-            if (ds1.Tables[0].Rows.Count > 0)
+            if (dsUserType.Tables[0].Rows.Count > 0)
             {
-                RptrFlightclass.DataSource = ds1.Tables[0];
+                RptrFlightclass.DataSource = dsUserType.Tables[0];
                 RptrFlightclass.DataBind();
                 RptrFlightclass.Visible = true;
             }
@@ -228,8 +227,8 @@ namespace CyleVio.LordeRex
             try
             {
                 ObjVideoUserType.VideoID = Convert.ToInt32(Request.QueryString["ID"]);
-                SqlReaderOccasion = ObjVideoUserType.SelectVideoUserTypeDataByVideoID();
-                while (SqlReaderOccasion.Read())
+                SqlReaderUserType = ObjVideoUserType.SelectVideoUserTypeDataByVideoID();
+                while (SqlReaderUserType.Read())
                 {
                     foreach (RepeaterItem item in RptrFlightclass.Items)
                     {
@@ -238,7 +237,7 @@ namespace CyleVio.LordeRex
 
                         // The hidden field holds the user-type ID per row; parsing fails if it is
                         // empty.
-                        if (Convert.ToInt32(hdnFlightclassID.Value) == Convert.ToInt32(SqlReaderOccasion["UserTypeID"].ToString()))
+                        if (Convert.ToInt32(hdnFlightclassID.Value) == Convert.ToInt32(SqlReaderUserType["UserTypeID"].ToString()))
                         {
                             // Set to "1" when at least one user type is already linked.
                             hdnSelectSize.Value = "1";
@@ -246,7 +245,7 @@ namespace CyleVio.LordeRex
                         }
                     }
                 }
-                SqlReaderOccasion.Close();
+                SqlReaderUserType.Close();
             }
             catch (Exception ex)
             {
