@@ -25,7 +25,7 @@ namespace CyleVio.LordeRex
                 BindDdAnalysisAndOpinionPaperCategory();
                 this.ViewState["sortOrder"] = "";
                 this.ViewState["sortExp"] = "";
-                BindSubscriptionGrid("", "");
+                BindAnalysisAndOpinionPaperGrid("", "");
             }
             btnAction.Attributes.Add("OnClick", "return pagestatuscheck();");
         }
@@ -33,7 +33,7 @@ namespace CyleVio.LordeRex
         protected void DdTeamType_SelectedIndexChanged(object sender, EventArgs e)
         {
             ObjAnalysisAndOpinionPaperData.AnalysisAndOpinionPaperTitle = DdTeamType.SelectedValue;
-            BindSubscriptionGrid("", "");
+            BindAnalysisAndOpinionPaperGrid("", "");
         }
         private void BindDdAnalysisAndOpinionPaperCategory()
         {
@@ -45,28 +45,28 @@ namespace CyleVio.LordeRex
         protected void DdAnalysisAndOpinionPaperCategory_SelectedIndexChanged(object sender, EventArgs e)
         {
             ObjAnalysisAndOpinionPaperData.AnalysisAndOpinionPaperCategoryID = Convert.ToInt32(DdAnalysisAndOpinionPaperCategory.SelectedValue);
-            BindSubscriptionGrid("", "");
+            BindAnalysisAndOpinionPaperGrid("", "");
         }
         protected void btnSearch_Click(object sender, EventArgs e)
         {
             ObjAnalysisAndOpinionPaperData.UpdatedBy = txtSerachData.Text;
-            BindSubscriptionGrid("", "");
+            BindAnalysisAndOpinionPaperGrid("", "");
         }
         #region Bind Grid
 
-        private void BindSubscriptionGrid(string sortExp, string sortDir)
+        private void BindAnalysisAndOpinionPaperGrid(string sortExp, string sortDir)
         {
-            string TT = "";
+            string filter = "";
             if (DdTeamType.SelectedValue != "")
-                TT = DdTeamType.SelectedValue;
+                filter = DdTeamType.SelectedValue;
             if (DdAnalysisAndOpinionPaperCategory.SelectedValue != "0")
             {
-                if (TT != "")
-                    TT = TT + " and AnalysisAndOpinionPaperCategoryID IN (" + Convert.ToInt32(DdAnalysisAndOpinionPaperCategory.SelectedValue).ToString() + ")";
+                if (filter != "")
+                    filter = filter + " and AnalysisAndOpinionPaperCategoryID IN (" + Convert.ToInt32(DdAnalysisAndOpinionPaperCategory.SelectedValue).ToString() + ")";
                 else
-                    TT = "AnalysisAndOpinionPaperCategoryID IN (" + Convert.ToInt32(DdAnalysisAndOpinionPaperCategory.SelectedValue).ToString() + ")";
+                    filter = "AnalysisAndOpinionPaperCategoryID IN (" + Convert.ToInt32(DdAnalysisAndOpinionPaperCategory.SelectedValue).ToString() + ")";
             }
-            ObjAnalysisAndOpinionPaperData.AnalysisAndOpinionPaperTitle = TT;
+            ObjAnalysisAndOpinionPaperData.AnalysisAndOpinionPaperTitle = filter;
             ObjAnalysisAndOpinionPaperData.UpdatedBy = txtSerachData.Text;
             ObjAnalysisAndOpinionPaperData.SelectAllAnalysisAndOpinionPaperByAnalysisAndOpinionPaperCategoryIDorNot(GvAnalysisAndOpinionPaperData);
             if (GvAnalysisAndOpinionPaperData.Rows.Count == 0)
@@ -79,8 +79,7 @@ namespace CyleVio.LordeRex
             else
             {
                 DataTable dtbl = (DataTable)GvAnalysisAndOpinionPaperData.DataSource;
-                DataView DView = new DataView();
-                DView = dtbl.DefaultView;
+                DataView DView = dtbl.DefaultView;
                 if (sortExp != string.Empty)
                 {
                     DView.Sort = string.Format("{0} {1}", sortExp, sortDir);
@@ -97,9 +96,9 @@ namespace CyleVio.LordeRex
                 DataTable dtblInActive = DView.ToTable();
 
                 DView.RowFilter = "DisplayForUserOrPublic=1";
-                DataTable dtblUserData = DView.ToTable();
-                DView.RowFilter = "DisplayForUserOrPublic=0";
                 DataTable dtblPublicData = DView.ToTable();
+                DView.RowFilter = "DisplayForUserOrPublic=0";
+                DataTable dtblUserData = DView.ToTable();
 
                 DView.RowFilter = "DisplayOnHome=1";
                 DataTable dtblHomeData = DView.ToTable();
@@ -108,8 +107,8 @@ namespace CyleVio.LordeRex
                 ltrTotalActiveData.Text = dtblActive.Rows.Count.ToString();
                 ltrTotalInActiveData.Text = dtblInActive.Rows.Count.ToString();
                 ltrDisplayOnHomeData.Text = dtblHomeData.Rows.Count.ToString();
-                ltrTotalUserData.Text = dtblPublicData.Rows.Count.ToString();
-                ltrTotalPublicData.Text = dtblUserData.Rows.Count.ToString();
+                ltrTotalUserData.Text = dtblUserData.Rows.Count.ToString();
+                ltrTotalPublicData.Text = dtblPublicData.Rows.Count.ToString();
                 lblTotalNoOFStore.Text = "Total no. of Analysis & Opinion Paper : " + dtbl.Rows.Count.ToString() + "";
             }
         }
@@ -131,7 +130,7 @@ namespace CyleVio.LordeRex
                 else
                 {
                     lblMsg.Text = "Record Successfully Deleted";
-                    BindSubscriptionGrid(this.ViewState["sortExp"].ToString(), this.ViewState["sortOrder"].ToString());
+                    BindAnalysisAndOpinionPaperGrid(this.ViewState["sortExp"].ToString(), this.ViewState["sortOrder"].ToString());
                 }
             }
             catch (Exception ex)
@@ -145,7 +144,7 @@ namespace CyleVio.LordeRex
         protected void GvAnalysisAndOpinionPaperData_PageIndexChanging(object sender, GridViewPageEventArgs e)
         {
             GvAnalysisAndOpinionPaperData.PageIndex = e.NewPageIndex;
-            BindSubscriptionGrid(this.ViewState["sortExp"].ToString(), this.ViewState["sortOrder"].ToString());
+            BindAnalysisAndOpinionPaperGrid(this.ViewState["sortExp"].ToString(), this.ViewState["sortOrder"].ToString());
         }
         protected void GvAnalysisAndOpinionPaperData_RowCommand(object sender, GridViewCommandEventArgs e)
         {
@@ -162,11 +161,11 @@ namespace CyleVio.LordeRex
 
         protected void GvAnalysisAndOpinionPaperData_RowDeleting(object sender, GridViewDeleteEventArgs e)
         {
-            BindSubscriptionGrid(this.ViewState["sortExp"].ToString(), this.ViewState["sortOrder"].ToString());
+            BindAnalysisAndOpinionPaperGrid(this.ViewState["sortExp"].ToString(), this.ViewState["sortOrder"].ToString());
         }
         protected void GvAnalysisAndOpinionPaperData_Sorting(object sender, GridViewSortEventArgs e)
         {
-            BindSubscriptionGrid(e.SortExpression, sortOrder);
+            BindAnalysisAndOpinionPaperGrid(e.SortExpression, sortOrder);
             this.ViewState["sortExp"] = e.SortExpression;
         }
         #endregion
@@ -200,7 +199,7 @@ namespace CyleVio.LordeRex
                 result = ObjAnalysisAndOpinionPaperData.UpdateStatusInBulkByAdmin();
                 if (result == 1)
                 {
-                    BindSubscriptionGrid(this.ViewState["sortExp"].ToString(), this.ViewState["sortOrder"].ToString());
+                    BindAnalysisAndOpinionPaperGrid(this.ViewState["sortExp"].ToString(), this.ViewState["sortOrder"].ToString());
                     lblMsg.Text = "Record Successfully Active";
                 }
                 else
@@ -213,7 +212,7 @@ namespace CyleVio.LordeRex
                 result = ObjAnalysisAndOpinionPaperData.UpdateStatusInBulkByAdmin();
                 if (result == 1)
                 {
-                    BindSubscriptionGrid(this.ViewState["sortExp"].ToString(), this.ViewState["sortOrder"].ToString());
+                    BindAnalysisAndOpinionPaperGrid(this.ViewState["sortExp"].ToString(), this.ViewState["sortOrder"].ToString());
                     lblMsg.Text = "Record Successfully InActive";
                 }
                 else
@@ -226,7 +225,7 @@ namespace CyleVio.LordeRex
                 result = ObjAnalysisAndOpinionPaperData.UpdateStatusInBulkByAdmin();
                 if (result == 1)
                 {
-                    BindSubscriptionGrid(this.ViewState["sortExp"].ToString(), this.ViewState["sortOrder"].ToString());
+                    BindAnalysisAndOpinionPaperGrid(this.ViewState["sortExp"].ToString(), this.ViewState["sortOrder"].ToString());
                     lblMsg.Text = "Record Successfully User";
                 }
                 else
@@ -239,7 +238,7 @@ namespace CyleVio.LordeRex
                 result = ObjAnalysisAndOpinionPaperData.UpdateStatusInBulkByAdmin();
                 if (result == 1)
                 {
-                    BindSubscriptionGrid(this.ViewState["sortExp"].ToString(), this.ViewState["sortOrder"].ToString());
+                    BindAnalysisAndOpinionPaperGrid(this.ViewState["sortExp"].ToString(), this.ViewState["sortOrder"].ToString());
                     lblMsg.Text = "Record Successfully Public";
                 }
                 else
@@ -252,7 +251,7 @@ namespace CyleVio.LordeRex
                 result = ObjAnalysisAndOpinionPaperData.UpdateStatusInBulkByAdmin();
                 if (result == 1)
                 {
-                    BindSubscriptionGrid(this.ViewState["sortExp"].ToString(), this.ViewState["sortOrder"].ToString());
+                    BindAnalysisAndOpinionPaperGrid(this.ViewState["sortExp"].ToString(), this.ViewState["sortOrder"].ToString());
                     lblMsg.Text = "Record Successfully Display On Home";
                 }
                 else
@@ -265,7 +264,7 @@ namespace CyleVio.LordeRex
                 result = ObjAnalysisAndOpinionPaperData.UpdateStatusInBulkByAdmin();
                 if (result == 1)
                 {
-                    BindSubscriptionGrid(this.ViewState["sortExp"].ToString(), this.ViewState["sortOrder"].ToString());
+                    BindAnalysisAndOpinionPaperGrid(this.ViewState["sortExp"].ToString(), this.ViewState["sortOrder"].ToString());
                     lblMsg.Text = "Record Successfully Remove from Display On Home";
                 }
                 else
@@ -278,7 +277,7 @@ namespace CyleVio.LordeRex
                 result = ObjAnalysisAndOpinionPaperData.UpdateStatusInBulkByAdmin();
                 if (result == 1)
                 {
-                    BindSubscriptionGrid(this.ViewState["sortExp"].ToString(), this.ViewState["sortOrder"].ToString());
+                    BindAnalysisAndOpinionPaperGrid(this.ViewState["sortExp"].ToString(), this.ViewState["sortOrder"].ToString());
                     lblMsg.Text = "Record Successfully InActive";
                 }
                 else

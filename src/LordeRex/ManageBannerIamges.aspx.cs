@@ -24,18 +24,18 @@ namespace CyleVio.LordeRex
             {
                 this.ViewState["sortOrder"] = "";
                 this.ViewState["sortExp"] = "";
-                BindBlogCategoryGrid("", "");
+                BindBannerGrid("", "");
             }
         }
 
 
         protected void DdBannerType_SelectedIndexChanged(object sender, EventArgs e)
         {
-            BindBlogCategoryGrid("", "");
+            BindBannerGrid("", "");
         }
         #region Bind Grid
 
-        private void BindBlogCategoryGrid(string sortExp, string sortDir)
+        private void BindBannerGrid(string sortExp, string sortDir)
         {
             ObjBannerData.BannerType = DdBannerType.SelectedValue ;
             ObjBannerData.SelectAllBannerDataForAdmin(GvBlogCategory);
@@ -47,8 +47,7 @@ namespace CyleVio.LordeRex
             else
             {
                 DataTable dtbl = (DataTable)GvBlogCategory.DataSource;
-                DataView DView = new DataView();
-                DView = dtbl.DefaultView;
+                DataView DView = dtbl.DefaultView;
                 if (sortExp != string.Empty)
                 {
                     DView.Sort = string.Format("{0} {1}", sortExp, sortDir);
@@ -75,7 +74,7 @@ namespace CyleVio.LordeRex
                 else
                 {
                     lblMsg.Text = "Record Successfully Deleted";
-                    BindBlogCategoryGrid(this.ViewState["sortExp"].ToString(), this.ViewState["sortOrder"].ToString());
+                    BindBannerGrid(this.ViewState["sortExp"].ToString(), this.ViewState["sortOrder"].ToString());
                 }
             }
             catch (Exception ex)
@@ -89,7 +88,7 @@ namespace CyleVio.LordeRex
         protected void GvBlogCategory_PageIndexChanging(object sender, GridViewPageEventArgs e)
         {
             GvBlogCategory.PageIndex = e.NewPageIndex;
-            BindBlogCategoryGrid(this.ViewState["sortExp"].ToString(), this.ViewState["sortOrder"].ToString());
+            BindBannerGrid(this.ViewState["sortExp"].ToString(), this.ViewState["sortOrder"].ToString());
         }
         protected void GvBlogCategory_RowCommand(object sender, GridViewCommandEventArgs e)
         {
@@ -105,7 +104,7 @@ namespace CyleVio.LordeRex
         }
         protected void GvBlogCategory_RowDeleting(object sender, GridViewDeleteEventArgs e)
         {
-            BindBlogCategoryGrid(this.ViewState["sortExp"].ToString(), this.ViewState["sortOrder"].ToString());
+            BindBannerGrid(this.ViewState["sortExp"].ToString(), this.ViewState["sortOrder"].ToString());
         }
         #endregion
 
@@ -121,20 +120,20 @@ namespace CyleVio.LordeRex
                 String DO = String.Empty;
                 for (int i = 0; i < GvBlogCategory.Rows.Count; i++)
                 {
-                    HiddenField hf1 = (HiddenField)GvBlogCategory.Rows[i].Cells[2].FindControl("HiddenField1");
+                    HiddenField hfBannerID = (HiddenField)GvBlogCategory.Rows[i].Cells[2].FindControl("HiddenField1");
                     TextBox txtDisplayOrder = (TextBox)GvBlogCategory.Rows[i].Cells[2].FindControl("txtDisplayOrder");
                     DO = txtDisplayOrder.Text;
-                    ObjBannerData.BannerID = Convert.ToInt32(hf1.Value);
+                    ObjBannerData.BannerID = Convert.ToInt32(hfBannerID.Value);
                     ObjBannerData.DisplayOrder = Convert.ToInt32(txtDisplayOrder.Text);
                     ObjBannerData.UpdateBannerDisplayOrder();
                 }
                 lblMsg.Text = "Order Updated Successfully";
-                BindBlogCategoryGrid(this.ViewState["sortExp"].ToString(), this.ViewState["sortOrder"].ToString());
+                BindBannerGrid(this.ViewState["sortExp"].ToString(), this.ViewState["sortOrder"].ToString());
             }
             catch (Exception Ex)
             {
                 ObjEx.PublishError("Error in procedure UpdateDisplayOrder()", Ex);
-                BindBlogCategoryGrid(this.ViewState["sortExp"].ToString(), this.ViewState["sortOrder"].ToString());
+                BindBannerGrid(this.ViewState["sortExp"].ToString(), this.ViewState["sortOrder"].ToString());
                 lblError.Text = Ex.Message;
             }
         }
@@ -154,7 +153,7 @@ namespace CyleVio.LordeRex
         }
         protected void GvBlogCategory_Sorting(object sender, GridViewSortEventArgs e)
         {
-            BindBlogCategoryGrid(e.SortExpression, sortOrder);
+            BindBannerGrid(e.SortExpression, sortOrder);
             this.ViewState["sortExp"] = e.SortExpression;
         }
     }

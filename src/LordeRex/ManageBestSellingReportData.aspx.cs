@@ -47,7 +47,7 @@ namespace CyleVio.LordeRex
                 BindDdBestSellingReportCategory();
                 ViewState["sortOrder"] = "";
                 ViewState["sortExp"] = "";
-                BindSubscriptionGrid("", "");
+                BindBestSellingReportGrid("", "");
             }
 
             ///For Confirmation.........
@@ -78,7 +78,7 @@ namespace CyleVio.LordeRex
         protected void DdTeamType_SelectedIndexChanged(object sender, EventArgs e)
         {
             ObjBestSellingReportData.BestSellingReportTitle = DdTeamType.SelectedValue;
-            BindSubscriptionGrid("", "");
+            BindBestSellingReportGrid("", "");
         }
 
         #endregion
@@ -91,7 +91,7 @@ namespace CyleVio.LordeRex
         protected void DdBestSellingReportCategory_SelectedIndexChanged(object sender, EventArgs e)
         {
             ObjBestSellingReportData.BestSellingReportCategoryID = Convert.ToInt32(DdBestSellingReportCategory.SelectedValue);
-            BindSubscriptionGrid("", "");
+            BindBestSellingReportGrid("", "");
         }
 
         #endregion
@@ -105,16 +105,16 @@ namespace CyleVio.LordeRex
         protected void btnSearch_Click(object sender, EventArgs e)
         {
             ObjBestSellingReportData.UpdatedBy = txtSerachData.Text;
-            BindSubscriptionGrid("", "");
+            BindBestSellingReportGrid("", "");
         }
         #endregion
 
-        #region BindSubscriptionGrid
+        #region BindBestSellingReportGrid
 
         /// <summary>
         /// Bind Best Selling Report Grid.
         /// </summary>
-        private void BindSubscriptionGrid(string sortExp, string sortDir)
+        private void BindBestSellingReportGrid(string sortExp, string sortDir)
         {
             string status = "";
             if (DdTeamType.SelectedValue != "")
@@ -143,8 +143,7 @@ namespace CyleVio.LordeRex
             {
                 ///Bind Best Selling Report List
                 DataTable dt    = (DataTable)GvBestSellingReportData.DataSource;
-                DataView dv     = new DataView();
-                dv              = dt.DefaultView;
+                DataView dv     = dt.DefaultView;
 
                 if (sortExp != string.Empty)
                 {
@@ -187,22 +186,22 @@ namespace CyleVio.LordeRex
         #region DeleteRecord
         private void DeleteRecord(int BestSellingReportDataID)
         {
-            int ID  = 0;
+            int result  = 0;
 
             try
             {
                 //Delete Best Selling Report.
                 ObjBestSellingReportData.BestSellingReportID = BestSellingReportDataID;
-                ID = ObjBestSellingReportData.DeleteBestSellingReportByBestSellingReportID();
+                result = ObjBestSellingReportData.DeleteBestSellingReportByBestSellingReportID();
                 
-                if (ID == 547)
+                if (result == 547)
                 {
                     lblMsg.Text = "Related Record Exist";
                 }
                 else
                 {
                     lblMsg.Text = "Record Successfully Deleted";
-                    BindSubscriptionGrid(ViewState["sortExp"].ToString(), ViewState["sortOrder"].ToString());
+                    BindBestSellingReportGrid(ViewState["sortExp"].ToString(), ViewState["sortOrder"].ToString());
                 }
 
             }
@@ -224,7 +223,7 @@ namespace CyleVio.LordeRex
         protected void GvBestSellingReportData_PageIndexChanging(object sender, GridViewPageEventArgs e)
         {
             GvBestSellingReportData.PageIndex = e.NewPageIndex;
-            BindSubscriptionGrid(ViewState["sortExp"].ToString(), ViewState["sortOrder"].ToString());
+            BindBestSellingReportGrid(ViewState["sortExp"].ToString(), ViewState["sortOrder"].ToString());
         }
 
         #endregion
@@ -260,7 +259,7 @@ namespace CyleVio.LordeRex
         /// <param name="e">GridViewDeleteEventArgs</param>
         protected void GvBestSellingReportData_RowDeleting(object sender, GridViewDeleteEventArgs e)
         {
-            BindSubscriptionGrid(ViewState["sortExp"].ToString(), ViewState["sortOrder"].ToString());
+            BindBestSellingReportGrid(ViewState["sortExp"].ToString(), ViewState["sortOrder"].ToString());
         }
 
         #endregion
@@ -274,7 +273,7 @@ namespace CyleVio.LordeRex
         /// <param name="e">GridViewSortEventArgs</param>
         protected void GvBestSellingReportData_Sorting(object sender, GridViewSortEventArgs e)
         {
-            BindSubscriptionGrid(e.SortExpression, sortOrder);
+            BindBestSellingReportGrid(e.SortExpression, sortOrder);
             ViewState["sortExp"] = e.SortExpression;
         }
         public string sortOrder
@@ -326,7 +325,7 @@ namespace CyleVio.LordeRex
 
                 if (result == 1)
                 {
-                    BindSubscriptionGrid(ViewState["sortExp"].ToString(), ViewState["sortOrder"].ToString());
+                    BindBestSellingReportGrid(ViewState["sortExp"].ToString(), ViewState["sortOrder"].ToString());
                     lblMsg.Text = "Record Successfully Active";
                 }
                 else
@@ -340,7 +339,7 @@ namespace CyleVio.LordeRex
 
                 if (result == 1)
                 {
-                    BindSubscriptionGrid(ViewState["sortExp"].ToString(), ViewState["sortOrder"].ToString());
+                    BindBestSellingReportGrid(ViewState["sortExp"].ToString(), ViewState["sortOrder"].ToString());
                     lblMsg.Text = "Record Successfully InActive";
                 }
                 else
@@ -354,7 +353,7 @@ namespace CyleVio.LordeRex
 
                 if (result == 1)
                 {
-                    BindSubscriptionGrid(ViewState["sortExp"].ToString(), ViewState["sortOrder"].ToString());
+                    BindBestSellingReportGrid(ViewState["sortExp"].ToString(), ViewState["sortOrder"].ToString());
                     lblMsg.Text = "Record Successfully User";
                 }
                 else
@@ -368,7 +367,7 @@ namespace CyleVio.LordeRex
 
                 if (result == 1)
                 {
-                    BindSubscriptionGrid(ViewState["sortExp"].ToString(), ViewState["sortOrder"].ToString());
+                    BindBestSellingReportGrid(ViewState["sortExp"].ToString(), ViewState["sortOrder"].ToString());
                     lblMsg.Text = "Record Successfully Public";
                 }
                 else
@@ -382,7 +381,7 @@ namespace CyleVio.LordeRex
 
                 if (result == 1)
                 {
-                    BindSubscriptionGrid(ViewState["sortExp"].ToString(), ViewState["sortOrder"].ToString());
+                    BindBestSellingReportGrid(ViewState["sortExp"].ToString(), ViewState["sortOrder"].ToString());
                     lblMsg.Text = "Record Successfully Display On Home";
                 }
                 else
@@ -396,7 +395,7 @@ namespace CyleVio.LordeRex
 
                 if (result == 1)
                 {
-                    BindSubscriptionGrid(ViewState["sortExp"].ToString(), ViewState["sortOrder"].ToString());
+                    BindBestSellingReportGrid(ViewState["sortExp"].ToString(), ViewState["sortOrder"].ToString());
                     lblMsg.Text = "Record Successfully Remove from Display On Home";
                 }
                 else
@@ -410,7 +409,7 @@ namespace CyleVio.LordeRex
 
                 if (result == 1)
                 {
-                    BindSubscriptionGrid(ViewState["sortExp"].ToString(), ViewState["sortOrder"].ToString());
+                    BindBestSellingReportGrid(ViewState["sortExp"].ToString(), ViewState["sortOrder"].ToString());
                     lblMsg.Text = "Record Successfully InActive";
                 }
                 else
