@@ -62,8 +62,7 @@ namespace CyleVio.LordeRex
             else
             {
                 DataTable dtbl = (DataTable)GvAnalysisAndOpinionPaperCategory.DataSource;
-                DataView DView = new DataView();
-                DView = dtbl.DefaultView;
+                DataView DView = dtbl.DefaultView;
                 if (sortExp != string.Empty)
                 {
                     DView.Sort = string.Format("{0} {1}", sortExp, sortDir);
@@ -148,10 +147,10 @@ namespace CyleVio.LordeRex
                 String DO = String.Empty;
                 for (int i = 0; i < GvAnalysisAndOpinionPaperCategory.Rows.Count; i++)
                 {
-                    HiddenField hf1 = (HiddenField)GvAnalysisAndOpinionPaperCategory.Rows[i].Cells[2].FindControl("HiddenField1");
+                    HiddenField hfCategoryID = (HiddenField)GvAnalysisAndOpinionPaperCategory.Rows[i].Cells[2].FindControl("HiddenField1");
                     TextBox txtDisplayOrder = (TextBox)GvAnalysisAndOpinionPaperCategory.Rows[i].Cells[2].FindControl("txtDisplayOrder");
                     DO = txtDisplayOrder.Text;
-                    ObjCategory.AnalysisAndOpinionPaperCategoryID = Convert.ToInt32(hf1.Value);
+                    ObjCategory.AnalysisAndOpinionPaperCategoryID = Convert.ToInt32(hfCategoryID.Value);
                     ObjCategory.DisplayOrder = Convert.ToInt32(txtDisplayOrder.Text);
                     ObjCategory.UpdateAnalysisAndOpinionPaperCategoryDisplayOrder();
                 }

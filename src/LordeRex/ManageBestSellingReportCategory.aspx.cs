@@ -105,8 +105,7 @@ namespace CyleVio.LordeRex
             {
                 ///Bind Best Selling Report Category Data In Grid.
                 DataTable dt = (DataTable)GvBestSellingReportCategory.DataSource;
-                DataView dv  = new DataView();
-                dv           = dt.DefaultView;
+                DataView dv  = dt.DefaultView;
 
                 if (sortExp != string.Empty)
                 {
@@ -142,9 +141,9 @@ namespace CyleVio.LordeRex
             {
                 //Delete Best Selling Report Category.
                 ObjCategory.BestSellingReportCategoryID = BestSellingReportCategoryID;
-                int id = ObjCategory.DeletBestSellingReportCategoryByID();
+                int result = ObjCategory.DeletBestSellingReportCategoryByID();
                                               
-                if (id == 547)
+                if (result == 547)
                 {
                     lblMsg.Text = "Related Record Exist";
                 }
@@ -300,13 +299,13 @@ namespace CyleVio.LordeRex
         /// <param name="e">EventArgs</param>
         protected void btnActive_Click(object sender, EventArgs e)
         {
-            int id = 0;
+            int result = 0;
 
             ObjCategory.BestSellingReportCategoryName = "Active";
             ObjCategory.UpdatedBy = hdnIDData.Value;
-            id = ObjCategory.UpdateStatusInBulkByAdmin();
+            result = ObjCategory.UpdateStatusInBulkByAdmin();
 
-            if (id == 1)
+            if (result == 1)
             {
                 BindBestSellingReportCategoryGrid(ViewState["sortExp"].ToString(), ViewState["sortOrder"].ToString());
                 lblMsg.Text = "Record Successfully Active";
@@ -327,13 +326,13 @@ namespace CyleVio.LordeRex
         /// <param name="e">EventArgs</param>
         protected void btnInActive_Click(object sender, EventArgs e)
         {
-            int id = 0;
+            int result = 0;
 
             ObjCategory.BestSellingReportCategoryName = "InActive";
             ObjCategory.UpdatedBy = hdnIDData.Value;
-            id = ObjCategory.UpdateStatusInBulkByAdmin();
+            result = ObjCategory.UpdateStatusInBulkByAdmin();
 
-            if (id == 1)
+            if (result == 1)
             {
                 BindBestSellingReportCategoryGrid(ViewState["sortExp"].ToString(), ViewState["sortOrder"].ToString());
                 lblMsg.Text = "Record Successfully InActive";
@@ -354,13 +353,13 @@ namespace CyleVio.LordeRex
         /// <param name="e">EventArgs</param>
         protected void btnDelete_Click(object sender, EventArgs e)
         {
-            int id = 0;
+            int result = 0;
 
             ObjCategory.BestSellingReportCategoryName = "Delete";
             ObjCategory.UpdatedBy = hdnIDData.Value;
-            id = ObjCategory.UpdateStatusInBulkByAdmin();
+            result = ObjCategory.UpdateStatusInBulkByAdmin();
 
-            if (id == 1)
+            if (result == 1)
             {
                 BindBestSellingReportCategoryGrid(ViewState["sortExp"].ToString(), ViewState["sortOrder"].ToString());
                 lblMsg.Text = "Record Successfully Delete";

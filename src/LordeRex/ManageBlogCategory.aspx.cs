@@ -84,8 +84,7 @@ namespace CyleVio.LordeRex
             {
                 ///Bind Blog Category Data In Grid.
                 DataTable dt = (DataTable)GvBlogCategory.DataSource;
-                DataView dv  = new DataView();
-                dv           = dt.DefaultView;
+                DataView dv  = dt.DefaultView;
 
                 if (sortExp != string.Empty)
                 {
@@ -109,9 +108,9 @@ namespace CyleVio.LordeRex
             {
                 //Delete Blog Category.
                 ObjCategory.BlogCategoryID = BlogCategoryID;
-                int id = ObjCategory.DeletBlogCategoryByID();
+                int result = ObjCategory.DeletBlogCategoryByID();
                                               
-                if (id == 547)
+                if (result == 547)
                 {
                     lblMsg.Text = "Related Record Exist";
                 }

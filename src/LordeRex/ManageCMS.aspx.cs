@@ -60,8 +60,7 @@ namespace CyleVio.LordeRex
             else
             {
                 DataTable dataTable = (DataTable)GvCMS.DataSource;
-                DataView dataView = new DataView();
-                dataView = dataTable.DefaultView;
+                DataView dataView = dataTable.DefaultView;
                 if (sortExp != string.Empty)
                 {
                     dataView.Sort = string.Format("{0} {1}", sortExp, sortDir);
