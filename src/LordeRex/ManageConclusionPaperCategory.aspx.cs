@@ -81,8 +81,7 @@ namespace CyleVio.LordeRex
             else
             {
                 DataTable dataTable = (DataTable)GvConclusionPaperCategory.DataSource;
-                DataView dataView = new DataView();
-                dataView = dataTable.DefaultView;
+                DataView dataView = dataTable.DefaultView;
                 if (sortExp != string.Empty)
                 {
                     dataView.Sort = string.Format("{0} {1}", sortExp, sortDir);
@@ -94,14 +93,14 @@ namespace CyleVio.LordeRex
                 PnlTotalData.Visible = true;
                 PnlAction.Visible = true;
                 dataView.RowFilter = "ActiveStatus = 1";
-                DataTable dt1 = dataView.ToTable();
+                DataTable dtActive = dataView.ToTable();
 
                 dataView.RowFilter = "ActiveStatus = 0";
-                DataTable dt2 = dataView.ToTable();
+                DataTable dtInActive = dataView.ToTable();
 
                 ltrTotalData.Text = dataTable.Rows.Count.ToString();
-                ltrTotalActiveData.Text = dt1.Rows.Count.ToString();
-                ltrTotalInActiveData.Text = dt2.Rows.Count.ToString();
+                ltrTotalActiveData.Text = dtActive.Rows.Count.ToString();
+                ltrTotalInActiveData.Text = dtInActive.Rows.Count.ToString();
                 lblTotalNoOFStore.Text = "Total no of Conclusion Paper Category : " + dataTable.Rows.Count;
             }
         }

@@ -49,7 +49,7 @@ namespace CyleVio.LordeRex
                 BindDdConclusionPaperCategory();
                 ViewState["sortOrder"] = "";
                 ViewState["sortExp"] = "";
-                BindSubscriptionGrid("", "");
+                BindConclusionPaperDataGrid("", "");
 
             }
             btnAction.Attributes.Add("OnClick", "return pagestatuscheck();");
@@ -58,7 +58,7 @@ namespace CyleVio.LordeRex
         protected void DdTeamType_SelectedIndexChanged(object sender, EventArgs e)
         {
             ObjConclusionPaperData.ConclusionPaperTitle = DdTeamType.SelectedValue;
-            BindSubscriptionGrid("", "");
+            BindConclusionPaperDataGrid("", "");
         }
 
         private void BindDdConclusionPaperCategory()
@@ -72,28 +72,28 @@ namespace CyleVio.LordeRex
         protected void DdConclusionPaperCategory_SelectedIndexChanged(object sender, EventArgs e)
         {
             ObjConclusionPaperData.ConclusionPaperCategoryID = Convert.ToInt32(DdConclusionPaperCategory.SelectedValue);
-            BindSubscriptionGrid("", "");
+            BindConclusionPaperDataGrid("", "");
         }
 
         protected void btnSearch_Click(object sender, EventArgs e)
         {
             ObjConclusionPaperData.UpdatedBy = txtSerachData.Text;
-            BindSubscriptionGrid("", "");
+            BindConclusionPaperDataGrid("", "");
         }
 
-        private void BindSubscriptionGrid(string sortExp, string sortDir)
+        private void BindConclusionPaperDataGrid(string sortExp, string sortDir)
         {
-            string strTeamType = "";
+            string strFilter = "";
             if (DdTeamType.SelectedValue != "")
-                strTeamType = DdTeamType.SelectedValue;
+                strFilter = DdTeamType.SelectedValue;
             if (DdConclusionPaperCategory.SelectedValue != "0")
             {
-                if (strTeamType != "")
-                    strTeamType = strTeamType + " and ConclusionPaperCategoryID IN (" + Convert.ToInt32(DdConclusionPaperCategory.SelectedValue) + ")";
+                if (strFilter != "")
+                    strFilter = strFilter + " and ConclusionPaperCategoryID IN (" + Convert.ToInt32(DdConclusionPaperCategory.SelectedValue) + ")";
                 else
-                    strTeamType = "ConclusionPaperCategoryID IN (" + Convert.ToInt32(DdConclusionPaperCategory.SelectedValue) + ")";
+                    strFilter = "ConclusionPaperCategoryID IN (" + Convert.ToInt32(DdConclusionPaperCategory.SelectedValue) + ")";
             }
-            ObjConclusionPaperData.ConclusionPaperTitle = strTeamType;
+            ObjConclusionPaperData.ConclusionPaperTitle = strFilter;
             ObjConclusionPaperData.UpdatedBy = txtSerachData.Text;
             ObjConclusionPaperData.SelectAllConclusionPaperByConclusionPaperCategoryIDorNot(GvConclusionPaperData);
             if (GvConclusionPaperData.Rows.Count == 0)
@@ -107,8 +107,7 @@ namespace CyleVio.LordeRex
             else
             {
                 DataTable dataTable = (DataTable)GvConclusionPaperData.DataSource;
-                DataView dataView = new DataView();
-                dataView = dataTable.DefaultView;
+                DataView dataView = dataTable.DefaultView;
                 if (sortExp != string.Empty)
                 {
                     dataView.Sort = string.Format("{0} {1}", sortExp, sortDir);
@@ -120,22 +119,22 @@ namespace CyleVio.LordeRex
                 PnlTotalData.Visible = true;
                 PnlAction.Visible = true;
                 dataView.RowFilter = "ActiveStatus=1";
-                DataTable dateview3 = dataView.ToTable();
+                DataTable dtActive = dataView.ToTable();
 
                 dataView.RowFilter = "ActiveStatus=0";
-                DataTable dateview4 = dataView.ToTable();
+                DataTable dtInActive = dataView.ToTable();
 
                 dataView.RowFilter = "DisplayForUserOrPublic=1";
-                DataTable dateview5 = dataView.ToTable();
+                DataTable dtPublic = dataView.ToTable();
 
                 dataView.RowFilter = "DisplayForUserOrPublic=0";
-                DataTable dateview6 = dataView.ToTable();
+                DataTable dtUser = dataView.ToTable();
 
                 ltrTotalData.Text = dataTable.Rows.Count.ToString();
-                ltrTotalActiveData.Text = dateview3.Rows.Count.ToString();
-                ltrTotalInActiveData.Text = dateview4.Rows.Count.ToString();
-                ltrTotalUserData.Text = dateview6.Rows.Count.ToString();
-                ltrTotalPublicData.Text = dateview5.Rows.Count.ToString();
+                ltrTotalActiveData.Text = dtActive.Rows.Count.ToString();
+                ltrTotalInActiveData.Text = dtInActive.Rows.Count.ToString();
+                ltrTotalUserData.Text = dtUser.Rows.Count.ToString();
+                ltrTotalPublicData.Text = dtPublic.Rows.Count.ToString();
 
                 lblTotalNoOFStore.Text = "Total no. of Conclusion Paper : " + dataTable.Rows.Count;
             }
@@ -154,7 +153,7 @@ namespace CyleVio.LordeRex
                 else
                 {
                     lblMsg.Text = "Record Successfully Deleted";
-                    BindSubscriptionGrid(ViewState["sortExp"].ToString(), ViewState["sortOrder"].ToString());
+                    BindConclusionPaperDataGrid(ViewState["sortExp"].ToString(), ViewState["sortOrder"].ToString());
                 }
             }
             catch (Exception ex)
@@ -165,7 +164,7 @@ namespace CyleVio.LordeRex
         protected void GvConclusionPaperData_PageIndexChanging(object sender, GridViewPageEventArgs e)
         {
             GvConclusionPaperData.PageIndex = e.NewPageIndex;
-            BindSubscriptionGrid(ViewState["sortExp"].ToString(), ViewState["sortOrder"].ToString());
+            BindConclusionPaperDataGrid(ViewState["sortExp"].ToString(), ViewState["sortOrder"].ToString());
         }
 
         protected void GvConclusionPaperData_RowCommand(object sender, GridViewCommandEventArgs e)
@@ -183,12 +182,12 @@ namespace CyleVio.LordeRex
 
         protected void GvConclusionPaperData_RowDeleting(object sender, GridViewDeleteEventArgs e)
         {
-            BindSubscriptionGrid(ViewState["sortExp"].ToString(), ViewState["sortOrder"].ToString());
+            BindConclusionPaperDataGrid(ViewState["sortExp"].ToString(), ViewState["sortOrder"].ToString());
         }
 
         protected void GvConclusionPaperData_Sorting(object sender, GridViewSortEventArgs e)
         {
-            BindSubscriptionGrid(e.SortExpression, sortOrder);
+            BindConclusionPaperDataGrid(e.SortExpression, sortOrder);
             ViewState["sortExp"] = e.SortExpression;
         }
 
@@ -224,7 +223,7 @@ namespace CyleVio.LordeRex
                 _result = ObjConclusionPaperData.UpdateStatusInBulkByAdmin();
                 if (_result == 1)
                 {
-                    BindSubscriptionGrid(ViewState["sortExp"].ToString(), ViewState["sortOrder"].ToString());
+                    BindConclusionPaperDataGrid(ViewState["sortExp"].ToString(), ViewState["sortOrder"].ToString());
                     lblMsg.Text = "Record Successfully Active";
                 }
                 else
@@ -237,7 +236,7 @@ namespace CyleVio.LordeRex
                 _result = ObjConclusionPaperData.UpdateStatusInBulkByAdmin();
                 if (_result == 1)
                 {
-                    BindSubscriptionGrid(ViewState["sortExp"].ToString(), ViewState["sortOrder"].ToString());
+                    BindConclusionPaperDataGrid(ViewState["sortExp"].ToString(), ViewState["sortOrder"].ToString());
                     lblMsg.Text = "Record Successfully InActive";
                 }
                 else
@@ -250,7 +249,7 @@ namespace CyleVio.LordeRex
                 _result = ObjConclusionPaperData.UpdateStatusInBulkByAdmin();
                 if (_result == 1)
                 {
-                    BindSubscriptionGrid(ViewState["sortExp"].ToString(), ViewState["sortOrder"].ToString());
+                    BindConclusionPaperDataGrid(ViewState["sortExp"].ToString(), ViewState["sortOrder"].ToString());
                     lblMsg.Text = "Record Successfully User";
                 }
                 else
@@ -263,7 +262,7 @@ namespace CyleVio.LordeRex
                 _result = ObjConclusionPaperData.UpdateStatusInBulkByAdmin();
                 if (_result == 1)
                 {
-                    BindSubscriptionGrid(ViewState["sortExp"].ToString(), ViewState["sortOrder"].ToString());
+                    BindConclusionPaperDataGrid(ViewState["sortExp"].ToString(), ViewState["sortOrder"].ToString());
                     lblMsg.Text = "Record Successfully Public";
                 }
                 else
@@ -276,7 +275,7 @@ namespace CyleVio.LordeRex
                 _result = ObjConclusionPaperData.UpdateStatusInBulkByAdmin();
                 if (_result == 1)
                 {
-                    BindSubscriptionGrid(ViewState["sortExp"].ToString(), ViewState["sortOrder"].ToString());
+                    BindConclusionPaperDataGrid(ViewState["sortExp"].ToString(), ViewState["sortOrder"].ToString());
                     lblMsg.Text = "Record Successfully Display On Home";
                 }
                 else
@@ -289,7 +288,7 @@ namespace CyleVio.LordeRex
                 _result = ObjConclusionPaperData.UpdateStatusInBulkByAdmin();
                 if (_result == 1)
                 {
-                    BindSubscriptionGrid(ViewState["sortExp"].ToString(), ViewState["sortOrder"].ToString());
+                    BindConclusionPaperDataGrid(ViewState["sortExp"].ToString(), ViewState["sortOrder"].ToString());
                     lblMsg.Text = "Record Successfully Remove from Display On Home";
                 }
                 else
@@ -302,7 +301,7 @@ namespace CyleVio.LordeRex
                 _result = ObjConclusionPaperData.UpdateStatusInBulkByAdmin();
                 if (_result == 1)
                 {
-                    BindSubscriptionGrid(ViewState["sortExp"].ToString(), ViewState["sortOrder"].ToString());
+                    BindConclusionPaperDataGrid(ViewState["sortExp"].ToString(), ViewState["sortOrder"].ToString());
                     lblMsg.Text = "Record Successfully InActive";
                 }
                 else

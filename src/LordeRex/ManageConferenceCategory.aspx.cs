@@ -79,8 +79,7 @@ namespace CyleVio.LordeRex
             else
             {
                 DataTable dt = (DataTable)GvConferenceCategory.DataSource;
-                DataView dv = new DataView();
-                dv = dt.DefaultView;
+                DataView dv = dt.DefaultView;
                 if (sortExp != string.Empty)
                 {
                     dv.Sort = string.Format("{0} {1}", sortExp, sortDir);
@@ -143,8 +142,8 @@ namespace CyleVio.LordeRex
             }
             else if (e.CommandName == "Delete")
             {
-                int DsportID = Convert.ToInt32(e.CommandArgument);
-                DeleteRecord(DsportID);
+                int ConferenceCategoryID = Convert.ToInt32(e.CommandArgument);
+                DeleteRecord(ConferenceCategoryID);
             }
         }
         protected void GvConferenceCategory_RowDeleting(object sender, GridViewDeleteEventArgs e)
@@ -161,12 +160,12 @@ namespace CyleVio.LordeRex
         {
             try
             {
-                string A = string.Empty;
+                string strDisplayOrder = string.Empty;
                 for (int i = 0; i < GvConferenceCategory.Rows.Count; i++)
                 {
                     HiddenField Hd = (HiddenField)GvConferenceCategory.Rows[i].Cells[2].FindControl("HiddenField1");
                     TextBox Tx = (TextBox)GvConferenceCategory.Rows[i].Cells[2].FindControl("txtDisplayOrder");
-                    A = Tx.Text;
+                    strDisplayOrder = Tx.Text;
                     ObjCategory.ConferenceCategoryID = Convert.ToInt32(Hd.Value);
                     ObjCategory.DisplayOrder = Convert.ToInt32(Tx.Text);
                     ObjCategory.UpdateConferenceCategoryDisplayOrder();

@@ -31,7 +31,7 @@ namespace CyleVio.LordeRex
                 BindDdConferenceCategory();
                 ViewState["sortOrder"] = "";
                 ViewState["sortExp"] = "";
-                BindSubscriptionGrid("", "");
+                BindConferenceDataGrid("", "");
             }
             btnAction.Attributes.Add("OnClick", "return pagestatuscheck();");
         }
@@ -47,38 +47,38 @@ namespace CyleVio.LordeRex
         protected void DdConferenceCategory_SelectedIndexChanged(object sender, EventArgs e)
         {
             ObjConferenceData.ConferenceCategoryID = Convert.ToInt32(DdConferenceCategory.SelectedValue);
-            BindSubscriptionGrid("", "");
+            BindConferenceDataGrid("", "");
         }
 
         protected void DdTeamType_SelectedIndexChanged(object sender, EventArgs e)
         {
             ObjConferenceData.ConferenceTitle = DdTeamType.SelectedValue;
-            BindSubscriptionGrid("", "");
+            BindConferenceDataGrid("", "");
         }
 
         protected void btnSearch_Click(object sender, EventArgs e)
         {
             ObjConferenceData.UpdatedBy = txtSerachData.Text;
-            BindSubscriptionGrid("", "");
+            BindConferenceDataGrid("", "");
         }
 
-        private void BindSubscriptionGrid(string sortExp, string sortDir)
+        private void BindConferenceDataGrid(string sortExp, string sortDir)
         {
-            string SP;
-            SP = "";
+            string strFilter;
+            strFilter = "";
 
             if (DdTeamType.SelectedValue != "")
             {
-                SP = DdTeamType.SelectedValue;
+                strFilter = DdTeamType.SelectedValue;
             }
             if (DdConferenceCategory.SelectedValue != "0")
             {
-                if (SP != "")
-                    SP = SP + " and ConferenceCategoryID IN (" + Convert.ToInt32(DdConferenceCategory.SelectedValue) + ")";
+                if (strFilter != "")
+                    strFilter = strFilter + " and ConferenceCategoryID IN (" + Convert.ToInt32(DdConferenceCategory.SelectedValue) + ")";
                 else
-                    SP = "ConferenceCategoryID IN (" + Convert.ToInt32(DdConferenceCategory.SelectedValue) + ")";
+                    strFilter = "ConferenceCategoryID IN (" + Convert.ToInt32(DdConferenceCategory.SelectedValue) + ")";
             }
-            ObjConferenceData.ConferenceTitle = SP;
+            ObjConferenceData.ConferenceTitle = strFilter;
             ObjConferenceData.UpdatedBy = txtSerachData.Text;
             ObjConferenceData.SelectAllConferenceByConferenceCategoryIDorNot(GvConferenceData);
             if (GvConferenceData.Rows.Count == 0)
@@ -92,8 +92,7 @@ namespace CyleVio.LordeRex
             else
             {
                 DataTable dt = (DataTable)GvConferenceData.DataSource;
-                DataView dv = new DataView();
-                dv = dt.DefaultView;
+                DataView dv = dt.DefaultView;
                 if (sortExp != string.Empty)
                 {
                     dv.Sort = string.Format("{0} {1}", sortExp, sortDir);
@@ -143,7 +142,7 @@ namespace CyleVio.LordeRex
                 else
                 {
                     lblMsg.Text = "Record Successfully Deleted";
-                    BindSubscriptionGrid(ViewState["sortExp"].ToString(), ViewState["sortOrder"].ToString());
+                    BindConferenceDataGrid(ViewState["sortExp"].ToString(), ViewState["sortOrder"].ToString());
                 }
             }
             catch (Exception ex)
@@ -155,15 +154,15 @@ namespace CyleVio.LordeRex
         protected void GvConferenceData_PageIndexChanging(object sender, GridViewPageEventArgs e)
         {
             GvConferenceData.PageIndex = e.NewPageIndex;
-            BindSubscriptionGrid(ViewState["sortExp"].ToString(), ViewState["sortOrder"].ToString());
+            BindConferenceDataGrid(ViewState["sortExp"].ToString(), ViewState["sortOrder"].ToString());
         }
 
         protected void GvConferenceData_RowCommand(object sender, GridViewCommandEventArgs e)
         {
             if (e.CommandName == "Delete")
             {
-                int BillID = Convert.ToInt32(e.CommandArgument);
-                DeleteRecord(BillID);
+                int ConferenceID = Convert.ToInt32(e.CommandArgument);
+                DeleteRecord(ConferenceID);
             }
             if (e.CommandName == "Edit")
             {
@@ -173,12 +172,12 @@ namespace CyleVio.LordeRex
 
         protected void GvConferenceData_RowDeleting(object sender, GridViewDeleteEventArgs e)
         {
-            BindSubscriptionGrid(ViewState["sortExp"].ToString(), ViewState["sortOrder"].ToString());
+            BindConferenceDataGrid(ViewState["sortExp"].ToString(), ViewState["sortOrder"].ToString());
         }
       
         protected void GvConferenceData_Sorting(object sender, GridViewSortEventArgs e)
         {
-            BindSubscriptionGrid(e.SortExpression, sortOrder);
+            BindConferenceDataGrid(e.SortExpression, sortOrder);
             ViewState["sortExp"] = e.SortExpression;
         }
 
@@ -213,7 +212,7 @@ namespace CyleVio.LordeRex
                 Ret = ObjConferenceData.UpdateStatusInBulkByAdmin();
                 if (Ret == 1)
                 {
-                    BindSubscriptionGrid(ViewState["sortExp"].ToString(), ViewState["sortOrder"].ToString());
+                    BindConferenceDataGrid(ViewState["sortExp"].ToString(), ViewState["sortOrder"].ToString());
                     lblMsg.Text = "Record Successfully Active";
                 }
                 else
@@ -226,7 +225,7 @@ namespace CyleVio.LordeRex
                 Ret = ObjConferenceData.UpdateStatusInBulkByAdmin();
                 if (Ret == 1)
                 {
-                    BindSubscriptionGrid(ViewState["sortExp"].ToString(), ViewState["sortOrder"].ToString());
+                    BindConferenceDataGrid(ViewState["sortExp"].ToString(), ViewState["sortOrder"].ToString());
                     lblMsg.Text = "Record Successfully InActive";
                 }
                 else
@@ -239,7 +238,7 @@ namespace CyleVio.LordeRex
                 Ret = ObjConferenceData.UpdateStatusInBulkByAdmin();
                 if (Ret == 1)
                 {
-                    BindSubscriptionGrid(ViewState["sortExp"].ToString(), ViewState["sortOrder"].ToString());
+                    BindConferenceDataGrid(ViewState["sortExp"].ToString(), ViewState["sortOrder"].ToString());
                     lblMsg.Text = "Record Successfully User";
                 }
                 else
@@ -252,7 +251,7 @@ namespace CyleVio.LordeRex
                 Ret = ObjConferenceData.UpdateStatusInBulkByAdmin();
                 if (Ret == 1)
                 {
-                    BindSubscriptionGrid(ViewState["sortExp"].ToString(), ViewState["sortOrder"].ToString());
+                    BindConferenceDataGrid(ViewState["sortExp"].ToString(), ViewState["sortOrder"].ToString());
                     lblMsg.Text = "Record Successfully Public";
                 }
                 else
@@ -265,7 +264,7 @@ namespace CyleVio.LordeRex
                 Ret = ObjConferenceData.UpdateStatusInBulkByAdmin();
                 if (Ret == 1)
                 {
-                    BindSubscriptionGrid(ViewState["sortExp"].ToString(), ViewState["sortOrder"].ToString());
+                    BindConferenceDataGrid(ViewState["sortExp"].ToString(), ViewState["sortOrder"].ToString());
                     lblMsg.Text = "Record Successfully InActive";
                 }
                 else

@@ -90,8 +90,7 @@ public partial class ManageWorkshopCategory : System.Web.UI.Page
             // or the cast throws.
             System.Data.DataTable dataTable = (System.Data.DataTable)GvWorkshopCategory.DataSource;
 
-            DataView dataView = new DataView();
-            dataView = dataTable.DefaultView;
+            DataView dataView = dataTable.DefaultView;
             if (sortExp != string.Empty)
             {
                 dataView.Sort = string.Format("{0} {1}", sortExp, sortDir);
@@ -171,8 +170,8 @@ public partial class ManageWorkshopCategory : System.Web.UI.Page
         }
         else if (e.CommandName == "Delete")
         {
-            int strWorkshopCategoryID = Convert.ToInt32(e.CommandArgument);
-            DeleteRecord(strWorkshopCategoryID);
+            int intWorkshopCategoryID = Convert.ToInt32(e.CommandArgument);
+            DeleteRecord(intWorkshopCategoryID);
         }
     }
 
@@ -192,17 +191,17 @@ public partial class ManageWorkshopCategory : System.Web.UI.Page
     {
         try
         {
-            string CountUnit = String.Empty;
+            string strDisplayOrder = String.Empty;
             for (int i = 0; i < GvWorkshopCategory.Rows.Count; i++)
             {
                 // The hidden ID and the display order box must both sit in column 2 of each row.
                 // An entry that is not a number stops the loop partway through; the error is shown
                 // and the grid rebound.
                 HiddenField HDID = (HiddenField)GvWorkshopCategory.Rows[i].Cells[2].FindControl("HiddenField1");
-                TextBox txtCountUnits = (TextBox)GvWorkshopCategory.Rows[i].Cells[2].FindControl("txtDisplayOrder");
-                CountUnit = txtCountUnits.Text;
+                TextBox txtDisplayOrder = (TextBox)GvWorkshopCategory.Rows[i].Cells[2].FindControl("txtDisplayOrder");
+                strDisplayOrder = txtDisplayOrder.Text;
                 ObjCategory.WorkshopCategoryID = Convert.ToInt32(HDID.Value);
-                ObjCategory.DisplayOrder = Convert.ToInt32(txtCountUnits.Text);
+                ObjCategory.DisplayOrder = Convert.ToInt32(txtDisplayOrder.Text);
 
                 ObjCategory.UpdateWorkshopCategoryDisplayOrder();
             }

@@ -26,7 +26,7 @@ namespace CyleVio.LordeRex
                 BindDdWorkshopCategory();
                 ViewState["sortOrder"] = "";
                 ViewState["sortExp"] = "";
-                BindSubscriptionGrid("","");
+                BindWorkshopDataGrid("","");
             }
             btnAction.Attributes.Add("OnClick", "return pagestatuscheck();");
         }
@@ -34,7 +34,7 @@ namespace CyleVio.LordeRex
         protected void DdTeamType_SelectedIndexChanged(object sender, EventArgs e)
         {
             ObjWorkshopData.WorkshopTitle = DdTeamType.SelectedValue;
-            BindSubscriptionGrid("", "");
+            BindWorkshopDataGrid("", "");
         }
         private void BindDdWorkshopCategory()
         {
@@ -46,14 +46,14 @@ namespace CyleVio.LordeRex
         protected void DdWorkshopCategory_SelectedIndexChanged(object sender, EventArgs e)
         {
             ObjWorkshopData.WorkshopCategoryID =Convert.ToInt32(DdWorkshopCategory.SelectedValue);
-            BindSubscriptionGrid("", "");
+            BindWorkshopDataGrid("", "");
         }
         protected void btnSearch_Click(object sender, EventArgs e)
         {
             ObjWorkshopData.UpdatedBy = txtSerachData.Text;
-            BindSubscriptionGrid("", "");
+            BindWorkshopDataGrid("", "");
         }
-        private void BindSubscriptionGrid(string sortExp, string sortDir)
+        private void BindWorkshopDataGrid(string sortExp, string sortDir)
         {
             string FilterCon = ""; 
             if (DdTeamType.SelectedValue != "")
@@ -79,8 +79,7 @@ namespace CyleVio.LordeRex
             else
             {
                 DataTable dataTable = (DataTable)GvWorkshopData.DataSource;
-                DataView dataView = new DataView();
-                dataView = dataTable.DefaultView;
+                DataView dataView = dataTable.DefaultView;
                 if (sortExp != string.Empty)
                 {
                     dataView.Sort = string.Format("{0} {1}", sortExp, sortDir);
@@ -122,7 +121,7 @@ namespace CyleVio.LordeRex
                 else
                 {
                     lblMsg.Text = "Record Successfully Deleted";
-                    BindSubscriptionGrid(ViewState["sortExp"].ToString(), ViewState["sortOrder"].ToString());
+                    BindWorkshopDataGrid(ViewState["sortExp"].ToString(), ViewState["sortOrder"].ToString());
                 }
             }
             catch (Exception ex)
@@ -133,7 +132,7 @@ namespace CyleVio.LordeRex
         protected void GvWorkshopData_PageIndexChanging(object sender, GridViewPageEventArgs e)
         {
             this.GvWorkshopData.PageIndex = e.NewPageIndex;
-            BindSubscriptionGrid(ViewState["sortExp"].ToString(), ViewState["sortOrder"].ToString());
+            BindWorkshopDataGrid(ViewState["sortExp"].ToString(), ViewState["sortOrder"].ToString());
         }
 
         protected void GvWorkshopData_RowCommand(object sender, GridViewCommandEventArgs e)
@@ -150,11 +149,11 @@ namespace CyleVio.LordeRex
         }
         protected void GvWorkshopData_RowDeleting(object sender, GridViewDeleteEventArgs e)
         {
-            BindSubscriptionGrid(ViewState["sortExp"].ToString(), ViewState["sortOrder"].ToString());
+            BindWorkshopDataGrid(ViewState["sortExp"].ToString(), ViewState["sortOrder"].ToString());
         }
         protected void GvWorkshopData_Sorting(object sender, GridViewSortEventArgs e)
         {
-            BindSubscriptionGrid(e.SortExpression, sortOrder);
+            BindWorkshopDataGrid(e.SortExpression, sortOrder);
             ViewState["sortExp"] = e.SortExpression;
         }
         public string sortOrder
@@ -185,7 +184,7 @@ namespace CyleVio.LordeRex
                 intActionresult = ObjWorkshopData.UpdateStatusInBulkByAdmin();
                 if (intActionresult == 1)
                 {
-                    BindSubscriptionGrid(ViewState["sortExp"].ToString(), ViewState["sortOrder"].ToString());
+                    BindWorkshopDataGrid(ViewState["sortExp"].ToString(), ViewState["sortOrder"].ToString());
                     lblMsg.Text = "Record Successfully Active";
                 }
                 else
@@ -198,7 +197,7 @@ namespace CyleVio.LordeRex
                 intActionresult = ObjWorkshopData.UpdateStatusInBulkByAdmin();
                 if (intActionresult == 1)
                 {
-                    BindSubscriptionGrid(ViewState["sortExp"].ToString(), ViewState["sortOrder"].ToString());
+                    BindWorkshopDataGrid(ViewState["sortExp"].ToString(), ViewState["sortOrder"].ToString());
                     lblMsg.Text = "Record Successfully InActive";
                 }
                 else
@@ -211,7 +210,7 @@ namespace CyleVio.LordeRex
                 intActionresult = ObjWorkshopData.UpdateStatusInBulkByAdmin();
                 if (intActionresult == 1)
                 {
-                    BindSubscriptionGrid(ViewState["sortExp"].ToString(), ViewState["sortOrder"].ToString());
+                    BindWorkshopDataGrid(ViewState["sortExp"].ToString(), ViewState["sortOrder"].ToString());
                     lblMsg.Text = "Record Successfully User";
                 }
                 else
@@ -224,7 +223,7 @@ namespace CyleVio.LordeRex
                 intActionresult = ObjWorkshopData.UpdateStatusInBulkByAdmin();
                 if (intActionresult == 1)
                 {
-                    BindSubscriptionGrid(ViewState["sortExp"].ToString(), ViewState["sortOrder"].ToString());
+                    BindWorkshopDataGrid(ViewState["sortExp"].ToString(), ViewState["sortOrder"].ToString());
                     lblMsg.Text = "Record Successfully Public";
                 }
                 else
@@ -237,7 +236,7 @@ namespace CyleVio.LordeRex
                 intActionresult = ObjWorkshopData.UpdateStatusInBulkByAdmin();
                 if (intActionresult == 1)
                 {
-                    BindSubscriptionGrid(ViewState["sortExp"].ToString(), ViewState["sortOrder"].ToString());
+                    BindWorkshopDataGrid(ViewState["sortExp"].ToString(), ViewState["sortOrder"].ToString());
                     lblMsg.Text = "Record Successfully InActive";
                 }
                 else
