@@ -81,8 +81,7 @@ namespace CyleVio.LordeRex
             else
             {
                 DataTable dt = (DataTable)GvForumSessions.DataSource;
-                DataView dv = new DataView();
-                dv = dt.DefaultView;
+                DataView dv = dt.DefaultView;
                 if (sortExp != string.Empty)
                 {
                     dv.Sort = string.Format("{0} {1}", sortExp, sortDir);

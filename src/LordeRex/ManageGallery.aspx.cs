@@ -125,8 +125,7 @@ namespace CyleVio.LordeRex
             else
             {
                 DataTable dttable = (DataTable)GvGallery.DataSource;
-                DataView dv = new DataView();
-                dv = dttable.DefaultView;
+                DataView dv = dttable.DefaultView;
                 if (sortExp != string.Empty)
                 {
                     dv.Sort = string.Format("{0} {1}", sortExp, sortDir);
@@ -230,11 +229,11 @@ namespace CyleVio.LordeRex
                 string display = string.Empty;
                 for (int i = 0; i < GvGallery.Rows.Count; i++)
                 {
-                    HiddenField hdnSubscriberID = (HiddenField)GvGallery.Rows[i].Cells[2].FindControl("HiddenField1");
+                    HiddenField hdnGalleryID = (HiddenField)GvGallery.Rows[i].Cells[2].FindControl("HiddenField1");
                     TextBox txtDisplayOrder = (TextBox)GvGallery.Rows[i].Cells[2].FindControl("txtDisplayOrder");
                     display = txtDisplayOrder.Text;
 
-                    ObjGalleryData.GalleryID = Convert.ToInt32(hdnSubscriberID.Value);
+                    ObjGalleryData.GalleryID = Convert.ToInt32(hdnGalleryID.Value);
                     ObjGalleryData.DisplayOrder = Convert.ToInt32(txtDisplayOrder.Text);
                     ObjGalleryData.UpdateGalleryDisplayOrder();
                 }

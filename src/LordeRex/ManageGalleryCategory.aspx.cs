@@ -95,8 +95,7 @@ namespace CyleVio.LordeRex
             else
             {
                 DataTable dttable = (DataTable)GvGalleryCategory.DataSource;
-                DataView dv = new DataView();
-                dv = dttable.DefaultView;
+                DataView dv = dttable.DefaultView;
                 if (sortExp != string.Empty)
                 {
                     dv.Sort = string.Format("{0} {1}", sortExp, sortDir);
@@ -191,11 +190,11 @@ namespace CyleVio.LordeRex
                 string display = string.Empty;
                 for (int i = 0; i < GvGalleryCategory.Rows.Count; i++)
                 {
-                    HiddenField hdnSubscriberID = (HiddenField)GvGalleryCategory.Rows[i].Cells[2].FindControl("HiddenField1");
+                    HiddenField hdnGalleryCategoryID = (HiddenField)GvGalleryCategory.Rows[i].Cells[2].FindControl("HiddenField1");
                     TextBox txtDisplayOrder = (TextBox)GvGalleryCategory.Rows[i].Cells[2].FindControl("txtDisplayOrder");
                     display = txtDisplayOrder.Text;
 
-                    ObjCategory.GalleryCategoryID = Convert.ToInt32(hdnSubscriberID.Value);
+                    ObjCategory.GalleryCategoryID = Convert.ToInt32(hdnGalleryCategoryID.Value);
                     ObjCategory.DisplayOrder = Convert.ToInt32(txtDisplayOrder.Text);
                     ObjCategory.UpdateGalleryCategoryDisplayOrder();
                 }

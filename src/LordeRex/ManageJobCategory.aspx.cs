@@ -83,8 +83,7 @@ namespace CyleVio.LordeRex
                 // The DataSource is assumed to be a DataTable. The sort is applied through its
                 // default view, so the rows fetched from the database are not reordered.
                 DataTable dt = (DataTable)GvJobCategory.DataSource;
-                DataView dv = new DataView();
-                dv = dt.DefaultView;
+                DataView dv = dt.DefaultView;
                 if (sortExp != string.Empty)
                 {
                     // With sortDir empty the sort string is, for example, "JobCategoryName ".
@@ -181,7 +180,7 @@ namespace CyleVio.LordeRex
         {
             try
             {
-                string _result = string.Empty;
+                string _displayOrder = string.Empty;
                 // The loop covers only the rows on the current grid page. A display order that is
                 // not a number makes Convert.ToInt32 throw. The error is published and shown, the loop
                 // stops, and rows already saved stay saved.
@@ -189,7 +188,7 @@ namespace CyleVio.LordeRex
                 {
                     HiddenField lblJobCategoryID = (HiddenField)GvJobCategory.Rows[i].Cells[2].FindControl("HiddenField1");
                     TextBox txtDisplayOrder = (TextBox)GvJobCategory.Rows[i].Cells[2].FindControl("txtDisplayOrder");
-                    _result = txtDisplayOrder.Text;
+                    _displayOrder = txtDisplayOrder.Text;
                     ObjJobCategory.JobCategoryID = Convert.ToInt32(lblJobCategoryID.Value);
                     ObjJobCategory.DisplayOrder = Convert.ToInt32(txtDisplayOrder.Text);
                     ObjJobCategory.UpdateJobCategoryDisplayOrder();

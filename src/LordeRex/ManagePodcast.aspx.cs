@@ -42,7 +42,7 @@ namespace CyleVio.LordeRex
         protected HiddenField hdnIDData;
 
         private ManageException ObjEx = new ManageException();
-        private PodcastData ObjCategory = new PodcastData();
+        private PodcastData ObjPodcastData = new PodcastData();
 
         #region ===============Page Load========================
         protected void Page_Load(object sender, System.EventArgs e)
@@ -74,13 +74,13 @@ namespace CyleVio.LordeRex
 
         protected void btnSearch_Click(object sender, EventArgs e)
         {
-            ObjCategory.UpdatedBy = txtSerachData.Text;
+            ObjPodcastData.UpdatedBy = txtSerachData.Text;
             BindPodcastGrid("", "");
         }
 
         protected void DdTeamType_SelectedIndexChanged(object sender, EventArgs e)
         {
-            ObjCategory.PodcastName = DdTeamType.SelectedValue;
+            ObjPodcastData.PodcastName = DdTeamType.SelectedValue;
             BindPodcastGrid("", "");
         }
         #endregion
@@ -94,9 +94,9 @@ namespace CyleVio.LordeRex
         {
             // Filters are always read from the controls here, so the handlers that set them
             // beforehand do not change the result.
-            ObjCategory.PodcastName = DdTeamType.SelectedValue;
-            ObjCategory.UpdatedBy = txtSerachData.Text;
-            ObjCategory.SelectAllPodcast(GvPodcast);
+            ObjPodcastData.PodcastName = DdTeamType.SelectedValue;
+            ObjPodcastData.UpdatedBy = txtSerachData.Text;
+            ObjPodcastData.SelectAllPodcast(GvPodcast);
             if (GvPodcast.Rows.Count == 0)
             {
                 GvPodcast.Visible = false;
@@ -107,9 +107,8 @@ namespace CyleVio.LordeRex
             }
             else
             {
-                DataTable dtCategory = (DataTable)GvPodcast.DataSource;
-                DataView myView = new DataView();
-                myView = dtCategory.DefaultView;
+                DataTable dtPodcast = (DataTable)GvPodcast.DataSource;
+                DataView myView = dtPodcast.DefaultView;
                 if (sortExp != string.Empty)
                 {
                     myView.Sort = string.Format("{0} {1}", sortExp, sortDir);
@@ -141,14 +140,14 @@ namespace CyleVio.LordeRex
 
 
 
-                ltrTotalData.Text = dtCategory.Rows.Count.ToString();
+                ltrTotalData.Text = dtPodcast.Rows.Count.ToString();
                 ltrTotalActiveData.Text = dtActive.Rows.Count.ToString();
                 ltrTotalInActiveData.Text = dtInActive.Rows.Count.ToString();
                 ltrDisplayOnHomeData.Text = DisplayOnHome.Rows.Count.ToString();
                 ltrTotalUserData.Text = dtUser.Rows.Count.ToString();
                 ltrTotalPublicData.Text = dtPublic.Rows.Count.ToString();
 
-                lblTotalNoOFStore.Text = "Total no. of Podcast : " + dtCategory.Rows.Count.ToString();
+                lblTotalNoOFStore.Text = "Total no. of Podcast : " + dtPodcast.Rows.Count.ToString();
             }
         }
         #endregion
@@ -163,8 +162,8 @@ namespace CyleVio.LordeRex
 
             try
             {
-                ObjCategory.PodcastID = PodcastID;
-                int res = ObjCategory.DeletPodcastByID();
+                ObjPodcastData.PodcastID = PodcastID;
+                int res = ObjPodcastData.DeletPodcastByID();
 
                 if (res == 547)
                 {
@@ -256,9 +255,9 @@ namespace CyleVio.LordeRex
                     HiddenField HiddenPodcastID = (HiddenField)GvPodcast.Rows[i].Cells[2].FindControl("HiddenField1");
                     TextBox txtDisplayOrder = (TextBox)GvPodcast.Rows[i].Cells[2].FindControl("txtDisplayOrder");
                     Order = txtDisplayOrder.Text;
-                    ObjCategory.PodcastID = Convert.ToInt32(HiddenPodcastID.Value);
-                    ObjCategory.DisplayOrder = Convert.ToInt32(txtDisplayOrder.Text);
-                    ObjCategory.UpdatePodcastDisplayOrder();
+                    ObjPodcastData.PodcastID = Convert.ToInt32(HiddenPodcastID.Value);
+                    ObjPodcastData.DisplayOrder = Convert.ToInt32(txtDisplayOrder.Text);
+                    ObjPodcastData.UpdatePodcastDisplayOrder();
                 }
                 BindPodcastGrid(this.ViewState["sortExp"].ToString(), this.ViewState["sortOrder"].ToString());
             }
@@ -292,9 +291,9 @@ namespace CyleVio.LordeRex
             int res = 0;
             if (DDUpdateStatus.SelectedValue == "ActiveStatus=1")
             {
-                ObjCategory.PodcastName = "Active";
-                ObjCategory.UpdatedBy = hdnIDData.Value;
-                res = ObjCategory.UpdateStatusInBulkByAdmin();
+                ObjPodcastData.PodcastName = "Active";
+                ObjPodcastData.UpdatedBy = hdnIDData.Value;
+                res = ObjPodcastData.UpdateStatusInBulkByAdmin();
                 if (res == 1)
                 {
                     BindPodcastGrid(this.ViewState["sortExp"].ToString(), this.ViewState["sortOrder"].ToString());
@@ -305,9 +304,9 @@ namespace CyleVio.LordeRex
             }
             else if (DDUpdateStatus.SelectedValue == "ActiveStatus=0")
             {
-                ObjCategory.PodcastName = "InActive";
-                ObjCategory.UpdatedBy = hdnIDData.Value;
-                res = ObjCategory.UpdateStatusInBulkByAdmin();
+                ObjPodcastData.PodcastName = "InActive";
+                ObjPodcastData.UpdatedBy = hdnIDData.Value;
+                res = ObjPodcastData.UpdateStatusInBulkByAdmin();
                 if (res == 1)
                 {
                     BindPodcastGrid(this.ViewState["sortExp"].ToString(), this.ViewState["sortOrder"].ToString());
@@ -318,9 +317,9 @@ namespace CyleVio.LordeRex
             }
             else if (DDUpdateStatus.SelectedValue == "DisplayForUserOrPublic=1")
             {
-                ObjCategory.PodcastName = "User";
-                ObjCategory.UpdatedBy = hdnIDData.Value;
-                res = ObjCategory.UpdateStatusInBulkByAdmin();
+                ObjPodcastData.PodcastName = "User";
+                ObjPodcastData.UpdatedBy = hdnIDData.Value;
+                res = ObjPodcastData.UpdateStatusInBulkByAdmin();
                 if (res == 1)
                 {
                     BindPodcastGrid(this.ViewState["sortExp"].ToString(), this.ViewState["sortOrder"].ToString());
@@ -331,9 +330,9 @@ namespace CyleVio.LordeRex
             }
             else if (DDUpdateStatus.SelectedValue == "DisplayForUserOrPublic=0")
             {
-                ObjCategory.PodcastName = "Public";
-                ObjCategory.UpdatedBy = hdnIDData.Value;
-                res = ObjCategory.UpdateStatusInBulkByAdmin();
+                ObjPodcastData.PodcastName = "Public";
+                ObjPodcastData.UpdatedBy = hdnIDData.Value;
+                res = ObjPodcastData.UpdateStatusInBulkByAdmin();
                 if (res == 1)
                 {
                     BindPodcastGrid(this.ViewState["sortExp"].ToString(), this.ViewState["sortOrder"].ToString());
@@ -344,9 +343,9 @@ namespace CyleVio.LordeRex
             }
             else if (DDUpdateStatus.SelectedValue == "DisplayOnHome=1") // Display On Home
             {
-                ObjCategory.PodcastName = "DisplayOnHome";
-                ObjCategory.UpdatedBy = hdnIDData.Value;
-                res = ObjCategory.UpdateStatusInBulkByAdmin();
+                ObjPodcastData.PodcastName = "DisplayOnHome";
+                ObjPodcastData.UpdatedBy = hdnIDData.Value;
+                res = ObjPodcastData.UpdateStatusInBulkByAdmin();
                 if (res == 1)
                 {
                     BindPodcastGrid(this.ViewState["sortExp"].ToString(), this.ViewState["sortOrder"].ToString());
@@ -357,9 +356,9 @@ namespace CyleVio.LordeRex
             }
             else if (DDUpdateStatus.SelectedValue == "DisplayOnHome=0") // Remove From On Home
             {
-                ObjCategory.PodcastName = "RemoveDisplayOnHome";
-                ObjCategory.UpdatedBy = hdnIDData.Value;
-                res = ObjCategory.UpdateStatusInBulkByAdmin();
+                ObjPodcastData.PodcastName = "RemoveDisplayOnHome";
+                ObjPodcastData.UpdatedBy = hdnIDData.Value;
+                res = ObjPodcastData.UpdateStatusInBulkByAdmin();
                 if (res == 1)
                 {
                     BindPodcastGrid(this.ViewState["sortExp"].ToString(), this.ViewState["sortOrder"].ToString());
@@ -370,9 +369,9 @@ namespace CyleVio.LordeRex
             }
             else if (DDUpdateStatus.SelectedValue == "Delete")
             {
-                ObjCategory.PodcastName = "Delete";
-                ObjCategory.UpdatedBy = hdnIDData.Value;
-                res = ObjCategory.UpdateStatusInBulkByAdmin();
+                ObjPodcastData.PodcastName = "Delete";
+                ObjPodcastData.UpdatedBy = hdnIDData.Value;
+                res = ObjPodcastData.UpdateStatusInBulkByAdmin();
                 if (res == 1)
                 {
                     BindPodcastGrid(this.ViewState["sortExp"].ToString(), this.ViewState["sortOrder"].ToString());

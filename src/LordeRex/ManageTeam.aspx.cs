@@ -15,7 +15,7 @@ namespace CyleVio.LordeRex
     {
         #region Variable
         Utility.ManageException ObjEx = new Utility.ManageException();
-        Component.TeamData ObjCategory = new Component.TeamData();
+        Component.TeamData ObjTeamData = new Component.TeamData();
         #endregion
         #region Event
         protected void Page_Load(object sender, EventArgs e)
@@ -36,19 +36,19 @@ namespace CyleVio.LordeRex
         }
         protected void DdTeamType_SelectedIndexChanged(object sender, EventArgs e)
         {
-            ObjCategory.TeamType = DdTeamType.SelectedValue;
+            ObjTeamData.TeamType = DdTeamType.SelectedValue;
             BindTeamGrid("", "");
 
         }
         protected void DDType_SelectedIndexChanged(object sender, EventArgs e)
         {
-            ObjCategory.TeamName = DDType.SelectedValue;
+            ObjTeamData.TeamName = DDType.SelectedValue;
             BindTeamGrid("", "");
 
         }
         protected void btnSearch_Click(object sender, EventArgs e)
         {
-            ObjCategory.UpdatedBy = txtSerachData.Text;
+            ObjTeamData.UpdatedBy = txtSerachData.Text;
             BindTeamGrid("", "");
         }
         private void BindTeamGrid(string sortExp, string sortDir)
@@ -63,9 +63,9 @@ namespace CyleVio.LordeRex
                 else
                     sqldata =  "TeamType IN ('" + DdTeamType.SelectedValue.Replace("'", "''") + "')";
             }
-            ObjCategory.TeamName = sqldata;
-             ObjCategory.UpdatedBy = txtSerachData.Text;
-            ObjCategory.SelectAllTeam(GvTeam);
+            ObjTeamData.TeamName = sqldata;
+             ObjTeamData.UpdatedBy = txtSerachData.Text;
+            ObjTeamData.SelectAllTeam(GvTeam);
             if (GvTeam.Rows.Count == 0)
             {
                 GvTeam.Visible = false;
@@ -77,8 +77,7 @@ namespace CyleVio.LordeRex
             else
             {
                 DataTable TemDt = (DataTable)GvTeam.DataSource;
-                DataView dView = new DataView();
-                dView = TemDt.DefaultView;
+                DataView dView = TemDt.DefaultView;
 
                 if (sortExp != string.Empty)
                 {
@@ -119,8 +118,8 @@ namespace CyleVio.LordeRex
         {
             try
             {
-                ObjCategory.TeamID = TeamID;
-                int ReturnValue = ObjCategory.DeletTeamByID();
+                ObjTeamData.TeamID = TeamID;
+                int ReturnValue = ObjTeamData.DeletTeamByID();
                 if (ReturnValue == 547)
                 {
                     lblMsg.Text = "Related Record Exist";
@@ -169,15 +168,15 @@ namespace CyleVio.LordeRex
         {
             try
             {
-                String TeamName = string.Empty;
+                String strDisplayOrder = string.Empty;
                 for (int i = 0; i < GvTeam.Rows.Count; i++)
                 {
                     HiddenField TeamID = (HiddenField)this.GvTeam.Rows[i].Cells[2].FindControl("HiddenField1");
-                    TextBox Txttotieranking = (TextBox)GvTeam.Rows[i].Cells[2].FindControl("txtDisplayOrder");
-                    TeamName = Txttotieranking.Text;                    
-                    ObjCategory.TeamID = Convert.ToInt32(TeamID.Value);
-                    ObjCategory.DisplayOrder = Convert.ToInt32(Txttotieranking.Text);
-                    ObjCategory.UpdateTeamDisplayOrder();
+                    TextBox txtDisplayOrder = (TextBox)GvTeam.Rows[i].Cells[2].FindControl("txtDisplayOrder");
+                    strDisplayOrder = txtDisplayOrder.Text;                    
+                    ObjTeamData.TeamID = Convert.ToInt32(TeamID.Value);
+                    ObjTeamData.DisplayOrder = Convert.ToInt32(txtDisplayOrder.Text);
+                    ObjTeamData.UpdateTeamDisplayOrder();
                 }
                 BindTeamGrid(ViewState["sortExp"].ToString(), ViewState["sortOrder"].ToString());
             }
@@ -211,14 +210,14 @@ namespace CyleVio.LordeRex
         #endregion
         protected void btnAction_Click(object sender, EventArgs e)
         {
-            int d = 0;
+            int ReturnValue = 0;
             if (DDUpdateStatus.SelectedValue == "ActiveStatus=1")
             {
-                ObjCategory.TeamName = "Active";
-                ObjCategory.UpdatedBy = hdnIDData.Value;
-                d = ObjCategory.UpdateStatusInBulkByAdmin();
+                ObjTeamData.TeamName = "Active";
+                ObjTeamData.UpdatedBy = hdnIDData.Value;
+                ReturnValue = ObjTeamData.UpdateStatusInBulkByAdmin();
 
-                if (d == 1)
+                if (ReturnValue == 1)
                 {
                     BindTeamGrid(ViewState["sortExp"].ToString(), ViewState["sortOrder"].ToString());
                     lblMsg.Text = "Record Successfully Active";
@@ -228,11 +227,11 @@ namespace CyleVio.LordeRex
             }
             else if (DDUpdateStatus.SelectedValue == "ActiveStatus=0")
             {
-                ObjCategory.TeamName = "InActive";
-                ObjCategory.UpdatedBy = hdnIDData.Value;
-                d = ObjCategory.UpdateStatusInBulkByAdmin();
+                ObjTeamData.TeamName = "InActive";
+                ObjTeamData.UpdatedBy = hdnIDData.Value;
+                ReturnValue = ObjTeamData.UpdateStatusInBulkByAdmin();
 
-                if (d == 1)
+                if (ReturnValue == 1)
                 {
                     BindTeamGrid(ViewState["sortExp"].ToString(), ViewState["sortOrder"].ToString());
                     lblMsg.Text = "Record Successfully InActive";
@@ -242,11 +241,11 @@ namespace CyleVio.LordeRex
             }
             else if (DDUpdateStatus.SelectedValue == "DisplayOnHome=1")
             {
-                ObjCategory.TeamName = "DisplayOnHome";
-                ObjCategory.UpdatedBy = hdnIDData.Value;
-                d = ObjCategory.UpdateStatusInBulkByAdmin();
+                ObjTeamData.TeamName = "DisplayOnHome";
+                ObjTeamData.UpdatedBy = hdnIDData.Value;
+                ReturnValue = ObjTeamData.UpdateStatusInBulkByAdmin();
 
-                if (d == 1)
+                if (ReturnValue == 1)
                 {
                     BindTeamGrid(ViewState["sortExp"].ToString(), ViewState["sortOrder"].ToString());
                     lblMsg.Text = "Record Successfully Display On Home";
@@ -256,11 +255,11 @@ namespace CyleVio.LordeRex
             }
             else if (DDUpdateStatus.SelectedValue == "DisplayOnHome=0")
             {
-                ObjCategory.TeamName = "RemoveDisplayOnHome";
-                ObjCategory.UpdatedBy = hdnIDData.Value;
-                d = ObjCategory.UpdateStatusInBulkByAdmin();
+                ObjTeamData.TeamName = "RemoveDisplayOnHome";
+                ObjTeamData.UpdatedBy = hdnIDData.Value;
+                ReturnValue = ObjTeamData.UpdateStatusInBulkByAdmin();
 
-                if (d == 1)
+                if (ReturnValue == 1)
                 {
                     BindTeamGrid(ViewState["sortExp"].ToString(), ViewState["sortOrder"].ToString());
                     lblMsg.Text = "Record Successfully Remove from Display On Home";
@@ -270,11 +269,11 @@ namespace CyleVio.LordeRex
             }
             else if (DDUpdateStatus.SelectedValue == "Delete")
             {
-                ObjCategory.TeamName = "InActive";
-                ObjCategory.UpdatedBy = hdnIDData.Value;
-                d = ObjCategory.UpdateStatusInBulkByAdmin();
+                ObjTeamData.TeamName = "InActive";
+                ObjTeamData.UpdatedBy = hdnIDData.Value;
+                ReturnValue = ObjTeamData.UpdateStatusInBulkByAdmin();
 
-                if (d == 1)
+                if (ReturnValue == 1)
                 {
                     BindTeamGrid(ViewState["sortExp"].ToString(), ViewState["sortOrder"].ToString());
                     lblMsg.Text = "Record Successfully InActive";

@@ -14,7 +14,7 @@ namespace CyleVio.LordeRex
     {
         #region Variable
         Utility.ManageException ObjEx = new Utility.ManageException();
-        Component.TestimonialData ObjCategory = new Component.TestimonialData();
+        Component.TestimonialData ObjTestimonialData = new Component.TestimonialData();
         #endregion
         #region Event
         protected void Page_Load(object sender, EventArgs e)
@@ -35,19 +35,19 @@ namespace CyleVio.LordeRex
         }
         protected void btnSearch_Click(object sender, EventArgs e)
         {
-            ObjCategory.UpdatedBy = txtSerachData.Text;
+            ObjTestimonialData.UpdatedBy = txtSerachData.Text;
             BindTestimonialGrid("", "");
         }
         protected void DdTeamType_SelectedIndexChanged(object sender, EventArgs e)
         {
-            ObjCategory.TestimonialName = DdTeamType.SelectedValue;
+            ObjTestimonialData.TestimonialName = DdTeamType.SelectedValue;
             BindTestimonialGrid("", "");
         }
         private void BindTestimonialGrid(string sortExp, string sortDir)
         {
-            ObjCategory.TestimonialName = DdTeamType.SelectedValue;
-            ObjCategory.UpdatedBy = txtSerachData.Text;
-            ObjCategory.SelectAllTestimonial(GvTestimonial);
+            ObjTestimonialData.TestimonialName = DdTeamType.SelectedValue;
+            ObjTestimonialData.UpdatedBy = txtSerachData.Text;
+            ObjTestimonialData.SelectAllTestimonial(GvTestimonial);
             if (GvTestimonial.Rows.Count == 0)
             {
                 GvTestimonial.Visible = false;
@@ -59,8 +59,7 @@ namespace CyleVio.LordeRex
             else
             {
                 DataTable TemDt = (DataTable)GvTestimonial.DataSource;
-                DataView dView = new DataView();
-                dView = TemDt.DefaultView;
+                DataView dView = TemDt.DefaultView;
 
                 if (sortExp != string.Empty)
                 {
@@ -106,8 +105,8 @@ namespace CyleVio.LordeRex
         {
             try
             {
-                ObjCategory.TestimonialID = TestimonialID;
-                int ReturnValue = ObjCategory.DeletTestimonialByID();
+                ObjTestimonialData.TestimonialID = TestimonialID;
+                int ReturnValue = ObjTestimonialData.DeletTestimonialByID();
                 if (ReturnValue == 547)
                 {
                     lblMsg.Text = "Related Record Exist";
@@ -156,15 +155,15 @@ namespace CyleVio.LordeRex
         {
             try
             {
-                String Testimonialname = string.Empty;
+                String strDisplayOrder = string.Empty;
                 for (int i = 0; i < GvTestimonial.Rows.Count; i++)
                 {
                     HiddenField TestimonialIDID = (HiddenField)this.GvTestimonial.Rows[i].Cells[2].FindControl("HiddenField1");
-                    TextBox Txttotieranking = (TextBox)GvTestimonial.Rows[i].Cells[2].FindControl("txtDisplayOrder");
-                    Testimonialname = Txttotieranking.Text;
-                    ObjCategory.TestimonialID = Convert.ToInt32(TestimonialIDID.Value);
-                    ObjCategory.DisplayOrder = Convert.ToInt32(Txttotieranking.Text);
-                    ObjCategory.UpdateTestimonialDisplayOrder();
+                    TextBox txtDisplayOrder = (TextBox)GvTestimonial.Rows[i].Cells[2].FindControl("txtDisplayOrder");
+                    strDisplayOrder = txtDisplayOrder.Text;
+                    ObjTestimonialData.TestimonialID = Convert.ToInt32(TestimonialIDID.Value);
+                    ObjTestimonialData.DisplayOrder = Convert.ToInt32(txtDisplayOrder.Text);
+                    ObjTestimonialData.UpdateTestimonialDisplayOrder();
                 }
                 BindTestimonialGrid(ViewState["sortExp"].ToString(), ViewState["sortOrder"].ToString());
             }
@@ -198,14 +197,14 @@ namespace CyleVio.LordeRex
         #endregion
         protected void btnAction_Click(object sender, EventArgs e)
         {
-            int b = 0;
+            int ReturnValue = 0;
             if (DDUpdateStatus.SelectedValue == "ActiveStatus=1")
             {
-                ObjCategory.TestimonialName = "Active";
-                ObjCategory.UpdatedBy = hdnIDData.Value;
-                b = ObjCategory.UpdateStatusInBulkByAdmin();
+                ObjTestimonialData.TestimonialName = "Active";
+                ObjTestimonialData.UpdatedBy = hdnIDData.Value;
+                ReturnValue = ObjTestimonialData.UpdateStatusInBulkByAdmin();
 
-                if (b == 1)
+                if (ReturnValue == 1)
                 {
                     BindTestimonialGrid(ViewState["sortExp"].ToString(), ViewState["sortOrder"].ToString());
                     lblMsg.Text = "Record Successfully Active";
@@ -215,11 +214,11 @@ namespace CyleVio.LordeRex
             }
             else if (DDUpdateStatus.SelectedValue == "ActiveStatus=0")
             {
-                ObjCategory.TestimonialName = "InActive";
-                ObjCategory.UpdatedBy = hdnIDData.Value;
-                b = ObjCategory.UpdateStatusInBulkByAdmin();
+                ObjTestimonialData.TestimonialName = "InActive";
+                ObjTestimonialData.UpdatedBy = hdnIDData.Value;
+                ReturnValue = ObjTestimonialData.UpdateStatusInBulkByAdmin();
 
-                if (b == 1)
+                if (ReturnValue == 1)
                 {
                     BindTestimonialGrid(ViewState["sortExp"].ToString(), ViewState["sortOrder"].ToString());
                     lblMsg.Text = "Record Successfully InActive";
@@ -229,11 +228,11 @@ namespace CyleVio.LordeRex
             }
             else if(DDUpdateStatus.SelectedValue == "DisplayOnHome=1")
             {
-                ObjCategory.TestimonialName = "DisplayOnHome";
-                ObjCategory.UpdatedBy = hdnIDData.Value;
-                b = ObjCategory.UpdateStatusInBulkByAdmin();
+                ObjTestimonialData.TestimonialName = "DisplayOnHome";
+                ObjTestimonialData.UpdatedBy = hdnIDData.Value;
+                ReturnValue = ObjTestimonialData.UpdateStatusInBulkByAdmin();
 
-                if (b ==1 )
+                if (ReturnValue ==1 )
                 {
                     BindTestimonialGrid(ViewState["sortExp"].ToString(), ViewState["sortOrder"].ToString());
                     lblMsg.Text = "Record Successfully Display On Home";
@@ -243,11 +242,11 @@ namespace CyleVio.LordeRex
             }
             else if (DDUpdateStatus.SelectedValue == "DisplayOnHome=0" )
             {
-                ObjCategory.TestimonialName = "RemoveDisplayOnHome";
-                ObjCategory.UpdatedBy = hdnIDData.Value;
-                b = ObjCategory.UpdateStatusInBulkByAdmin();
+                ObjTestimonialData.TestimonialName = "RemoveDisplayOnHome";
+                ObjTestimonialData.UpdatedBy = hdnIDData.Value;
+                ReturnValue = ObjTestimonialData.UpdateStatusInBulkByAdmin();
 
-                if (b == 1)
+                if (ReturnValue == 1)
                 {
                     BindTestimonialGrid(ViewState["sortExp"].ToString(), ViewState["sortOrder"].ToString());
                     lblMsg.Text = "Record Successfully Remove from Display On Home";
@@ -257,11 +256,11 @@ namespace CyleVio.LordeRex
             }
             else if (DDUpdateStatus.SelectedValue == "DisplayOnConferences=1")
             {
-                ObjCategory.TestimonialName = "DisplayOnConferences";
-                ObjCategory.UpdatedBy = hdnIDData.Value;
-                b = ObjCategory.UpdateStatusInBulkByAdmin();
+                ObjTestimonialData.TestimonialName = "DisplayOnConferences";
+                ObjTestimonialData.UpdatedBy = hdnIDData.Value;
+                ReturnValue = ObjTestimonialData.UpdateStatusInBulkByAdmin();
 
-                if (b == 1)
+                if (ReturnValue == 1)
                 {
                     BindTestimonialGrid(ViewState["sortExp"].ToString(), ViewState["sortOrder"].ToString());
                     lblMsg.Text = "Record Successfully Display On Conference";
@@ -271,11 +270,11 @@ namespace CyleVio.LordeRex
             }
             else if (DDUpdateStatus.SelectedValue == "DisplayOnConferences=0")
             {
-                ObjCategory.TestimonialName = "RemoveDisplayOnConferences";
-                ObjCategory.UpdatedBy = hdnIDData.Value;
-                b = ObjCategory.UpdateStatusInBulkByAdmin();
+                ObjTestimonialData.TestimonialName = "RemoveDisplayOnConferences";
+                ObjTestimonialData.UpdatedBy = hdnIDData.Value;
+                ReturnValue = ObjTestimonialData.UpdateStatusInBulkByAdmin();
 
-                if (b == 1)
+                if (ReturnValue == 1)
                 {
                     BindTestimonialGrid(ViewState["sortExp"].ToString(), ViewState["sortOrder"].ToString());
                     lblMsg.Text = "Record Successfully Remove from Display On Conference";
@@ -285,11 +284,11 @@ namespace CyleVio.LordeRex
             }
             else if(DDUpdateStatus.SelectedValue == "Delete")
             {
-                ObjCategory.TestimonialName = "InActive";
-                ObjCategory.UpdatedBy = hdnIDData.Value;
-                b = ObjCategory.UpdateStatusInBulkByAdmin();
+                ObjTestimonialData.TestimonialName = "InActive";
+                ObjTestimonialData.UpdatedBy = hdnIDData.Value;
+                ReturnValue = ObjTestimonialData.UpdateStatusInBulkByAdmin();
 
-                if (b == 1)
+                if (ReturnValue == 1)
                 {
                     BindTestimonialGrid(ViewState["sortExp"].ToString(), ViewState["sortOrder"].ToString());
                     lblMsg.Text = "Record Successfully InActive";

@@ -9,7 +9,7 @@ public partial class ManageUserType : System.Web.UI.Page
 {
     Utility.ManageException ObjEx = new Utility.ManageException();
 
-    Component.UserType ObjCategory = new Component.UserType();
+    Component.UserType ObjUserType = new Component.UserType();
     #region Sort Order
     /// <summary>
     /// The getter flips the stored direction on every read, so reading it twice in one request
@@ -67,24 +67,24 @@ public partial class ManageUserType : System.Web.UI.Page
     protected void DdTeamType_SelectedIndexChanged(object sender, EventArgs e)
     {
 
-        ObjCategory.UserTypeName = DdTeamType.SelectedValue;
+        ObjUserType.UserTypeName = DdTeamType.SelectedValue;
 
         BindUserTypeGrid("", "");
     }
 
     protected void btnSearch_Click(object sender, EventArgs e)
     {
-        ObjCategory.UpdatedBy = txtSerachData.Text;
+        ObjUserType.UpdatedBy = txtSerachData.Text;
         BindUserTypeGrid("", "");
     }
 
 
     private void BindUserTypeGrid(string sortExp, string sortDir)
     {
-        ObjCategory.UserTypeName = DdTeamType.SelectedValue;
-        ObjCategory.UpdatedBy = txtSerachData.Text;
+        ObjUserType.UserTypeName = DdTeamType.SelectedValue;
+        ObjUserType.UpdatedBy = txtSerachData.Text;
 
-        ObjCategory.SelectAllUserType(GvUserType);
+        ObjUserType.SelectAllUserType(GvUserType);
 
         if (GvUserType.Rows.Count == 0)
         {
@@ -100,8 +100,7 @@ public partial class ManageUserType : System.Web.UI.Page
             // cast throws if it sets anything else.
             System.Data.DataTable dataTable = (System.Data.DataTable)GvUserType.DataSource;
 
-            DataView dataView = new DataView();
-            dataView = dataTable.DefaultView;
+            DataView dataView = dataTable.DefaultView;
             if (sortExp != string.Empty)
             {
                 dataView.Sort = string.Format("{0} {1}", sortExp, sortDir);
@@ -138,9 +137,9 @@ public partial class ManageUserType : System.Web.UI.Page
 
         try
         {
-            ObjCategory.UserTypeID = UserTypeID;
+            ObjUserType.UserTypeID = UserTypeID;
 
-            int Returns = ObjCategory.DeletUserTypeByID();
+            int Returns = ObjUserType.DeletUserTypeByID();
 
             // A return of 547 means the delete was refused because related rows still point at
             // this record; any other value counts as success.
@@ -182,8 +181,8 @@ public partial class ManageUserType : System.Web.UI.Page
         }
         else if (e.CommandName == "Delete")
         {
-            int strUserTypeID = Convert.ToInt32(e.CommandArgument);
-            DeleteRecord(strUserTypeID);
+            int intUserTypeID = Convert.ToInt32(e.CommandArgument);
+            DeleteRecord(intUserTypeID);
         }
     }
 
@@ -203,21 +202,21 @@ public partial class ManageUserType : System.Web.UI.Page
     {
         try
         {
-            string CountUnit = String.Empty;
+            string strDisplayOrder = String.Empty;
             for (int i = 0; i < GvUserType.Rows.Count; i++)
             {
                 // Both controls are looked up in column 2 of each row, so moving the display order
                 // column in the markup makes FindControl return null.
                 HiddenField HDID = (HiddenField)GvUserType.Rows[i].Cells[2].FindControl("HiddenField1");
-                TextBox txtCountUnits = (TextBox)GvUserType.Rows[i].Cells[2].FindControl("txtDisplayOrder");
-                CountUnit = txtCountUnits.Text;
-                ObjCategory.UserTypeID = Convert.ToInt32(HDID.Value);
+                TextBox txtDisplayOrder = (TextBox)GvUserType.Rows[i].Cells[2].FindControl("txtDisplayOrder");
+                strDisplayOrder = txtDisplayOrder.Text;
+                ObjUserType.UserTypeID = Convert.ToInt32(HDID.Value);
                 // One bad entry in the display order boxes throws and stops the loop, so rows
                 // before it are saved and rows after it are not; the error is shown and the grid
                 // rebound.
-                ObjCategory.DisplayOrder = Convert.ToInt32(txtCountUnits.Text);
+                ObjUserType.DisplayOrder = Convert.ToInt32(txtDisplayOrder.Text);
 
-                ObjCategory.UpdateUserTypeDisplayOrder();
+                ObjUserType.UpdateUserTypeDisplayOrder();
             }
             this.BindUserTypeGrid(this.ViewState["sortExp"].ToString(), this.ViewState["sortOrder"].ToString());
         }
@@ -242,11 +241,11 @@ public partial class ManageUserType : System.Web.UI.Page
 
         // The bulk update takes the action through the name field and the selected IDs through
         // UpdatedBy, in the form the client script writes into hdnIDData.
-        ObjCategory.UserTypeName = "Active";
+        ObjUserType.UserTypeName = "Active";
 
-        ObjCategory.UpdatedBy = hdnIDData.Value;
+        ObjUserType.UpdatedBy = hdnIDData.Value;
 
-        intReturn = ObjCategory.UpdateStatusInBulkByAdmin();
+        intReturn = ObjUserType.UpdateStatusInBulkByAdmin();
 
         if (intReturn == 1)
         {
@@ -266,11 +265,11 @@ public partial class ManageUserType : System.Web.UI.Page
     {
         Int32 intReturn = 0;
 
-        ObjCategory.UserTypeName = "InActive";
+        ObjUserType.UserTypeName = "InActive";
 
-        ObjCategory.UpdatedBy = hdnIDData.Value;
+        ObjUserType.UpdatedBy = hdnIDData.Value;
 
-        intReturn = ObjCategory.UpdateStatusInBulkByAdmin();
+        intReturn = ObjUserType.UpdateStatusInBulkByAdmin();
 
         if (intReturn == 1)
         {
@@ -288,11 +287,11 @@ public partial class ManageUserType : System.Web.UI.Page
     {
         Int32 intReturn = 0;
 
-        ObjCategory.UserTypeName = "Delete";
+        ObjUserType.UserTypeName = "Delete";
 
-        ObjCategory.UpdatedBy = hdnIDData.Value;
+        ObjUserType.UpdatedBy = hdnIDData.Value;
 
-        intReturn = ObjCategory.UpdateStatusInBulkByAdmin();
+        intReturn = ObjUserType.UpdateStatusInBulkByAdmin();
 
         if (intReturn == 1)
         {

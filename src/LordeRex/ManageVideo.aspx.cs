@@ -9,7 +9,7 @@ public partial class ManageVideo : System.Web.UI.Page
 {
     Utility.ManageException ObjEx = new Utility.ManageException();
 
-    Component.VideoData ObjCategory = new Component.VideoData();
+    Component.VideoData ObjVideoData = new Component.VideoData();
     #region Sort Order
     public String sortOrder
     {
@@ -59,7 +59,7 @@ public partial class ManageVideo : System.Web.UI.Page
     }
     protected void btnSearch_Click(object sender, EventArgs e)
     {
-        ObjCategory.UpdatedBy = txtSerachData.Text;
+        ObjVideoData.UpdatedBy = txtSerachData.Text;
         BindVideoGrid("", "");
     }
 
@@ -67,17 +67,17 @@ public partial class ManageVideo : System.Web.UI.Page
     protected void DdTeamType_SelectedIndexChanged(object sender, EventArgs e)
     {
 
-        ObjCategory.VideoName = DdTeamType.SelectedValue;
+        ObjVideoData.VideoName = DdTeamType.SelectedValue;
 
         BindVideoGrid("", "");
     }
 
     private void BindVideoGrid(string sortExp, string sortDir)
     {
-        ObjCategory.VideoName = DdTeamType.SelectedValue;
-        ObjCategory.UpdatedBy = txtSerachData.Text;
+        ObjVideoData.VideoName = DdTeamType.SelectedValue;
+        ObjVideoData.UpdatedBy = txtSerachData.Text;
 
-        ObjCategory.SelectAllVideo(GvVideo);
+        ObjVideoData.SelectAllVideo(GvVideo);
 
         if (GvVideo.Rows.Count == 0)
         {
@@ -93,8 +93,7 @@ public partial class ManageVideo : System.Web.UI.Page
             // cast throws.
             System.Data.DataTable dataTable = (System.Data.DataTable)GvVideo.DataSource;
 
-            DataView dataView = new DataView();
-            dataView = dataTable.DefaultView;
+            DataView dataView = dataTable.DefaultView;
             if (sortExp != string.Empty)
             {
                 dataView.Sort = string.Format("{0} {1}", sortExp, sortDir);
@@ -143,9 +142,9 @@ public partial class ManageVideo : System.Web.UI.Page
 
         try
         {
-            ObjCategory.VideoID = VideoID;
+            ObjVideoData.VideoID = VideoID;
 
-            int Returns = ObjCategory.DeletVideoByID();
+            int Returns = ObjVideoData.DeletVideoByID();
 
             if (Returns == 547)
             {
@@ -184,8 +183,8 @@ public partial class ManageVideo : System.Web.UI.Page
         }
         else if (e.CommandName == "Delete")
         {
-            int strVideoID = Convert.ToInt32(e.CommandArgument);
-            DeleteRecord(strVideoID);
+            int intVideoID = Convert.ToInt32(e.CommandArgument);
+            DeleteRecord(intVideoID);
         }
     }
 
@@ -216,11 +215,11 @@ public partial class ManageVideo : System.Web.UI.Page
         // does nothing.
         if (DDUpdateStatus.SelectedValue == "ActiveStatus=1")
         {
-            ObjCategory.VideoName = "Active";
+            ObjVideoData.VideoName = "Active";
 
-            ObjCategory.UpdatedBy = hdnIDData.Value;
+            ObjVideoData.UpdatedBy = hdnIDData.Value;
 
-            intReturn = ObjCategory.UpdateStatusInBulkByAdmin();
+            intReturn = ObjVideoData.UpdateStatusInBulkByAdmin();
 
             if (intReturn == 1)
             {
@@ -233,11 +232,11 @@ public partial class ManageVideo : System.Web.UI.Page
         }
         else if (DDUpdateStatus.SelectedValue == "ActiveStatus=0")
         {
-            ObjCategory.VideoName = "InActive";
+            ObjVideoData.VideoName = "InActive";
 
-            ObjCategory.UpdatedBy = hdnIDData.Value;
+            ObjVideoData.UpdatedBy = hdnIDData.Value;
 
-            intReturn = ObjCategory.UpdateStatusInBulkByAdmin();
+            intReturn = ObjVideoData.UpdateStatusInBulkByAdmin();
 
             if (intReturn == 1)
             {
@@ -250,11 +249,11 @@ public partial class ManageVideo : System.Web.UI.Page
         }
         else if (DDUpdateStatus.SelectedValue == "DisplayForUserOrPublic=1")
         {
-            ObjCategory.VideoName = "User";
+            ObjVideoData.VideoName = "User";
 
-            ObjCategory.UpdatedBy = hdnIDData.Value;
+            ObjVideoData.UpdatedBy = hdnIDData.Value;
 
-            intReturn = ObjCategory.UpdateStatusInBulkByAdmin();
+            intReturn = ObjVideoData.UpdateStatusInBulkByAdmin();
 
             if (intReturn == 1)
             {
@@ -267,11 +266,11 @@ public partial class ManageVideo : System.Web.UI.Page
         }
         else if (DDUpdateStatus.SelectedValue == "DisplayForUserOrPublic=0")
         {
-            ObjCategory.VideoName = "Public";
+            ObjVideoData.VideoName = "Public";
 
-            ObjCategory.UpdatedBy = hdnIDData.Value;
+            ObjVideoData.UpdatedBy = hdnIDData.Value;
 
-            intReturn = ObjCategory.UpdateStatusInBulkByAdmin();
+            intReturn = ObjVideoData.UpdateStatusInBulkByAdmin();
 
             if (intReturn == 1)
             {
@@ -287,11 +286,11 @@ public partial class ManageVideo : System.Web.UI.Page
 
             // The "Delete" choice sends "InActive" and shows the inactive message, so it has the
             // same effect as the inactive choice.
-            ObjCategory.VideoName = "InActive";
+            ObjVideoData.VideoName = "InActive";
 
-            ObjCategory.UpdatedBy = hdnIDData.Value;
+            ObjVideoData.UpdatedBy = hdnIDData.Value;
 
-            intReturn = ObjCategory.UpdateStatusInBulkByAdmin();
+            intReturn = ObjVideoData.UpdateStatusInBulkByAdmin();
 
             if (intReturn == 1)
             {
