@@ -24,39 +24,39 @@ namespace CyleVio.LordeRex
                 // All counters come from the first row of the first table. Each column name must
                 // match exactly, or the DataRow indexer throws. With no rows, the counters keep
                 // their markup defaults.
-                DataSet dt = ObjAdminLogin.admindashboardreport();
-                if (dt.Tables[0].Rows.Count > 0)
+                DataSet ds = ObjAdminLogin.admindashboardreport();
+                if (ds.Tables[0].Rows.Count > 0)
                 {
-                    ltrTotalReports.Text = dt.Tables[0].Rows[0]["TotalBestSellingReportData"].ToString();                    
-                    ltrConference.Text = dt.Tables[0].Rows[0]["totalConferenceData"].ToString();
-                    ltrWorkshop.Text = dt.Tables[0].Rows[0]["totalWorkshopData"].ToString();
-                    ltrForumSessions.Text = dt.Tables[0].Rows[0]["totalForumSessionsData"].ToString();
-                    ltrConclusionPaper.Text = dt.Tables[0].Rows[0]["totalConclusionPaperData"].ToString();
-                    ltrAnalysisPaper.Text = dt.Tables[0].Rows[0]["totalAnalysisAndOpinionPaperData"].ToString();
-                    Literal13.Text = dt.Tables[0].Rows[0]["totalCustomerData"].ToString();
-                    Literal14.Text = dt.Tables[0].Rows[0]["totalActiveStatusCustomerData"].ToString();
-                    Literal15.Text = dt.Tables[0].Rows[0]["totalInActiveStatusCustomerData"].ToString();
-                    Literal16.Text = dt.Tables[0].Rows[0]["totalBannerData"].ToString();
-                    Literal10.Text = dt.Tables[0].Rows[0]["totalBestSellingReportCategoryCategoryData"].ToString(); 
-                    Literal11.Text = dt.Tables[0].Rows[0]["totalConferenceCategoryData"].ToString();
-                    Literal12.Text = dt.Tables[0].Rows[0]["totalWorkshopCategoryData"].ToString();
-                    Label1.Text = dt.Tables[0].Rows[0]["totalConclusionPaperCategoryData"].ToString();
-                    Label2.Text = dt.Tables[0].Rows[0]["totalAnalysisAndOpinionPaperCategoryData"].ToString();
-                    ltrpodcast.Text = dt.Tables[0].Rows[0]["totalPodcastData"].ToString();
-                    ltrGalleryCategory.Text = dt.Tables[0].Rows[0]["totalGalleryCategoryData"].ToString();
-                    ltrGallery.Text = dt.Tables[0].Rows[0]["totalGalleryData"].ToString();
-                    ltrVideo.Text = dt.Tables[0].Rows[0]["totalVideoData"].ToString();
-                    ltrTestimonial.Text = dt.Tables[0].Rows[0]["totalTestimonialData"].ToString();
-                    ltrteam.Text = dt.Tables[0].Rows[0]["totalTeamData"].ToString();                    
-                    Label7.Text = dt.Tables[0].Rows[0]["totalContactUsData"].ToString();
-                    Label8.Text = dt.Tables[0].Rows[0]["totalSubscribeData"].ToString();
-                    lblCareer.Text = dt.Tables[0].Rows[0]["totalCareerData"].ToString();
+                    ltrTotalReports.Text = ds.Tables[0].Rows[0]["TotalBestSellingReportData"].ToString();                    
+                    ltrConference.Text = ds.Tables[0].Rows[0]["totalConferenceData"].ToString();
+                    ltrWorkshop.Text = ds.Tables[0].Rows[0]["totalWorkshopData"].ToString();
+                    ltrForumSessions.Text = ds.Tables[0].Rows[0]["totalForumSessionsData"].ToString();
+                    ltrConclusionPaper.Text = ds.Tables[0].Rows[0]["totalConclusionPaperData"].ToString();
+                    ltrAnalysisPaper.Text = ds.Tables[0].Rows[0]["totalAnalysisAndOpinionPaperData"].ToString();
+                    Literal13.Text = ds.Tables[0].Rows[0]["totalCustomerData"].ToString();
+                    Literal14.Text = ds.Tables[0].Rows[0]["totalActiveStatusCustomerData"].ToString();
+                    Literal15.Text = ds.Tables[0].Rows[0]["totalInActiveStatusCustomerData"].ToString();
+                    Literal16.Text = ds.Tables[0].Rows[0]["totalBannerData"].ToString();
+                    Literal10.Text = ds.Tables[0].Rows[0]["totalBestSellingReportCategoryCategoryData"].ToString(); 
+                    Literal11.Text = ds.Tables[0].Rows[0]["totalConferenceCategoryData"].ToString();
+                    Literal12.Text = ds.Tables[0].Rows[0]["totalWorkshopCategoryData"].ToString();
+                    Label1.Text = ds.Tables[0].Rows[0]["totalConclusionPaperCategoryData"].ToString();
+                    Label2.Text = ds.Tables[0].Rows[0]["totalAnalysisAndOpinionPaperCategoryData"].ToString();
+                    ltrpodcast.Text = ds.Tables[0].Rows[0]["totalPodcastData"].ToString();
+                    ltrGalleryCategory.Text = ds.Tables[0].Rows[0]["totalGalleryCategoryData"].ToString();
+                    ltrGallery.Text = ds.Tables[0].Rows[0]["totalGalleryData"].ToString();
+                    ltrVideo.Text = ds.Tables[0].Rows[0]["totalVideoData"].ToString();
+                    ltrTestimonial.Text = ds.Tables[0].Rows[0]["totalTestimonialData"].ToString();
+                    ltrteam.Text = ds.Tables[0].Rows[0]["totalTeamData"].ToString();                    
+                    Label7.Text = ds.Tables[0].Rows[0]["totalContactUsData"].ToString();
+                    Label8.Text = ds.Tables[0].Rows[0]["totalSubscribeData"].ToString();
+                    lblCareer.Text = ds.Tables[0].Rows[0]["totalCareerData"].ToString();
 
-                    Literal1.Text = dt.Tables[0].Rows[0]["totalCountryData"].ToString();
-                    Literal2.Text = dt.Tables[0].Rows[0]["totalStateData"].ToString();
-                    Literal3.Text = dt.Tables[0].Rows[0]["totalCityData"].ToString();
+                    Literal1.Text = ds.Tables[0].Rows[0]["totalCountryData"].ToString();
+                    Literal2.Text = ds.Tables[0].Rows[0]["totalStateData"].ToString();
+                    Literal3.Text = ds.Tables[0].Rows[0]["totalCityData"].ToString();
 
-                    Literal4.Text = dt.Tables[0].Rows[0]["totalLocation"].ToString();
+                    Literal4.Text = ds.Tables[0].Rows[0]["totalLocation"].ToString();
                 }
                 // The lists are rebound on every load, postbacks included, so they always show
                 // current data.
@@ -94,8 +94,8 @@ namespace CyleVio.LordeRex
        
         private void BindTop5SelectAllCustomerData()
         {
-            CustomerData Objcontactfrm = new CustomerData();
-            Objcontactfrm.SelectTop5SelectAllCustomerData(GridView1);
+            CustomerData ObjCustomerData = new CustomerData();
+            ObjCustomerData.SelectTop5SelectAllCustomerData(GridView1);
 
             if (GridView1.Rows.Count == 0)
             {

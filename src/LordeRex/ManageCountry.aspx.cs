@@ -53,8 +53,7 @@ namespace CyleVio.LordeRex
             else
             {
                 DataTable dt = (DataTable)GvCountry.DataSource;
-                DataView dv = new DataView();
-                dv = dt.DefaultView;
+                DataView dv = dt.DefaultView;
                 if (sortExp != string.Empty)
                 {
                     dv.Sort = string.Format("{0} {1}", sortExp, sortDir);
@@ -103,8 +102,8 @@ namespace CyleVio.LordeRex
             }
             else if (e.CommandName == "Delete")
             {
-                int DsportID = Convert.ToInt32(e.CommandArgument);
-                DeleteRecord(DsportID);
+                int CountryID = Convert.ToInt32(e.CommandArgument);
+                DeleteRecord(CountryID);
             }
         }
         protected void GvCountry_RowDeleting(object sender, GridViewDeleteEventArgs e)

@@ -125,13 +125,11 @@ namespace CyleVio.LordeRex
             if (HttpContext.Current.Session["Admin"] == null) return ""; // page methods skip Page_Load's login check
             CustomerData ObjCustomerData = new CustomerData();
 
-            DataSet Ds = new DataSet();
-
             ObjCustomerData.CustomerName = CustomerType.ToString();
             ObjCustomerData.UpdatedBy = SearchKeyword;
             ObjCustomerData.PageIndex = PageIndex;
 
-            Ds = ObjCustomerData.SelectAllDataCustomerDataBYAjax();
+            DataSet Ds = ObjCustomerData.SelectAllDataCustomerDataBYAjax();
 
             if (Ds.Tables[0].Rows.Count > 0)
             {

@@ -85,11 +85,11 @@ namespace CyleVio.LordeRex
         #region City
         private void BindDdCity()
         {
-            Component.CityData objManageState = new Component.CityData();
-            objManageState.StateID = Convert.ToInt32(DdState.SelectedValue);
-            objManageState.BindDdCity(DdCity, "CityName", "CityID");
+            Component.CityData objManageCity = new Component.CityData();
+            objManageCity.StateID = Convert.ToInt32(DdState.SelectedValue);
+            objManageCity.BindDdCity(DdCity, "CityName", "CityID");
             DdCity.Items.Insert(0, new ListItem("Select City", "0"));
-            objManageState = null;
+            objManageCity = null;
         }
         protected void DdCity_SelectedIndexChanged(object sender, EventArgs e)
         {
@@ -142,8 +142,7 @@ namespace CyleVio.LordeRex
             else
             {
                 DataTable dt = (DataTable)GvLocation.DataSource;
-                DataView dv = new DataView();
-                dv = dt.DefaultView;
+                DataView dv = dt.DefaultView;
                 if (sortExp != string.Empty)
                 {
                     dv.Sort = string.Format("{0} {1}", sortExp, sortDir);

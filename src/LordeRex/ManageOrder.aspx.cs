@@ -90,7 +90,6 @@ namespace CyleVio.LordeRex
         /// </summary>
         private void BindAllDataCustomerOrderDataBYAjaxForAdmin()
         {
-            DataSet ds = new DataSet();
             ObjCustomerOrder.TransactionStatus = DdOrderStatus.SelectedValue;
             // An empty search box sends OrderNo 0 (no order filter). Text that is no Int32 sends
             // -1, which no order has.
@@ -100,7 +99,7 @@ namespace CyleVio.LordeRex
             else
                 ObjCustomerOrder.OrderNo = 0;
             ObjCustomerOrder.UpdatedBy = DDCustomerData.SelectedValue;
-            ds = ObjCustomerOrder.SelectAllOrderNoData();
+            DataSet ds = ObjCustomerOrder.SelectAllOrderNoData();
 
             if (ds.Tables[0].Rows.Count > 0)
             {

@@ -104,8 +104,7 @@ namespace CyleVio.LordeRex
             else
             {
                 DataTable dtState = (DataTable)GvState.DataSource;
-                DataView myView = new DataView();
-                myView = dtState.DefaultView;
+                DataView myView = dtState.DefaultView;
                 if (sortExp != string.Empty)
                 {
                     myView.Sort = string.Format("{0} {1}", sortExp, sortDir);

@@ -66,9 +66,8 @@ namespace CyleVio.LordeRex
             }
             else
             {
-                DataTable dtEmail = (DataTable)GvStorelocator.DataSource;
-                DataView myView = new DataView();
-                myView = dtEmail.DefaultView;
+                DataTable dtStoreLocator = (DataTable)GvStorelocator.DataSource;
+                DataView myView = dtStoreLocator.DefaultView;
                 if (sortExp != string.Empty)
                 {
                     myView.Sort = string.Format("{0} {1}", sortExp, sortDir);
@@ -79,10 +78,10 @@ namespace CyleVio.LordeRex
                 GvStorelocator.Visible = true;
                 lblError.Text = "";
                 // Only the wording changes: plural for more than one row, singular for one.
-                if (dtEmail.Rows.Count > 1)
-                    lblTotalNoOFRow.Text = "The total number of rows available are : " + dtEmail.Rows.Count.ToString();
+                if (dtStoreLocator.Rows.Count > 1)
+                    lblTotalNoOFRow.Text = "The total number of rows available are : " + dtStoreLocator.Rows.Count.ToString();
                 else
-                    lblTotalNoOFRow.Text = "The total number of row available is : " + dtEmail.Rows.Count.ToString();
+                    lblTotalNoOFRow.Text = "The total number of row available is : " + dtStoreLocator.Rows.Count.ToString();
             }
         }
         #endregion

@@ -108,9 +108,8 @@ namespace CyleVio.LordeRex
         {
             if (GvSubscription.Rows.Count > 0)
             {
-                DataSet DsPlan = new DataSet();
-                DsPlan = ObjSubccribe.ExportEmailIDsintoExcel();
-                ViewState["Data"] = DsPlan.Tables[0];
+                DataSet DsSubscribers = ObjSubccribe.ExportEmailIDsintoExcel();
+                ViewState["Data"] = DsSubscribers.Tables[0];
                 DataTable TemDt = (DataTable)ViewState["Data"];
 
                     TemDt.Columns.Remove("sno");         
