@@ -41,11 +41,11 @@
         <p><asp:CheckBox ID="chkStatus" runat="server" Text="Active" Checked="true" /></p>
         <p><asp:CheckBox ID="chkDisplayOnHome" runat="server" Text="Display on home" /></p>
         <p><asp:CheckBox ID="chkDisplayForUserOrPublic" runat="server" Text="For everyone (unticked: members only)" /></p>
-        <asp:Repeater ID="RptrFlightclass" runat="server" Visible="false">
+        <asp:Repeater ID="RptrUserType" runat="server" Visible="false">
             <HeaderTemplate><p>User types:</p></HeaderTemplate>
             <ItemTemplate>
-                <asp:HiddenField ID="hdnFlightclassID" runat="server" Value='<%# Eval("UserTypeID") %>' />
-                <asp:CheckBox ID="CheckBoxFlightclass" runat="server" Text='<%# Eval("UserTypeName") %>' />
+                <asp:HiddenField ID="hdnUserTypeID" runat="server" Value='<%# Eval("UserTypeID") %>' />
+                <asp:CheckBox ID="CheckBoxUserType" runat="server" Text='<%# Eval("UserTypeName") %>' />
             </ItemTemplate>
         </asp:Repeater>
         <asp:HiddenField ID="hdnSelectSize" runat="server" />

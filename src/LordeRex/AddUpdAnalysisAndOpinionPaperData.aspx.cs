@@ -47,7 +47,7 @@ namespace CyleVio.LordeRex
         protected CheckBox chkStatus;
         protected CheckBox chkDisplayOnHome;
         protected CheckBox chkDisplayForUserOrPublic;
-        protected Repeater RptrFlightclass;
+        protected Repeater RptrUserType;
         protected Button btnSave;
         protected Button btnBack;
         protected Footer Footer1;
@@ -482,9 +482,9 @@ namespace CyleVio.LordeRex
             DataSet ds = clobj.SelectAllUserTypeForAdmin();
             if (ds.Tables[0].Rows.Count > 0)
             {
-                RptrFlightclass.DataSource = ds.Tables[0];
-                RptrFlightclass.DataBind();
-                RptrFlightclass.Visible = true;
+                RptrUserType.DataSource = ds.Tables[0];
+                RptrUserType.DataBind();
+                RptrUserType.Visible = true;
             }
         }
 
@@ -500,17 +500,17 @@ namespace CyleVio.LordeRex
                 SqlReaderUserType = ObjAnalysisAndOpinionPaperUserType.SelectAnalysisAndOpinionPaperUserTypeDataByAnalysisAndOpinionPaperID();
                 while (SqlReaderUserType.Read())
                 {
-                    foreach (RepeaterItem lib in RptrFlightclass.Items)
+                    foreach (RepeaterItem lib in RptrUserType.Items)
                     {
-                        HiddenField hdnFlightclassID = (HiddenField)lib.FindControl("hdnFlightclassID");
-                        CheckBox CheckBoxFlightclass = (CheckBox)lib.FindControl("CheckBoxFlightclass");
+                        HiddenField hdnUserTypeID = (HiddenField)lib.FindControl("hdnUserTypeID");
+                        CheckBox CheckBoxUserType = (CheckBox)lib.FindControl("CheckBoxUserType");
                      
-                        if (Convert.ToInt32(hdnFlightclassID.Value) == Convert.ToInt32(SqlReaderUserType["UserTypeID"].ToString()))
+                        if (Convert.ToInt32(hdnUserTypeID.Value) == Convert.ToInt32(SqlReaderUserType["UserTypeID"].ToString()))
                         {
                             // hdnSelectSize is set to "1" once at least one stored user type
                             // matches a checkbox.
                             hdnSelectSize.Value = "1";
-                            CheckBoxFlightclass.Checked = true;                        
+                            CheckBoxUserType.Checked = true;                        
                         }
                     }
                 }
@@ -519,7 +519,7 @@ namespace CyleVio.LordeRex
             }
             catch (Exception ex)
             {
-                ObjEx.PublishError("Error in procedure FillFlightFlightclassDataByFlightID()", ex);
+                ObjEx.PublishError("Error in procedure FillAnalysisAndOpinionPaperUserTypeDataByAnalysisAndOpinionPaperID()", ex);
             }
         }
 
@@ -531,14 +531,14 @@ namespace CyleVio.LordeRex
         {
             try
             {
-                foreach (RepeaterItem lib in RptrFlightclass.Items)
+                foreach (RepeaterItem lib in RptrUserType.Items)
                 {
-                    HiddenField hdnFlightclassID = (HiddenField)lib.FindControl("hdnFlightclassID");
-                    CheckBox CheckBoxFlightclass = (CheckBox)lib.FindControl("CheckBoxFlightclass");
-                    if (CheckBoxFlightclass.Checked)
+                    HiddenField hdnUserTypeID = (HiddenField)lib.FindControl("hdnUserTypeID");
+                    CheckBox CheckBoxUserType = (CheckBox)lib.FindControl("CheckBoxUserType");
+                    if (CheckBoxUserType.Checked)
                     {                      
                         ObjAnalysisAndOpinionPaperUserType.AnalysisAndOpinionPaperID = AnalysisAndOpinionPaperID;
-                        ObjAnalysisAndOpinionPaperUserType.UserTypeID = Convert.ToInt32(hdnFlightclassID.Value);                      
+                        ObjAnalysisAndOpinionPaperUserType.UserTypeID = Convert.ToInt32(hdnUserTypeID.Value);                      
                         ObjAnalysisAndOpinionPaperUserType.SaveAnalysisAndOpinionPaperUserType();
                     }
                 }
@@ -546,7 +546,7 @@ namespace CyleVio.LordeRex
             }
             catch (Exception ex)
             {
-                ObjEx.PublishError("Error in procedure SaveFlightFlightclass()", ex);
+                ObjEx.PublishError("Error in procedure SaveAnalysisAndOpinionPaperUserType()", ex);
             }
         }
 

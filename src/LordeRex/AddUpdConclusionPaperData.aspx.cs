@@ -41,7 +41,7 @@ namespace CyleVio.LordeRex
         protected TextBox txtMetaSchema;
         protected CheckBox chkStatus;
         protected CheckBox chkDisplayForUserOrPublic;
-        protected Repeater RptrFlightclass;
+        protected Repeater RptrUserType;
         protected Button btnSave;
         protected Button btnBack;
         protected Footer Footer1;
@@ -431,9 +431,9 @@ namespace CyleVio.LordeRex
             DataSet ds = ObjUType.SelectAllUserTypeForAdmin();
             if (ds.Tables[0].Rows.Count > 0)
             {
-                RptrFlightclass.DataSource = ds.Tables[0];
-                RptrFlightclass.DataBind();
-                RptrFlightclass.Visible = true;
+                RptrUserType.DataSource = ds.Tables[0];
+                RptrUserType.DataBind();
+                RptrUserType.Visible = true;
             }
         }
         private void FillConclusionPaperUserTypeDataByConclusionPaperID()
@@ -445,17 +445,17 @@ namespace CyleVio.LordeRex
                 SqlReaderUserType = ObjConclusionPaperUserType.SelectConclusionPaperUserTypeDataByConclusionPaperID();
                 while (SqlReaderUserType.Read())
                 {
-                    foreach (RepeaterItem rptitem in RptrFlightclass.Items)
+                    foreach (RepeaterItem rptitem in RptrUserType.Items)
                     {
-                        HiddenField hdnFlightclassID = (HiddenField)rptitem.FindControl("hdnFlightclassID");
-                        CheckBox chkFlightclass = (CheckBox)rptitem.FindControl("CheckBoxFlightclass");
+                        HiddenField hdnUserTypeID = (HiddenField)rptitem.FindControl("hdnUserTypeID");
+                        CheckBox chkUserType = (CheckBox)rptitem.FindControl("CheckBoxUserType");
 
-                        if (Convert.ToInt32(hdnFlightclassID.Value) == Convert.ToInt32(SqlReaderUserType["UserTypeID"].ToString()))
+                        if (Convert.ToInt32(hdnUserTypeID.Value) == Convert.ToInt32(SqlReaderUserType["UserTypeID"].ToString()))
                         {
                             // The hidden value tells the page script that at least one user type
                             // was saved as ticked.
                             hdnSelectSize.Value = "1";
-                            chkFlightclass.Checked = true;
+                            chkUserType.Checked = true;
                         }
                     }
                 }
@@ -463,7 +463,7 @@ namespace CyleVio.LordeRex
             }
             catch (Exception ex)
             {
-                ObjEx.PublishError("Error in procedure FillFlightFlightclassDataByFlightID()", ex);
+                ObjEx.PublishError("Error in procedure FillConclusionPaperUserTypeDataByConclusionPaperID()", ex);
             }
         }
 
@@ -471,22 +471,22 @@ namespace CyleVio.LordeRex
         {
             try
             {
-                foreach (RepeaterItem rptitem in RptrFlightclass.Items)
+                foreach (RepeaterItem rptitem in RptrUserType.Items)
                 {
-                    HiddenField hdnFlightclassID = (HiddenField)rptitem.FindControl("hdnFlightclassID"); 
-                    CheckBox chkFlightclass = (CheckBox)rptitem.FindControl("CheckBoxFlightclass");
+                    HiddenField hdnUserTypeID = (HiddenField)rptitem.FindControl("hdnUserTypeID"); 
+                    CheckBox chkUserType = (CheckBox)rptitem.FindControl("CheckBoxUserType");
 
-                    if (chkFlightclass.Checked)
+                    if (chkUserType.Checked)
                     {
                         ObjConclusionPaperUserType.ConclusionPaperID =ConclusionPaperID;
-                        ObjConclusionPaperUserType.UserTypeID = Convert.ToInt32(hdnFlightclassID.Value);
+                        ObjConclusionPaperUserType.UserTypeID = Convert.ToInt32(hdnUserTypeID.Value);
                         ObjConclusionPaperUserType.SaveConclusionPaperUserType();
                     }
                 }
             }
             catch (Exception ex)
             {
-                ObjEx.PublishError("Error in procedure SaveFlightFlightclass()", ex);
+                ObjEx.PublishError("Error in procedure SaveConclusionPaperUserType()", ex);
             }
         }
 

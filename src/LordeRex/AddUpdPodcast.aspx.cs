@@ -305,9 +305,9 @@ namespace CyleVio.LordeRex
             // With no user types the repeater stays unbound. Save and update then store no links.
             if (dsUserType.Tables[0].Rows.Count > 0)
             {
-                RptrFlightclass.DataSource = dsUserType.Tables[0];
-                RptrFlightclass.DataBind();
-                RptrFlightclass.Visible = true;
+                RptrUserType.DataSource = dsUserType.Tables[0];
+                RptrUserType.DataBind();
+                RptrUserType.Visible = true;
             }
 
         }
@@ -324,16 +324,16 @@ namespace CyleVio.LordeRex
                 SqlReaderUserType = ObjPodcastUserType.SelectPodcastUserTypeDataByPodcastID();
                 while (SqlReaderUserType.Read())
                 {
-                    foreach (RepeaterItem i in RptrFlightclass.Items)
+                    foreach (RepeaterItem i in RptrUserType.Items)
                     {
-                        HiddenField hdnFlightclassID = (HiddenField)i.FindControl("hdnFlightclassID");
-                        CheckBox chkBoxFlightclass = (CheckBox)i.FindControl("CheckBoxFlightclass");
+                        HiddenField hdnUserTypeID = (HiddenField)i.FindControl("hdnUserTypeID");
+                        CheckBox chkBoxUserType = (CheckBox)i.FindControl("CheckBoxUserType");
                         // A non-numeric hidden id throws and ends the whole loop. The catch logs
                         // it, so later rows stay unticked.
-                        if (Convert.ToInt32(hdnFlightclassID.Value) == Convert.ToInt32(SqlReaderUserType["UserTypeID"].ToString()))
+                        if (Convert.ToInt32(hdnUserTypeID.Value) == Convert.ToInt32(SqlReaderUserType["UserTypeID"].ToString()))
                         {
                             hdnSelectSize.Value = "1";
-                            chkBoxFlightclass.Checked = true;
+                            chkBoxUserType.Checked = true;
                         }
 
                     }
@@ -342,7 +342,7 @@ namespace CyleVio.LordeRex
             }
             catch (Exception ex)
             {
-                ObjEx.PublishError("Error in procedure FillFlightFlightclassDataByFlightID()", ex);
+                ObjEx.PublishError("Error in procedure FillPodcastUserTypeDataByPodcastID()", ex);
             }
         }
         /// <summary>
@@ -354,21 +354,21 @@ namespace CyleVio.LordeRex
             try
             {
 
-                foreach (RepeaterItem i in RptrFlightclass.Items)
+                foreach (RepeaterItem i in RptrUserType.Items)
                 {
-                    HiddenField hdnFlightclassID = (HiddenField)i.FindControl("hdnFlightclassID");
-                    CheckBox chkBoxFlightclass = (CheckBox)i.FindControl("CheckBoxFlightclass");
-                    if (chkBoxFlightclass.Checked)
+                    HiddenField hdnUserTypeID = (HiddenField)i.FindControl("hdnUserTypeID");
+                    CheckBox chkBoxUserType = (CheckBox)i.FindControl("CheckBoxUserType");
+                    if (chkBoxUserType.Checked)
                     {
                         ObjPodcastUserType.PodcastID = PodcastID;
-                        ObjPodcastUserType.UserTypeID = Convert.ToInt32(hdnFlightclassID.Value);
+                        ObjPodcastUserType.UserTypeID = Convert.ToInt32(hdnUserTypeID.Value);
                         ObjPodcastUserType.SavePodcastUserType();
                     }
                 }
             }
             catch (Exception ex)
             {
-                ObjEx.PublishError("Error in procedure SaveFlightFlightclass()", ex);
+                ObjEx.PublishError("Error in procedure SavePodcastUserType()", ex);
             }
         }
         private void DeletePodcastUserTypeDataByPodcastID()

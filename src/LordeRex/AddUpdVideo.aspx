@@ -27,10 +27,10 @@
         <p><asp:CheckBox ID="chkStatus" runat="server" Text="Active" Checked="true" />
             <asp:CheckBox ID="chkDisplayForUserOrPublic" runat="server" Text="Public (unticked: members of the user types below only)" /></p>
         <p>User types:
-            <asp:Repeater ID="RptrFlightclass" runat="server" Visible="false">
+            <asp:Repeater ID="RptrUserType" runat="server" Visible="false">
                 <ItemTemplate>
-                    <asp:HiddenField ID="hdnFlightclassID" runat="server" Value='<%# Eval("UserTypeID") %>' />
-                    <asp:CheckBox ID="CheckBoxFlightclass" runat="server" Text='<%# Eval("UserTypeName") %>' />
+                    <asp:HiddenField ID="hdnUserTypeID" runat="server" Value='<%# Eval("UserTypeID") %>' />
+                    <asp:CheckBox ID="CheckBoxUserType" runat="server" Text='<%# Eval("UserTypeName") %>' />
                 </ItemTemplate>
             </asp:Repeater>
             <asp:HiddenField ID="hdnSelectSize" runat="server" /></p>

@@ -216,9 +216,9 @@ namespace CyleVio.LordeRex
             // to save.
             if (dsUserType.Tables[0].Rows.Count > 0)
             {
-                RptrFlightclass.DataSource = dsUserType.Tables[0];
-                RptrFlightclass.DataBind();
-                RptrFlightclass.Visible = true;
+                RptrUserType.DataSource = dsUserType.Tables[0];
+                RptrUserType.DataBind();
+                RptrUserType.Visible = true;
             }
         }
 
@@ -230,18 +230,18 @@ namespace CyleVio.LordeRex
                 SqlReaderUserType = ObjVideoUserType.SelectVideoUserTypeDataByVideoID();
                 while (SqlReaderUserType.Read())
                 {
-                    foreach (RepeaterItem item in RptrFlightclass.Items)
+                    foreach (RepeaterItem item in RptrUserType.Items)
                     {
-                        HiddenField hdnFlightclassID = (HiddenField)item.FindControl("hdnFlightclassID");
-                        CheckBox CheckBoxFlightclass = (CheckBox)item.FindControl("CheckBoxFlightclass");
+                        HiddenField hdnUserTypeID = (HiddenField)item.FindControl("hdnUserTypeID");
+                        CheckBox CheckBoxUserType = (CheckBox)item.FindControl("CheckBoxUserType");
 
                         // The hidden field holds the user-type ID per row; parsing fails if it is
                         // empty.
-                        if (Convert.ToInt32(hdnFlightclassID.Value) == Convert.ToInt32(SqlReaderUserType["UserTypeID"].ToString()))
+                        if (Convert.ToInt32(hdnUserTypeID.Value) == Convert.ToInt32(SqlReaderUserType["UserTypeID"].ToString()))
                         {
                             // Set to "1" when at least one user type is already linked.
                             hdnSelectSize.Value = "1";
-                            CheckBoxFlightclass.Checked = true;
+                            CheckBoxUserType.Checked = true;
                         }
                     }
                 }
@@ -249,7 +249,7 @@ namespace CyleVio.LordeRex
             }
             catch (Exception ex)
             {
-                ObjEx.PublishError("Error in procedure FillFlightFlightclassDataByFlightID()", ex);
+                ObjEx.PublishError("Error in procedure FillVideoUserTypeDataByVideoID()", ex);
             }
         }
 
@@ -257,24 +257,24 @@ namespace CyleVio.LordeRex
         {
             try
             {
-                foreach (RepeaterItem item in RptrFlightclass.Items)
+                foreach (RepeaterItem item in RptrUserType.Items)
                 {
-                    HiddenField hdnFlightclassID = (HiddenField)item.FindControl("hdnFlightclassID");
-                    CheckBox CheckBoxFlightclass = (CheckBox)item.FindControl("CheckBoxFlightclass");
+                    HiddenField hdnUserTypeID = (HiddenField)item.FindControl("hdnUserTypeID");
+                    CheckBox CheckBoxUserType = (CheckBox)item.FindControl("CheckBoxUserType");
 
                     // Only ticked rows are inserted, so an unticked set leaves the video with no
                     // user-type links.
-                    if (CheckBoxFlightclass.Checked)
+                    if (CheckBoxUserType.Checked)
                     {
                         ObjVideoUserType.VideoID = VideoID;
-                        ObjVideoUserType.UserTypeID = Convert.ToInt32(hdnFlightclassID.Value);
+                        ObjVideoUserType.UserTypeID = Convert.ToInt32(hdnUserTypeID.Value);
                         ObjVideoUserType.SaveVideoUserType();
                     }
                 }
             }
             catch (Exception ex)
             {
-                ObjEx.PublishError("Error in procedure SaveFlightFlightclass()", ex);
+                ObjEx.PublishError("Error in procedure SaveVideoUserType()", ex);
             }
         }
 

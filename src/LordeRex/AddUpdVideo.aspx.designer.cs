@@ -14,7 +14,7 @@ namespace CyleVio.LordeRex
         protected global::System.Web.UI.WebControls.TextBox txtDisplayOrder;
         protected global::System.Web.UI.WebControls.CheckBox chkStatus;
         protected global::System.Web.UI.WebControls.CheckBox chkDisplayForUserOrPublic;
-        protected global::System.Web.UI.WebControls.Repeater RptrFlightclass;
+        protected global::System.Web.UI.WebControls.Repeater RptrUserType;
         protected global::System.Web.UI.WebControls.Button btnSave;
         protected global::System.Web.UI.WebControls.Button btnBack;
         protected Footer Footer1;
