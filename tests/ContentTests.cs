@@ -94,33 +94,33 @@ public class ContentTests
         var tag = Tag();
         var b = Browser.AdminLogin().Get("/LordeRex/addupd-banner-images").Click("btnSave", new
         {
-            DdBannerType = "Main Banner For Home", txtBlogTitle = "Banner " + tag, txtDisplayOrder = "50", chkStatus = "on",
+            DdBannerType = "Main Banner For Home", txtBannerTitle = "Banner " + tag, txtDisplayOrder = "50", chkStatus = "on",
         }, Image("ThumbImg1"), Image("ThumbImg2"));
         Assert.EndsWith("/LordeRex/banner-images", b.Url.AbsolutePath);
         Assert.Equal("Record Added Successfully", b.Text("lblMsg"));
 
         b.PostEvent("DdBannerType", "", new { DdBannerType = "Right Side Banner" });
-        Assert.Null(Row(b, "GvBlogCategory", "Banner " + tag));
-        Assert.NotNull(Row(b, "GvBlogCategory", "Right side banner top"));
+        Assert.Null(Row(b, "GvBanner", "Banner " + tag));
+        Assert.NotNull(Row(b, "GvBanner", "Right side banner top"));
         b.PostEvent("DdBannerType", "", new { DdBannerType = "Main Banner For Home" });
-        var order = Row(b, "GvBlogCategory", "Banner " + tag).QuerySelector("input[name$=txtDisplayOrder]").GetAttribute("name");
+        var order = Row(b, "GvBanner", "Banner " + tag).QuerySelector("input[name$=txtDisplayOrder]").GetAttribute("name");
         b.Click("btnUpdateOrder", new Dictionary<string, string> { [order] = "51" });
         Assert.Equal("Order Updated Successfully", b.Text("lblMsg"));
-        Assert.Equal("51", Row(b, "GvBlogCategory", "Banner " + tag).QuerySelector("input[name$=txtDisplayOrder]").GetAttribute("value"));
+        Assert.Equal("51", Row(b, "GvBanner", "Banner " + tag).QuerySelector("input[name$=txtDisplayOrder]").GetAttribute("value"));
 
-        RowCommand(b, "GvBlogCategory", "Banner " + tag, "lnkEdit");
+        RowCommand(b, "GvBanner", "Banner " + tag, "lnkEdit");
         Assert.Contains("/LordeRex/addupd-banner-images?BannerID=", b.Url.PathAndQuery);
         Assert.Equal("Main Banner For Home", b.Field("DdBannerType"));
         Assert.Contains("1366 X 600", b.Html);
         Assert.EndsWith($"banner-{tag}-banner-M.png", b.Doc.QuerySelector("#Image2").GetAttribute("src"));
-        b.Click("btnSave", new { txtBlogTitle = "Right side banner top" });
+        b.Click("btnSave", new { txtBannerTitle = "Right side banner top" });
         Assert.Equal("Banner title already exists in the data", b.Text("lblError"));
-        b.Click("btnSave", new { txtBlogTitle = "Banner 2 " + tag });
+        b.Click("btnSave", new { txtBannerTitle = "Banner 2 " + tag });
         Assert.Equal("File updated Successfully", b.Text("lblMsg"));
 
-        RowCommand(b, "GvBlogCategory", "Banner 2 " + tag, "lnkDelete");
+        RowCommand(b, "GvBanner", "Banner 2 " + tag, "lnkDelete");
         Assert.Equal("Record Successfully Deleted", b.Text("lblMsg"));
-        Assert.Null(Row(b, "GvBlogCategory", "Banner 2 " + tag));
+        Assert.Null(Row(b, "GvBanner", "Banner 2 " + tag));
     }
 
     [Fact]

@@ -109,7 +109,7 @@ public class HomeDashboardTests
     {
         var u = Unique();
         var admin = Browser.AdminLogin();
-        admin.Get("/LordeRex/addupd-banner-images").Click("btnSave", new { DdBannerType = "Main Banner For Home", txtBlogTitle = "Banner " + u, txtDisplayOrder = "0", chkStatus = "on" }, Png("ThumbImg1"), Png("ThumbImg2"));
+        admin.Get("/LordeRex/addupd-banner-images").Click("btnSave", new { DdBannerType = "Main Banner For Home", txtBannerTitle = "Banner " + u, txtDisplayOrder = "0", chkStatus = "on" }, Png("ThumbImg1"), Png("ThumbImg2"));
         admin.Get("/LordeRex/addupd-testimonial").Click("btnSave", new { txtTestimonial = "Tess " + u, txtTestimonialMessage = "Said " + u, txtDisplayOrder = "0", chkStatus = "on", chkDisplayOnHome = "on" }, Png("txtCategoryImage"));
         admin.Get("/LordeRex/addupd-client").Click("btnSave", new { txtClientLogo = "Acme " + u, txtDisplayOrder = "0", chkStatus = "on", chkDisplayOnHome = "on" }, Png("txtCategoryImage"));
         admin.Get("/LordeRex/addupd-podcast").Click("btnSave", new { txtPodcast = "Cast " + u, txtDisplayOrder = "0", chkStatus = "on", chkDisplayOnHome = "on", chkDisplayForUserOrPublic = "on" });

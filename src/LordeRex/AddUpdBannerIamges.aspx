@@ -9,7 +9,7 @@
     <script type="text/javascript">
         function pagecheck() {
             if (document.getElementById('DdBannerType').value == '') { alert('Please choose the banner type'); return false; }
-            if (document.getElementById('txtBlogTitle').value.trim() == '') { alert('Please enter the title'); return false; }
+            if (document.getElementById('txtBannerTitle').value.trim() == '') { alert('Please enter the title'); return false; }
             if (!/^\d+$/.test(document.getElementById('txtDisplayOrder').value)) { alert('Please enter a numeric display order'); return false; }
             return true;
         }
@@ -34,7 +34,7 @@
                 <asp:ListItem>Main Banner For Home</asp:ListItem>
                 <asp:ListItem>Right Side Banner</asp:ListItem>
             </asp:DropDownList></p>
-        <p>Title: <asp:TextBox ID="txtBlogTitle" runat="server" MaxLength="200" /></p>
+        <p>Title: <asp:TextBox ID="txtBannerTitle" runat="server" MaxLength="200" /></p>
         <p>Image (size <asp:Literal ID="LtrBannerSize" runat="server" />):
             <input type="file" id="ThumbImg1" runat="server" /> <asp:Image ID="Image1" runat="server" Visible="false" /></p>
         <div id="pnlRightnotOpen" runat="server">

@@ -27,7 +27,7 @@ namespace CyleVio.LordeRex
         protected Label lblMsg;
         protected Label lblError;
         protected DropDownList DdBannerType;
-        protected TextBox txtBlogTitle;
+        protected TextBox txtBannerTitle;
         protected System.Web.UI.HtmlControls.HtmlInputFile ThumbImg1;
         protected Literal LtrBannerSize;
         protected Image Image1;
@@ -100,7 +100,7 @@ namespace CyleVio.LordeRex
                     LtrBannerSize.Text = "370 X 376";
                     pnlRightnotOpen.Visible = false;
                 }
-                txtBlogTitle.Text = SqlReader["BannerTitle"].ToString();
+                txtBannerTitle.Text = SqlReader["BannerTitle"].ToString();
                 if (SqlReader["BannerImage"].ToString() != "")
                 {
                     // Banner images are always local files. Unlike papers, there is no https case
@@ -146,12 +146,12 @@ namespace CyleVio.LordeRex
             try
             {
                 ObjBannerData.BannerType = DdBannerType.SelectedValue;
-                ObjBannerData.BannerTitle = txtBlogTitle.Text;
+                ObjBannerData.BannerTitle = txtBannerTitle.Text;
                 int ReturnVal;
 
                 // The file-name slug comes from the title alone. For example, "Summer Sale!" gives
                 // "summer-sale".
-                string TitleURL = System.Text.RegularExpressions.Regex.Replace(txtBlogTitle.Text.Replace("&", "and"), "[^a-zA-Z0-9_]+", " ").Trim();
+                string TitleURL = System.Text.RegularExpressions.Regex.Replace(txtBannerTitle.Text.Replace("&", "and"), "[^a-zA-Z0-9_]+", " ").Trim();
                 TitleURL = TitleURL.ToLower();
                 TitleURL = TitleURL.Replace(" ", "-");
 
@@ -206,7 +206,7 @@ namespace CyleVio.LordeRex
             }
             catch (Exception ex)
             {
-                ObjEx.PublishError("Error in procedure SaveGallery()", ex);
+                ObjEx.PublishError("Error in procedure SaveNewBanner()", ex);
                 lblError.Text = ex.Message;
             }
         }
@@ -224,9 +224,9 @@ namespace CyleVio.LordeRex
             {
                 ObjBannerData.BannerID = Convert.ToInt32(Request.QueryString["BannerID"].ToString());
                 ObjBannerData.BannerType = DdBannerType.SelectedValue;
-                ObjBannerData.BannerTitle = txtBlogTitle.Text;
+                ObjBannerData.BannerTitle = txtBannerTitle.Text;
 
-                string TitleURL = System.Text.RegularExpressions.Regex.Replace(txtBlogTitle.Text.Replace("&", "and"), "[^a-zA-Z0-9_]+", " ").Trim();
+                string TitleURL = System.Text.RegularExpressions.Regex.Replace(txtBannerTitle.Text.Replace("&", "and"), "[^a-zA-Z0-9_]+", " ").Trim();
                 TitleURL = TitleURL.ToLower();
                 TitleURL = TitleURL.Replace(" ", "-");
 

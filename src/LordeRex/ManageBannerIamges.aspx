@@ -22,9 +22,9 @@
             <asp:Button ID="btnAdd" runat="server" Text="Add Banner" OnClick="btnAdd_Click" />
             <asp:Button ID="btnUpdateOrder" runat="server" Text="Update Display Order" OnClick="btnUpdateOrder_Click" />
         </p>
-        <asp:GridView ID="GvBlogCategory" runat="server" AutoGenerateColumns="false" AllowPaging="true" PageSize="10" AllowSorting="true"
-            OnPageIndexChanging="GvBlogCategory_PageIndexChanging" OnRowCommand="GvBlogCategory_RowCommand"
-            OnRowDeleting="GvBlogCategory_RowDeleting" OnSorting="GvBlogCategory_Sorting">
+        <asp:GridView ID="GvBanner" runat="server" AutoGenerateColumns="false" AllowPaging="true" PageSize="10" AllowSorting="true"
+            OnPageIndexChanging="GvBanner_PageIndexChanging" OnRowCommand="GvBanner_RowCommand"
+            OnRowDeleting="GvBanner_RowDeleting" OnSorting="GvBanner_Sorting">
             <Columns>
                 <asp:BoundField DataField="BannerTitle" HeaderText="Title" SortExpression="BannerTitle" />
                 <asp:BoundField DataField="BannerType" HeaderText="Type" SortExpression="BannerType" />

@@ -38,23 +38,23 @@ namespace CyleVio.LordeRex
         private void BindBannerGrid(string sortExp, string sortDir)
         {
             ObjBannerData.BannerType = DdBannerType.SelectedValue ;
-            ObjBannerData.SelectAllBannerDataForAdmin(GvBlogCategory);
-            if (GvBlogCategory.Rows.Count == 0)
+            ObjBannerData.SelectAllBannerDataForAdmin(GvBanner);
+            if (GvBanner.Rows.Count == 0)
             {
-                GvBlogCategory.Visible = false;
+                GvBanner.Visible = false;
                 lblError.Text = "Record Not Found";
             }
             else
             {
-                DataTable dtbl = (DataTable)GvBlogCategory.DataSource;
+                DataTable dtbl = (DataTable)GvBanner.DataSource;
                 DataView DView = dtbl.DefaultView;
                 if (sortExp != string.Empty)
                 {
                     DView.Sort = string.Format("{0} {1}", sortExp, sortDir);
                 }
-                GvBlogCategory.DataSource = DView;
-                GvBlogCategory.DataBind();
-                GvBlogCategory.Visible = true;
+                GvBanner.DataSource = DView;
+                GvBanner.DataBind();
+                GvBanner.Visible = true;
                 lblError.Text = "";
             }
         }
@@ -85,12 +85,12 @@ namespace CyleVio.LordeRex
         #endregion
 
         #region Grid events
-        protected void GvBlogCategory_PageIndexChanging(object sender, GridViewPageEventArgs e)
+        protected void GvBanner_PageIndexChanging(object sender, GridViewPageEventArgs e)
         {
-            GvBlogCategory.PageIndex = e.NewPageIndex;
+            GvBanner.PageIndex = e.NewPageIndex;
             BindBannerGrid(this.ViewState["sortExp"].ToString(), this.ViewState["sortOrder"].ToString());
         }
-        protected void GvBlogCategory_RowCommand(object sender, GridViewCommandEventArgs e)
+        protected void GvBanner_RowCommand(object sender, GridViewCommandEventArgs e)
         {
             if(e.CommandName == "Edit")
             {
@@ -102,7 +102,7 @@ namespace CyleVio.LordeRex
                 DeleteRecord(ID);
             }
         }
-        protected void GvBlogCategory_RowDeleting(object sender, GridViewDeleteEventArgs e)
+        protected void GvBanner_RowDeleting(object sender, GridViewDeleteEventArgs e)
         {
             BindBannerGrid(this.ViewState["sortExp"].ToString(), this.ViewState["sortOrder"].ToString());
         }
@@ -118,10 +118,10 @@ namespace CyleVio.LordeRex
             try
             {
                 String DO = String.Empty;
-                for (int i = 0; i < GvBlogCategory.Rows.Count; i++)
+                for (int i = 0; i < GvBanner.Rows.Count; i++)
                 {
-                    HiddenField hfBannerID = (HiddenField)GvBlogCategory.Rows[i].Cells[2].FindControl("HiddenField1");
-                    TextBox txtDisplayOrder = (TextBox)GvBlogCategory.Rows[i].Cells[2].FindControl("txtDisplayOrder");
+                    HiddenField hfBannerID = (HiddenField)GvBanner.Rows[i].Cells[2].FindControl("HiddenField1");
+                    TextBox txtDisplayOrder = (TextBox)GvBanner.Rows[i].Cells[2].FindControl("txtDisplayOrder");
                     DO = txtDisplayOrder.Text;
                     ObjBannerData.BannerID = Convert.ToInt32(hfBannerID.Value);
                     ObjBannerData.DisplayOrder = Convert.ToInt32(txtDisplayOrder.Text);
@@ -151,7 +151,7 @@ namespace CyleVio.LordeRex
                 this.ViewState["sortOrder"] = value;
             }
         }
-        protected void GvBlogCategory_Sorting(object sender, GridViewSortEventArgs e)
+        protected void GvBanner_Sorting(object sender, GridViewSortEventArgs e)
         {
             BindBannerGrid(e.SortExpression, sortOrder);
             this.ViewState["sortExp"] = e.SortExpression;

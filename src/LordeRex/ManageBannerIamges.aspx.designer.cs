@@ -11,7 +11,7 @@ namespace CyleVio.LordeRex
         protected global::System.Web.UI.WebControls.DropDownList DdBannerType;
         protected global::System.Web.UI.WebControls.Button btnAdd;
         protected global::System.Web.UI.WebControls.Button btnUpdateOrder;
-        protected global::System.Web.UI.WebControls.GridView GvBlogCategory;
+        protected global::System.Web.UI.WebControls.GridView GvBanner;
         protected Footer Footer1;
     }
 }
