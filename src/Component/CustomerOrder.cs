@@ -83,7 +83,7 @@ namespace Component
         }
 
         /// <summary>The same orders for the spreadsheet, with a running number "sno".</summary>
-        public DataSet ExportEmailIDsintoExcel()
+        public DataSet ExportOrdersIntoExcel()
         {
             return SqlHelper.ExecuteDataSet(@"SELECT ROW_NUMBER() OVER (ORDER BY OrderNo DESC) AS sno, OrderNo, OrderDate, CustomerName, CustomerEmailID, CustomerMobileNo,
                 CustomerCompanyName, CustomerState, CustomerGSTNo, BestSellingReportTitle, OrderTotalMRP, OrderTotalGST, OrderTotalPayable, PaymentOption, TransactionID,

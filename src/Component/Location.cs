@@ -77,7 +77,7 @@ namespace Component
         }
 
         /// <summary>Every location for the download; Tables[0] starts with the serial number column "sno".</summary>
-        public DataSet ExportEmailIDsintoExcel()
+        public DataSet ExportLocationsIntoExcel()
         {
             return SqlHelper.ExecuteDataSet("SELECT ROW_NUMBER() OVER (ORDER BY c.CountryName, s.StateName, ci.CityName, l.LocationName) AS sno, " + Columns + Joins
                 + " ORDER BY sno");

@@ -240,7 +240,7 @@ namespace CyleVio.LordeRex
             }
             catch (Exception ex)
             {
-                ObjEx.PublishError("Error in procedure SaveEventNews()", ex);
+                ObjEx.PublishError("Error in procedure SaveForumSessions()", ex);
                 lblError.Text = ex.Message;
             }
         }
@@ -357,7 +357,7 @@ namespace CyleVio.LordeRex
             }
             catch (Exception ex)
             {
-                ObjEx.PublishError("Error in procedure UpdateEventNews()", ex);
+                ObjEx.PublishError("Error in procedure UpdateForumSessions()", ex);
                 lblError.Text = ex.Message;
             }
         }

@@ -254,11 +254,11 @@ namespace CyleVio.LordeRex
         protected void btnDownload_Click(object sender, EventArgs e)
         {
             // The export is only offered when the grid shows rows. It exports the full dataset
-            // from ExportEmailIDsintoExcel, not the filtered grid.
+            // from ExportLocationsIntoExcel, not the filtered grid.
             if (GvLocation.Rows.Count > 0)
             {
-                DataSet dsEmailList = ObjLocationData.ExportEmailIDsintoExcel();
-                this.ViewState["Data"] = dsEmailList.Tables[0];
+                DataSet dsLocations = ObjLocationData.ExportLocationsIntoExcel();
+                this.ViewState["Data"] = dsLocations.Tables[0];
                 DataTable dt = (DataTable)this.ViewState["Data"];
                 // The sno column is removed before writing the spreadsheet. If that column is
                 // missing, Remove throws.

@@ -20,7 +20,7 @@
                 <asp:ListItem Text="Members" Value="CustomerID&lt;&gt;0" />
                 <asp:ListItem Text="Visitors" Value="CustomerID=0" />
             </asp:DropDownList>
-            <asp:DropDownList ID="DdOrderStatus" runat="server" AutoPostBack="true" OnSelectedIndexChanged="DDDeliverStatus_SelectedIndexChanged">
+            <asp:DropDownList ID="DdOrderStatus" runat="server" AutoPostBack="true" OnSelectedIndexChanged="DdOrderStatus_SelectedIndexChanged">
                 <asp:ListItem Text="All orders" Value="" />
                 <asp:ListItem Text="Paid" Value="TransactionStatus='Success'" />
                 <asp:ListItem Text="Not paid" Value="IFNULL(TransactionStatus,'')&lt;&gt;'Success'" />
@@ -41,7 +41,7 @@
                         </ItemTemplate>
                     </asp:Repeater>
                 </table>
-                <div id="m_d_Content6_newslistShort_PanelNewsWrapSub" runat="server">
+                <div id="PnlPaging" runat="server">
                     <asp:LinkButton ID="lbPrevious" runat="server" Text="Previous" OnClick="lbPrevious_Click1" />
                     <asp:DataList ID="rptPaging" runat="server" RepeatDirection="Horizontal" OnItemCommand="rptPaging_ItemCommand1" OnItemDataBound="rptPaging_ItemDataBound1">
                         <ItemTemplate>

@@ -29,7 +29,7 @@ namespace CyleVio.LordeRex
         protected Button btnDownload;
         protected UpdatePanel UpdPnlData;
         protected Repeater RpterAllOrderData;
-        protected HtmlGenericControl m_d_Content6_newslistShort_PanelNewsWrapSub;
+        protected HtmlGenericControl PnlPaging;
         protected LinkButton lbPrevious;
         protected DataList rptPaging;
         protected LinkButton lbNext;
@@ -71,7 +71,7 @@ namespace CyleVio.LordeRex
             BindAllDataCustomerOrderDataBYAjaxForAdmin();
         }
 
-        protected void DDDeliverStatus_SelectedIndexChanged(object sender, System.EventArgs e)
+        protected void DdOrderStatus_SelectedIndexChanged(object sender, System.EventArgs e)
         {
             CurrentPage = 0;
             BindAllDataCustomerOrderDataBYAjaxForAdmin();
@@ -126,15 +126,15 @@ namespace CyleVio.LordeRex
                 // The numbered pager is shown only when there is more than one page, for example
                 // 31 rows with a page size of 30.
                 if (ds.Tables[0].Rows.Count > _pageSize)
-                    m_d_Content6_newslistShort_PanelNewsWrapSub.Visible = true;
+                    PnlPaging.Visible = true;
                 else
-                    m_d_Content6_newslistShort_PanelNewsWrapSub.Visible = false;
+                    PnlPaging.Visible = false;
             }
             else
             {
                 btnDownload.Visible = false;
                 RpterAllOrderData.Visible = false;
-                m_d_Content6_newslistShort_PanelNewsWrapSub.Visible = false;
+                PnlPaging.Visible = false;
                 lblpage.Text = "";
                 lblMsg.Text = "No record found";
             }
@@ -292,7 +292,7 @@ namespace CyleVio.LordeRex
             else
                 ObjCustomerOrder.OrderNo = 0;
             ObjCustomerOrder.UpdatedBy = DDCustomerData.SelectedValue;
-            DataSet ds = ObjCustomerOrder.ExportEmailIDsintoExcel();
+            DataSet ds = ObjCustomerOrder.ExportOrdersIntoExcel();
 
             this.ViewState["Data"] = ds.Tables[0];
             DataTable dtnew = (DataTable)this.ViewState["Data"];
