@@ -12,7 +12,7 @@
     <uc:MidContent ID="MidContent1" runat="server" />
     <h1><asp:Literal ID="ltrTitle" runat="server" /></h1>
     <asp:Literal ID="ltrData" runat="server" />
-    <asp:UpdatePanel ID="UpdPnlAnalysisAndOpinionPaper" runat="server">
+    <asp:UpdatePanel ID="UpdPnlConclusionPaper" runat="server">
         <ContentTemplate>
             <div id="PnlConclusionPaperCategory" runat="server">
                 <asp:DropDownList ID="DDConclusionPaperCategory" runat="server" AutoPostBack="true" OnSelectedIndexChanged="DDConclusionPaperCategory_SelectedIndexChanged" />

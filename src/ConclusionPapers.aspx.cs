@@ -29,7 +29,7 @@ namespace CyleVio
         protected MidUserUserControlOfLogIn MidContent1;
         protected Literal ltrTitle;
         protected Literal ltrData;
-        protected UpdatePanel UpdPnlAnalysisAndOpinionPaper;
+        protected UpdatePanel UpdPnlConclusionPaper;
         protected HtmlGenericControl PnlConclusionPaperCategory;
         protected DropDownList DDConclusionPaperCategory;
         protected HtmlGenericControl PnlConclusionPaper;

@@ -9,7 +9,7 @@
     <uc:MidContent ID="MidContent1" runat="server" />
     <h1><asp:Literal ID="ltrTitle" runat="server" /></h1>
     <div><asp:Literal ID="ltrData" runat="server" /></div>
-    <asp:UpdatePanel ID="UpdPnlAnalysisAndOpinionPaper" runat="server"><ContentTemplate>
+    <asp:UpdatePanel ID="UpdPnlConference" runat="server"><ContentTemplate>
         <div id="pnlConferenceCategory" runat="server">
             <asp:DropDownList ID="DDConferenceCategory" runat="server" AutoPostBack="true" OnSelectedIndexChanged="DDConferenceCategory_SelectedIndexChanged" />
         </div>

@@ -26,7 +26,7 @@ namespace CyleVio
         protected MidUserUserControlOfLogIn MidContent1;
         protected Literal ltrTitle;
         protected Literal ltrData;
-        protected UpdatePanel UpdPnlAnalysisAndOpinionPaper;
+        protected UpdatePanel UpdPnlConference;
         protected HtmlGenericControl pnlConferenceCategory;
         protected DropDownList DDConferenceCategory;
         protected HtmlGenericControl PnlConference;

@@ -31,7 +31,7 @@ namespace CyleVio
             routes.Ignore("{*allcss}", new { allcss = @".*\.css(/.*)?" });
             routes.Ignore("{*alljpg}", new { alljpg = @".*\.jpg(/.*)?" });
             routes.Ignore("{*alljpeg}", new { alljpeg = @".*\.jpeg(/.*)?" });
-            routes.Ignore("{*alljpeg}", new { alljpeg = @".*\.gif(/.*)?" });
+            routes.Ignore("{*allgif}", new { allgif = @".*\.gif(/.*)?" });
 
             /**********LordeRex Panel*********/
            routes.MapPageRoute("", "LordeRex/login", "~/LordeRex/index.aspx");

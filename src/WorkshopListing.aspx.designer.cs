@@ -8,7 +8,7 @@ namespace CyleVio
         protected MidUserUserControlOfLogIn MidContent1;
         protected global::System.Web.UI.WebControls.Literal ltrTitle;
         protected global::System.Web.UI.WebControls.Literal ltrData;
-        protected global::System.Web.UI.UpdatePanel UpdPnlAnalysisAndOpinionPaper;
+        protected global::System.Web.UI.UpdatePanel UpdPnlWorkshop;
         protected global::System.Web.UI.HtmlControls.HtmlGenericControl pnlWorkshopCategory;
         protected global::System.Web.UI.WebControls.DropDownList DDWorkshopCategory;
         protected global::System.Web.UI.HtmlControls.HtmlGenericControl PnlWorkshop;
